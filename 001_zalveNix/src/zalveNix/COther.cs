@@ -1,0 +1,9 @@
+namespace ZalveNix
+{
+    /// <summary>
+    /// Declares no members.
+    /// </summary>
+    class COther
+    {
+    }
+}

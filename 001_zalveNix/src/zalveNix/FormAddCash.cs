@@ -1,0 +1,3319 @@
+namespace zalveNix
+{
+    using Sybase.DataWindow;
+    using System;
+    using System.ComponentModel;
+    using System.Data;
+    using System.Data.OleDb;
+    using System.Drawing;
+    using System.Resources;
+    using System.Windows.Forms;
+
+    /// <summary>
+    /// Dialog that writes one cash-ledger row to noteData and can also write linked child-fee rows
+    /// (chargeTable) or salary rows (payTable) from dw_list. The form width works as a mode switch.
+    /// The default 347 x 474 shows only the ledger panel. Checks against widths 500 and 800 decide
+    /// which validations run and which rows are saved, so resizing the form changes what a save
+    /// does.
+    /// </summary>
+    public class FormAddCash : Form
+    {
+        private Button buttonAddCash;
+        private Button buttonCalendar;
+        private Button buttonDetailAdd;
+        private Button buttonDetailDelete;
+        private Button buttonSet1;
+        private Button buttonSet2;
+        private Button buttonSet3;
+        private Button buttonSet4;
+        private Button buttonSetMoney;
+        private Button buttonWriteInType;
+        private CheckBox checkBoxAuto;
+        private CheckBox checkBoxAutoWithCashManager;
+        private CheckBox checkBoxReadyBudget;
+        private CheckBox checkBoxReject;
+        private ComboBox comboBoxNoteType;
+        private ComboBox comboBoxType;
+        private IContainer components = null;
+        private DataWindowControl dw_date;
+        private DataWindowControl dw_detail;
+        private DataWindowControl dw_list;
+        private GroupBox groupBox2;
+        private GroupBox groupBoxAdd;
+        private GroupBox groupBoxBudget;
+        private GroupBox groupBoxChildCharge;
+        private GroupBox groupBoxDetail;
+        private GroupBox groupBoxList;
+        private Label label1;
+        private Label label11;
+        private Label label12;
+        private Label label2;
+        private Label label3;
+        private Label label4;
+        private Label label7;
+        private Label label9;
+        private Label labelEstimate;
+
+        private Label labelMoney;
+        private Label labelMonthBudget;
+        private Label labelMonthSum;
+        private Label labeStep4;
+        private Label labelStep1;
+        private Label labelStep2;
+        private Label labelStep3_2;
+        private Label labelStep4_2;
+        private Label labelStep5_2;
+        private Label labelYearBudget;
+        private Label labelYearSum;
+        private RadioButton radioButton1;
+        private RadioButton radioButton2;
+        /// <summary>
+        /// Both "999" and "" mean no account is chosen. getFullPath returns "" for either, and
+        /// buttonAddCash refuses to save with either.
+        /// </summary>
+        private string is_sCode = "999";
+        private string is_sCodeText = "";
+        /// <summary>
+        /// Set to true after a chargeTable insert. Callers read it through checkChargeSaved.
+        /// </summary>
+        private bool ib_chargeSaved = false;
+        /// <summary>
+        /// Set only by the FormAddCash(true) constructor. Load then switches to the income side and
+        /// hides comboBoxNoteType.
+        /// </summary>
+        private bool ib_chargeStart = false;
+        /// <summary>
+        /// While true, the dw_list ItemChanged, EditChanged and RowFocus handlers return at once.
+        /// This lets programmatic row changes skip their database lookups.
+        /// </summary>
+        private bool ib_retrieve = false;
+        /// <summary>
+        /// True when the memo lookup changes comboBoxType itself, so
+        /// comboBoxType_SelectedIndexChanged keeps the account it just found. A mouse press on the
+        /// combo clears it, so a change made by the user resets the account.
+        /// </summary>
+        private bool ib_textReset = false;
+        /// <summary>
+        /// ii_year and ii_month come from the clock in Load, not from dw_date.
+        /// </summary>
+        private int ii_month = 0;
+        /// <summary>
+        /// ii_yearSum and ii_monthSum are the stored totals set by showStatus, without the amount
+        /// being typed. textBoxMoney_KeyUp adds the typed amount on top of them.
+        /// </summary>
+        private int ii_monthSum = 0;
+        private int ii_year = 0;
+        private int ii_yearSum = 0;
+        private System.Data.OleDb.OleDbCommand oleDbCommand1;
+        private System.Data.OleDb.OleDbConnection oleDbConnection1;
+        private TextBox textBoxMoney;
+        private TextBox textBoxNoteMemo;
+        private TextBox textBoxSCodeText;
+
+        public FormAddCash()
+        {
+            this.InitializeComponent();
+            string startupPath = Application.StartupPath;
+            oleDbConnection1.ConnectionString = FormZalveNixMain.is_cs;
+            // 0x15b x 0x1da is 347 x 474 px, the compact ledger-only size.
+            base.Size = new Size(0x15b, 0x1da);
+            dw_list.LibraryList = startupPath + @"\zalvenix.pbl";
+            dw_list.DataWindowObject = "dw_charge_input";
+            dw_detail.LibraryList = startupPath + @"\zalvenix.pbl";
+            dw_detail.DataWindowObject = "dw_charge_CHECK";
+        }
+
+        /// <summary>
+        /// ab_chk = true opens the dialog in fee-entry mode. See the ib_chargeStart handling in
+        /// Load.
+        /// </summary>
+        public FormAddCash(bool ab_chk)
+        {
+            this.InitializeComponent();
+            string startupPath = Application.StartupPath;
+            oleDbConnection1.ConnectionString = FormZalveNixMain.is_cs;
+            base.Size = new Size(0x15b, 0x1da);
+            dw_list.LibraryList = startupPath + @"\zalvenix.pbl";
+            dw_list.DataWindowObject = "dw_charge_input";
+            dw_detail.LibraryList = startupPath + @"\zalvenix.pbl";
+            dw_detail.DataWindowObject = "dw_charge_CHECK";
+            if (ab_chk)
+            {
+                ib_chargeStart = true;
+            }
+        }
+
+        private void textBoxDate_MouseUp(object sender, MouseEventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// The calendar is seeded with yyyyMM. Slashes are removed first, so "yyyy/MM/dd" and
+        /// "yyyyMMdd" both give the same six characters. A datetext shorter than six characters
+        /// throws here.
+        /// </summary>
+        private void buttonCalendar_Click(object sender, EventArgs e)
+        {
+            string str = "";
+            string itemString = dw_date.GetItemString(1, "datetext");
+            str = itemString.Replace("/", "").Substring(0, 6);
+            FormCalendar calendar = new FormCalendar(str);
+            calendar.ShowDialog();
+            if (calendar.getApplyChecked())
+            {
+                string selectedDateShortForm = calendar.getSelectedDateShortForm();
+                // Account codes are looked up per year group (see getFullPath). Moving the date
+                // into 2009 from another year clears the chosen account, because its code may not
+                // exist there.
+                if ((selectedDateShortForm.Substring(0, 4) != str.Substring(0, 4)) && (selectedDateShortForm.Substring(0, 4) == "2009"))
+                {
+                    textBoxSCodeText.Text = "";
+                    is_sCode = "";
+                }
+                dw_date.SetItemString(1, "dateText", selectedDateShortForm);
+            }
+        }
+
+        /// <summary>
+        /// A new child row is always inserted at row 1. It is prefilled with the dw_date date,
+        /// ii_year and a two-digit month, for example month 8 becomes "08".
+        /// </summary>
+        private void buttonDetailAdd_Click(object sender, EventArgs e)
+        {
+            // Clear the old highlight first, so only the new row ends up selected.
+            if (dw_list.CurrentRow > 0)
+            {
+                dw_list.SelectRow(dw_list.CurrentRow, false);
+            }
+            groupBoxChildCharge.Text = " 아동 이름을 입력 또는 선택해주십시오 ";
+            dw_list.InsertRow(1);
+            dw_list.SelectRow(1, true);
+            dw_list.SetRow(1);
+            // The new row has no child yet, so the previous child's yearly grid must not stay on
+            // screen.
+            dw_detail.Reset();
+            string itemString = dw_date.GetItemString(1, "datetext");
+            dw_list.SetItemString(1, "chdate", itemString);
+            dw_list.SetItemString(1, "c_year", ii_year.ToString());
+            if (ii_month < 10)
+            {
+                dw_list.SetItemString(1, "c_month", "0" + ii_month.ToString());
+            }
+            else
+            {
+                dw_list.SetItemString(1, "c_month", ii_month.ToString());
+            }
+        }
+
+        /// <summary>
+        /// Deletes the focused dw_list row after confirmation. It first rewrites textBoxMoney with
+        /// the chmoney total over all rows, with thousands separators. Values that cannot be read
+        /// are skipped.
+        /// </summary>
+        private void buttonDetailDelete_Click(object sender, EventArgs e)
+        {
+            if (dw_list.RowCount == 0)
+            {
+                MessageBox.Show("삭제할 내용이 없습니다.\r\n\r\n[새 입력줄 추가] 버튼을 클릭후 내용을 입력해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+            }
+            else if (MessageBox.Show("정말로 삭제하시겠습니까 ?", "알림", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.No)
+            {
+                int num = 0;
+                for (int i = 1; i < (dw_list.RowCount + 1); i++)
+                {
+                    try
+                    {
+                        num += Convert.ToInt32(dw_list.GetItemDouble(i, "chmoney"));
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
+                try
+                {
+                    int num3 = num;
+                    // Keep the caret in place. If formatting made the text longer (for example
+                    // "1000" becomes "1,000"), move the caret one step right to account for the
+                    // added comma.
+                    int selectionStart = textBoxMoney.SelectionStart;
+                    int length = textBoxMoney.Text.Length;
+                    textBoxMoney.Text = num3.ToString("#,##0");
+                    if (length < textBoxMoney.Text.Length)
+                    {
+                        selectionStart++;
+                    }
+                    textBoxMoney.SelectionStart = selectionStart;
+                }
+                catch (Exception exception)
+                {
+                    MessageBox.Show(exception.Message);
+                }
+                // Guard DeleteRow so the row-focus events it raises don't query the database or
+                // reload dw_detail.
+                ib_retrieve = true;
+                dw_list.DeleteRow(dw_list.CurrentRow);
+                ib_retrieve = false;
+            }
+        }
+
+        /// <summary>
+        /// The preset buttons copy their own caption as the amount. No KeyUp runs, so the budget
+        /// sums are not updated until the next key press.
+        /// </summary>
+        private void buttonSet1_Click(object sender, EventArgs e)
+        {
+            textBoxMoney.Text = buttonSet1.Text;
+        }
+
+        private void buttonSet2_Click(object sender, EventArgs e)
+        {
+            textBoxMoney.Text = buttonSet2.Text;
+        }
+
+        private void buttonSet3_Click(object sender, EventArgs e)
+        {
+            textBoxMoney.Text = buttonSet3.Text;
+        }
+
+        private void buttonSet4_Click(object sender, EventArgs e)
+        {
+            textBoxMoney.Text = buttonSet4.Text;
+        }
+
+        private void buttonSetMoney_Click(object sender, EventArgs e)
+        {
+            new FormSetMoney().ShowDialog();
+        }
+
+        private void buttonWriteInType_Click(object sender, EventArgs e)
+        {
+            // After the resolution-form dialog, the owner's main grid is reloaded. Owner is cast
+            // to FormZalveNixMain here and to FormCashManager elsewhere.
+            new FormInputByOutput().ShowDialog();
+            ((FormZalveNixMain)base.Owner).readDwMain(true);
+        }
+
+        /// <summary>
+        /// Returns the first dw_detail row (1-based) whose gubun equals as_gubun and whose
+        /// as_column is 0, or 0 if there is none. AcceptText runs first so a pending edit counts.
+        /// </summary>
+        public int checkRow(int ai_row, string as_column, string as_gubun)
+        {
+            dw_detail.AcceptText();
+            for (int i = 1; i < (dw_detail.RowCount + 1); i++)
+            {
+                if ((as_gubun == dw_detail.GetItemString(i, "gubun")) && (dw_detail.GetItemDouble(i, as_column) == 0.0))
+                {
+                    return i;
+                }
+            }
+            return 0;
+        }
+
+        public bool checkChargeSaved()
+        {
+            return ib_chargeSaved;
+        }
+
+        private void checkBoxAuto_CheckedChanged(object sender, EventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// The auto-link box enables the ledger panel. When it is unchecked and the form is wider
+        /// than 800, buttonAddCash skips the ledger checks and the noteData insert.
+        /// </summary>
+        private void checkBoxAutoWithCashManager_CheckedChanged(object sender, EventArgs e)
+        {
+            if (checkBoxAutoWithCashManager.Checked)
+            {
+                groupBoxAdd.Enabled = true;
+            }
+            else
+            {
+                groupBoxAdd.Enabled = false;
+            }
+        }
+
+        /// <summary>
+        /// A refund needs an account first. Setting Checked back to false re-enters this handler,
+        /// which then does nothing.
+        /// </summary>
+        private void checkBoxReject_CheckedChanged(object sender, EventArgs e)
+        {
+            if (checkBoxReject.Checked)
+            {
+                if (textBoxSCodeText.Text.Trim() == "")
+                {
+                    MessageBox.Show("[3.목] 에서 계정을 우선 선택해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    checkBoxReject.Checked = false;
+                }
+                else if (base.Size.Width > 500)
+                {
+                    MessageBox.Show("우측의 [보육료 대장 기록 내역] 에서 [추가] 버튼을 누르셔서 어떤 아동의 몇월분 보육료를 몇월 며칠에 반환하셨는지를 수납일자에 입력해주십시오.\r\n\r\n우측에서 보육료 일자 설정을 미입력시에는 보육료 대장에는 반영안되고 현금 출납부만 반영됩니다.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                }
+            }
+        }
+
+        /// <summary>
+        /// When a note type other than salary (expense index 0) or fee income (income index 1) is
+        /// chosen, the form returns to the compact size and dw_list is cleared, so no linked rows
+        /// are saved.
+        /// </summary>
+        private void comboBoxNoteType_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (comboBoxType.SelectedIndex == 1)
+            {
+                if (comboBoxNoteType.SelectedIndex != 0)
+                {
+                    textBoxMoney.Enabled = true;
+                    checkBoxReject.Enabled = true;
+                    if (base.Size.Width != 0x15d)
+                    {
+                        base.Size = new Size(0x15b, 0x1da);
+                        checkBoxAutoWithCashManager.Checked = true;
+                        groupBoxAdd.Enabled = true;
+                    }
+                    dw_list.Reset();
+                }
+            }
+            else if (comboBoxNoteType.SelectedIndex != 1)
+            {
+                textBoxMoney.Enabled = true;
+                checkBoxReject.Enabled = true;
+                if (base.Size.Width != 0x15d)
+                {
+                    base.Size = new Size(0x15b, 0x1da);
+                    checkBoxAutoWithCashManager.Checked = true;
+                    groupBoxAdd.Enabled = true;
+                }
+                dw_list.Reset();
+            }
+        }
+
+        /// <summary>
+        /// A mouse press marks the next type change as made by the user, so the handler will clear
+        /// the account.
+        /// </summary>
+        private void comboBoxType_MouseDown(object sender, MouseEventArgs e)
+        {
+            ib_textReset = false;
+        }
+
+        /// <summary>
+        /// Switching between income and expense rebuilds the note-type list. Item order matters:
+        /// buttonAddCash stores noteType as the type digit followed by this index. For example,
+        /// expense with index 1 is stored as 21.
+        /// </summary>
+        private void comboBoxType_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            // Skipped when the memo lookup changed the type. Clearing here would wipe the code
+            // that lookup just found.
+            if (!ib_textReset)
+            {
+                is_sCode = "";
+                textBoxSCodeText.Text = "";
+                checkBoxReject.Checked = false;
+            }
+            if (comboBoxType.SelectedIndex == 1)
+            {
+                comboBoxNoteType.Items.Clear();
+                comboBoxNoteType.Items.Add("봉급 지출");
+                comboBoxNoteType.Items.Add("구입 지출");
+                comboBoxNoteType.Items.Add("수선 지출");
+                comboBoxNoteType.Items.Add("공사 지출");
+                comboBoxNoteType.Items.Add("여비 지출");
+                comboBoxNoteType.Items.Add("해당 없음");
+                comboBoxNoteType.SelectedIndex = 1;
+                checkBoxReadyBudget.Visible = true;
+                checkBoxReadyBudget.Checked = false;
+            }
+            else
+            {
+                comboBoxNoteType.Items.Clear();
+                comboBoxNoteType.Items.Add("해당없음");
+                comboBoxNoteType.Items.Add("보육료 수입");
+                comboBoxNoteType.Items.Add("수익자 부담금");
+                comboBoxNoteType.SelectedIndex = 0;
+                checkBoxReadyBudget.Visible = false;
+                checkBoxReadyBudget.Checked = false;
+            }
+        }
+
+        /// <summary>
+        /// F2 in either grid saves, the same as the save button.
+        /// </summary>
+        private void dw_list_DataWindowKeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.F2)
+            {
+                buttonAddCash_Click(sender, e);
+            }
+        }
+
+        private void dw_list_KeyUp(object sender, KeyEventArgs e)
+        {
+        }
+
+        private void dw_list_ItemFocusChanged(object sender, ItemFocusChangedEventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// Resolves the child for the current row. If chname holds a number, it is treated as a
+        /// childNo picked from the dropdown. Otherwise it is treated as typed text and matched with
+        /// LIKE %text%. On success the row's childno, chclass, and for dropdown picks also payclass
+        /// and chmoney, are filled in, and the child's yearly grid is loaded.
+        /// </summary>
+        private void dw_list_ItemChanged(object sender, Sybase.DataWindow.ItemChangedEventArgs e)
+        {
+            // Commit the edit first so GetItemString returns the new value, not the old one.
+            dw_list.AcceptText();
+            if (ib_retrieve)
+            {
+                return;
+            }
+            string sql = "";
+            int num = 0;
+            string str2 = "";
+            int num2 = 0;
+            int num3 = ii_year;
+            if ((e.ColumnName == "chname") || (e.ColumnName == "c_year"))
+            {
+                if (dw_list.IsItemNull(dw_list.CurrentRow, "chname"))
+                {
+                    return;
+                }
+                try
+                {
+                    // Text that is not numeric becomes 0, which sends it down the name-search path
+                    // below.
+                    num2 = Convert.ToInt32(dw_list.GetItemString(dw_list.CurrentRow, "chname"));
+                }
+                catch (Exception)
+                {
+                    num2 = 0;
+                }
+                // Opened once for the whole lookup. Every return below closes it again.
+                if (oleDbConnection1.State == ConnectionState.Closed)
+                {
+                    oleDbConnection1.Open();
+                }
+                if (num2 > 0)
+                {
+                    dw_list.SetItemDouble(dw_list.CurrentRow, "childno", (double)num2);
+                    sql = " select ";
+                    sql = sql + "\t\tclassNo ";
+                    sql = sql + "\tfrom ";
+                    sql = sql + "\t\tchildTable" + FormZalveNixMain.is_postfix + " ";
+                    sql = sql + "\twhere ";
+                    sql = sql + "\t\tchildno = " + num2.ToString();
+                    sql = sql + "\t\tand noteid = ?";
+                    sql = sql + "\t\tand chstatus = '1' ";
+                    oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
+                    oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
+                    try
+                    {
+                        // An empty result makes ExecuteScalar().ToString() throw. The catch turns
+                        // that into an empty class.
+                        str2 = oleDbCommand1.ExecuteScalar().ToString();
+                    }
+                    catch (Exception)
+                    {
+                        str2 = "";
+                    }
+                    dw_list.SetItemString(dw_list.CurrentRow, "chclass", str2);
+                    oleDbCommand1.Dispose();
+                    sql = " select ";
+                    sql = sql + "\t\tchname, chcaregb, chpincome ";
+                    sql = sql + "\tfrom ";
+                    sql = sql + "\t\tchildTable" + FormZalveNixMain.is_postfix + " ";
+                    sql = sql + "\twhere ";
+                    sql = sql + "\t\tchildno =  " + num2.ToString();
+                    sql = sql + "\t\tand chvisible = 'Y' ";
+                    sql = sql + "\t\tand noteid = ?";
+                    oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
+                    oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
+                    // If several rows match, the last one wins. sql is reused to hold the child's
+                    // name for the group caption.
+                    OleDbDataReader reader = oleDbCommand1.ExecuteReader();
+                    while (reader.Read())
+                    {
+                        sql = reader.GetString(0);
+                        dw_list.SetItemString(dw_list.CurrentRow, "payclass", reader.GetString(1));
+                        dw_list.SetItemDouble(dw_list.CurrentRow, "chmoney", (double)reader.GetInt32(2));
+                    }
+                    reader.Close();
+                    oleDbCommand1.Dispose();
+                    oleDbConnection1.Close();
+                    int num4 = 0;
+                    for (int i = 1; i < (dw_list.RowCount + 1); i++)
+                    {
+                        if (!dw_list.IsItemNull(i, "chmoney"))
+                        {
+                            num4 += Convert.ToInt32(dw_list.GetItemDouble(i, "chmoney"));
+                        }
+                    }
+                    // The "n" format adds two decimals, so removing the last three characters
+                    // leaves a grouped integer. For example 150000 becomes "150,000.00" and then
+                    // "150,000". This depends on the current culture using a two-digit decimal
+                    // part.
+                    string str3 = num4.ToString("n");
+                    int length = str3.Length - 3;
+                    textBoxMoney.Text = str3.Substring(0, length);
+                    dw_list.SetColumn("chmoney");
+                    // This path takes the year in the caption from the row's c_year. The
+                    // name-search path below uses ii_year instead.
+                    int num5 = Convert.ToInt32(dw_list.GetItemString(dw_list.CurrentRow, "c_year"));
+                    groupBoxChildCharge.Text = " " + sql + " 아동의 " + num5.ToString() + " 년 보육료/수익자 부담금 납입 현황 ";
+                    this.readDetail();
+                    return;
+                }
+                // A name typed in part matches anywhere. The count decides what happens next: 0 is
+                // an error, more than 1 asks the user to pick from the dropdown, and exactly 1
+                // continues.
+                string str4 = "%" + dw_list.GetItemString(dw_list.CurrentRow, "chname").ToString().Trim() + "%";
+                sql = " select ";
+                sql = sql + "\t\tcount (*) ";
+                sql = sql + "\tfrom ";
+                sql = sql + "\t\tchildTable" + FormZalveNixMain.is_postfix + " ";
+                sql = sql + "\twhere ";
+                sql = sql + "\t\tchname like ?";
+                sql = sql + "\t\tand chvisible = 'Y' ";
+                sql = sql + "\t\tand noteid = ?";
+                oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
+                oleDbCommand1.Parameters.AddWithValue("chname", str4);
+                oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
+                try
+                {
+                    num = Convert.ToInt32(oleDbCommand1.ExecuteScalar().ToString());
+                }
+                catch (Exception)
+                {
+                    num = 0;
+                }
+                oleDbCommand1.Dispose();
+                if (num == 0)
+                {
+                    dw_detail.Reset();
+                    groupBoxChildCharge.Text = " 선택된 아동이 없습니다 ";
+                    MessageBox.Show("[" + dw_list.GetItemString(dw_list.CurrentRow, "chname").ToString() + "] 으로 등록된 아동은 없습니다.\r\n\r\n아동 정보를 확인해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    // Blanking the name and nulling childno makes the save check stop on this row.
+                    dw_list.SetItemString(dw_list.CurrentRow, "chname", "");
+                    dw_list.SetItemNull(dw_list.CurrentRow, "childno");
+                    oleDbCommand1.Dispose();
+                    oleDbConnection1.Close();
+                    return;
+                }
+                if (num > 1)
+                {
+                    dw_detail.Reset();
+                    groupBoxChildCharge.Text = " 선택된 아동이 없습니다 ";
+                    MessageBox.Show("[" + dw_list.GetItemString(dw_list.CurrentRow, "chname").ToString() + "] 으로 등록된 아동이 2 명 이상 있습니다.\r\n\r\n[아동 이름] 에서 ▼ 버튼을 눌러 목록에서 직접 선택해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    oleDbCommand1.Dispose();
+                    oleDbConnection1.Close();
+                    return;
+                }
+                // The count was exactly 1, so these two lookups with the same filter each return
+                // that one child.
+                sql = " select ";
+                sql = sql + "\t\tchildNo ";
+                sql = sql + "\tfrom ";
+                sql = sql + "\t\tchildTable" + FormZalveNixMain.is_postfix + " ";
+                sql = sql + "\twhere ";
+                sql = sql + "\t\tchname like ?";
+                sql = sql + "\t\tand chvisible = 'Y' ";
+                sql = sql + "\t\tand noteid = ?";
+                oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
+                oleDbCommand1.Parameters.AddWithValue("chname", str4);
+                oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
+                try
+                {
+                    num2 = Convert.ToInt32(oleDbCommand1.ExecuteScalar().ToString());
+                }
+                catch (Exception)
+                {
+                    num2 = 0;
+                }
+                dw_list.SetItemDouble(dw_list.CurrentRow, "childno", (double)num2);
+                oleDbCommand1.Dispose();
+                sql = " select ";
+                sql = sql + "\t\tclassNo ";
+                sql = sql + "\tfrom ";
+                sql = sql + "\t\tchildTable" + FormZalveNixMain.is_postfix + " ";
+                sql = sql + "\twhere ";
+                sql = sql + "\t\tchname like ?";
+                sql = sql + "\t\tand chvisible = 'Y' ";
+                sql = sql + "\t\tand noteid = ?";
+                oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
+                oleDbCommand1.Parameters.AddWithValue("chname", str4);
+                oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
+                try
+                {
+                    str2 = oleDbCommand1.ExecuteScalar().ToString();
+                }
+                catch (Exception)
+                {
+                    str2 = "";
+                }
+                dw_list.SetItemString(dw_list.CurrentRow, "chclass", str2);
+                oleDbCommand1.Dispose();
+                oleDbConnection1.Close();
+                dw_list.SetColumn("chmoney");
+                groupBoxChildCharge.Text = " " + dw_list.GetItemString(dw_list.CurrentRow, "chname").ToString() + " 아동의 " + num3.ToString() + " 년 보육료/수익자 부담금 납입 현황 ";
+                this.readDetail();
+            }
+        }
+
+        /// <summary>
+        /// While the user types, textBoxMoney shows a running total. In chmoney it is the sum of
+        /// chmoney. In etcmoney it is the sum of cmoney plus etcmoney over all rows.
+        /// </summary>
+        private void dw_list_EditChanged(object sender, EditChangedEventArgs e)
+        {
+            if (ib_retrieve)
+            {
+                return;
+            }
+            int num = 0;
+            if (dw_list.GetColumnName() == "chmoney")
+            {
+                // Commit the keystroke so the total includes the value being typed.
+                dw_list.AcceptText();
+                for (int i = 1; i < (dw_list.RowCount + 1); i++)
+                {
+                    if (!dw_list.IsItemNull(i, "chmoney"))
+                    {
+                        num += Convert.ToInt32(dw_list.GetItemDouble(i, "chmoney"));
+                    }
+                }
+                string str = num.ToString("n");
+                int length = str.Length - 3;
+                textBoxMoney.Text = str.Substring(0, length);
+            }
+            if (dw_list.GetColumnName() == "etcmoney")
+            {
+                dw_list.AcceptText();
+                for (int j = 1; j < (dw_list.RowCount + 1); j++)
+                {
+                    if (!dw_list.IsItemNull(j, "cmoney"))
+                    {
+                        num += Convert.ToInt32(dw_list.GetItemDouble(j, "cmoney"));
+                    }
+                    if (!dw_list.IsItemNull(j, "etcmoney"))
+                    {
+                        num += Convert.ToInt32(dw_list.GetItemDouble(j, "etcmoney"));
+                    }
+                }
+                string str2 = num.ToString("n");
+                int length2 = str2.Length - 3;
+                textBoxMoney.Text = str2.Substring(0, length2);
+            }
+        }
+
+        /// <summary>
+        /// When focus moves to another row, the caption and yearly grid are rebuilt for that row's
+        /// child. dw_detail is cleared first, so a row without a child shows an empty grid.
+        /// </summary>
+        private void dw_list_RowFocusChanged(object sender, RowFocusChangedEventArgs e)
+        {
+            if (ib_retrieve)
+            {
+                return;
+            }
+            string sql = "";
+            int num = ii_year;
+            dw_detail.Reset();
+            if (dw_list.RowCount > 0)
+            {
+                if (dw_list.IsItemNull(dw_list.CurrentRow, "childno"))
+                {
+                    groupBoxChildCharge.Text = " 아동을 입력 또는 선택해주십시오 ";
+                }
+                else
+                {
+                    if (oleDbConnection1.State == ConnectionState.Closed)
+                    {
+                        oleDbConnection1.Open();
+                    }
+                    sql = " select ";
+                    sql = sql + "\t\tchname ";
+                    sql = sql + "\tfrom ";
+                    sql = sql + "\t\tchildTable" + FormZalveNixMain.is_postfix + " ";
+                    sql = sql + "\twhere ";
+                    sql = sql + "\t\tchildno =  " + dw_list.GetItemString(dw_list.CurrentRow, "childno").ToString();
+                    sql = sql + "\t\tand chvisible = 'Y' ";
+                    sql = sql + "\t\tand noteid = ?";
+                    oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
+                    oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
+                    sql = oleDbCommand1.ExecuteScalar().ToString();
+                    oleDbCommand1.Dispose();
+                    oleDbConnection1.Close();
+                    groupBoxChildCharge.Text = " " + sql + " 아동의 " + num.ToString() + " 년 보육료/수익자 부담금 납입 현황 ";
+                }
+                this.readDetail();
+            }
+        }
+
+        /// <summary>
+        /// Moves the selection highlight with the focus. The bounds check stops SelectRow on row 0
+        /// or on a row number beyond RowCount, for example after a delete.
+        /// </summary>
+        private void dw_list_RowFocusChanging(object sender, RowFocusChangingEventArgs e)
+        {
+            if (ib_retrieve)
+            {
+                return;
+            }
+            if ((e.CurrentRowNumber < (dw_list.RowCount + 1)) && (e.CurrentRowNumber > 0) && (dw_list.RowCount > 0))
+            {
+                dw_list.SelectRow(e.CurrentRowNumber, false);
+            }
+            if ((e.NewRowNumber > 0) && (dw_list.RowCount > 0))
+            {
+                dw_list.SelectRow(e.NewRowNumber, true);
+            }
+        }
+
+        private void radioButton1_CheckedChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void radioButton2_CheckedChanged(object sender, EventArgs e)
+        {
+        }
+
+        private void label11_Click(object sender, EventArgs e)
+        {
+        }
+
+        private void labelStep1_2_Click(object sender, EventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// Setting comboBoxType.SelectedIndex to 1 fires its handler, which fills comboBoxNoteType.
+        /// The list is then filled again explicitly. In fee mode, setting index 0 switches to the
+        /// income list before note type 1 is selected.
+        /// </summary>
+        private void FormAddCash_Load(object sender, EventArgs e)
+        {
+            string startupPath = Application.StartupPath;
+            dw_date.LibraryList = startupPath + @"\zalvenix.pbl";
+            dw_date.DataWindowObject = "dddw_datetext";
+            dw_date.InsertRow(1);
+            dw_list.DataWindowObject = "dw_charge_input";
+            // Builds today's date as yyyyMMdd, padding month and day to two digits (month 8
+            // becomes "08", day 5 becomes "05").
+            string str2 = DateTime.Now.Year.ToString();
+            comboBoxType.SelectedIndex = 1;
+            if (DateTime.Now.Month < 10)
+            {
+                str2 = str2 + "0" + DateTime.Now.Month.ToString();
+            }
+            else
+            {
+                str2 = str2 + DateTime.Now.Month.ToString();
+            }
+            if (DateTime.Now.Day < 10)
+            {
+                str2 = str2 + "0" + DateTime.Now.Day.ToString();
+            }
+            else
+            {
+                str2 = str2 + DateTime.Now.Day.ToString();
+            }
+            dw_date.SetItemString(1, "dateText", str2);
+            comboBoxNoteType.Items.Clear();
+            comboBoxNoteType.Items.Add("봉급 지출");
+            comboBoxNoteType.Items.Add("구입 지출");
+            comboBoxNoteType.Items.Add("수선 지출");
+            comboBoxNoteType.Items.Add("공사 지출");
+            comboBoxNoteType.Items.Add("여비 지출");
+            comboBoxNoteType.Items.Add("해당없음");
+            comboBoxNoteType.SelectedIndex = 1;
+            ii_month = DateTime.Now.Month;
+            ii_year = DateTime.Now.Year;
+            if (ib_chargeStart)
+            {
+                textBoxNoteMemo.Text = "";
+                comboBoxType.SelectedIndex = 0;
+                comboBoxNoteType.SelectedIndex = 1;
+                comboBoxNoteType.Visible = false;
+            }
+            this.readChildClassDw();
+        }
+
+        /// <summary>
+        /// Fills the chclass dropdown of dw_list from classTable. InsertRow(0) appends, so rows
+        /// keep the reader's order. Any error leaves the dropdown as far as it got.
+        /// </summary>
+        private void readChildClassDw()
+        {
+            DataWindowChild child = dw_list.GetChild("chclass");
+            if (oleDbConnection1.State == ConnectionState.Closed)
+            {
+                oleDbConnection1.Open();
+            }
+            try
+            {
+                string sql = " select ";
+                sql = sql + "\t\tclasscode, classname ";
+                sql = sql + "\tfrom ";
+                sql = sql + "\t\tclassTable" + FormZalveNixMain.is_postfix + " ";
+                sql = sql + "\twhere ";
+                sql = sql + "\t\tnoteid = ?";
+                oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
+                oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
+                OleDbDataReader reader1 = oleDbCommand1.ExecuteReader();
+                child.Reset();
+                while (reader1.Read())
+                {
+                    int index = child.InsertRow(0);
+                    child.SetItemString(index, "classno", reader1.GetString(0));
+                    child.SetItemString(index, "classname", reader1.GetString(1));
+                }
+                if (child.RowCount > 0)
+                {
+                    child.SetRow(1);
+                }
+                reader1.Close();
+                oleDbCommand1.Dispose();
+            }
+            catch (Exception)
+            {
+            }
+            oleDbConnection1.Close();
+            dw_list.AcceptText();
+            dw_list.Refresh();
+        }
+
+        /// <summary>
+        /// Fills the chname dropdown with visible, active children sorted by name. The display text
+        /// is the name followed by the birth value, split as yyyy/MM/dd. A birth value shorter than
+        /// eight characters throws, and the catch stops the loop there.
+        /// </summary>
+        private void readChildDDDW()
+        {
+            DataWindowChild child = dw_list.GetChild("chname");
+            if (oleDbConnection1.State == ConnectionState.Closed)
+            {
+                oleDbConnection1.Open();
+            }
+            string sql = " select ";
+            sql = sql + "\t\tchildNo, chName, chBirth ";
+            sql = sql + "\tfrom ";
+            sql = sql + "\t\tchildTable" + FormZalveNixMain.is_postfix + " ";
+            sql = sql + "\twhere ";
+            sql = sql + "\t\tnoteid = ?";
+            sql = sql + "\t\tand chvisible = 'Y' ";
+            sql = sql + "\t\tand chstatus = '1'";
+            sql = sql + " order by ";
+            sql = sql + "\t\tchName asc";
+            oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
+            oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
+            OleDbDataReader reader1 = oleDbCommand1.ExecuteReader();
+            child.Reset();
+            try
+            {
+                while (reader1.Read())
+                {
+                    int index = child.InsertRow(0);
+                    child.SetItemString(index, "childno", reader1.GetInt32(0).ToString());
+                    string birth = reader1.GetString(2);
+                    child.SetItemString(index, "cnamebirth", reader1.GetString(1) + "     (" + birth.Substring(0, 4) + "/" + birth.Substring(4, 2) + "/" + birth.Substring(6, 2) + ")");
+                    child.SetItemString(index, "cname", reader1.GetString(1));
+                }
+                if (child.RowCount > 0)
+                {
+                    child.SetRow(1);
+                }
+            }
+            catch (Exception)
+            {
+            }
+            reader1.Close();
+            oleDbCommand1.Dispose();
+            oleDbConnection1.Close();
+            dw_list.AcceptText();
+            dw_list.Refresh();
+        }
+
+        /// <summary>
+        /// Builds the yearly payment grid for the current row's child. Row 1 holds the yearly memo
+        /// and the first fee or contribution for each month. Further rows are added when that
+        /// month's cell is already filled. The filter compares the concatenated year and month as
+        /// strings. For example c_year 2010 gives the range "201001" to "201012".
+        /// </summary>
+        private void readDetail()
+        {
+            string sql = "";
+            string str2 = "";
+            string str3 = "";
+            string str4 = "";
+            if (dw_list.RowCount >= 1)
+            {
+                if (!dw_list.IsItemNull(dw_list.CurrentRow, "childno"))
+                {
+                    int num = Convert.ToInt32(dw_list.GetItemString(dw_list.CurrentRow, "c_year"));
+                    int currentRow = dw_list.CurrentRow;
+                    string str5 = num.ToString() + "01";
+                    string str6 = num.ToString() + "12";
+                    if (oleDbConnection1.State == ConnectionState.Closed)
+                    {
+                        oleDbConnection1.Open();
+                    }
+                    sql = " select ";
+                    sql = sql + "\t\tcMemo ";
+                    sql = sql + "\tfrom ";
+                    sql = sql + "\t\tchargeMemoTable" + FormZalveNixMain.is_postfix + " ";
+                    sql = sql + "\twhere ";
+                    sql = sql + "\t\tcMemoYear = ? ";
+                    sql = sql + "\t\tand childNo = " + dw_list.GetItemDouble(currentRow, "childno").ToString();
+                    sql = sql + "\t\tand noteid = ?";
+                    oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
+                    oleDbCommand1.Parameters.AddWithValue("cMemoYear", num.ToString());
+                    oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
+                    try
+                    {
+                        str4 = oleDbCommand1.ExecuteScalar().ToString();
+                    }
+                    catch (Exception)
+                    {
+                        // With no memo row, the memo becomes a single space.
+                        str4 = " ";
+                    }
+                    oleDbCommand1.Dispose();
+                    dw_detail.Reset();
+                    int row = dw_detail.InsertRow(1);
+                    dw_detail.SetItemString(row, "chargememo", str4);
+                    sql = " select ";
+                    sql = sql + "\t\tchildNo, chargeIndex, chargeDateMonth, chargeDateDay, ";
+                    sql = sql + "\t\tchargeMoney, chargeEtcMoney, chargeMoneyText, chargeEtcMoneyText, ";
+                    sql = sql + "\t\tchargeMonth, chargeDateMonth2, chargeDateDay2, chargeMoney2, chargeMoneyText2 ";
+                    sql = sql + "\tfrom ";
+                    sql = sql + "\t\tchargeTable" + FormZalveNixMain.is_postfix + " ";
+                    sql = sql + "\twhere ";
+                    sql = sql + "\t\t((chargeDateYear + chargeDateMonth between ? and ?) or ";
+                    sql = sql + "\t\t(chargeDateYear2 + chargeDateMonth2 between ? and ?)) ";
+                    sql = sql + "\t\tand childNo = " + dw_list.GetItemDouble(currentRow, "childno").ToString();
+                    sql = sql + "\t\tand noteid = ?";
+                    sql = sql + "\torder by chargeMoneyText asc, chargeEtcMoneyText asc ";
+                    oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
+                    oleDbCommand1.Parameters.AddWithValue("fromDate", str5);
+                    oleDbCommand1.Parameters.AddWithValue("toDate", str6);
+                    oleDbCommand1.Parameters.AddWithValue("fromDate2", str5);
+                    oleDbCommand1.Parameters.AddWithValue("toDate2", str6);
+                    oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
+                    OleDbDataReader reader2 = oleDbCommand1.ExecuteReader();
+                    int num4 = 0;
+                    while (reader2.Read())
+                    {
+                        // chargeMonth is used directly in the column name, for example "08"
+                        // selects month08 and month08text. The stored month must match the grid's
+                        // column names exactly.
+                        str2 = "month" + reader2.GetString(8);
+                        str3 = str2 + "text";
+                        // A non-zero chargeMoney marks a fee. Otherwise the row is treated as a
+                        // contribution (chargeEtcMoney).
+                        if (reader2.GetInt32(4) != 0)
+                        {
+                            // Row 1 takes the value only if that month is still 0 and the row is
+                            // marked as a fee. The matching o_ columns get the same value.
+                            if ((dw_detail.GetItemDouble(row, str2) == 0.0) && (dw_detail.GetItemString(row, "gubun") == "보육료"))
+                            {
+                                dw_detail.SetItemDouble(row, str2, (double)reader2.GetInt32(4));
+                                dw_detail.SetItemDouble(row, "o_" + str2, (double)reader2.GetInt32(4));
+                                if (reader2.IsDBNull(6) || (reader2.GetString(6).Trim() == ""))
+                                {
+                                    // The month's text is MMdd built from chargeDateMonth and
+                                    // chargeDateDay, unless chargeMoneyText is set. In that case
+                                    // characters 4 to 7 of the text are used, which is MMdd of a
+                                    // yyyyMMdd string.
+                                    dw_detail.SetItemString(row, str3, reader2.GetString(2) + reader2.GetString(3));
+                                    dw_detail.SetItemString(row, "o_" + str3, reader2.GetString(2) + reader2.GetString(3));
+                                    continue;
+                                }
+                                dw_detail.SetItemString(row, str3, reader2.GetString(6).Substring(4, 4));
+                                dw_detail.SetItemString(row, "o_" + str3, reader2.GetString(6).Substring(4, 4));
+                                continue;
+                            }
+                            num4 = this.checkRow(row, str2, "보육료");
+                            if (num4 == 0)
+                            {
+                                num4 = dw_detail.InsertRow(row + 1);
+                            }
+                            dw_detail.SetItemString(num4, "gubun", "보육료");
+                            dw_detail.SetItemDouble(num4, str2, (double)reader2.GetInt32(4));
+                            dw_detail.SetItemDouble(num4, "o_" + str2, (double)reader2.GetInt32(4));
+                            if (reader2.IsDBNull(6) || (reader2.GetString(6).Trim() == ""))
+                            {
+                                dw_detail.SetItemString(row, str3, reader2.GetString(2) + reader2.GetString(3));
+                                dw_detail.SetItemString(row, "o_" + str3, reader2.GetString(2) + reader2.GetString(3));
+                                continue;
+                            }
+                            dw_detail.SetItemString(row, str3, reader2.GetString(6).Substring(4, 4));
+                            dw_detail.SetItemString(row, "o_" + str3, reader2.GetString(6).Substring(4, 4));
+                            continue;
+                        }
+                        if ((dw_detail.GetItemDouble(row, str2) == 0.0) && (dw_detail.GetItemString(row, "gubun") == "수익자부담금"))
+                        {
+                            dw_detail.SetItemString(row, "gubun", "수익자부담금");
+                            dw_detail.SetItemDouble(row, str2, (double)reader2.GetInt32(5));
+                            dw_detail.SetItemDouble(row, "o_" + str2, (double)reader2.GetInt32(5));
+                            if (reader2.IsDBNull(7) || (reader2.GetString(7).Trim() == ""))
+                            {
+                                dw_detail.SetItemString(row, str3, reader2.GetString(2) + reader2.GetString(3));
+                                dw_detail.SetItemString(row, "o_" + str3, reader2.GetString(2) + reader2.GetString(3));
+                                continue;
+                            }
+                            dw_detail.SetItemString(row, str3, reader2.GetString(7).Substring(4, 4));
+                            dw_detail.SetItemString(row, "o_" + str3, reader2.GetString(7).Substring(4, 4));
+                            continue;
+                        }
+                        num4 = this.checkRow(row, str2, "수익자부담금");
+                        if (num4 == 0)
+                        {
+                            num4 = dw_detail.InsertRow(row + 1);
+                        }
+                        dw_detail.SetItemString(num4, "gubun", "수익자부담금");
+                        dw_detail.SetItemDouble(num4, str2, (double)reader2.GetInt32(5));
+                        dw_detail.SetItemDouble(num4, "o_" + str2, (double)reader2.GetInt32(5));
+                        if (reader2.IsDBNull(7) || (reader2.GetString(7).Trim() == ""))
+                        {
+                            dw_detail.SetItemString(row, str3, reader2.GetString(2) + reader2.GetString(3));
+                            dw_detail.SetItemString(row, "o_" + str3, reader2.GetString(2) + reader2.GetString(3));
+                        }
+                        else
+                        {
+                            dw_detail.SetItemString(row, str3, reader2.GetString(7).Substring(4, 4));
+                            dw_detail.SetItemString(row, "o_" + str3, reader2.GetString(7).Substring(4, 4));
+                        }
+                    }
+                    reader2.Close();
+                    oleDbCommand1.Dispose();
+                    oleDbConnection1.Close();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Fills the ename dropdown with eNo and eName from employTable. Errors are swallowed.
+        /// </summary>
+        private void readEmployDDDW()
+        {
+            DataWindowChild child = dw_list.GetChild("ename");
+            bool flag = false;
+            if (oleDbConnection1.State == ConnectionState.Closed)
+            {
+                flag = true;
+            }
+            if (flag)
+            {
+                oleDbConnection1.Open();
+            }
+            try
+            {
+                string sql = " select ";
+                sql = sql + "\t\teNo, eName ";
+                sql = sql + "\tfrom ";
+                sql = sql + "\t\temployTable" + FormZalveNixMain.is_postfix + " ";
+                sql = sql + "\twhere ";
+                sql = sql + "\t\tnoteid = ?";
+                oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
+                oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
+                OleDbDataReader reader1 = oleDbCommand1.ExecuteReader();
+                child.Reset();
+                while (reader1.Read())
+                {
+                    int index = child.InsertRow(0);
+                    child.SetItemDouble(index, "eno", (double)reader1.GetInt32(0));
+                    child.SetItemString(index, "eName", reader1.GetString(1));
+                }
+                if (child.RowCount > 0)
+                {
+                    child.SetRow(1);
+                }
+                reader1.Close();
+                oleDbCommand1.Dispose();
+            }
+            catch (Exception)
+            {
+            }
+            if (!flag)
+            {
+                oleDbConnection1.Close();
+            }
+            dw_list.AcceptText();
+            dw_list.Refresh();
+        }
+
+        private void textBoxMoney_TextChanged(object sender, EventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// Only digits and backspace are accepted. Pasted text is not filtered, and KeyUp then
+        /// treats text it cannot parse as 0.
+        /// </summary>
+        private void textBoxMoney_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            if (!char.IsDigit(e.KeyChar) && (e.KeyChar != '\b'))
+            {
+                e.Handled = true;
+            }
+        }
+
+        /// <summary>
+        /// After each key, the amount is reformatted with thousands separators and the year and
+        /// month sums are shown as if this amount were already saved. Then the budget status is
+        /// checked again.
+        /// </summary>
+        private void textBoxMoney_KeyUp(object sender, KeyEventArgs e)
+        {
+            int num = 0;
+            try
+            {
+                try
+                {
+                    // Text that is empty, not a number, or larger than 2,147,483,647 becomes 0.
+                    num = Convert.ToInt32(textBoxMoney.Text.Replace(",", ""));
+                }
+                catch (Exception)
+                {
+                    num = 0;
+                }
+                int selectionStart = textBoxMoney.SelectionStart;
+                int textLength = textBoxMoney.Text.Length;
+                textBoxMoney.Text = string.Format("{0:#,##0}", num);
+                if (textLength < textBoxMoney.Text.Length)
+                {
+                    selectionStart++;
+                }
+                textBoxMoney.SelectionStart = selectionStart;
+            }
+            catch (Exception exception2)
+            {
+                MessageBox.Show(exception2.Message);
+            }
+            // Preview of the total after saving. For example a stored year total of 500,000 plus a
+            // typed 30,000 shows 530,000.
+            int num3 = ii_yearSum + num;
+            int length = num3.ToString("n").Length;
+            labelYearSum.Text = num3.ToString("n").Substring(0, length - 3);
+            num3 = ii_monthSum + num;
+            length = num3.ToString("n").Length;
+            labelMonthSum.Text = num3.ToString("n").Substring(0, length - 3);
+            estimateBudget();
+            if (e.KeyCode == Keys.F2)
+            {
+                buttonAddCash_Click(sender, e);
+            }
+        }
+
+        private void textBoxNoteMemo_KeyPress(object sender, KeyPressEventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// With checkBoxAuto on, the memo text picks the account from earlier ledger rows. It tries
+        /// an exact match, then a prefix match, then a match anywhere, and takes the first row
+        /// returned each time. An empty memo clears the account.
+        /// </summary>
+        private void textBoxNoteMemo_KeyUp(object sender, KeyEventArgs e)
+        {
+            if (checkBoxAuto.Checked)
+            {
+                // F2 saves before the lookup runs, so the save uses the account that was already
+                // chosen.
+                if (e.KeyCode == Keys.F2)
+                {
+                    buttonAddCash_Click(sender, e);
+                }
+                string str = "";
+                string str2 = "";
+                string str3 = "";
+                if (textBoxNoteMemo.Text == "")
+                {
+                    is_sCode = "";
+                    textBoxSCodeText.Text = "여기를 클릭후 관항목을 선택할수 있습니다";
+                    return;
+                }
+                if (oleDbConnection1.State == ConnectionState.Closed)
+                {
+                    oleDbConnection1.Open();
+                }
+                str = " select ";
+                str = str + "\t\tsCode, dataType ";
+                str = str + "\tfrom ";
+                str = str + "\t\tnoteData" + FormZalveNixMain.is_postfix + " ";
+                str = str + "\twhere ";
+                str = str + "\t\tnoteMemo = ?";
+                oleDbCommand1 = new System.Data.OleDb.OleDbCommand(str, oleDbConnection1);
+                oleDbCommand1.Parameters.AddWithValue("noteMemo", textBoxNoteMemo.Text);
+                OleDbDataReader reader1 = oleDbCommand1.ExecuteReader();
+                while (reader1.Read())
+                {
+                    str2 = reader1.GetString(0);
+                    str3 = reader1.GetString(1);
+                    break;
+                }
+                reader1.Close();
+                oleDbCommand1.Dispose();
+                if (str2.Trim() == "")
+                {
+                    str = " select ";
+                    str = str + "\t\tsCode, dataType ";
+                    str = str + "\tfrom ";
+                    str = str + "\t\tnoteData" + FormZalveNixMain.is_postfix + " ";
+                    str = str + "\twhere ";
+                    str = str + "\t\tnoteMemo like ?";
+                    oleDbCommand1 = new System.Data.OleDb.OleDbCommand(str, oleDbConnection1);
+                    oleDbCommand1.Parameters.AddWithValue("noteMemo", textBoxNoteMemo.Text + "%");
+                    OleDbDataReader reader2 = oleDbCommand1.ExecuteReader();
+                    while (reader2.Read())
+                    {
+                        str2 = reader2.GetString(0);
+                        str3 = reader2.GetString(1);
+                        break;
+                    }
+                    reader2.Close();
+                    oleDbCommand1.Dispose();
+                }
+                if (str2.Trim() == "")
+                {
+                    str = " select ";
+                    str = str + "\t\tsCode, dataType ";
+                    str = str + "\tfrom ";
+                    str = str + "\t\tnoteData" + FormZalveNixMain.is_postfix + " ";
+                    str = str + "\twhere ";
+                    str = str + "\t\tnoteMemo like ?";
+                    oleDbCommand1 = new System.Data.OleDb.OleDbCommand(str, oleDbConnection1);
+                    oleDbCommand1.Parameters.AddWithValue("noteMemo", "%" + textBoxNoteMemo.Text + "%");
+                    OleDbDataReader reader3 = oleDbCommand1.ExecuteReader();
+                    while (reader3.Read())
+                    {
+                        str2 = reader3.GetString(0);
+                        str3 = reader3.GetString(1);
+                        break;
+                    }
+                    reader3.Close();
+                    oleDbCommand1.Dispose();
+                }
+                oleDbConnection1.Close();
+                // Only act when a different code was found. Setting the same code again would
+                // reset the note type and the list on every key.
+                if ((str2.Trim() != "") && (str2 != is_sCode))
+                {
+                    is_sCode = str2;
+                    // Must be set before the type change below, so that change keeps is_sCode.
+                    ib_textReset = true;
+                    // dataType 1 or 2 maps to combo index 0 or 1.
+                    if ((Convert.ToInt32(str3) - 1) != comboBoxType.SelectedIndex)
+                    {
+                        comboBoxType.SelectedIndex = Convert.ToInt32(str3) - 1;
+                    }
+                    string fullPath = getFullPath();
+                    if ((fullPath != "") && (textBoxSCodeText.Text != fullPath))
+                    {
+                        textBoxSCodeText.Text = fullPath;
+                        textBoxSCodeText.SelectionStart = textBoxSCodeText.Text.Length;
+                    }
+                    // On the income side the found code only chooses the note type. The account is
+                    // then cleared, so the user must pick it in the tree.
+                    if (comboBoxType.SelectedIndex == 0)
+                    {
+                        if (((is_sCode == "411") || (is_sCode == "111")) || (is_sCode == "112"))
+                        {
+                            comboBoxNoteType.SelectedIndex = 1;
+                        }
+                        else
+                        {
+                            comboBoxNoteType.SelectedIndex = 0;
+                        }
+                        is_sCode = "";
+                        textBoxSCodeText.Text = "여기를 클릭하여 계정을 선택해주십시오.";
+                    }
+                    else if (is_sCode != "111")
+                    {
+                        if (comboBoxNoteType.SelectedIndex == 0)
+                        {
+                            comboBoxNoteType.SelectedIndex = 1;
+                        }
+                        textBoxMoney.Enabled = true;
+                        checkBoxReject.Enabled = true;
+                        if (base.Size.Width != 0x15d)
+                        {
+                            base.Size = new Size(0x15b, 0x1da);
+                            checkBoxAutoWithCashManager.Checked = true;
+                            groupBoxAdd.Enabled = true;
+                        }
+                        dw_list.Reset();
+                    }
+                }
+            }
+        }
+
+        private void textBoxNoteMemo_TextChanged(object sender, EventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// Opens the account tree for the current type, year and month. The acode it returns is
+        /// mapped to an scode in the year group that fits the date. A datetext whose first six
+        /// characters are not digits throws here.
+        /// </summary>
+        private void textBoxSCodeText_MouseUp(object sender, MouseEventArgs e)
+        {
+            dw_date.AcceptText();
+            string itemString = dw_date.GetItemString(1, "datetext");
+            int cyear = Convert.ToInt32(itemString.Substring(0, 4));
+            int cmonth = Convert.ToInt32(itemString.Substring(4, 2));
+            FormCodeTree2 tree = new FormCodeTree2(comboBoxType.SelectedIndex, cyear, cmonth);
+            tree.ShowDialog();
+            string strI_code = tree.getACode();
+            if (strI_code == "")
+            {
+                return;
+            }
+            string str3 = "";
+            if (oleDbConnection1.State == ConnectionState.Closed)
+            {
+                oleDbConnection1.Open();
+            }
+            str3 = " select ";
+            str3 = str3 + "\t\tscode ";
+            str3 = str3 + " from ";
+            str3 = str3 + "\t\tcodeTable" + FormZalveNixMain.is_postfix + " ";
+            str3 = str3 + "\twhere ";
+            // Year groups: 0x7da is 2010 and 0x7dc is 2012. Years before 2010 use '2009'. 2010 and
+            // 2011 use '2010'. From 2012 on, January and February use '2010' and March onward uses
+            // '2012'. For example a February date in 2012 reads the 2010 codes. The same rule is
+            // repeated in getFullPath and must be kept in step with it.
+            if (cyear < 0x7da)
+            {
+                str3 = str3 + "\t\tc_year = '2009' and ";
+            }
+            else if (cyear < 0x7dc)
+            {
+                str3 = str3 + "\t\tc_year = '2010' and ";
+            }
+            else if (cmonth < 3)
+            {
+                str3 = str3 + "\t\tc_year = '2010' and ";
+            }
+            else
+            {
+                str3 = str3 + "\t\tc_year = '2012' and ";
+            }
+            str3 = str3 + "\t\tacode = ?";
+            oleDbCommand1 = new System.Data.OleDb.OleDbCommand(str3, oleDbConnection1);
+            oleDbCommand1.Parameters.AddWithValue("acode", strI_code);
+            bool flag = false;
+            try
+            {
+                is_sCode = oleDbCommand1.ExecuteScalar().ToString();
+                // "999" counts as no account. If the lookup finds nothing, the exception leaves
+                // is_sCode as it was and the display is not updated.
+                if (is_sCode != "999")
+                {
+                    flag = true;
+                }
+            }
+            catch (Exception)
+            {
+            }
+            oleDbCommand1.Dispose();
+            oleDbConnection1.Close();
+            if (flag)
+            {
+                string fullPath = getFullPath();
+                if (fullPath != "")
+                {
+                    textBoxSCodeText.Text = fullPath;
+                    textBoxSCodeText.SelectionStart = textBoxSCodeText.Text.Length;
+                }
+                if (comboBoxType.SelectedIndex == 0)
+                {
+                    // On the income side these three codes select note type index 1 and show a
+                    // hint. Any other code selects index 0.
+                    if (((is_sCode == "411") || (is_sCode == "111")) || (is_sCode == "112"))
+                    {
+                        comboBoxNoteType.SelectedIndex = 1;
+                        MessageBox.Show("현금 출납부와 보육료 납입 내용을 연동하여 등록하시는 것은 [현금 출납부] 상단의 [보육료 작성] 을 클릭하시면 현금 출납부와 보육료 대장을 간단하게 등록하실 수 있습니다.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    }
+                    else
+                    {
+                        comboBoxNoteType.SelectedIndex = 0;
+                    }
+                }
+                else if (is_sCode != "111")
+                {
+                    if (comboBoxNoteType.SelectedIndex == 0)
+                    {
+                        comboBoxNoteType.SelectedIndex = 1;
+                    }
+                    textBoxMoney.Enabled = true;
+                    checkBoxReject.Enabled = true;
+                    if (base.Size.Width != 0x15d)
+                    {
+                        base.Size = new Size(0x15b, 0x1da);
+                        checkBoxAutoWithCashManager.Checked = true;
+                        groupBoxAdd.Enabled = true;
+                    }
+                    dw_list.Reset();
+                }
+            }
+            // Runs even when the mapping failed, so the budget panel always reflects the current
+            // is_sCode.
+            this.showStatus();
+        }
+
+        /// <summary>
+        /// Every text change re-runs all the budget queries, including changes the code makes
+        /// itself.
+        /// </summary>
+        private void textBoxSCodeText_TextChanged(object sender, EventArgs e)
+        {
+            this.showStatus();
+        }
+
+        private void FormAddCash_KeyUp(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.F2)
+            {
+                buttonAddCash_Click(sender, e);
+            }
+        }
+
+        /// <summary>
+        /// Returns "large → medium → small" heading text for is_sCode in the current type and year
+        /// group. It also sets is_sCodeText. If the code is missing, it clears is_sCode and returns
+        /// "". It returns "" at once for "" or "999".
+        /// </summary>
+        private string getFullPath()
+        {
+            string str = "";
+            string str2 = "";
+            string str3 = "";
+            string str4 = "";
+            string str5 = "";
+            // The codeTable type column is 1 for income and 2 for expense, which is the combo
+            // index plus 1.
+            int num = comboBoxType.SelectedIndex + 1;
+            string itemString = dw_date.GetItemString(1, "datetext");
+            if ((is_sCode == "") || (is_sCode == "999"))
+            {
+                return "";
+            }
+            if (oleDbConnection1.State == ConnectionState.Closed)
+            {
+                oleDbConnection1.Open();
+            }
+            str = " select ";
+            str = str + "\t\tlcode, mcode, scodeText ";
+            str = str + "\tfrom ";
+            str = str + "\t\tcodeTable" + FormZalveNixMain.is_postfix + " ";
+            str = str + "\twhere ";
+            int num2 = Convert.ToInt32(itemString.Substring(0, 4));
+            int num3 = Convert.ToInt32(itemString.Substring(4, 2));
+            if (num2 < 0x7da)
+            {
+                str = str + "\t\tc_year = '2009' and ";
+            }
+            else if (num2 < 0x7dc)
+            {
+                str = str + "\t\tc_year = '2010' and ";
+            }
+            else if (num3 < 3)
+            {
+                str = str + "\t\tc_year = '2010' and ";
+            }
+            else
+            {
+                str = str + "\t\tc_year = '2012' and ";
+            }
+            str = str + "\t\tscode = ?";
+            str = str + "\t\tand type = ?";
+            oleDbCommand1 = new System.Data.OleDb.OleDbCommand(str, oleDbConnection1);
+            oleDbCommand1.Parameters.AddWithValue("scode", is_sCode);
+            oleDbCommand1.Parameters.AddWithValue("type", num.ToString());
+            OleDbDataReader reader = oleDbCommand1.ExecuteReader();
+            // If several rows match, the last row's values are used.
+            while (reader.Read())
+            {
+                str2 = reader.GetString(0);
+                str3 = reader.GetString(1);
+                str4 = reader.GetString(2);
+                is_sCodeText = str4;
+            }
+            reader.Close();
+            oleDbCommand1.Dispose();
+            if (str2.Trim() == "")
+            {
+                is_sCode = "";
+                oleDbConnection1.Close();
+                return "";
+            }
+            str = " select ";
+            str = str + "\t\tlcodeText ";
+            str = str + "\tfrom ";
+            str = str + "\t\tcodeTable" + FormZalveNixMain.is_postfix + " ";
+            str = str + "\twhere ";
+            if (num2 < 0x7da)
+            {
+                str = str + "\t\tc_year = '2009' and ";
+            }
+            else if (num2 < 0x7dc)
+            {
+                str = str + "\t\tc_year = '2010' and ";
+            }
+            else if (num3 < 3)
+            {
+                str = str + "\t\tc_year = '2010' and ";
+            }
+            else
+            {
+                str = str + "\t\tc_year = '2012' and ";
+            }
+            str = str + "\t\tlcode = ?";
+            // Rows whose text is a single space are excluded, so the row that carries this code's
+            // heading text is returned.
+            str = str + "\t\tand lcodetext <> ' ' ";
+            str = str + "\t\tand type = ?";
+            oleDbCommand1 = new System.Data.OleDb.OleDbCommand(str, oleDbConnection1);
+            oleDbCommand1.Parameters.AddWithValue("lcode", str2);
+            oleDbCommand1.Parameters.AddWithValue("type", num.ToString());
+            try
+            {
+                str5 = oleDbCommand1.ExecuteScalar().ToString();
+            }
+            catch (Exception exception)
+            {
+                MessageBox.Show(str, exception.Message);
+                is_sCode = "";
+                oleDbConnection1.Close();
+                return "";
+            }
+            oleDbCommand1.Dispose();
+            str = " select ";
+            str = str + "\t\tmcodeText ";
+            str = str + "\tfrom ";
+            str = str + "\t\tcodeTable" + FormZalveNixMain.is_postfix + " ";
+            str = str + "\twhere ";
+            if (num2 < 0x7da)
+            {
+                str = str + "\t\tc_year = '2009' and ";
+            }
+            else if (num2 < 0x7dc)
+            {
+                str = str + "\t\tc_year = '2010' and ";
+            }
+            else if (num3 < 3)
+            {
+                str = str + "\t\tc_year = '2010' and ";
+            }
+            else
+            {
+                str = str + "\t\tc_year = '2012' and ";
+            }
+            str = str + "\t\tmcode = ?";
+            str = str + "\t\tand mcodetext <> ' ' ";
+            str = str + "\t\tand type = ?";
+            oleDbCommand1 = new System.Data.OleDb.OleDbCommand(str, oleDbConnection1);
+            oleDbCommand1.Parameters.AddWithValue("mcode", str3);
+            oleDbCommand1.Parameters.AddWithValue("type", num.ToString());
+            str5 = str5 + " → " + oleDbCommand1.ExecuteScalar().ToString();
+            oleDbCommand1.Dispose();
+            str5 = str5 + " → " + str4;
+            oleDbConnection1.Close();
+            return str5;
+        }
+
+        /// <summary>
+        /// Reads the four budget labels back as integers with commas removed, so they must hold
+        /// grouped integers. Checks run in order: year overrun, month overrun, no account, no
+        /// budget, within budget. An overrun is reported even when no account is chosen.
+        /// </summary>
+        private void estimateBudget()
+        {
+            groupBoxBudget.Text = " [" + is_sCodeText + "] 예산 운용 현황 (오늘 기준) ";
+            int num = Convert.ToInt32(labelYearBudget.Text.Replace(",", ""));
+            int num2 = Convert.ToInt32(labelMonthBudget.Text.Replace(",", ""));
+            int num3 = Convert.ToInt32(labelYearSum.Text.Replace(",", ""));
+            int num4 = Convert.ToInt32(labelMonthSum.Text.Replace(",", ""));
+            if (num3 > num)
+            {
+                labelEstimate.Text = "년  예산을 초과하였습니다.";
+                labelEstimate.BackColor = Color.Tomato;
+                labelEstimate.ForeColor = Color.White;
+            }
+            else if (num4 > num2)
+            {
+                labelEstimate.Text = "월 예산을 초과하였습니다.";
+                labelEstimate.BackColor = Color.Tomato;
+                labelEstimate.ForeColor = Color.White;
+            }
+            else if ((is_sCode == "999") || (is_sCodeText.Trim() == ""))
+            {
+                labelEstimate.Text = "목(계정)을 선택해주십시오.";
+                labelEstimate.BackColor = Color.Tomato;
+                labelEstimate.ForeColor = Color.White;
+            }
+            else if (num == 0)
+            {
+                labelEstimate.Text = "예산이 없습니다.";
+                labelEstimate.BackColor = Color.White;
+                labelEstimate.ForeColor = Color.Black;
+            }
+            else
+            {
+                labelEstimate.Text = "문제없이 예산 운용중입니다.";
+                labelEstimate.BackColor = Color.White;
+                labelEstimate.ForeColor = Color.Black;
+            }
+        }
+
+        /// <summary>
+        /// Recomputes the year budget, the monthly share, and the net year and month totals for
+        /// is_sCode on the current side. The year comes from dw_date. The month always comes from
+        /// the clock, not from dw_date. It returns early, leaving the labels unchanged, if the date
+        /// is missing or too short.
+        /// </summary>
+        private void showStatus()
+        {
+            string newValue = "";
+            int year = DateTime.Now.Year;
+            int month = DateTime.Now.Month;
+            int num3 = 0;
+            int num4 = comboBoxType.SelectedIndex + 1;
+            dw_date.AcceptText();
+            try
+            {
+                if (dw_date.RowCount == 0)
+                {
+                    return;
+                }
+                if (dw_date.IsItemNull(1, "datetext"))
+                {
+                    return;
+                }
+                newValue = dw_date.GetItemString(1, "datetext");
+                newValue = newValue.Replace(" ", "");
+                if (newValue.Trim().Length == 0)
+                {
+                    return;
+                }
+                if (newValue.Length < 4)
+                {
+                    MessageBox.Show("2 번 입력의 날짜에서 년도가 올바르지 않게 입력되어 있습니다.\r\n\r\n[달력] 을 클릭하여 일자를 조정해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    return;
+                }
+                year = Convert.ToInt32(newValue.Substring(0, 4));
+            }
+            catch (Exception exception5)
+            {
+                MessageBox.Show(exception5.Message);
+                MessageBox.Show("2 번 입력의 날짜에서 년도가 올바르지 않게 입력되어 있습니다.\r\n\r\n[달력] 을 클릭하여 일자를 조정해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
+            if (oleDbConnection1.State == ConnectionState.Closed)
+            {
+                oleDbConnection1.Open();
+            }
+            newValue = " select ";
+            newValue = newValue + "\t\tsum(budget) ";
+            newValue = newValue + " from ";
+            if (comboBoxType.SelectedIndex == 0)
+            {
+                newValue = newValue + "\t\tbudgetIncomeTable" + FormZalveNixMain.is_postfix + " ";
+            }
+            else
+            {
+                newValue = newValue + "\t\tbudgetOutputTable" + FormZalveNixMain.is_postfix + " ";
+            }
+            newValue = newValue + "\twhere ";
+            newValue = newValue + "\t\tbudgetYear = " + year.ToString();
+            newValue = newValue + "\t\tand noteid = ?";
+            newValue = newValue + "\t\tand sCode = ? ";
+            oleDbCommand1 = new System.Data.OleDb.OleDbCommand(newValue, oleDbConnection1);
+            oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
+            oleDbCommand1.Parameters.AddWithValue("sCode", is_sCode);
+            try
+            {
+                num3 = Convert.ToInt32(oleDbCommand1.ExecuteScalar().ToString());
+            }
+            catch (Exception)
+            {
+                num3 = 0;
+            }
+            oleDbCommand1.Dispose();
+            // When the owner's isBudget1000 is set, budgets are stored in thousands, so 1,500
+            // becomes 1,500,000. Owner must be a FormCashManager.
+            if (((FormCashManager)base.Owner).isBudget1000())
+            {
+                num3 *= 0x3e8;
+            }
+            newValue = " select ";
+            // Finds the latest supplementary budget step and its date. If the step is above 0,
+            // that step's amount replaces the base budget. The date limits the transfers counted
+            // below to those made after it.
+            newValue = newValue + "\t\tmax(budgetStep), max(budgetDate) ";
+            newValue = newValue + "\tfrom ";
+            if (comboBoxType.SelectedIndex == 0)
+            {
+                newValue = newValue + "\t\tbudgetAddIncomeTable" + FormZalveNixMain.is_postfix + " ";
+            }
+            else
+            {
+                newValue = newValue + "\t\tbudgetAddOutputTable" + FormZalveNixMain.is_postfix + " ";
+            }
+            newValue = newValue + "\twhere ";
+            newValue = newValue + "\t\tbudgetYear = " + year.ToString();
+            newValue = newValue + "\t\tand noteid = ?";
+            oleDbCommand1 = new System.Data.OleDb.OleDbCommand(newValue, oleDbConnection1);
+            oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
+            int num5 = 0;
+            OleDbDataReader reader1 = oleDbCommand1.ExecuteReader();
+            string str2 = "00000000";
+            while (reader1.Read())
+            {
+                if (reader1.IsDBNull(0))
+                {
+                    // MAX over no rows gives a null. Breaking keeps the defaults, so the base
+                    // budget stands.
+                    break;
+                }
+                num5 = reader1.GetInt32(0);
+                str2 = reader1.GetString(1);
+            }
+            reader1.Close();
+            oleDbCommand1.Dispose();
+            if (num5 > 0)
+            {
+                newValue = " select ";
+                newValue = newValue + "\t\tbudget ";
+                newValue = newValue + "\tfrom ";
+                if (comboBoxType.SelectedIndex == 0)
+                {
+                    newValue = newValue + "\t\tbudgetAddIncomeTable" + FormZalveNixMain.is_postfix + " ";
+                }
+                else
+                {
+                    newValue = newValue + "\t\tbudgetAddOutputTable" + FormZalveNixMain.is_postfix + " ";
+                }
+                newValue = newValue + "\twhere ";
+                newValue = newValue + "\t\tbudgetYear = " + year.ToString();
+                newValue = newValue + "\t\tand noteid = ?";
+                newValue = newValue + "\t\tand sCode = ? ";
+                newValue = newValue + "\t\tand budgetStep = " + num5.ToString();
+                oleDbCommand1 = new System.Data.OleDb.OleDbCommand(newValue, oleDbConnection1);
+                oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
+                oleDbCommand1.Parameters.AddWithValue("sCode", is_sCode);
+                try
+                {
+                    string str3 = oleDbCommand1.ExecuteScalar().ToString().Trim();
+                    if (((FormCashManager)base.Owner).isBudget1000())
+                    {
+                        num3 = Convert.ToInt32(str3) * 0x3e8;
+                    }
+                    else
+                    {
+                        num3 = Convert.ToInt32(str3);
+                    }
+                }
+                catch (Exception)
+                {
+                }
+                oleDbCommand1.Dispose();
+            }
+            // Expense side only: transfers in sCodeChangeTable made within the year and after the
+            // latest budget date adjust the budget. fromChange is subtracted and toChange is
+            // added. The range year+"0000" to year+"9999" covers every yyyyMMdd in that year.
+            // ExecuteScalar applies only the first matching row.
+            if (num4 == 2)
+            {
+                newValue = " select ";
+                newValue = newValue + "\t\tfromChange ";
+                newValue = newValue + "\tfrom ";
+                newValue = newValue + "\t\tsCodeChangeTable" + FormZalveNixMain.is_postfix + " ";
+                newValue = newValue + "\twhere ";
+                newValue = newValue + "\t\tfromSCode = ? ";
+                newValue = newValue + "\t\tand (changeDate between ? and ?) ";
+                newValue = newValue + "\t\tand noteid = ?";
+                newValue = newValue + "\t\tand changeDate > ? ";
+                oleDbCommand1 = new System.Data.OleDb.OleDbCommand(newValue, oleDbConnection1);
+                oleDbCommand1.Parameters.AddWithValue("fromSCode", is_sCode);
+                oleDbCommand1.Parameters.AddWithValue("fromDate", year.ToString() + "0000");
+                oleDbCommand1.Parameters.AddWithValue("toDate", year.ToString() + "9999");
+                oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
+                oleDbCommand1.Parameters.AddWithValue("changeDate", str2);
+                int num6 = 0;
+                try
+                {
+                    num6 = Convert.ToInt32(oleDbCommand1.ExecuteScalar());
+                    if (num6 > 0)
+                    {
+                        if (((FormCashManager)base.Owner).isBudget1000())
+                        {
+                            num3 -= num6 * 0x3e8;
+                        }
+                        else
+                        {
+                            num3 -= num6;
+                        }
+                    }
+                }
+                catch (Exception)
+                {
+                }
+                oleDbCommand1.Dispose();
+                newValue = " select ";
+                newValue = newValue + "\t\ttoChange ";
+                newValue = newValue + "\tfrom ";
+                newValue = newValue + "\t\tsCodeChangeTable" + FormZalveNixMain.is_postfix + " ";
+                newValue = newValue + "\twhere ";
+                newValue = newValue + "\t\ttoSCode = ? ";
+                newValue = newValue + "\t\tand (changeDate between ? and ?) ";
+                newValue = newValue + "\t\tand noteid = ?";
+                newValue = newValue + "\t\tand changeDate > ? ";
+                oleDbCommand1 = new System.Data.OleDb.OleDbCommand(newValue, oleDbConnection1);
+                oleDbCommand1.Parameters.AddWithValue("toSCode", is_sCode);
+                oleDbCommand1.Parameters.AddWithValue("fromDate", year.ToString() + "0000");
+                oleDbCommand1.Parameters.AddWithValue("toDate", year.ToString() + "9999");
+                oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
+                oleDbCommand1.Parameters.AddWithValue("changeDate", str2);
+                try
+                {
+                    num6 = Convert.ToInt32(oleDbCommand1.ExecuteScalar());
+                    if (num6 > 0)
+                    {
+                        if (((FormCashManager)base.Owner).isBudget1000())
+                        {
+                            num3 += num6 * 0x3e8;
+                        }
+                        else
+                        {
+                            num3 += num6;
+                        }
+                    }
+                }
+                catch (Exception)
+                {
+                }
+            }
+            int length = num3.ToString("n").Length;
+            labelYearBudget.Text = num3.ToString("n").Substring(0, length - 3);
+            // The monthly budget is a twelfth of the year budget, rounded. For example 1,000,000 /
+            // 12 = 83,333.33, shown as 83,333.
+            double num7 = Convert.ToDouble(num3) / 12.0;
+            int num8 = Convert.ToInt32(num7);
+            length = num8.ToString("n").Length;
+            labelMonthBudget.Text = num8.ToString("n").Substring(0, length - 3);
+            newValue = " select ";
+            newValue = newValue + "\t\tsum (noteMoney) ";
+            newValue = newValue + " from ";
+            newValue = newValue + "\t\tnoteData" + FormZalveNixMain.is_postfix + " ";
+            newValue = newValue + "\twhere ";
+            newValue = newValue + "\t\tnoteDateYear = ? ";
+            // Net spending is rows with minus 'N' minus rows with minus 'Y' (refunds). For example
+            // 300,000 spent and 20,000 refunded gives 280,000.
+            newValue = newValue + "\t\tand minus = 'N' ";
+            newValue = newValue + "\t\tand datatype = ? ";
+            newValue = newValue + "\t\tand sCode = ? ";
+            newValue = newValue + "\t\tand noteid = ?";
+            oleDbCommand1 = new System.Data.OleDb.OleDbCommand(newValue, oleDbConnection1);
+            oleDbCommand1.Parameters.AddWithValue("noteDateYear", year.ToString());
+            oleDbCommand1.Parameters.AddWithValue("datatype", num4.ToString());
+            oleDbCommand1.Parameters.AddWithValue("sCode", is_sCode);
+            oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
+            try
+            {
+                num7 = Convert.ToDouble(oleDbCommand1.ExecuteScalar().ToString());
+            }
+            catch (Exception)
+            {
+                num7 = 0.0;
+            }
+            oleDbCommand1.Dispose();
+            newValue = " select ";
+            newValue = newValue + "\t\tsum (noteMoney) ";
+            newValue = newValue + " from ";
+            newValue = newValue + "\t\tnoteData" + FormZalveNixMain.is_postfix + " ";
+            newValue = newValue + "\twhere ";
+            newValue = newValue + "\t\tnoteDateYear = ? ";
+            newValue = newValue + "\t\tand minus = 'Y' ";
+            newValue = newValue + "\t\tand datatype = ? ";
+            newValue = newValue + "\t\tand sCode = ? ";
+            newValue = newValue + "\t\tand noteid = ?";
+            oleDbCommand1 = new System.Data.OleDb.OleDbCommand(newValue, oleDbConnection1);
+            oleDbCommand1.Parameters.AddWithValue("noteDateYear", year.ToString());
+            oleDbCommand1.Parameters.AddWithValue("datatype", num4.ToString());
+            oleDbCommand1.Parameters.AddWithValue("sCode", is_sCode);
+            oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
+            try
+            {
+                num7 -= Convert.ToDouble(oleDbCommand1.ExecuteScalar().ToString());
+            }
+            catch (Exception)
+            {
+                // With no refund rows, ToString of the null result throws, and the total stays as
+                // it was.
+                num7 -= 0.0;
+            }
+            oleDbCommand1.Dispose();
+            length = num7.ToString("n").Length;
+            labelYearSum.Text = num7.ToString("n").Substring(0, length - 3);
+            ii_yearSum = Convert.ToInt32(num7);
+            string str4;
+            if (month < 10)
+            {
+                str4 = "0" + month.ToString();
+            }
+            else
+            {
+                str4 = month.ToString();
+            }
+            newValue = " select ";
+            newValue = newValue + "\t\tsum (noteMoney) ";
+            newValue = newValue + " from ";
+            newValue = newValue + "\t\tnoteData" + FormZalveNixMain.is_postfix + " ";
+            newValue = newValue + "\twhere ";
+            newValue = newValue + "\t\tnoteDateYear = ? ";
+            newValue = newValue + "\t\tand noteDateMonth = ? ";
+            newValue = newValue + "\t\tand minus = 'N' ";
+            newValue = newValue + "\t\tand datatype = ? ";
+            newValue = newValue + "\t\tand sCode = ? ";
+            newValue = newValue + "\t\tand noteid = ?";
+            oleDbCommand1 = new System.Data.OleDb.OleDbCommand(newValue, oleDbConnection1);
+            oleDbCommand1.Parameters.AddWithValue("noteDateYear", year.ToString());
+            oleDbCommand1.Parameters.AddWithValue("noteDateMonth", str4);
+            oleDbCommand1.Parameters.AddWithValue("datatype", num4.ToString());
+            oleDbCommand1.Parameters.AddWithValue("sCode", is_sCode);
+            oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
+            try
+            {
+                num7 = Convert.ToDouble(oleDbCommand1.ExecuteScalar().ToString());
+            }
+            catch (Exception)
+            {
+                num7 = 0.0;
+            }
+            oleDbCommand1.Dispose();
+            newValue = " select ";
+            newValue = newValue + "\t\tsum (noteMoney) ";
+            newValue = newValue + " from ";
+            newValue = newValue + "\t\tnoteData" + FormZalveNixMain.is_postfix + " ";
+            newValue = newValue + "\twhere ";
+            newValue = newValue + "\t\tnoteDateYear = ? ";
+            newValue = newValue + "\t\tand noteDateMonth = ? ";
+            newValue = newValue + "\t\tand minus = 'Y' ";
+            newValue = newValue + "\t\tand datatype = ? ";
+            newValue = newValue + "\t\tand sCode = ? ";
+            newValue = newValue + "\t\tand noteid = ?";
+            oleDbCommand1 = new System.Data.OleDb.OleDbCommand(newValue, oleDbConnection1);
+            oleDbCommand1.Parameters.AddWithValue("noteDateYear", year.ToString());
+            oleDbCommand1.Parameters.AddWithValue("noteDateMonth", str4);
+            oleDbCommand1.Parameters.AddWithValue("datatype", num4.ToString());
+            oleDbCommand1.Parameters.AddWithValue("sCode", is_sCode);
+            oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
+            try
+            {
+                num7 -= Convert.ToDouble(oleDbCommand1.ExecuteScalar().ToString());
+            }
+            catch (Exception)
+            {
+                num7 -= 0.0;
+            }
+            oleDbCommand1.Dispose();
+            length = num7.ToString("n").Length;
+            labelMonthSum.Text = num7.ToString("n").Substring(0, length - 3);
+            ii_monthSum = Convert.ToInt32(num7);
+            oleDbConnection1.Close();
+            this.estimateBudget();
+        }
+
+        /// <summary>
+        /// Saves the entry. Steps in order: demo check, input checks, the ledger row (new or
+        /// merged), then linked salary or fee rows, then a reset. The ledger row is written first
+        /// because the linked rows store its noteNo.
+        /// </summary>
+        private void buttonAddCash_Click(object sender, EventArgs e)
+        {
+            string sql = "";
+            // The demo version closes the dialog without saving.
+            if (FormZalveNixMain.is_versionType == "Demo")
+            {
+                MessageBox.Show("체험판에서는 현금 출납부 작성이 제한됩니다.\r\n\r\n정품 구입은 고객센터로 (전화:" + FormZalveNixMain.is_ezTel + ") 문의주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                base.Close();
+                return;
+            }
+            dw_list.AcceptText();
+            dw_date.AcceptText();
+            // The account, memo and amount are checked only when a ledger row will be written. The
+            // same condition guards each insert below.
+            if ((base.Size.Width <= 800) || checkBoxAutoWithCashManager.Checked)
+            {
+                if ((is_sCode == "") || (is_sCode == "999"))
+                {
+                    MessageBox.Show("'목' 코드를 선택해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    return;
+                }
+                if (textBoxNoteMemo.Text.Trim() == "")
+                {
+                    textBoxNoteMemo.Focus();
+                    MessageBox.Show("적요를 입력해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    return;
+                }
+                if ((textBoxMoney.Text == "") || (textBoxMoney.Text == "0"))
+                {
+                    textBoxMoney.Focus();
+                    MessageBox.Show("금액을 입력해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    return;
+                }
+            }
+            // With the list panel shown, every child row needs a childno and a chmoney. The first
+            // row that fails is focused and selected.
+            if (base.Size.Width > 500)
+            {
+                for (int i = 1; i < (dw_list.RowCount + 1); i++)
+                {
+                    if (dw_list.IsItemNull(i, "childno"))
+                    {
+                        dw_list.SelectRow(dw_list.CurrentRow, false);
+                        dw_list.SetRow(i);
+                        dw_list.ScrollToRow(i);
+                        dw_list.Focus();
+                        dw_list.SelectRow(i, true);
+                        MessageBox.Show("[아동 이름] 에서 아동을 선택해주십시오", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        return;
+                    }
+                    if (dw_list.IsItemNull(i, "chmoney"))
+                    {
+                        dw_list.SelectRow(dw_list.CurrentRow, false);
+                        dw_list.SetRow(i);
+                        dw_list.ScrollToRow(i);
+                        dw_list.Focus();
+                        dw_list.SelectRow(i, true);
+                        MessageBox.Show("수납 금액이 입력되지않은 아동이 있습니다.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        return;
+                    }
+                }
+            }
+            if (checkBoxReadyBudget.Checked && (textBoxSCodeText.Text.IndexOf("업무추진비") > 0))
+            {
+                MessageBox.Show("예비비에는 업무 추진비를 추가할 수 없습니다.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
+            // The date must be exactly eight numeric characters with no spaces (yyyyMMdd). The
+            // Substring calls below rely on this.
+            string itemString = dw_date.GetItemString(1, "datetext");
+            if (itemString.Length != 8)
+            {
+                MessageBox.Show("날짜 설정에 문제가 있습니다.\r\n직접 입력 또는 달력을 클릭하여 선택해주십시오.\r\n\r\n날짜 예) 2010/08/01", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
+            if (itemString.IndexOf(" ") > -1)
+            {
+                MessageBox.Show("날짜 설정에 문제가 있습니다.\r\n직접 입력 또는 달력을 클릭하여 선택해주십시오.\r\n\r\n날짜 예) 2010/08/01", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
+            try
+            {
+                Convert.ToDouble(itemString);
+            }
+            catch (Exception)
+            {
+                MessageBox.Show("날짜 설정에 문제가 있습니다.\r\n직접 입력 또는 달력을 클릭하여 선택해주십시오.\r\n\r\n날짜 예) 2010/08/01", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
+            }
+            int num2 = comboBoxType.SelectedIndex + 1;
+            if (oleDbConnection1.State == ConnectionState.Closed)
+            {
+                oleDbConnection1.Open();
+            }
+            string str2 = "1";
+            string str3 = "";
+            int num3 = 0;
+            int num4 = 0;
+            int num5 = 0;
+            string str4 = "";
+            string str5 = "0";
+            int num6 = 0;
+            int num8 = 0;
+            string str41 = "0";
+            string str37 = "";
+            // str9 and str10 are the codes that choose the fee columns or the contribution columns
+            // in chargeTable. For years before 2010 (0x7da) other codes are used.
+            string str9 = "411";
+            string str10 = "111";
+            if (Convert.ToInt32(itemString.Substring(0, 4)) < 0x7da)
+            {
+                str10 = "112";
+                str9 = "111";
+            }
+            // A new ledger row is written for every save in the compact form, or in the wide form
+            // when "each separately" is chosen. Otherwise the else-branch adds to an existing
+            // same-day income row.
+            if ((base.Size.Width < 500) || ((base.Size.Width > 500) && radioButton2.Checked))
+            {
+                sql = " select ";
+                sql = sql + "\t\tmax(noteNo) ";
+                sql = sql + " from ";
+                sql = sql + "\t\tnoteData" + FormZalveNixMain.is_postfix + " ";
+                sql = sql + "\twhere ";
+                sql = sql + "\t\tnoteid = ?";
+                oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
+                oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
+                try
+                {
+                    str5 = oleDbCommand1.ExecuteScalar().ToString();
+                }
+                catch (Exception)
+                {
+                    str5 = "0";
+                }
+                oleDbCommand1.Dispose();
+                // MAX over an empty table gives DBNull, whose ToString is "". That is treated as
+                // 0, so the first order is 10.
+                if (str5 == "")
+                {
+                    str5 = "0";
+                }
+                // noteOrder is (max noteNo + 1) * 10. For example a max of 57 gives 580.
+                num6 = (Convert.ToInt32(str5) + 1) * 10;
+                sql = " select ";
+                sql = sql + "\t\tproofno ";
+                sql = sql + "\tfrom ";
+                sql = sql + "\t\tnoteData" + FormZalveNixMain.is_postfix + " ";
+                sql = sql + "\twhere ";
+                sql = sql + "\t\tdataType = ?";
+                sql = sql + "\t\tand noteDateYear = ?";
+                sql = sql + "\t\tand noteid = ?";
+                oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
+                oleDbCommand1.Parameters.AddWithValue("dataType", num2.ToString());
+                oleDbCommand1.Parameters.AddWithValue("noteDateYear", itemString.Substring(0, 4));
+                oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
+                OleDbDataReader reader = oleDbCommand1.ExecuteReader();
+                int num9 = 0;
+                int num10 = 0;
+                if (comboBoxType.SelectedIndex == 0)
+                {
+                    str2 = "1";
+                }
+                else
+                {
+                    str2 = "0";
+                }
+                // Picks the year's highest proofNo for this side. A longer string wins. Equal
+                // lengths are compared as numbers, or as text if either is not numeric. The
+                // starting value is "1" for income and "0" for expense.
+                while (reader.Read())
+                {
+                    str4 = reader.GetString(0);
+                    if (str4.Length > str2.Length)
+                    {
+                        str2 = str4;
+                    }
+                    else
+                    {
+                        try
+                        {
+                            num9 = Convert.ToInt32(str4);
+                            num10 = Convert.ToInt32(str2);
+                            if (num9 > num10)
+                            {
+                                str2 = str4;
+                            }
+                        }
+                        catch (Exception)
+                        {
+                            if (str4.CompareTo(str2) > 0)
+                            {
+                                str2 = str4;
+                            }
+                        }
+                    }
+                }
+                reader.Close();
+                oleDbCommand1.Dispose();
+                // A proof number such as "1008-12" is read as prefix-serial. The next number keeps
+                // the serial + 1 under today's yyMM prefix. If the serial cannot be read, the user
+                // is told and the serial restarts at 1.
+                if (str2.IndexOf("-") > 0)
+                {
+                    num4 = str2.Length;
+                    num3 = str2.IndexOf("-");
+                    try
+                    {
+                        num5 = Convert.ToInt32(str2.Substring(num3 + 1, (num4 - num3) - 1));
+                    }
+                    catch (Exception)
+                    {
+                        MessageBox.Show("표준 외의 방식으로 증빙서 번호를 관리하고 있어 자동으로 증빙서 번호가 생성되지 않았습니다.\r\n\r\n저장 후 현금 출납부에서 증빙서 번호를 편집해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    }
+                    num5++;
+                    // The prefix comes from the clock, not from the entry date.
+                    str3 = DateTime.Now.Year.ToString().Substring(2, 2);
+                    if (DateTime.Now.Month < 10)
+                    {
+                        str3 = str3 + "0" + DateTime.Now.Month.ToString();
+                    }
+                    else
+                    {
+                        str3 = str3 + DateTime.Now.Month.ToString();
+                    }
+                    str3 = str3 + "-" + num5.ToString();
+                }
+                else
+                {
+                    // Plain numeric proof numbers increase by 1, for example "41" becomes "42".
+                    num5 = Convert.ToInt32(str2) + 1;
+                    str3 = num5.ToString();
+                }
+                long num11 = Convert.ToInt64(textBoxMoney.Text.Replace(",", ""));
+                string str8 = "";
+                string str36 = "";
+                string str7 = "";
+                // A refund sets minus to Y, which showStatus subtracts. printDate stores the
+                // document label.
+                if (checkBoxReject.Checked)
+                {
+                    str8 = "Y";
+                }
+                else
+                {
+                    str8 = "N";
+                }
+                if (checkBoxReject.Checked)
+                {
+                    if (comboBoxType.SelectedIndex == 0)
+                    {
+                        str36 = "1";
+                        str7 = "반납 결의서";
+                    }
+                    else
+                    {
+                        str36 = "2";
+                        str7 = "반납 결의서";
+                    }
+                }
+                else if (comboBoxType.SelectedIndex == 0)
+                {
+                    str36 = "1";
+                    str7 = "수입 결의서";
+                }
+                else
+                {
+                    str36 = "2";
+                    str7 = "지출 결의서";
+                }
+                if ((base.Size.Width <= 800) || checkBoxAutoWithCashManager.Checked)
+                {
+                    sql = " insert ";
+                    sql = sql + "\tinto noteData" + FormZalveNixMain.is_postfix + " ";
+                    sql = sql + "\t\t(noteDateYear, noteDateMonth, noteDateDay, noteMemo, sCode, proofNo, noteMoney, minus, dataType, printDate, noteType, readyBudget, noteid, noteOrder) ";
+                    sql = sql + "\tvalues ";
+                    sql = sql + "\t\t(?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?) ";
+                    oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
+                    oleDbCommand1.Parameters.Add("noteDateYear", itemString.Substring(0, 4));
+                    oleDbCommand1.Parameters.Add("noteDateMonth", itemString.Substring(4, 2));
+                    oleDbCommand1.Parameters.Add("noteDateDay", itemString.Substring(6, 2));
+                    // The memo is normalised by addSpaceInText before it is stored, and the
+                    // normalised text is written back into the textbox.
+                    textBoxNoteMemo.Text = addSpaceInText(textBoxNoteMemo.Text);
+                    oleDbCommand1.Parameters.Add("noteMemo", textBoxNoteMemo.Text);
+                    oleDbCommand1.Parameters.Add("sCode", is_sCode);
+                    oleDbCommand1.Parameters.Add("proofNo", str3);
+                    oleDbCommand1.Parameters.Add("noteMoney", num11);
+                    oleDbCommand1.Parameters.Add("minus", str8);
+                    oleDbCommand1.Parameters.Add("dataType", str36);
+                    oleDbCommand1.Parameters.Add("printDate", str7);
+                    // str8 is reused for noteType: the type digit followed by the note-type index.
+                    // For example income with index 0 gives 10. With no selection it stays 1 or 2.
+                    if (comboBoxType.SelectedIndex == 0)
+                    {
+                        str8 = "1";
+                    }
+                    else
+                    {
+                        str8 = "2";
+                    }
+                    if (comboBoxNoteType.SelectedIndex > -1)
+                    {
+                        str8 = str8 + comboBoxNoteType.SelectedIndex.ToString();
+                    }
+                    int num12 = Convert.ToInt32(str8);
+                    oleDbCommand1.Parameters.Add("noteType", num12);
+                    if (checkBoxReadyBudget.Checked)
+                    {
+                        oleDbCommand1.Parameters.Add("readyBudget", "Y");
+                    }
+                    else
+                    {
+                        oleDbCommand1.Parameters.Add("readyBudget", "N");
+                    }
+                    oleDbCommand1.Parameters.Add("noteid", FormZalveNixMain.is_password);
+                    oleDbCommand1.Parameters.Add("noteOrder", num6.ToString());
+                    try
+                    {
+                        oleDbCommand1.ExecuteNonQuery();
+                    }
+                    catch (Exception exception2)
+                    {
+                        MessageBox.Show(exception2.Message);
+                    }
+                    oleDbCommand1.Dispose();
+                }
+            }
+            else
+            {
+                // Merge path: look for an existing income row (dataType '1') on the same date. On
+                // the income side it must have is_sCode. On the expense side it must have code
+                // '111'.
+                long num13 = Convert.ToInt64(textBoxMoney.Text.Replace(",", ""));
+                sql = " select ";
+                sql = sql + "\t\tnoteNo ";
+                sql = sql + "\tfrom ";
+                sql = sql + "\t\tnoteData" + FormZalveNixMain.is_postfix + " ";
+                sql = sql + "\twhere ";
+                sql = sql + "\t\tdataType = '1' ";
+                sql = sql + "\t\tand noteid = ?";
+                if (comboBoxType.SelectedIndex == 0)
+                {
+                    sql = sql + "\t\tand sCode = ? ";
+                }
+                else
+                {
+                    sql = sql + "\t\tand sCode = '111' ";
+                }
+                sql = sql + "\t\tand noteDateYear = ?";
+                sql = sql + "\t\tand noteDateMonth = ?";
+                sql = sql + "\t\tand noteDateDay = ?";
+                oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
+                oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
+                if (comboBoxType.SelectedIndex == 0)
+                {
+                    oleDbCommand1.Parameters.AddWithValue("sCode", is_sCode);
+                }
+                oleDbCommand1.Parameters.AddWithValue("noteDateYear", itemString.Substring(0, 4));
+                oleDbCommand1.Parameters.AddWithValue("noteDateMonth", itemString.Substring(4, 2));
+                oleDbCommand1.Parameters.AddWithValue("noteDateDay", itemString.Substring(6, 2));
+                try
+                {
+                    str37 = oleDbCommand1.ExecuteScalar().ToString();
+                }
+                catch (Exception)
+                {
+                    str37 = "";
+                }
+                oleDbCommand1.Dispose();
+                // No same-day row exists, so a new income row is inserted. It gets noteType 11,
+                // readyBudget N and the next proof number.
+                if (str37 == "")
+                {
+                    sql = " select ";
+                    sql = sql + "\t\tmax(noteNo) ";
+                    sql = sql + " from ";
+                    sql = sql + "\t\tnoteData" + FormZalveNixMain.is_postfix + " ";
+                    sql = sql + "\twhere ";
+                    sql = sql + "\t\tnoteid = ?";
+                    oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
+                    oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
+                    try
+                    {
+                        str5 = oleDbCommand1.ExecuteScalar().ToString();
+                    }
+                    catch (Exception)
+                    {
+                        str5 = "0";
+                    }
+                    oleDbCommand1.Dispose();
+                    if (str5 == "")
+                    {
+                        str5 = "0";
+                    }
+                    num6 = (Convert.ToInt32(str5) + 1) * 10;
+                    sql = " select ";
+                    sql = sql + "\t\tproofno ";
+                    sql = sql + "\tfrom ";
+                    sql = sql + "\t\tnoteData" + FormZalveNixMain.is_postfix + " ";
+                    sql = sql + "\twhere ";
+                    sql = sql + "\t\tdataType = ?";
+                    sql = sql + "\t\tand noteDateYear = ?";
+                    sql = sql + "\t\tand noteid = ?";
+                    oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
+                    oleDbCommand1.Parameters.AddWithValue("dataType", num2.ToString());
+                    oleDbCommand1.Parameters.AddWithValue("noteDateYear", itemString.Substring(0, 4));
+                    oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
+                    OleDbDataReader reader2 = oleDbCommand1.ExecuteReader();
+                    // This path starts from "0" whatever the side, and compares equal-length proof
+                    // numbers as text.
+                    str2 = "0";
+                    while (reader2.Read())
+                    {
+                        str4 = reader2.GetString(0);
+                        if (str4.Length > str2.Length)
+                        {
+                            str2 = str4;
+                        }
+                        else if (str4.CompareTo(str2) > 0)
+                        {
+                            str2 = str4;
+                        }
+                    }
+                    reader2.Close();
+                    oleDbCommand1.Dispose();
+                    if (str2.IndexOf("-") > 0)
+                    {
+                        num4 = str2.Length;
+                        num3 = str2.IndexOf("-");
+                        num5 = Convert.ToInt32(str2.Substring(num3 + 1, (num4 - num3) - 1));
+                        num5++;
+                        // The yy comes from the entry date and the MM from the clock.
+                        str3 = itemString.Substring(2, 2);
+                        if (DateTime.Now.Month < 10)
+                        {
+                            str3 = str3 + "0" + DateTime.Now.Month.ToString();
+                        }
+                        else
+                        {
+                            str3 = str3 + DateTime.Now.Month.ToString();
+                        }
+                        str3 = str3 + "-" + num5.ToString();
+                    }
+                    else
+                    {
+                        num5 = Convert.ToInt32(str2) + 1;
+                        str3 = num5.ToString();
+                    }
+                    string str36 = "";
+                    string str7 = "";
+                    string str38 = "";
+                    str36 = "N";
+                    str7 = "1";
+                    str38 = "수입 결의서";
+                    if ((base.Size.Width <= 800) || checkBoxAutoWithCashManager.Checked)
+                    {
+                        sql = " insert ";
+                        sql = sql + "\tinto noteData" + FormZalveNixMain.is_postfix + " ";
+                        sql = sql + "\t\t(noteDateYear, noteDateMonth, noteDateDay, noteMemo, sCode, proofNo, noteMoney, minus, dataType, printDate, noteType, readyBudget, noteid, noteOrder) ";
+                        sql = sql + "\tvalues ";
+                        sql = sql + "\t\t(?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?) ";
+                        oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
+                        oleDbCommand1.Parameters.Add("noteDateYear", itemString.Substring(0, 4));
+                        oleDbCommand1.Parameters.Add("noteDateMonth", itemString.Substring(4, 2));
+                        oleDbCommand1.Parameters.Add("noteDateDay", itemString.Substring(6, 2));
+                        textBoxNoteMemo.Text = addSpaceInText(textBoxNoteMemo.Text);
+                        oleDbCommand1.Parameters.Add("noteMemo", textBoxNoteMemo.Text);
+                        oleDbCommand1.Parameters.Add("sCode", is_sCode);
+                        oleDbCommand1.Parameters.Add("proofNo", str3);
+                        oleDbCommand1.Parameters.Add("noteMoney", num13);
+                        oleDbCommand1.Parameters.Add("minus", str36);
+                        oleDbCommand1.Parameters.Add("dataType", str7);
+                        oleDbCommand1.Parameters.Add("printDate", str38);
+                        str36 = "11";
+                        int num12 = Convert.ToInt32(str36);
+                        oleDbCommand1.Parameters.Add("noteType", num12);
+                        oleDbCommand1.Parameters.Add("readyBudget", "N");
+                        oleDbCommand1.Parameters.Add("noteid", FormZalveNixMain.is_password);
+                        oleDbCommand1.Parameters.Add("noteOrder", num6.ToString());
+                        try
+                        {
+                            oleDbCommand1.ExecuteNonQuery();
+                        }
+                        catch (Exception exception3)
+                        {
+                            MessageBox.Show(exception3.Message);
+                        }
+                        oleDbCommand1.Dispose();
+                    }
+                    // The new row's noteNo is taken as the table's max noteNo. This assumes the
+                    // insert just made holds the highest number.
+                    str41 = "0";
+                    num8 = 0;
+                    sql = " select ";
+                    sql = sql + "\t\tmax(noteNo) ";
+                    sql = sql + "\tfrom ";
+                    sql = sql + "\t\tnoteData" + FormZalveNixMain.is_postfix + " ";
+                    sql = sql + "\twhere ";
+                    sql = sql + "\t\tnoteid = ?";
+                    oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
+                    oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
+                    try
+                    {
+                        str37 = oleDbCommand1.ExecuteScalar().ToString();
+                    }
+                    catch (Exception)
+                    {
+                        str37 = "0";
+                    }
+                    oleDbCommand1.Dispose();
+                }
+                else
+                {
+                    // A same-day row exists, so its noteMoney is increased by the amount instead
+                    // of inserting a new row.
+                    int num14 = Convert.ToInt32(textBoxMoney.Text.Replace(",", ""));
+                    if ((base.Size.Width <= 800) || checkBoxAutoWithCashManager.Checked)
+                    {
+                        sql = " update ";
+                        sql = sql + "\t\tnoteData" + FormZalveNixMain.is_postfix + " ";
+                        sql = sql + "\tset ";
+                        sql = sql + "\t\tnoteMoney = noteMoney + " + num14.ToString();
+                        sql = sql + "\twhere ";
+                        sql = sql + "\t\tnoteNo = " + str37;
+                        sql = sql + "\t\tand noteid = ?";
+                        oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
+                        oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
+                        try
+                        {
+                            oleDbCommand1.ExecuteNonQuery();
+                        }
+                        catch (Exception exception5)
+                        {
+                            MessageBox.Show(exception5.Message);
+                        }
+                        oleDbCommand1.Dispose();
+                    }
+                }
+            }
+            // str39 is the noteNo that linked rows point to. It is the merged row if there was
+            // one, otherwise the max noteNo after the insert.
+            string str39 = "0";
+            if ((str37.Trim() == "") || (str37.Trim() == "0"))
+            {
+                sql = " select ";
+                sql = sql + "\t\tmax(noteNo) ";
+                sql = sql + "\tfrom ";
+                sql = sql + "\t\tnoteData" + FormZalveNixMain.is_postfix + " ";
+                sql = sql + "\twhere ";
+                sql = sql + "\t\tnoteid = ?";
+                oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
+                oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
+                try
+                {
+                    str39 = oleDbCommand1.ExecuteScalar().ToString();
+                }
+                catch (Exception)
+                {
+                    str39 = "0";
+                }
+                oleDbCommand1.Dispose();
+            }
+            else
+            {
+                str39 = str37;
+            }
+            // Linked rows are written only while the list grid is visible.
+            if (dw_list.Visible)
+            {
+                if (comboBoxType.SelectedIndex == 1)
+                {
+                    // Salary rows (expense side, note type 0) go to payTable with payNo values
+                    // following on from the current max. retireMoney is (pay + payplus) / 12,
+                    // rounded. For example 2,400,000 + 0 gives 200,000.
+                    if (comboBoxNoteType.SelectedIndex == 0)
+                    {
+                        sql = " select ";
+                        sql = sql + "\t\tmax (payNo) ";
+                        sql = sql + "\tfrom ";
+                        sql = sql + "\t\tpayTable" + FormZalveNixMain.is_postfix + " ";
+                        sql = sql + " where ";
+                        sql = sql + "\t\tnoteid = ?";
+                        oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
+                        oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
+                        try
+                        {
+                            num8 = Convert.ToInt32(oleDbCommand1.ExecuteScalar().ToString());
+                        }
+                        catch (Exception)
+                        {
+                            num8 = 0;
+                        }
+                        oleDbCommand1.Dispose();
+                        int num15 = 0;
+                        double num16 = 0.0;
+                        for (int j = 1; j < (dw_list.RowCount + 1); j++)
+                        {
+                            num8++;
+                            str41 = num8.ToString();
+                            num16 = dw_list.GetItemDouble(j, "pay") + dw_list.GetItemDouble(j, "payplus");
+                            num15 = Convert.ToInt32(num16 / 12.0);
+                            sql = " insert ";
+                            sql = sql + "\t\tinto payTable" + FormZalveNixMain.is_postfix + " ";
+                            sql = sql + "\t\t(payNo, payDate, eName, eClass, pay, payPlus, ";
+                            sql = sql + "\t\tminus1, minus2, minus3, minus4, cashTableNoteNo, noteid, retireMoney) ";
+                            sql = sql + "\tvalues ";
+                            sql = sql + "\t\t(?, ?, ?, ?, ?, ?, ";
+                            sql = sql + "\t\t?, ?, ?, ?, ?, ?, ?) ";
+                            oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
+                            oleDbCommand1.Parameters.Add("payNo", str41);
+                            oleDbCommand1.Parameters.Add("payDate", itemString);
+                            oleDbCommand1.Parameters.Add("eName", dw_list.GetItemDouble(j, "ename"));
+                            oleDbCommand1.Parameters.Add("eClass", dw_list.GetItemDouble(j, "eclass"));
+                            oleDbCommand1.Parameters.Add("pay", dw_list.GetItemDouble(j, "pay"));
+                            oleDbCommand1.Parameters.Add("payPlus", dw_list.GetItemDouble(j, "payplus"));
+                            oleDbCommand1.Parameters.Add("minus1", dw_list.GetItemDouble(j, "minus1"));
+                            oleDbCommand1.Parameters.Add("minus2", dw_list.GetItemDouble(j, "minus2"));
+                            oleDbCommand1.Parameters.Add("minus3", dw_list.GetItemDouble(j, "minus3"));
+                            oleDbCommand1.Parameters.Add("minus4", dw_list.GetItemDouble(j, "minus4"));
+                            oleDbCommand1.Parameters.Add("cashTableNoteNo", str39);
+                            oleDbCommand1.Parameters.Add("noteid", FormZalveNixMain.is_password);
+                            oleDbCommand1.Parameters.Add("retireMoney", num15);
+                            oleDbCommand1.ExecuteNonQuery();
+                            oleDbCommand1.Dispose();
+                        }
+                    }
+                }
+                else if (comboBoxNoteType.SelectedIndex == 1)
+                {
+                    // With the wide form and auto-link off, no ledger row was written, so fee rows
+                    // are linked to noteNo 0.
+                    if ((base.Size.Width > 800) && !checkBoxAutoWithCashManager.Checked)
+                    {
+                        str39 = "0";
+                    }
+                    for (int k = 1; k < (dw_list.RowCount + 1); k++)
+                    {
+                        string itemString2 = dw_list.GetItemString(k, "chdate");
+                        sql = " insert ";
+                        sql = sql + "\t\tinto chargeTable" + FormZalveNixMain.is_postfix + " ";
+                        sql = sql + "\t\t(childNo, chargeDateYear, chargeDateMonth, chargeDateDay, ";
+                        // An is_sCode equal to str9 writes the fee columns and cashTableNoteNo.
+                        // One equal to str10 writes the contribution columns and cashTableNoteNo2.
+                        if (is_sCode == str9)
+                        {
+                            sql = sql + "\t\t chargeMoney, chargeMoneyText, cashTableNoteNo, ";
+                        }
+                        else if (is_sCode == str10)
+                        {
+                            sql = sql + "\t\t chargeEtcMoney, chargeEtcMoneyText, cashTableNoteNo2, ";
+                        }
+                        sql = sql + "\t\t payClass, noteid, chargeMonth) ";
+                        sql = sql + "\tvalues ";
+                        sql = sql + "\t\t(?, ?, ?, ?, ";
+                        sql = sql + "\t\t?, ?, ?, ?, ?, ?) ";
+                        oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
+                        oleDbCommand1.Parameters.Add("childNo", dw_list.GetItemDouble(k, "childno"));
+                        oleDbCommand1.Parameters.Add("chargeDateYear", dw_list.GetItemString(k, "c_year"));
+                        oleDbCommand1.Parameters.Add("chargeDateMonth", dw_list.GetItemString(k, "c_month"));
+                        oleDbCommand1.Parameters.Add("chargeDateDay", itemString2.Substring(6, 2));
+                        // A refund stores the fee as a negative amount.
+                        if (!checkBoxReject.Checked)
+                        {
+                            oleDbCommand1.Parameters.Add("chargeMoney", dw_list.GetItemDouble(k, "chmoney"));
+                        }
+                        else
+                        {
+                            oleDbCommand1.Parameters.Add("chargeMoney", -dw_list.GetItemDouble(k, "chmoney"));
+                        }
+                        oleDbCommand1.Parameters.Add("chargeMoneyText", itemString2);
+                        oleDbCommand1.Parameters.Add("cashTableNoteNo", str39);
+                        oleDbCommand1.Parameters.Add("payClass", dw_list.GetItemString(k, "payClass"));
+                        oleDbCommand1.Parameters.Add("noteid", FormZalveNixMain.is_password);
+                        oleDbCommand1.Parameters.Add("chargeMonth", dw_list.GetItemString(k, "c_month"));
+                        try
+                        {
+                            oleDbCommand1.ExecuteNonQuery();
+                        }
+                        catch (Exception)
+                        {
+                        }
+                        oleDbCommand1.Dispose();
+                        // The flag is set and the owner's fee view reloads after each row. Insert
+                        // errors are swallowed, so the flag is set even when an insert fails.
+                        ib_chargeSaved = true;
+                        ((FormCashManager)base.Owner).reloadCharge();
+                    }
+                }
+            }
+            // After saving, the owner grid is reloaded and the inputs are cleared. showStatus then
+            // runs again so the sums include the saved row.
+            oleDbConnection1.Close();
+            ((FormCashManager)base.Owner).readDwMain(true);
+            checkBoxReject.Checked = false;
+            textBoxMoney.Text = "";
+            textBoxNoteMemo.Text = "";
+            checkBoxReadyBudget.Checked = false;
+            dw_list.Reset();
+            this.showStatus();
+            textBoxNoteMemo.Focus();
+        }
+
+        private void groupBoxAdd_Enter(object sender, EventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// Adds a space after ',', '-', '/' and ')' when the next character is not already a space.
+        /// A ',' followed by a digit is left alone, so "1,000" keeps its form. Text shorter than 15
+        /// characters, or a mark at the very end, is left as is. For example "books,pens/paper"
+        /// becomes "books, pens/ paper".
+        /// </summary>
+        private string addSpaceInText(string as_data)
+        {
+            if (as_data.Length < 15)
+            {
+                return as_data;
+            }
+            int num2;
+            for (num2 = as_data.IndexOf(",", 0); num2 > -1; num2 = as_data.IndexOf(",", num2 + 1))
+            {
+                if (num2 == (as_data.Length - 1))
+                {
+                    break;
+                }
+                if (as_data[num2 + 1] != ' ')
+                {
+                    if ((as_data[num2 + 1] < '0') || (as_data[num2 + 1] > '9'))
+                    {
+                        // The next search starts at num2 + 1, which is now the inserted space, so
+                        // the same mark is never padded twice.
+                        as_data = as_data.Substring(0, num2 + 1) + " " + as_data.Substring(num2 + 1, (as_data.Length - num2) - 1);
+                    }
+                }
+            }
+            for (num2 = as_data.IndexOf("-", 0); num2 > -1; num2 = as_data.IndexOf("-", num2 + 1))
+            {
+                if (num2 == (as_data.Length - 1))
+                {
+                    break;
+                }
+                if (as_data[num2 + 1] != ' ')
+                {
+                    as_data = as_data.Substring(0, num2 + 1) + " " + as_data.Substring(num2 + 1, (as_data.Length - num2) - 1);
+                }
+            }
+            for (num2 = as_data.IndexOf("/", 0); num2 > -1; num2 = as_data.IndexOf("/", num2 + 1))
+            {
+                if (num2 == (as_data.Length - 1))
+                {
+                    break;
+                }
+                if (as_data[num2 + 1] != ' ')
+                {
+                    as_data = as_data.Substring(0, num2 + 1) + " " + as_data.Substring(num2 + 1, (as_data.Length - num2) - 1);
+                }
+            }
+            for (num2 = as_data.IndexOf(")", 0); num2 > -1; num2 = as_data.IndexOf(")", num2 + 1))
+            {
+                if (num2 == (as_data.Length - 1))
+                {
+                    break;
+                }
+                if (as_data[num2 + 1] != ' ')
+                {
+                    as_data = as_data.Substring(0, num2 + 1) + " " + as_data.Substring(num2 + 1, (as_data.Length - num2) - 1);
+                }
+            }
+            return as_data;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        /// <summary>
+        /// The LibraryList paths set here are replaced in the constructors and in Load with the
+        /// .pbl file under Application.StartupPath.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            ResourceManager manager = new ResourceManager(typeof(FormAddCash));
+            this.labelStep1 = new Label();
+            this.labeStep4 = new Label();
+            this.labelStep3_2 = new Label();
+            this.labelStep4_2 = new Label();
+            this.labelStep5_2 = new Label();
+            this.checkBoxReject = new CheckBox();
+            this.textBoxSCodeText = new TextBox();
+            this.textBoxNoteMemo = new TextBox();
+            this.textBoxMoney = new TextBox();
+            this.buttonAddCash = new Button();
+            this.groupBoxAdd = new GroupBox();
+            this.dw_date = new DataWindowControl();
+            this.buttonSetMoney = new Button();
+            this.buttonSet4 = new Button();
+            this.buttonSet3 = new Button();
+            this.buttonSet2 = new Button();
+            this.buttonSet1 = new Button();
+            this.groupBoxBudget = new GroupBox();
+            this.labelEstimate = new Label();
+            this.label12 = new Label();
+            this.labelMonthSum = new Label();
+            this.label9 = new Label();
+            this.labelYearSum = new Label();
+            this.label7 = new Label();
+            this.labelMonthBudget = new Label();
+            this.labelYearBudget = new Label();
+            this.label4 = new Label();
+            this.label2 = new Label();
+            this.checkBoxAuto = new CheckBox();
+            this.label11 = new Label();
+            this.checkBoxReadyBudget = new CheckBox();
+            this.comboBoxNoteType = new ComboBox();
+            this.label1 = new Label();
+            this.comboBoxType = new ComboBox();
+            this.labelStep2 = new Label();
+            this.labelMoney = new Label();
+            this.buttonCalendar = new Button();
+            this.oleDbConnection1 = new OleDbConnection();
+            this.oleDbCommand1 = new OleDbCommand();
+            this.dw_list = new DataWindowControl();
+            this.groupBoxList = new GroupBox();
+            this.label3 = new Label();
+            this.buttonDetailDelete = new Button();
+            this.buttonDetailAdd = new Button();
+            this.checkBoxAutoWithCashManager = new CheckBox();
+            this.groupBoxDetail = new GroupBox();
+            this.radioButton2 = new RadioButton();
+            this.radioButton1 = new RadioButton();
+            this.buttonWriteInType = new Button();
+            this.groupBox2 = new GroupBox();
+            this.groupBoxChildCharge = new GroupBox();
+            this.dw_detail = new DataWindowControl();
+            this.groupBoxAdd.SuspendLayout();
+            this.groupBoxBudget.SuspendLayout();
+            this.groupBoxList.SuspendLayout();
+            this.groupBoxDetail.SuspendLayout();
+            this.groupBoxChildCharge.SuspendLayout();
+            base.SuspendLayout();
+            this.labelStep1.BackColor = SystemColors.Control;
+            this.labelStep1.Font = new Font("굴림", 12f, FontStyle.Bold, GraphicsUnit.Point, 0x81);
+            this.labelStep1.ForeColor = Color.Tomato;
+            this.labelStep1.Location = new Point(9, 0x74);
+            this.labelStep1.Name = "labelStep1";
+            this.labelStep1.Size = new Size(0x18, 0x10);
+            this.labelStep1.TabIndex = 1;
+            this.labelStep1.Text = "2.";
+            this.labeStep4.BackColor = SystemColors.Control;
+            this.labeStep4.Font = new Font("굴림", 12f, FontStyle.Bold, GraphicsUnit.Point, 0x81);
+            this.labeStep4.ForeColor = Color.Tomato;
+            this.labeStep4.Location = new Point(9, 0xb2);
+            this.labeStep4.Name = "labeStep4";
+            this.labeStep4.Size = new Size(0x18, 0x10);
+            this.labeStep4.TabIndex = 3;
+            this.labeStep4.Text = "4.";
+            this.labelStep3_2.Location = new Point(0x1d, 150);
+            this.labelStep3_2.Name = "labelStep3_2";
+            this.labelStep3_2.Size = new Size(0x1c, 0x10);
+            this.labelStep3_2.TabIndex = 5;
+            this.labelStep3_2.Text = "목";
+            this.labelStep4_2.Location = new Point(0x24, 0x22);
+            this.labelStep4_2.Name = "labelStep4_2";
+            this.labelStep4_2.Size = new Size(0x10f, 0x10);
+            this.labelStep4_2.TabIndex = 6;
+            this.labelStep4_2.Text = "적요를 입력해주십시오 (예 : 교재용 선반 구입)";
+            this.labelStep5_2.Location = new Point(0x1d, 180);
+            this.labelStep5_2.Name = "labelStep5_2";
+            this.labelStep5_2.Size = new Size(0x88, 0x10);
+            this.labelStep5_2.TabIndex = 7;
+            this.labelStep5_2.Text = "금액을 입력해주십시오";
+            this.checkBoxReject.Location = new Point(0x20, 0xc5);
+            this.checkBoxReject.Name = "checkBoxReject";
+            this.checkBoxReject.Size = new Size(140, 0x18);
+            this.checkBoxReject.TabIndex = 0x6a;
+            this.checkBoxReject.Text = "반환금(△ )으로 설정";
+            this.checkBoxReject.KeyUp += new KeyEventHandler(this.FormAddCash_KeyUp);
+            this.checkBoxReject.CheckedChanged += new EventHandler(this.checkBoxReject_CheckedChanged);
+            this.textBoxSCodeText.Cursor = Cursors.Hand;
+            this.textBoxSCodeText.Location = new Point(0x3a, 0x91);
+            this.textBoxSCodeText.Name = "textBoxSCodeText";
+            this.textBoxSCodeText.Size = new Size(0xf6, 0x15);
+            this.textBoxSCodeText.TabIndex = 0x68;
+            this.textBoxSCodeText.Text = "여기를 클릭후 관항목을 선택할수 있습니다";
+            this.textBoxSCodeText.TextAlign = HorizontalAlignment.Center;
+            this.textBoxSCodeText.TextChanged += new EventHandler(this.textBoxSCodeText_TextChanged);
+            this.textBoxSCodeText.MouseUp += new MouseEventHandler(this.textBoxSCodeText_MouseUp);
+            this.textBoxSCodeText.KeyUp += new KeyEventHandler(this.FormAddCash_KeyUp);
+            this.textBoxNoteMemo.ImeMode = ImeMode.Hangul;
+            this.textBoxNoteMemo.Location = new Point(0x20, 0x35);
+            this.textBoxNoteMemo.Multiline = true;
+            this.textBoxNoteMemo.Name = "textBoxNoteMemo";
+            this.textBoxNoteMemo.Size = new Size(0x112, 0x37);
+            this.textBoxNoteMemo.TabIndex = 0x64;
+            this.textBoxNoteMemo.Text = "";
+            this.textBoxNoteMemo.KeyPress += new KeyPressEventHandler(this.textBoxNoteMemo_KeyPress);
+            this.textBoxNoteMemo.TextChanged += new EventHandler(this.textBoxNoteMemo_TextChanged);
+            this.textBoxNoteMemo.KeyUp += new KeyEventHandler(this.textBoxNoteMemo_KeyUp);
+            this.textBoxMoney.Location = new Point(0xb8, 0xd4);
+            this.textBoxMoney.Name = "textBoxMoney";
+            this.textBoxMoney.TabIndex = 0x6c;
+            this.textBoxMoney.Text = "";
+            this.textBoxMoney.TextAlign = HorizontalAlignment.Center;
+            this.textBoxMoney.KeyPress += new KeyPressEventHandler(this.textBoxMoney_KeyPress);
+            this.textBoxMoney.TextChanged += new EventHandler(this.textBoxMoney_TextChanged);
+            this.textBoxMoney.KeyUp += new KeyEventHandler(this.textBoxMoney_KeyUp);
+            this.buttonAddCash.BackColor = Color.AliceBlue;
+            this.buttonAddCash.FlatStyle = FlatStyle.Flat;
+            this.buttonAddCash.ForeColor = Color.Black;
+            this.buttonAddCash.Location = new Point(0x55, 0x199);
+            this.buttonAddCash.Name = "buttonAddCash";
+            this.buttonAddCash.Size = new Size(0xf1, 0x18);
+            this.buttonAddCash.TabIndex = 0x74;
+            this.buttonAddCash.Text = "작성한 내용을 현금 출납부에 저장 (F2)";
+            this.buttonAddCash.Click += new EventHandler(this.buttonAddCash_Click);
+            this.buttonAddCash.KeyUp += new KeyEventHandler(this.FormAddCash_KeyUp);
+            this.groupBoxAdd.Controls.Add(this.dw_date);
+            this.groupBoxAdd.Controls.Add(this.buttonSetMoney);
+            this.groupBoxAdd.Controls.Add(this.buttonSet4);
+            this.groupBoxAdd.Controls.Add(this.buttonSet3);
+            this.groupBoxAdd.Controls.Add(this.buttonSet2);
+            this.groupBoxAdd.Controls.Add(this.buttonSet1);
+            this.groupBoxAdd.Controls.Add(this.groupBoxBudget);
+            this.groupBoxAdd.Controls.Add(this.labelStep5_2);
+            this.groupBoxAdd.Controls.Add(this.checkBoxAuto);
+            this.groupBoxAdd.Controls.Add(this.label11);
+            this.groupBoxAdd.Controls.Add(this.checkBoxReadyBudget);
+            this.groupBoxAdd.Controls.Add(this.labelStep4_2);
+            this.groupBoxAdd.Controls.Add(this.comboBoxNoteType);
+            this.groupBoxAdd.Controls.Add(this.label1);
+            this.groupBoxAdd.Controls.Add(this.comboBoxType);
+            this.groupBoxAdd.Controls.Add(this.labelStep2);
+            this.groupBoxAdd.Controls.Add(this.labelMoney);
+            this.groupBoxAdd.Controls.Add(this.textBoxMoney);
+            this.groupBoxAdd.Controls.Add(this.textBoxSCodeText);
+            this.groupBoxAdd.Controls.Add(this.buttonCalendar);
+            this.groupBoxAdd.Controls.Add(this.checkBoxReject);
+            this.groupBoxAdd.Controls.Add(this.labelStep3_2);
+            this.groupBoxAdd.Controls.Add(this.textBoxNoteMemo);
+            this.groupBoxAdd.Controls.Add(this.labeStep4);
+            this.groupBoxAdd.Controls.Add(this.labelStep1);
+            this.groupBoxAdd.Location = new Point(8, 0x11);
+            this.groupBoxAdd.Name = "groupBoxAdd";
+            this.groupBoxAdd.Size = new Size(0x13f, 0x17e);
+            this.groupBoxAdd.TabIndex = 15;
+            this.groupBoxAdd.TabStop = false;
+            this.groupBoxAdd.Text = "현금 출납부 빠른 작성";
+            this.groupBoxAdd.Enter += new EventHandler(this.groupBoxAdd_Enter);
+            this.dw_date.DataWindowObject = "dddw_datetext";
+            this.dw_date.LibraryList = @"E:\Project\code\zalveNix\bin\Debug\zalvenix.pbl";
+            this.dw_date.Location = new Point(0x95, 0x74);
+            this.dw_date.Name = "dw_date";
+            this.dw_date.Size = new Size(0x66, 0x14);
+            this.dw_date.TabIndex = 0x66;
+            this.dw_date.Text = "dataWindowControl1";
+            this.buttonSetMoney.BackColor = SystemColors.Control;
+            this.buttonSetMoney.Cursor = Cursors.Hand;
+            this.buttonSetMoney.FlatStyle = FlatStyle.Flat;
+            this.buttonSetMoney.Location = new Point(0x10c, 0x100);
+            this.buttonSetMoney.Name = "buttonSetMoney";
+            this.buttonSetMoney.Size = new Size(0x29, 0x17);
+            this.buttonSetMoney.TabIndex = 0x73;
+            this.buttonSetMoney.Text = "설정";
+            this.buttonSetMoney.Click += new EventHandler(this.buttonSetMoney_Click);
+            this.buttonSet4.BackColor = SystemColors.Control;
+            this.buttonSet4.Cursor = Cursors.Hand;
+            this.buttonSet4.FlatStyle = FlatStyle.Flat;
+            this.buttonSet4.Location = new Point(0xcd, 0x100);
+            this.buttonSet4.Name = "buttonSet4";
+            this.buttonSet4.Size = new Size(60, 0x17);
+            this.buttonSet4.TabIndex = 0x72;
+            this.buttonSet4.Text = "000,000";
+            this.buttonSet4.Click += new EventHandler(this.buttonSet4_Click);
+            this.buttonSet3.BackColor = SystemColors.Control;
+            this.buttonSet3.Cursor = Cursors.Hand;
+            this.buttonSet3.FlatStyle = FlatStyle.Flat;
+            this.buttonSet3.Location = new Point(0x8d, 0x100);
+            this.buttonSet3.Name = "buttonSet3";
+            this.buttonSet3.Size = new Size(60, 0x17);
+            this.buttonSet3.TabIndex = 0x71;
+            this.buttonSet3.Text = "000,000";
+            this.buttonSet3.Click += new EventHandler(this.buttonSet3_Click);
+            this.buttonSet2.BackColor = SystemColors.Control;
+            this.buttonSet2.Cursor = Cursors.Hand;
+            this.buttonSet2.FlatStyle = FlatStyle.Flat;
+            this.buttonSet2.Location = new Point(0x4d, 0x100);
+            this.buttonSet2.Name = "buttonSet2";
+            this.buttonSet2.Size = new Size(60, 0x17);
+            this.buttonSet2.TabIndex = 0x70;
+            this.buttonSet2.Text = "000,000";
+            this.buttonSet2.Click += new EventHandler(this.buttonSet2_Click);
+            this.buttonSet1.BackColor = SystemColors.Control;
+            this.buttonSet1.Cursor = Cursors.Hand;
+            this.buttonSet1.FlatStyle = FlatStyle.Flat;
+            this.buttonSet1.Location = new Point(11, 0x100);
+            this.buttonSet1.Name = "buttonSet1";
+            this.buttonSet1.Size = new Size(60, 0x17);
+            this.buttonSet1.TabIndex = 0x6d;
+            this.buttonSet1.Text = "000,000";
+            this.buttonSet1.Click += new EventHandler(this.buttonSet1_Click);
+            this.groupBoxBudget.Controls.Add(this.labelEstimate);
+            this.groupBoxBudget.Controls.Add(this.label12);
+            this.groupBoxBudget.Controls.Add(this.labelMonthSum);
+            this.groupBoxBudget.Controls.Add(this.label9);
+            this.groupBoxBudget.Controls.Add(this.labelYearSum);
+            this.groupBoxBudget.Controls.Add(this.label7);
+            this.groupBoxBudget.Controls.Add(this.labelMonthBudget);
+            this.groupBoxBudget.Controls.Add(this.labelYearBudget);
+            this.groupBoxBudget.Controls.Add(this.label4);
+            this.groupBoxBudget.Controls.Add(this.label2);
+            this.groupBoxBudget.Location = new Point(11, 0x11f);
+            this.groupBoxBudget.Name = "groupBoxBudget";
+            this.groupBoxBudget.Size = new Size(0x12a, 0x54);
+            this.groupBoxBudget.TabIndex = 110;
+            this.groupBoxBudget.TabStop = false;
+            this.groupBoxBudget.Text = " 예산 운용 현황";
+            this.labelEstimate.BackColor = Color.White;
+            this.labelEstimate.BorderStyle = BorderStyle.Fixed3D;
+            this.labelEstimate.Location = new Point(0x45, 60);
+            this.labelEstimate.Name = "labelEstimate";
+            this.labelEstimate.Size = new Size(0xd9, 0x12);
+            this.labelEstimate.TabIndex = 9;
+            this.labelEstimate.Text = "평가내용 :";
+            this.labelEstimate.TextAlign = ContentAlignment.MiddleCenter;
+            this.label12.Location = new Point(12, 0x3f);
+            this.label12.Name = "label12";
+            this.label12.Size = new Size(0x4a, 15);
+            this.label12.TabIndex = 8;
+            this.label12.Text = "평    가 :";
+            this.labelMonthSum.Location = new Point(0xd4, 0x2c);
+            this.labelMonthSum.Name = "labelMonthSum";
+            this.labelMonthSum.Size = new Size(0x4d, 0x11);
+            this.labelMonthSum.TabIndex = 7;
+            this.labelMonthSum.Text = "0";
+            this.label9.Location = new Point(0x9d, 0x2c);
+            this.label9.Name = "label9";
+            this.label9.Size = new Size(0x3e, 15);
+            this.label9.TabIndex = 6;
+            this.label9.Text = "월 결산 :";
+            this.labelYearSum.Location = new Point(0x43, 0x2c);
+            this.labelYearSum.Name = "labelYearSum";
+            this.labelYearSum.Size = new Size(0x58, 0x11);
+            this.labelYearSum.TabIndex = 5;
+            this.labelYearSum.Text = "0";
+            this.label7.Location = new Point(12, 0x2c);
+            this.label7.Name = "label7";
+            this.label7.Size = new Size(0x3e, 15);
+            this.label7.TabIndex = 4;
+            this.label7.Text = "총 결산 :";
+            this.labelMonthBudget.Location = new Point(0xd4, 0x18);
+            this.labelMonthBudget.Name = "labelMonthBudget";
+            this.labelMonthBudget.Size = new Size(0x4d, 0x11);
+            this.labelMonthBudget.TabIndex = 3;
+            this.labelMonthBudget.Text = "0";
+            this.labelYearBudget.Location = new Point(0x43, 0x18);
+            this.labelYearBudget.Name = "labelYearBudget";
+            this.labelYearBudget.Size = new Size(0x58, 0x11);
+            this.labelYearBudget.TabIndex = 2;
+            this.labelYearBudget.Text = "0";
+            this.label4.Location = new Point(0x9d, 0x18);
+            this.label4.Name = "label4";
+            this.label4.Size = new Size(0x3e, 15);
+            this.label4.TabIndex = 1;
+            this.label4.Text = "월 예산 :";
+            this.label2.Location = new Point(12, 0x18);
+            this.label2.Name = "label2";
+            this.label2.Size = new Size(0x3e, 15);
+            this.label2.TabIndex = 0;
+            this.label2.Text = "년 예산 :";
+            this.checkBoxAuto.Location = new Point(0x8f, -4);
+            this.checkBoxAuto.Name = "checkBoxAuto";
+            this.checkBoxAuto.Size = new Size(0xa8, 0x18);
+            this.checkBoxAuto.TabIndex = 0x6d;
+            this.checkBoxAuto.Text = "적요 입력 시 목 자동 설정";
+            this.checkBoxAuto.KeyUp += new KeyEventHandler(this.FormAddCash_KeyUp);
+            this.checkBoxAuto.CheckedChanged += new EventHandler(this.checkBoxAuto_CheckedChanged);
+            this.label11.ForeColor = Color.Red;
+            this.label11.Location = new Point(90, 0xca);
+            this.label11.Name = "label11";
+            this.label11.Size = new Size(13, 11);
+            this.label11.TabIndex = 0x10;
+            this.label11.Text = "△";
+            this.label11.Click += new EventHandler(this.label11_Click);
+            this.checkBoxReadyBudget.Location = new Point(0x20, 0xd6);
+            this.checkBoxReadyBudget.Name = "checkBoxReadyBudget";
+            this.checkBoxReadyBudget.Size = new Size(140, 20);
+            this.checkBoxReadyBudget.TabIndex = 0x6b;
+            this.checkBoxReadyBudget.Text = "예비비로 지출";
+            this.checkBoxReadyBudget.Visible = false;
+            this.checkBoxReadyBudget.KeyUp += new KeyEventHandler(this.FormAddCash_KeyUp);
+            this.comboBoxNoteType.Items.AddRange(new object[] { "수입", "지출" });
+            this.comboBoxNoteType.Location = new Point(210, 0);
+            this.comboBoxNoteType.Name = "comboBoxNoteType";
+            this.comboBoxNoteType.Size = new Size(90, 20);
+            this.comboBoxNoteType.TabIndex = 0x66;
+            this.comboBoxNoteType.Text = "구입 지출";
+            this.comboBoxNoteType.Visible = false;
+            this.comboBoxNoteType.SelectedIndexChanged += new EventHandler(this.comboBoxNoteType_SelectedIndexChanged);
+            this.label1.BackColor = SystemColors.Control;
+            this.label1.Font = new Font("굴림", 12f, FontStyle.Bold, GraphicsUnit.Point, 0x81);
+            this.label1.ForeColor = Color.Tomato;
+            this.label1.Location = new Point(9, 30);
+            this.label1.Name = "label1";
+            this.label1.Size = new Size(0x18, 0x10);
+            this.label1.TabIndex = 0x12;
+            this.label1.Text = "1.";
+            this.comboBoxType.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.comboBoxType.Items.AddRange(new object[] { "세입", "세출" });
+            this.comboBoxType.Location = new Point(0x20, 0x74);
+            this.comboBoxType.Name = "comboBoxType";
+            this.comboBoxType.Size = new Size(0x73, 20);
+            this.comboBoxType.TabIndex = 0x65;
+            this.comboBoxType.MouseDown += new MouseEventHandler(this.comboBoxType_MouseDown);
+            this.comboBoxType.KeyUp += new KeyEventHandler(this.FormAddCash_KeyUp);
+            this.comboBoxType.SelectedIndexChanged += new EventHandler(this.comboBoxType_SelectedIndexChanged);
+            this.labelStep2.BackColor = SystemColors.Control;
+            this.labelStep2.Font = new Font("굴림", 12f, FontStyle.Bold, GraphicsUnit.Point, 0x81);
+            this.labelStep2.ForeColor = Color.Tomato;
+            this.labelStep2.Location = new Point(9, 0x92);
+            this.labelStep2.Name = "labelStep2";
+            this.labelStep2.Size = new Size(0x18, 0x10);
+            this.labelStep2.TabIndex = 15;
+            this.labelStep2.Text = "3.";
+            this.labelMoney.Location = new Point(0x11d, 0xd9);
+            this.labelMoney.Name = "labelMoney";
+            this.labelMoney.Size = new Size(0x18, 0x10);
+            this.labelMoney.TabIndex = 14;
+            this.labelMoney.Text = "원";
+            this.buttonCalendar.FlatStyle = FlatStyle.Flat;
+            this.buttonCalendar.Location = new Point(0xfe, 0x73);
+            this.buttonCalendar.Name = "buttonCalendar";
+            this.buttonCalendar.Size = new Size(0x33, 0x16);
+            this.buttonCalendar.TabIndex = 0x67;
+            this.buttonCalendar.Text = "달력";
+            this.buttonCalendar.Click += new EventHandler(this.buttonCalendar_Click);
+            this.buttonCalendar.KeyUp += new KeyEventHandler(this.FormAddCash_KeyUp);
+            this.dw_list.DataWindowObject = "dw_charge_input";
+            this.dw_list.LibraryList = @"E:\Project\code\zalveNix\bin\Debug\zalvenix.pbl";
+            this.dw_list.Location = new Point(10, 0x36);
+            this.dw_list.Name = "dw_list";
+            this.dw_list.ScrollBars = DataWindowScrollBars.Both;
+            this.dw_list.Size = new Size(0x1b8, 0x100);
+            this.dw_list.TabIndex = 0x11;
+            this.dw_list.ItemFocusChanged += new ItemFocusChangedEventHandler(this.dw_list_ItemFocusChanged);
+            this.dw_list.RowFocusChanged += new RowFocusChangedEventHandler(this.dw_list_RowFocusChanged);
+            this.dw_list.DataWindowKeyDown += new DataWindowKeyDownEventHandler(this.dw_list_DataWindowKeyDown);
+            this.dw_list.EditChanged += new EditChangedEventHandler(this.dw_list_EditChanged);
+            this.dw_list.RowFocusChanging += new RowFocusChangingEventHandler(this.dw_list_RowFocusChanging);
+            this.dw_list.ItemChanged += new Sybase.DataWindow.ItemChangedEventHandler(this.dw_list_ItemChanged);
+            this.dw_list.KeyUp += new KeyEventHandler(this.dw_list_KeyUp);
+            this.groupBoxList.Controls.Add(this.label3);
+            this.groupBoxList.Controls.Add(this.dw_list);
+            this.groupBoxList.Controls.Add(this.buttonDetailDelete);
+            this.groupBoxList.Controls.Add(this.buttonDetailAdd);
+            this.groupBoxList.Controls.Add(this.checkBoxAutoWithCashManager);
+            this.groupBoxList.Location = new Point(0x14f, 0x6d);
+            this.groupBoxList.Name = "groupBoxList";
+            this.groupBoxList.Size = new Size(0x1cf, 0x145);
+            this.groupBoxList.TabIndex = 0x12;
+            this.groupBoxList.TabStop = false;
+            this.groupBoxList.Text = "보육료 대장 기록 내역";
+            this.label3.Font = new Font("굴림", 9f, FontStyle.Bold, GraphicsUnit.Point, 0x81);
+            this.label3.Location = new Point(11, 0x1c);
+            this.label3.Name = "label3";
+            this.label3.Size = new Size(320, 13);
+            this.label3.TabIndex = 0x16;
+            this.label3.Text = "아동 이름을 키보드로 직접 입력하셔도 됩니다.";
+            this.buttonDetailDelete.Location = new Point(0x18d, 0x17);
+            this.buttonDetailDelete.Name = "buttonDetailDelete";
+            this.buttonDetailDelete.Size = new Size(0x33, 0x17);
+            this.buttonDetailDelete.TabIndex = 3;
+            this.buttonDetailDelete.Text = "삭제";
+            this.buttonDetailDelete.Click += new EventHandler(this.buttonDetailDelete_Click);
+            this.buttonDetailDelete.KeyUp += new KeyEventHandler(this.FormAddCash_KeyUp);
+            this.buttonDetailAdd.Location = new Point(0x157, 0x17);
+            this.buttonDetailAdd.Name = "buttonDetailAdd";
+            this.buttonDetailAdd.Size = new Size(0x33, 0x17);
+            this.buttonDetailAdd.TabIndex = 0;
+            this.buttonDetailAdd.Text = "추가";
+            this.buttonDetailAdd.Click += new EventHandler(this.buttonDetailAdd_Click);
+            this.buttonDetailAdd.KeyUp += new KeyEventHandler(this.FormAddCash_KeyUp);
+            this.checkBoxAutoWithCashManager.Checked = true;
+            this.checkBoxAutoWithCashManager.CheckState = CheckState.Checked;
+            this.checkBoxAutoWithCashManager.Location = new Point(0x87, -5);
+            this.checkBoxAutoWithCashManager.Name = "checkBoxAutoWithCashManager";
+            this.checkBoxAutoWithCashManager.Size = new Size(0x12d, 0x18);
+            this.checkBoxAutoWithCashManager.TabIndex = 2;
+            this.checkBoxAutoWithCashManager.Text = "보육료 대장과 현금 출납부를 연동하여 자동 생성";
+            this.checkBoxAutoWithCashManager.CheckedChanged += new EventHandler(this.checkBoxAutoWithCashManager_CheckedChanged);
+            this.groupBoxDetail.Controls.Add(this.radioButton2);
+            this.groupBoxDetail.Controls.Add(this.radioButton1);
+            this.groupBoxDetail.Location = new Point(0x14f, 0x11);
+            this.groupBoxDetail.Name = "groupBoxDetail";
+            this.groupBoxDetail.Size = new Size(0x1cd, 80);
+            this.groupBoxDetail.TabIndex = 0x13;
+            this.groupBoxDetail.TabStop = false;
+            this.groupBoxDetail.Text = " 현금 출납부 연동 방식 설정";
+            this.radioButton2.Checked = true;
+            this.radioButton2.Location = new Point(0x10, 0x30);
+            this.radioButton2.Name = "radioButton2";
+            this.radioButton2.Size = new Size(280, 0x17);
+            this.radioButton2.TabIndex = 1;
+            this.radioButton2.TabStop = true;
+            this.radioButton2.Text = "현금 출납부 자동 합산하지않고 각각 등록";
+            this.radioButton2.KeyUp += new KeyEventHandler(this.FormAddCash_KeyUp);
+            this.radioButton2.CheckedChanged += new EventHandler(this.radioButton2_CheckedChanged);
+            this.radioButton1.Location = new Point(0x10, 0x19);
+            this.radioButton1.Name = "radioButton1";
+            this.radioButton1.Size = new Size(0x132, 0x17);
+            this.radioButton1.TabIndex = 0;
+            this.radioButton1.Text = "수납일이 같은 자료는 현금출납부 금액 합산";
+            this.radioButton1.KeyUp += new KeyEventHandler(this.FormAddCash_KeyUp);
+            this.radioButton1.CheckedChanged += new EventHandler(this.radioButton1_CheckedChanged);
+            this.buttonWriteInType.BackColor = SystemColors.Control;
+            this.buttonWriteInType.ForeColor = Color.Black;
+            this.buttonWriteInType.Location = new Point(0x2a1, 0x1ac);
+            this.buttonWriteInType.Name = "buttonWriteInType";
+            this.buttonWriteInType.Size = new Size(0x116, 0x18);
+            this.buttonWriteInType.TabIndex = 20;
+            this.buttonWriteInType.Text = "현금출납부를 결의서 양식으로 작성";
+            this.buttonWriteInType.Visible = false;
+            this.buttonWriteInType.Click += new EventHandler(this.buttonWriteInType_Click);
+            this.buttonWriteInType.KeyUp += new KeyEventHandler(this.FormAddCash_KeyUp);
+            this.groupBox2.Location = new Point(590, 0x16);
+            this.groupBox2.Name = "groupBox2";
+            this.groupBox2.Size = new Size(1, 2);
+            this.groupBox2.TabIndex = 0x71;
+            this.groupBox2.TabStop = false;
+            this.groupBox2.Text = "groupBox2";
+            this.groupBoxChildCharge.Controls.Add(this.dw_detail);
+            this.groupBoxChildCharge.Location = new Point(8, 0x1bc);
+            this.groupBoxChildCharge.Name = "groupBoxChildCharge";
+            this.groupBoxChildCharge.Size = new Size(790, 0xeb);
+            this.groupBoxChildCharge.TabIndex = 0x72;
+            this.groupBoxChildCharge.TabStop = false;
+            this.groupBoxChildCharge.Text = " 선택 아동 보육료 현황 ";
+            this.dw_detail.DataWindowObject = "dw_charge_CHECK";
+            this.dw_detail.Dock = DockStyle.Fill;
+            this.dw_detail.LibraryList = @"E:\Project\code\zalveNix\bin\Debug\zalvenix.pbl";
+            this.dw_detail.Location = new Point(3, 0x11);
+            this.dw_detail.Name = "dw_detail";
+            this.dw_detail.ScrollBars = DataWindowScrollBars.Vertical;
+            this.dw_detail.Size = new Size(0x310, 0xd7);
+            this.dw_detail.TabIndex = 5;
+            this.dw_detail.DataWindowKeyDown += new DataWindowKeyDownEventHandler(this.dw_list_DataWindowKeyDown);
+            base.AutoScaleBaseSize = new Size(6, 14);
+            this.BackColor = SystemColors.Control;
+            base.ClientSize = new Size(0x14b, 0x1b6);
+            base.Controls.Add(this.groupBoxChildCharge);
+            base.Controls.Add(this.groupBox2);
+            base.Controls.Add(this.groupBoxDetail);
+            base.Controls.Add(this.groupBoxList);
+            base.Controls.Add(this.groupBoxAdd);
+            base.Controls.Add(this.buttonWriteInType);
+            base.Controls.Add(this.buttonAddCash);
+            base.Icon = (Icon)manager.GetObject("$this.Icon");
+            base.MaximizeBox = false;
+            base.MinimizeBox = false;
+            base.Name = "FormAddCash";
+            base.ShowInTaskbar = false;
+            base.StartPosition = FormStartPosition.CenterParent;
+            this.Text = "이지노트 현금 출납부 작성";
+            base.Load += new EventHandler(this.FormAddCash_Load);
+            base.KeyUp += new KeyEventHandler(this.FormAddCash_KeyUp);
+            this.groupBoxAdd.ResumeLayout(false);
+            this.groupBoxBudget.ResumeLayout(false);
+            this.groupBoxList.ResumeLayout(false);
+            this.groupBoxDetail.ResumeLayout(false);
+            this.groupBoxChildCharge.ResumeLayout(false);
+            base.ResumeLayout(false);
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZalveNix
+{
+    public enum ListStatus
+    {
+        ListStatusIndeterminate, ListStatusNotDone, ListStatusDone, ListStatusRemoved
+    }
+}
