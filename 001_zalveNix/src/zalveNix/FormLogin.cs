@@ -747,6 +747,10 @@ namespace zalveNix {
 			Close();
 		}
 
+		private void FormLogin_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e) {
+			ipt_mousePoint = new Point(e.X, e.Y);
+		}
+
 		private void FormLogin_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			if (e.Button == System.Windows.Forms.MouseButtons.Left)

@@ -1,0 +1,88 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace zalveNix.Tests {
+	/// <summary>
+	/// Drives the program's windows as a user would: clicks their controls, and answers the message
+	/// boxes and modal dialogs they open (a timer on the test's thread runs inside their modal loops).
+	/// </summary>
+	public sealed class Ui : IDisposable {
+		const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+		readonly Timer timer = new Timer();
+		readonly Queue<DialogResult> answers = new Queue<DialogResult>();
+		readonly List<KeyValuePair<Type, Action<Form>>> handlers = new List<KeyValuePair<Type, Action<Form>>>();
+		readonly HashSet<Form> handled = new HashSet<Form>();
+		/// <summary>The texts of the message boxes shown, in order.</summary>
+		public readonly List<string> Messages = new List<string>();
+
+		public Ui() {
+			timer.Interval = 30;
+			timer.Tick += delegate { Tick(); };
+			timer.Start();
+		}
+
+		/// <summary>The next message box is answered with this (otherwise Yes, or OK).</summary>
+		public Ui Answer(DialogResult result) { answers.Enqueue(result); return this; }
+
+		/// <summary>The next modal dialog of type T is handed to the action (otherwise it is cancelled).</summary>
+		public Ui When<T>(Action<T> action) where T : Form {
+			handlers.Add(new KeyValuePair<Type, Action<Form>>(typeof(T), f => action((T)f)));
+			return this;
+		}
+
+		void Tick() {
+			foreach (Form f in new ArrayList(Application.OpenForms)) {
+				if (!f.Modal || !f.Visible || handled.Contains(f)) continue;
+				handled.Add(f);
+				if (f.GetType().Name == "MessageBoxForm") {
+					Messages.Add((string)f.GetType().GetField("msgbox_text", Any).GetValue(f));
+					MessageBoxButtons buttons = (MessageBoxButtons)f.GetType().GetField("msgbox_buttons", Any).GetValue(f);
+					f.DialogResult = answers.Count > 0 ? answers.Dequeue()
+						: buttons == MessageBoxButtons.YesNo || buttons == MessageBoxButtons.YesNoCancel ? DialogResult.Yes : DialogResult.OK;
+					f.Close();
+					continue;
+				}
+				int i = handlers.FindIndex(h => h.Key.IsInstanceOfType(f));
+				if (i < 0) { f.DialogResult = DialogResult.Cancel; f.Close(); continue; }
+				Action<Form> action = handlers[i].Value;
+				handlers.RemoveAt(i);
+				action(f);
+			}
+		}
+
+		/// <summary>A field of a form (its controls are private fields).</summary>
+		public static T Get<T>(object owner, string name) {
+			for (Type t = owner.GetType(); t != null; t = t.BaseType) {
+				FieldInfo fi = t.GetField(name, Any | BindingFlags.DeclaredOnly);
+				if (fi != null) return (T)fi.GetValue(owner);
+			}
+			throw new MissingFieldException(owner.GetType().Name, name);
+		}
+
+		/// <summary>Clicks the named control, as the user would.</summary>
+		public static void Click(object owner, string name) {
+			Control c = Get<Control>(owner, name);
+			typeof(Control).GetMethod("OnClick", Any).Invoke(c, new object[] { EventArgs.Empty });
+		}
+
+		/// <summary>Calls a method of the form (a handler the user's action would run).</summary>
+		public static object Call(object owner, string name, params object[] args) {
+			try {
+				return owner.GetType().GetMethod(name, Any | BindingFlags.Static).Invoke(owner, args);
+			} catch (TargetInvocationException e) {
+				throw e.InnerException;
+			}
+		}
+
+		public void Dispose() {
+			timer.Stop();
+			timer.Dispose();
+		}
+	}
+}
