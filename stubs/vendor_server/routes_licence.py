@@ -1,0 +1,13 @@
+"""Licence and login answers of the ledger service. A licence server stand-in always refuses,
+in the form the program treats as refused ("none")."""
+
+
+def refuse(req):
+    return 'none'
+
+
+ROUTES = {
+    'checkZalveNixPersonInChargeCodeByEW3.php': refuse,
+    'checkZalveNixPersonInChargeCodeByEW2.php': refuse,
+    'zalvenixWebLoginChkByEW2.php': refuse,
+}

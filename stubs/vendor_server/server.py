@@ -1,0 +1,87 @@
+#!/usr/bin/env python3
+"""Stand-in for the vendor's web servers (licence and login, registration, partner codes, SMS,
+update files, the sticky-note sync service). The programs reach it through the standard
+http_proxy setting, so the host names in their code stay as they are; the sticky-note sync
+service's address is a setting pointed at this server directly.
+
+Each routes_*.py module beside this file adds its endpoints: ROUTES maps the last part of a URL
+path (e.g. "zalvenixWebLoginChkByEW2.php") to a function(request) returning the answer text.
+
+  python3 server.py [--port N] [--data DIR] [--updates DIR]
+--port 0 takes a free port; the server prints "listening on PORT" when it is ready.
+"""
+import argparse, glob, importlib.util, os, sys, threading
+from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
+from urllib.parse import urlsplit, parse_qs
+
+ROUTES = {}
+
+
+class Request:
+    def __init__(self, handler, body):
+        url = urlsplit(handler.path)
+        self.method = handler.command
+        self.host = url.hostname or handler.headers.get('Host', '')
+        self.path = url.path
+        self.headers = handler.headers
+        self.body = body
+        self.params = {}
+        for text in (url.query, body.decode('utf-8', 'replace') if body else ''):
+            for k, v in parse_qs(text, keep_blank_values=True).items():
+                self.params[k] = v[0]
+        self.server = handler.server
+
+    def param(self, name, default=''):
+        return self.params.get(name, default)
+
+
+class Handler(BaseHTTPRequestHandler):
+    def handle_any(self):
+        length = int(self.headers.get('Content-Length') or 0)
+        body = self.rfile.read(length) if length else b''
+        req = Request(self, body)
+        route = ROUTES.get(req.path.rsplit('/', 1)[-1]) or ROUTES.get(req.path)
+        if route is None:
+            self.send_error(404)
+            return
+        with self.server.lock:
+            answer = route(req)
+        data = answer if isinstance(answer, bytes) else str(answer).encode('utf-8')
+        self.send_response(200)
+        self.send_header('Content-Type', 'text/html; charset=utf-8')
+        self.send_header('Content-Length', str(len(data)))
+        self.end_headers()
+        self.wfile.write(data)
+
+    do_GET = do_POST = handle_any
+
+    def log_message(self, fmt, *args):
+        pass
+
+
+def load_routes():
+    here = os.path.dirname(os.path.abspath(__file__))
+    for path in sorted(glob.glob(os.path.join(here, 'routes_*.py'))):
+        spec = importlib.util.spec_from_file_location(os.path.basename(path)[:-3], path)
+        module = importlib.util.module_from_spec(spec)
+        spec.loader.exec_module(module)
+        ROUTES.update(module.ROUTES)
+
+
+def main():
+    ap = argparse.ArgumentParser()
+    ap.add_argument('--port', type=int, default=8099)
+    ap.add_argument('--data', default=os.path.join(os.path.dirname(os.path.abspath(__file__)), 'data'))
+    ap.add_argument('--updates', default='')
+    args = ap.parse_args()
+    load_routes()
+    server = ThreadingHTTPServer(('127.0.0.1', args.port), Handler)
+    server.data_dir = args.data
+    server.updates_dir = args.updates
+    server.lock = threading.Lock()
+    print('listening on %d' % server.server_address[1], flush=True)
+    server.serve_forever()
+
+
+if __name__ == '__main__':
+    main()
