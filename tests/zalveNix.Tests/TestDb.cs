@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Mono.Data.Sqlite;
 
 namespace zalveNix.Tests {
@@ -11,7 +12,22 @@ namespace zalveNix.Tests {
 		public const string Id = "test01";
 		public static string Dir;
 
+		/// <summary>
+		/// Lays the program's shipped files (schemas, zalvenix.pbl) in Application.StartupPath, where the
+		/// program looks for them; under the test host that is the host's folder, not this one.
+		/// </summary>
+		public static void Install() {
+			string from = AppDomain.CurrentDomain.BaseDirectory;
+			string to = System.Windows.Forms.Application.StartupPath;
+			foreach (string f in Directory.GetFiles(from, "*.sql").Concat(Directory.GetFiles(from, "*.pbl"))) {
+				File.Copy(f, Path.Combine(to, Path.GetFileName(f)), true);
+				string made = Path.Combine(to, Path.GetFileNameWithoutExtension(f));
+				foreach (string old in new[] { made + ".mdb", made + ".dll" }) if (File.Exists(old)) File.Delete(old);
+			}
+		}
+
 		public static void Login() {
+			Install();
 			Dir = Path.Combine(Path.GetTempPath(), "zalveNixTest", Guid.NewGuid().ToString("N"));
 			Directory.CreateDirectory(Dir);
 			Environment.SetEnvironmentVariable("ZALVENIX_DB_DIR", Dir);

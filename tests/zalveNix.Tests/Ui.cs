@@ -52,7 +52,7 @@ namespace zalveNix.Tests {
 				if (i < 0) { f.DialogResult = DialogResult.Cancel; f.Close(); continue; }
 				Action<Form> action = handlers[i].Value;
 				handlers.RemoveAt(i);
-				action(f);
+				f.BeginInvoke((MethodInvoker)delegate { action(f); });
 			}
 		}
 
@@ -71,10 +71,11 @@ namespace zalveNix.Tests {
 			typeof(Control).GetMethod("OnClick", Any).Invoke(c, new object[] { EventArgs.Empty });
 		}
 
-		/// <summary>Calls a method of the form (a handler the user's action would run).</summary>
+		/// <summary>Calls a method of the form (a handler the user's action would run), or a static one of a type.</summary>
 		public static object Call(object owner, string name, params object[] args) {
+			Type type = owner as Type ?? owner.GetType();
 			try {
-				return owner.GetType().GetMethod(name, Any | BindingFlags.Static).Invoke(owner, args);
+				return type.GetMethod(name, Any | BindingFlags.Static).Invoke(owner is Type ? null : owner, args);
 			} catch (TargetInvocationException e) {
 				throw e.InnerException;
 			}
