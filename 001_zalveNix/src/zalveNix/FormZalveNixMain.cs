@@ -59,6 +59,23 @@ namespace zalveNix {
 			this.mainMenu1.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 				this.menuItemCash, this.menuItemCharge, this.menuItemBudget, this.menuItemPay, this.menuItemChild,
 				this.menuItemStat, this.menuItemBank, this.menuItemGeneral, this.menuItemWindow});
+
+			// 현금 출납
+
+			// 보육료
+
+			// 예산
+
+			// 급여
+
+			// 아동
+
+			// 통계
+
+			// 은행
+
+			// 일반
+
 			this.ClientSize = new System.Drawing.Size(1024, 740);
 			this.IsMdiContainer = true;
 			this.Menu = this.mainMenu1;
