@@ -56,6 +56,32 @@ namespace zalveNix.Tests {
 			}
 		}
 
+		/// <summary>Opens the main window, as an accepted login does (call TestDb.Login first).</summary>
+		public static FormZalveNixMain Main() {
+			FormZalveNixMain main = new FormZalveNixMain();
+			main.Show();
+			return main;
+		}
+
+		/// <summary>Clicks the main window's menu item with this title; returns the screen it opened.</summary>
+		public static T Menu<T>(FormZalveNixMain main, string title) where T : Form {
+			MenuItem item = Find(main.Menu.MenuItems, title);
+			if (item == null) throw new ArgumentException("no menu item " + title);
+			item.PerformClick();
+			Application.DoEvents();
+			foreach (Form f in main.MdiChildren) if (f is T) return (T)f;
+			throw new InvalidOperationException(title + " opened no " + typeof(T).Name);
+		}
+
+		static MenuItem Find(Menu.MenuItemCollection items, string title) {
+			foreach (MenuItem m in items) {
+				if (m.Text == title) return m;
+				MenuItem sub = Find(m.MenuItems, title);
+				if (sub != null) return sub;
+			}
+			return null;
+		}
+
 		/// <summary>A field of a form (its controls are private fields).</summary>
 		public static T Get<T>(object owner, string name) {
 			for (Type t = owner.GetType(); t != null; t = t.BaseType) {
