@@ -578,7 +578,7 @@ namespace zalveNix
 		}
 
 		// 아이템 체인지 //
-		private void dw_list_ItemChanged(object sender, ItemChangedEventArgs e)
+		private void dw_list_ItemChanged(object sender, Sybase.DataWindow.ItemChangedEventArgs e)
 		{
 			if ( ib_retrieve )
 			{

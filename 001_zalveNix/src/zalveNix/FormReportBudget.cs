@@ -1265,7 +1265,7 @@ namespace zalveNix
             this.loadDw();
         }
 
-        private void dw_list_ItemChanged(object sender, ItemChangedEventArgs e)
+        private void dw_list_ItemChanged(object sender, Sybase.DataWindow.ItemChangedEventArgs e)
         {
             // Marks a loaded row as edited. Only "N" changes, so other statuses are left for
             // buttonSave to handle.

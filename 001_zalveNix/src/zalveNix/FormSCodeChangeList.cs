@@ -92,7 +92,7 @@ namespace zalveNix
             this.dw_list.TabIndex = 4;
             this.dw_list.ItemFocusChanged += new ItemFocusChangedEventHandler(this.dw_list_ItemFocusChanged);
             this.dw_list.EditChanged += new EditChangedEventHandler(this.dw_list_EditChanged);
-            this.dw_list.ItemChanged += new ItemChangedEventHandler(this.dw_list_ItemChanged);
+            this.dw_list.ItemChanged += new Sybase.DataWindow.ItemChangedEventHandler(this.dw_list_ItemChanged);
             this.buttonAdd.FlatStyle = FlatStyle.Popup;
             this.buttonAdd.Location = new Point(0x20f, 10);
             this.buttonAdd.Name = "buttonAdd";
@@ -1004,7 +1004,7 @@ namespace zalveNix
             return ib_save;
         }
 
-        private void dw_list_ItemChanged(object sender, ItemChangedEventArgs e)
+        private void dw_list_ItemChanged(object sender, Sybase.DataWindow.ItemChangedEventArgs e)
         {
             if (ib_retrieve) return;
 
