@@ -228,7 +228,7 @@ create table payTable (
 	payDate text default ' ',
 	payPlus integer default 0,
 	retireMoney integer default 0,
-	paySign text default ' ',
+	paySign text default '미확인',
 	minus5 integer default 0,
 	minus6 integer default 0,
 	minus7 integer default 0,
@@ -647,7 +647,7 @@ create table toDoCheckTable (
 	noteid text,
 	cDate text default ' ',
 	cMemo text default ' ',
-	cStatus text default ' '
+	cStatus text default 'N'
 );
 
 create table toyGroup (
