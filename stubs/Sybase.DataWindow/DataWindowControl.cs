@@ -16,7 +16,7 @@ namespace Sybase.DataWindow
 
 	public class DataWindowControl : UserControl, IDataWindowBase
 	{
-		private readonly DataGridView grid;
+		private readonly DwGrid grid;
 		private DwBuffer buffer = new DwBuffer();
 		private string is_object = "";
 		private string is_library = "";
@@ -40,7 +40,7 @@ namespace Sybase.DataWindow
 
 		public DataWindowControl()
 		{
-			grid = new DataGridView();
+			grid = new DwGrid();
 			grid.Dock = DockStyle.Fill;
 			grid.VirtualMode = true;
 			grid.AllowUserToAddRows = false;
@@ -83,7 +83,12 @@ namespace Sybase.DataWindow
 		public string LibraryList
 		{
 			get { return is_library; }
-			set { is_library = value ?? ""; buffer.Definition = DwObject.Load(is_library, is_object); }
+			set
+			{
+				is_library = value ?? "";
+				buffer.Definition = DwObject.Load(is_library, is_object);
+				foreach (string c in buffer.Definition.Columns) buffer.EnsureColumn(c);
+			}
 		}
 
 		/// <summary>Setting the object resets the columns and rows and reads its definition from LibraryList.</summary>
@@ -270,13 +275,13 @@ namespace Sybase.DataWindow
 			if (buffer.RowCount == 0) return -1;
 			row = Math.Max(1, Math.Min(row, buffer.RowCount));
 			SetRow(row);
-			if (ib_redraw && grid.RowCount >= row) grid.FirstDisplayedScrollingRowIndex = row - 1;
+			if (ib_redraw && grid.RowCount >= row && grid.DisplayedRowCount(false) > 0) grid.FirstDisplayedScrollingRowIndex = row - 1;
 			return 1;
 		}
 
 		public new void Scroll(ScrollAction action)
 		{
-			if (grid.RowCount == 0) return;
+			if (grid.RowCount == 0 || grid.DisplayedRowCount(false) == 0) return;
 			int li = Math.Max(0, grid.FirstDisplayedScrollingRowIndex) + (action == ScrollAction.LineDown ? 1 : -1);
 			grid.FirstDisplayedScrollingRowIndex = Math.Max(0, Math.Min(li, grid.RowCount - 1));
 		}
@@ -500,11 +505,11 @@ namespace Sybase.DataWindow
 					col.SortMode = DataGridViewColumnSortMode.NotSortable;
 					grid.Columns.Add(col);
 				}
-				if (grid.IsCurrentCellInEditMode) grid.CancelEdit();
+				if (grid.IsCurrentCellInEditMode && !ib_pushing) grid.CancelEdit();
 				int li_count = grid.Columns.Count > 0 ? buffer.RowCount : 0;
 				if (grid.RowCount != li_count)
 				{
-					if (li_count < grid.RowCount) grid.CurrentCell = null;
+					if (grid.CurrentCell != null && grid.CurrentCell.RowIndex >= li_count) grid.CurrentCell = null;
 					grid.RowCount = li_count;
 				}
 				if (il_row > buffer.RowCount) il_row = buffer.RowCount;
@@ -578,7 +583,7 @@ namespace Sybase.DataWindow
 			ItemChangedEventArgs args = new ItemChangedEventArgs();
 			args.RowNumber = li_row;
 			args.ColumnName = ls_col;
-			args.Data = lo_new is string ? (string)lo_new : ls_data;
+			args.Data = DwBuffer.Text(lo_new) ?? "";
 			ib_pushing = true;
 			try
 			{
@@ -593,9 +598,15 @@ namespace Sybase.DataWindow
 			}
 		}
 
+		/// <summary>Only a user's click or key moves the current row and column; the grid's own moves are undone.</summary>
 		private void grid_CurrentCellChanged(object sender, EventArgs e)
 		{
 			if (ib_syncing || grid.CurrentCell == null) return;
+			if (grid.UserInput == 0)
+			{
+				BeginInvokeSafe(MoveGridCell);
+				return;
+			}
 			int li_row = grid.CurrentCell.RowIndex + 1;
 			string ls_col = grid.Columns[grid.CurrentCell.ColumnIndex].Name;
 			if (li_row != il_row)
@@ -634,6 +645,8 @@ namespace Sybase.DataWindow
 		{
 			e.Control.TextChanged -= editor_TextChanged;
 			e.Control.TextChanged += editor_TextChanged;
+			e.Control.KeyDown -= grid_KeyDown;
+			e.Control.KeyDown += grid_KeyDown;
 		}
 
 		private void editor_TextChanged(object sender, EventArgs e)
@@ -653,6 +666,33 @@ namespace Sybase.DataWindow
 
 		internal TextBox EditBox { get { return grid.EditingControl as TextBox; } }
 		#endregion
+	}
+
+	/// <summary>The grid; it counts the user's clicks and keys in progress.</summary>
+	internal class DwGrid : DataGridView
+	{
+		public int UserInput;
+
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			UserInput++;
+			try { base.OnMouseDown(e); }
+			finally { UserInput--; }
+		}
+
+		protected override void OnKeyDown(KeyEventArgs e)
+		{
+			UserInput++;
+			try { base.OnKeyDown(e); }
+			finally { UserInput--; }
+		}
+
+		protected override bool ProcessDialogKey(Keys keyData)
+		{
+			UserInput++;
+			try { return base.ProcessDialogKey(keyData); }
+			finally { UserInput--; }
+		}
 	}
 
 	/// <summary>The edit control of the current cell.</summary>
