@@ -1,0 +1,86 @@
+using System;
+using System.Data;
+using System.Data.OleDb;
+using System.IO;
+using Xunit;
+
+namespace OleDb.Tests {
+	// The OleDb stand-in's rules (stubs/OleDb), each group through the calls the programs make.
+	public class OleDbTests {
+		static string NewDir() {
+			string ls = Path.Combine(Path.GetTempPath(), "oledbTest", Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(ls);
+			return ls;
+		}
+
+		static OleDbConnection MainDb() {
+			string ls_dir = NewDir();
+			File.WriteAllText(Path.Combine(ls_dir, "x.sql"), "create table noteData (noteDateYear text, noteDateMonth text, noteMoney integer, rate real, noteDate datetime);\ninsert into noteData values ('2010', '01', 5, 1.5, null);");
+			Environment.SetEnvironmentVariable("ZALVENIX_DB_DIR", ls_dir);
+			OleDbConnection lconn = new OleDbConnection("Provider=sqloledb;Data Source=127.0.0.1,2907;Initial Catalog=x;Persist Security Info=True;User ID=u;Password=p");
+			lconn.Open();
+			Assert.True(File.Exists(Path.Combine(ls_dir, "x.db")));
+			return lconn;
+		}
+
+		[Fact]
+		public void NewDatabaseFromSchema_PositionalParameters_PlusJoinsText() {
+			using (OleDbConnection lconn = MainDb()) {
+				OleDbCommand lcmd = new OleDbCommand("insert into noteData (noteDateYear, noteDateMonth, noteMoney, rate) values (?, ?, ?, ?)", lconn);
+				lcmd.Parameters.Add("@b", "2009");
+				lcmd.Parameters.AddWithValue("@a", "12");
+				lcmd.Parameters.Add("@n", OleDbType.Integer).Value = "7";
+				lcmd.Parameters.Add(new OleDbParameter("@r", 2.25));
+				Assert.Equal(1, lcmd.ExecuteNonQuery());
+				lcmd = new OleDbCommand("select noteDateYear + noteDateMonth, noteMoney + noteMoney from noteData where noteDateYear + noteDateMonth between ? and + ? order by noteDateYear + noteDateMonth desc", lconn);
+				lcmd.Parameters.Add("@from", "200901");
+				lcmd.Parameters.Add("@to", "201001");
+				using (OleDbDataReader lr = lcmd.ExecuteReader()) {
+					Assert.True(lr.Read());
+					Assert.Equal("201001", lr.GetString(0));
+					Assert.Equal(10, lr.GetInt32(1));
+					Assert.True(lr.Read());
+					Assert.Equal("200912", lr[0]);
+				}
+				Assert.Throws<InvalidOperationException>(() => new OleDbCommand("select * from noteData where noteMoney = ?", lconn).ExecuteScalar());
+			}
+		}
+
+		[Fact]
+		public void ReaderFollowsDeclaredTypes_ScalarNullOrDBNull() {
+			using (OleDbConnection lconn = MainDb()) {
+				using (OleDbDataReader lr = new OleDbCommand("select noteDateYear, noteMoney, rate, sum(noteMoney), sum(rate) from noteData", lconn).ExecuteReader()) {
+					Assert.True(lr.Read());
+					Assert.Throws<InvalidCastException>(() => lr.GetString(1));
+					Assert.Throws<InvalidCastException>(() => lr.GetInt32(0));
+					Assert.Throws<InvalidCastException>(() => lr.GetDouble(1));
+					Assert.Equal(1.5, lr.GetDouble(2));
+					Assert.Equal(5, lr.GetInt32(3));
+					Assert.Equal(1.5, lr.GetDouble(4));
+				}
+				Assert.Null(new OleDbCommand("select noteMoney from noteData where noteDateYear = '1999'", lconn).ExecuteScalar());
+				Assert.Equal(DBNull.Value, new OleDbCommand("select max(noteMoney) from noteData where noteDateYear = '1999'", lconn).ExecuteScalar());
+				Assert.Equal(1, new OleDbCommand("select count(*) from noteData", lconn).ExecuteScalar());
+				DataSet lds = new DataSet();
+				new OleDbDataAdapter("select * from noteData", lconn).Fill(lds);
+				Assert.Equal(typeof(int), lds.Tables[0].Columns["noteMoney"].DataType);
+				Assert.Equal("01", lds.Tables[0].Rows[0]["NOTEDATEMONTH"]);
+			}
+		}
+
+		[Fact]
+		public void JetFile_DateLiterals_DeleteStar_Left() {
+			string ls_dir = NewDir();
+			File.WriteAllText(Path.Combine(ls_dir, "elgd.sql"), "create table [User] (guid text, update_time datetime, chbirth text);");
+			OleDbConnection lconn = new OleDbConnection("Jet OLEDB:Registry Path=;Data Source=\"" + ls_dir + "\\elgd.dll\";Mode=Share Deny None;Provider=\"Microsoft.Jet.OLEDB.4.0\";Extended Properties=;User ID=Admin");
+			lconn.Open();
+			new OleDbCommand("insert into [User] (guid, update_time, chbirth) values ('a', #1/5/2010 13:04:05#, '20090301')", lconn).ExecuteNonQuery();
+			new OleDbCommand("insert into [User] (guid, update_time, chbirth) values ('b', #2011-02-03#, '20080301')", lconn).ExecuteNonQuery();
+			Assert.Equal(new DateTime(2010, 1, 5, 13, 4, 5), new OleDbCommand("select update_time from [User] where update_time < #2011-01-01 00:00:00#", lconn).ExecuteScalar());
+			Assert.Equal("2008", new OleDbCommand("select left(chbirth, 4) from [user] order by left(chbirth, 4)", lconn).ExecuteScalar());
+			Assert.Equal(2, new OleDbCommand("delete * from [User]", lconn).ExecuteNonQuery());
+			lconn.Close();
+			Assert.True(File.Exists(Path.Combine(ls_dir, "elgd.dll")));
+		}
+	}
+}
