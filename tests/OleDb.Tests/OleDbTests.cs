@@ -2,6 +2,8 @@ using System;
 using System.Data;
 using System.Data.OleDb;
 using System.IO;
+using System.Text;
+using NPOI.HSSF.UserModel;
 using Xunit;
 
 namespace OleDb.Tests {
@@ -81,6 +83,61 @@ namespace OleDb.Tests {
 			Assert.Equal(2, new OleDbCommand("delete * from [User]", lconn).ExecuteNonQuery());
 			lconn.Close();
 			Assert.True(File.Exists(Path.Combine(ls_dir, "elgd.dll")));
+		}
+
+		static DataTable Select(string as_source, string as_ext, string as_sql, out DataTable adt_tables) {
+			using (OleDbConnection lconn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=\"" + as_source + "\";Extended Properties=\"" + as_ext + "\"")) {
+				lconn.Open();
+				adt_tables = lconn.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, new object[] { null, null, null, "TABLE" });
+				DataSet lds = new DataSet();
+				new OleDbDataAdapter(as_sql, lconn).Fill(lds);
+				return lds.Tables[0];
+			}
+		}
+
+		[Fact]
+		public void ExcelWorkbook_SheetNames_HdrNo_Imex() {
+			string ls_file = Path.Combine(NewDir(), "bank.xls");
+			HSSFWorkbook lwb = new HSSFWorkbook();
+			NPOI.SS.UserModel.ISheet lsh = lwb.CreateSheet("Sheet1");
+			lsh.CreateRow(0).CreateCell(0).SetCellValue("날짜");
+			lsh.GetRow(0).CreateCell(1).SetCellValue("금액");
+			NPOI.SS.UserModel.ICellStyle lst = lwb.CreateCellStyle();
+			lst.DataFormat = lwb.CreateDataFormat().GetFormat("yyyy-mm-dd");
+			lsh.CreateRow(1).CreateCell(0).SetCellValue(new DateTime(2010, 1, 5));
+			lsh.GetRow(1).GetCell(0).CellStyle = lst;
+			lsh.GetRow(1).CreateCell(1).SetCellValue(1500);
+			lwb.CreateSheet("My Data").CreateRow(0).CreateCell(0).SetCellValue("x");
+			using (FileStream lfs = File.Create(ls_file)) lwb.Write(lfs);
+
+			DataTable ldt_tables;
+			DataTable ldt = Select(ls_file, "Excel 8.0;HDR=YES;IMEX=1", "select * from [Sheet1$]", out ldt_tables);
+			Assert.Equal(new[] { "'My Data$'", "Sheet1$" }, new[] { ldt_tables.Rows[0]["Table_Name"], ldt_tables.Rows[1]["Table_Name"] });
+			Assert.Equal("금액", ldt.Columns[1].ColumnName);
+			Assert.Equal("2010-01-05", ldt.Rows[0][0]);
+			Assert.Equal("1500", ldt.Rows[0]["금액"]);
+			ldt = Select(ls_file, "Excel 8.0;HDR=NO", "select * from [Sheet1$] where F2 > 1000", out ldt_tables);
+			Assert.Equal(1500.0, ldt.Rows[0]["F2"]);
+			Assert.Equal(new DateTime(2010, 1, 5), ldt.Rows[0]["F1"]);
+		}
+
+		[Fact]
+		public void HtmlAsXls_Utf16AndCp949_DelimitedText() {
+			string ls_dir = NewDir(), ls_html = "<html><body><table><tr><td>menu</td></tr></table><table><tr><th>적요</th><th>금액</th></tr><tr><td>보육료&amp;기타</td><td>1,000</td></tr></table></body></html>";
+			File.WriteAllText(Path.Combine(ls_dir, "u.xls"), ls_html, Encoding.Unicode);
+			File.WriteAllBytes(Path.Combine(ls_dir, "k.xls"), Encoding.GetEncoding(949).GetBytes(ls_html));
+			DataTable ldt_tables;
+			DataTable ldt = Select(Path.Combine(ls_dir, "u.xls"), "HTML Import;HDR=YES;IMEX=1", "select * from [Table2]", out ldt_tables);
+			Assert.Equal("Table1", ldt_tables.Rows[0]["Table_Name"]);
+			Assert.Equal("보육료&기타", ldt.Rows[0]["적요"]);
+			ldt = Select(Path.Combine(ls_dir, "k.xls"), "Excel 8.0;HDR=NO;IMEX=1", "select * from [k$]", out ldt_tables);
+			Assert.Equal(new object[] { "menu", "적요", "보육료&기타" }, new[] { ldt.Rows[0]["F1"], ldt.Rows[1]["F1"], ldt.Rows[2]["F1"] });
+			Assert.Equal("1,000", ldt.Rows[2][1]);
+
+			File.WriteAllText(Path.Combine(ls_dir, "a.csv"), "date,memo\r\n20100105,\"x, \"\"y\"\"\"\r\n", Encoding.GetEncoding(949));
+			ldt = Select(ls_dir, "text;FMT=Delimited", "select memo from [a#csv]", out ldt_tables);
+			Assert.Equal("a#csv", ldt_tables.Rows[0]["TABLE_NAME"]);
+			Assert.Equal("x, \"y\"", ldt.Rows[0][0]);
 		}
 	}
 }
