@@ -53,11 +53,11 @@ namespace System.Data.OleDb {
 			}
 		}
 
-		// A database file that does not exist yet is made from the schema file of the same name
-		// (X.sql) beside it or beside the program.
+		// A database file that does not exist yet (or is empty) is made from the schema file of the
+		// same name (X.sql) beside it or beside the program.
 		static SqliteConnection OpenFile(string as_path) {
 			string ls_schema = null;
-			if (!File.Exists(as_path)) {
+			if (!File.Exists(as_path) || new FileInfo(as_path).Length == 0) {
 				string ls_name = Path.GetFileNameWithoutExtension(as_path) + ".sql";
 				foreach (string ls_dir in new string[] { Path.GetDirectoryName(as_path), AppDomain.CurrentDomain.BaseDirectory }) {
 					if (File.Exists(Path.Combine(ls_dir, ls_name))) { ls_schema = Path.Combine(ls_dir, ls_name); break; }
