@@ -8,13 +8,12 @@ using Newtonsoft.Json.Linq;
 using System.Net;
 using System.IO;
 using System.Xml.Linq;
-using Screen_Memo;
 
 namespace ZalveNix
 {
     class CDBNet : IDataBase
     {
-        public string UrlService = "http://203.0.113.10:8080";
+        public string UrlService = Environment.GetEnvironmentVariable("ZALVENIX_NOTES_URL") ?? "http://203.0.113.10:8080";
 
         internal string HttpGet(string url)
         {

@@ -4,7 +4,7 @@ using System.Windows;
 
 namespace ZalveNix
 {
-    class CState
+    partial class CState
     {
         public const int UidNull = -1;
         public static bool isDebug = true;
@@ -32,6 +32,7 @@ namespace ZalveNix
         }
     }
 
+#if false // CParaLogin, CParaRetLogin, CParaReturn and CListOne stand again, fuller, in CPara.cs; these repeats stay out of the build.
     class CParaLogin
     {
         /*[POST] REQUEST /log?open_id=123456&open_nick=asdfg&open_type=123456789&client_ver=ios_1.0.1&client_ip=123.456.78.9&action=1&client_time=2016/10/10 12:00:00&system_info=ios_v9.1.1,mobile_type_Apple iPhone6,mac_addr_127.0.0.1&province=guangdong&city=shenzhen&country=zhongguo&unionid=unionid&sex=0&privilege=Y
@@ -107,4 +108,5 @@ Extra: "", // 保留字段 (非必须)*/
 
 
     }
+#endif
 }

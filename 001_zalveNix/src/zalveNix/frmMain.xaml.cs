@@ -2121,7 +2121,7 @@ namespace ZalveNix
                                             item.Content = userItem;
                                             int iStamp = Timestamp.DateTimeToStamp(userItem.client_update_time);
                                             int iSelected = listViewToDo.SelectedIndex;
-                                            int res = operateDBNet.Create(userItem.listiduid, userItem.content, userItem.client_update_time
+                                            bool res = operateDBNet.Create(userItem.listiduid, userItem.content, userItem.client_update_time
                                                , CState.dateNull);
                                             CListOne one;
                                             bool isGotOne = operateDBNet.GetListOne(userItem.listiduid, out one);
@@ -2143,7 +2143,7 @@ namespace ZalveNix
                                             // user's uid and key, so Modify addresses the right
                                             // cloud item.
                                             UserItemAmend(userItem);
-                                            int res2 = operateDBNet.Modify(userItem.listiduid, userItem.content, userItem.client_update_time
+                                            bool res2 = operateDBNet.Modify(userItem.listiduid, userItem.content, userItem.client_update_time
                                                    , CState.dateNull);
                                             CListOne one2;
                                             bool isGotOne2 = operateDBNet.GetListOne(userItem.listiduid, out one2);
@@ -2300,7 +2300,7 @@ namespace ZalveNix
                 UserItemAmend(userItem);
                 CState.listBingObsToDo.Add(userItem);
                 
-                int res = operateDBNet.Recover(userItem.listiduid, userItem.content,  userItem.client_update_time
+                bool res = operateDBNet.Recover(userItem.listiduid, userItem.content,  userItem.client_update_time
                     , CState.dateNull);
                 CListOne one;
                 operateDBNet.GetListOne(userItem.listiduid, out one);
