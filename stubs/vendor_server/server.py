@@ -10,7 +10,7 @@ path (e.g. "zalvenixWebLoginChkByEW2.php") to a function(request) returning the 
   python3 server.py [--port N] [--data DIR] [--updates DIR]
 --port 0 takes a free port; the server prints "listening on PORT" when it is ready.
 """
-import argparse, glob, importlib.util, os, sys, threading
+import argparse, glob, importlib.util, os, socketserver, ssl, subprocess, sys, tempfile, threading
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import urlsplit, parse_qs
 
@@ -55,8 +55,34 @@ class Handler(BaseHTTPRequestHandler):
 
     do_GET = do_POST = handle_any
 
+    def do_CONNECT(self):
+        """https through the proxy (the sign-in hosts): the tunnel ends here in TLS, with a
+        certificate made for this server, and the requests inside it are answered as above.
+        Only a test's own client accepts that certificate."""
+        self.send_response(200, 'Connection established')
+        self.end_headers()
+        self.connection = tls_context().wrap_socket(self.connection, server_side=True)
+        self.rfile = self.connection.makefile('rb')
+        self.wfile = socketserver._SocketWriter(self.connection)
+        self.close_connection = False
+
     def log_message(self, fmt, *args):
         pass
+
+
+TLS = []
+
+
+def tls_context():
+    if not TLS:
+        folder = tempfile.mkdtemp()
+        cert, key = os.path.join(folder, 'cert.pem'), os.path.join(folder, 'key.pem')
+        subprocess.run(['openssl', 'req', '-x509', '-newkey', 'rsa:2048', '-nodes', '-days', '2', '-subj', '/CN=vendor stand-in',
+                        '-keyout', key, '-out', cert], check=True, capture_output=True)
+        context = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
+        context.load_cert_chain(cert, key)
+        TLS.append(context)
+    return TLS[0]
 
 
 def load_routes():

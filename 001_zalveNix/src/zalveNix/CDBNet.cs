@@ -33,6 +33,8 @@ namespace ZalveNix
                     StreamReader sr = new StreamReader(strm, Encoding.UTF8);
                     strResult = sr.ReadToEnd();
                 }
+                // Closing frees the connection: Mono holds it until then, and waits once two are held.
+                hr.Close();
             }
             catch 
             {
@@ -58,6 +60,8 @@ namespace ZalveNix
                     StreamReader sr = new StreamReader(strm, Encoding.UTF8);
                     strResult = sr.ReadToEnd();
                 }
+                // Closing frees the connection: Mono holds it until then, and waits once two are held.
+                hr.Close();
             }
             catch (Exception ex)
             {
