@@ -20,7 +20,7 @@ namespace ZalveNixNotes.Tests {
 			a.client_update_time = t.AddMinutes(2);
 			Assert.True(loc.Modify(a));
 			Assert.Equal(new[] { "b", "a2" }, CDB.GetListAll(0, ESort.UpdateTimeAsc).Values.Select(x => x.content));
-			Assert.Equal(new[] { "it's a", "b" }.Length, CDB.GetListAll(0, ESort.CreateTimeDesc).Count);
+			Assert.Equal(new[] { "a2", "b" }, CDB.GetListAll(0, ESort.CreateTimeAsc).Values.Select(x => x.content));
 
 			b.client_update_time = t.AddMinutes(3);
 			Assert.True(loc.DoneList(b));

@@ -1,9 +1,6 @@
 // The program's resources, whose .resx the first commit lacks: blank placeholder art and tray
-// icon, and DB, the empty notes database CDB writes out as DB.mdb on first use. The OleDb
-// stand-in keeps a Jet file as a SQLite file, so DB is an empty SQLite file made from DB.sql.
+// icon, and DB, the empty notes database CDB writes out as DB.mdb on first use.
 using System.Drawing;
-using System.IO;
-using Mono.Data.Sqlite;
 
 namespace ZalveNix.Properties
 {
@@ -24,22 +21,10 @@ namespace ZalveNix.Properties
 		public static Bitmap tipDone { get { return new Bitmap(16, 16); } }
 		public static Icon Noteicon { get { return Icon.FromHandle(new Bitmap(16, 16).GetHicon()); } }
 
-		public static byte[] DB
-		{
-			get
-			{
-				string file = Path.GetTempFileName();
-				using (SqliteConnection cn = new SqliteConnection("Data Source=" + file))
-				using (SqliteCommand cmd = cn.CreateCommand())
-				{
-					cn.Open();
-					cmd.CommandText = new StreamReader(typeof(Resources).Assembly.GetManifestResourceStream("DB.sql")).ReadToEnd();
-					cmd.ExecuteNonQuery();
-				}
-				byte[] db = File.ReadAllBytes(file);
-				File.Delete(file);
-				return db;
-			}
-		}
+		/// <summary>
+		/// An empty file: the OleDb stand-in makes an empty Jet file from the schema DB.sql that
+		/// ships beside the program.
+		/// </summary>
+		public static byte[] DB { get { return new byte[0]; } }
 	}
 }
