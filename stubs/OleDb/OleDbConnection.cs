@@ -133,7 +133,11 @@ namespace System.Data.OleDb {
 				Dictionary<string, string> lcols = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 				using (SqliteCommand lcmd = new SqliteCommand("PRAGMA table_info([" + ls_table + "])", isql))
 				using (SqliteDataReader lr = lcmd.ExecuteReader()) {
-					while (lr.Read()) lcols[Convert.ToString(lr.GetValue(1))] = Convert.ToString(lr.GetValue(2));
+					// an integer primary key is the table's identity column
+					while (lr.Read()) {
+						string ls_type = Convert.ToString(lr.GetValue(2));
+						lcols[Convert.ToString(lr.GetValue(1))] = ls_type + (Convert.ToInt32(lr.GetValue(5)) == 1 && ls_type.ToUpperInvariant().Contains("INT") ? " identity" : "");
+					}
 				}
 				ldic[ls_table] = lcols;
 			}

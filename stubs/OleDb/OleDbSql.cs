@@ -52,7 +52,28 @@ namespace System.Data.OleDb {
 					if (IsText(lt[li_prev], llist_used) || (li_next >= 0 && IsText(lt[li_next], llist_used))) lt[i] = "||";
 				}
 			}
+			InsertColumns(lt, aconn);
 			return string.Concat(lt);
+		}
+
+		// insert into T select a, b, ... without a column list: as SQL Server, the values go to T's columns
+		// in order, past its identity column; columns the select does not reach keep their defaults.
+		static void InsertColumns(List<string> alist, OleDbConnection aconn) {
+			int li_insert = Next(alist, -1), li_into = Next(alist, li_insert), li_table = Next(alist, li_into), li_select = Next(alist, li_table);
+			if (li_select < 0 || !Is(alist[li_insert], "insert") || !Is(alist[li_into], "into") || !Is(alist[li_select], "select")) return;
+			Dictionary<string, string> ldic;
+			if (!aconn.Columns().TryGetValue(Name(alist[li_table]), out ldic)) return;
+			int li_count = 1, li_depth = 0;
+			for (int j = li_select + 1; j < alist.Count && !(li_depth == 0 && Is(alist[j], "from")); j++) {
+				if (alist[j] == "(") li_depth++;
+				else if (alist[j] == ")") li_depth--;
+				else if (alist[j] == "," && li_depth == 0) li_count++;
+			}
+			List<string> llist_cols = new List<string>();
+			foreach (KeyValuePair<string, string> lkv in ldic) {
+				if (!lkv.Value.EndsWith(" identity") && llist_cols.Count < li_count) llist_cols.Add("[" + lkv.Key + "]");
+			}
+			alist[li_table] += " (" + string.Join(", ", llist_cols) + ") ";
 		}
 
 		static bool Is(string as_token, string as_word) {
