@@ -2173,6 +2173,11 @@ namespace zalveNix
 			this.Close();
 		}
 
+		private void FormAddCashAuto_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			ipt_mousePoint = new System.Drawing.Point(MousePosition.X - this.Left, MousePosition.Y - this.Top);
+		}
+
 		/// <summary>
 		/// The form has no border, so it is dragged by hand. ipt_mousePoint holds the cursor
 		/// offset, and the form's corner follows the cursor minus that offset.

@@ -9,7 +9,6 @@ using System.Drawing.Imaging;
 using System.Text;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using Excel = Microsoft.Office.Interop.Excel;
 using System.Data;
 using Sybase.DataWindow;
 
@@ -2556,6 +2555,11 @@ namespace  zalveNix
 		private void labelClose_Click(object sender, System.EventArgs e)
 		{
 			this.Close();
+		}
+
+		private void FormAddCashAutoSB_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			ipt_mousePoint = new Point(Cursor.Position.X - this.Left, Cursor.Position.Y - this.Top);
 		}
 
 		/// <summary>

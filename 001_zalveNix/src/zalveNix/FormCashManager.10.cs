@@ -4,7 +4,6 @@ using Sybase.DataWindow;
 using System.Data.OleDb;
 using System.Collections;
 using System.Windows.Forms ;
-using Microsoft.Office.Interop.Excel ;
 
 namespace zalveNix
 {

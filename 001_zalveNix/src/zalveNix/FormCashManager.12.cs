@@ -1,15 +1,11 @@
 using System;
 using System.Windows.Forms;
 using Sybase.DataWindow;
-using Excel = Microsoft.Office.Interop.Excel;
 using System.Data.OleDb;
 using Microsoft.Win32;
 using System.Management;
 using System.IO;
 using System.Text;
-using mshtml;
-using SHDocVw;
-using InternetExplorer = SHDocVw.InternetExplorer;
 
 namespace zalveNix
 {
@@ -539,6 +535,7 @@ namespace zalveNix
 
 				(((FormZalveNixMain)this.MdiParent)).setCashManagerReloaded();	
 			}
+			this.dw_list.Focus();
 		}
 		private void buttonFromExcel_Click(object sender, System.EventArgs e) {
 			FormNoteDataFromExcel formExcel = new FormNoteDataFromExcel();

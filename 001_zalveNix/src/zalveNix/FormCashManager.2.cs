@@ -8,7 +8,6 @@ using Microsoft.VisualBasic;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.Resources;
-using Microsoft.Office.Interop;
 
 
 
@@ -21,67 +20,17 @@ namespace zalveNix
 	public partial class FormCashManager : System.Windows.Forms.Form
 	{
         
-		/// <summary> 
-		/// 필수 디자이너 변수입니다.
-		/// </summary>
-		private System.ComponentModel.Container components = null;
-		private Sybase.DataWindow.DataWindowControl dw_list;
-		private System.Windows.Forms.Button buttonUpdate;
-		private System.Windows.Forms.Button buttonDelete;
-		private System.Windows.Forms.Button buttonAdd;
-		private System.Data.OleDb.OleDbConnection oleDbConnection1;
-		private System.Data.OleDb.OleDbCommand oleDbCommand1;
-		private System.Windows.Forms.ComboBox comboBoxYear;
-		private System.Windows.Forms.ComboBox comboBoxMonth;
+#if WEB_VERSION
 		protected SafeFile.SafeFileOpen safeFileOpen;
-		private System.Windows.Forms.ImageList imageList1;
-		private System.Windows.Forms.Panel panelCash;
+#endif
 		private System.Windows.Forms.Button buttonMakeProofNo;
-		private System.Windows.Forms.Button buttonAutoChargeSave;
-		private System.Windows.Forms.Button buttonAddPay;
-		private System.Windows.Forms.Button buttonAddCharge;
-		private System.Windows.Forms.Button buttonCopy;
-		private Sybase.DataWindow.DataWindowControl dw_report_data;
-		private System.Windows.Forms.Label labelGuide1;
         private DateTime startDate;
         private DateTime endDate;
-        private System.Windows.Forms.Label labelPrint;
-        private System.Windows.Forms.Label labelPrintAll;
-        private System.Windows.Forms.Button button2;
-        private System.Windows.Forms.Label labelFromExcel;
-        private System.Windows.Forms.Button button1;
-        private Sybase.DataWindow.DataWindowControl dw_print;
-        private System.Windows.Forms.Label labelExcel;
-        private System.Windows.Forms.Label labelMoveUp;
-        private System.Windows.Forms.Label labelMoveDown;
-        private System.Windows.Forms.Label labelSelectAll;
         private System.Windows.Forms.TextBox textBoxHistory;
-        private System.Windows.Forms.SaveFileDialog saveFileDialog1;
-        private System.Windows.Forms.Label labelMakeProofNo;
-        private Sybase.DataWindow.DataWindowControl dw_excel;
-        private System.Windows.Forms.ToolTip toolTip1;
-        private System.Windows.Forms.Label label2;
-        private System.Windows.Forms.Label label4;
-        private System.Windows.Forms.ComboBox comboBoxDataType;
-        private System.Windows.Forms.Button buttonAddNewLine;
-        private System.Windows.Forms.RadioButton radioButtonDefaultDataType2;
-        private System.Windows.Forms.RadioButton radioButtonDefaultDataType1;
-        private Sybase.DataWindow.DataWindowControl dw_printBatchTitle;
-        private System.Windows.Forms.Panel panel2;
-        private Sybase.DataWindow.DataWindowControl dw_group;
-        private System.Windows.Forms.Panel panel1;
-        private Sybase.DataWindow.DataWindowControl dw_listCopy;
-        private System.Windows.Forms.CheckBox checkBoxAuto;
-        private System.Windows.Forms.Button button3;
-        private System.Windows.Forms.Button button4;
-        private System.Windows.Forms.Panel panel4;
-        private System.Windows.Forms.Panel panel3;
-        private System.Windows.Forms.Label label5;
-        private System.Windows.Forms.Label labelClosePrint;
-        private System.Windows.Forms.Label labelPrintPreview;
 
 
 
+#if WEB_VERSION	// 다른 빌드(웹 버전)의 생성자: MenuTopRebuild, displayData 가 이 프로그램에 없어 빌드에서 빠집니다.
 		public FormCashManager()
 		{
 			//
@@ -123,30 +72,7 @@ namespace zalveNix
             this.dw_list.Focus();
 
 		}
-
-		/// <summary> 
-		/// 사용중인 모든 리소스를 정리합니다.
-		/// </summary>
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing )
-			{
-				if(components != null)
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose( disposing );
-		}
-
-
-        /// <summary>
-        /// Each time the form is reactivated, focus returns to the grid.
-        /// </summary>
-        private void FormCashManager_Activated(object sender, System.EventArgs e)
-        {
-            this.dw_list.Focus();
-        }
+#endif
 
 		#region Windows Form 디자이너에서 생성한 코드
 		/// <summary> 
@@ -956,6 +882,7 @@ namespace zalveNix
 		}
 		#endregion
 		
+#if WEB_VERSION	// 다른 빌드(웹 버전)의 Load 와 설정: A200DBConnect, A201StaticVars, A205XmlClass, A221MakeAcntTitle, MenuTopRebuild, iFlagReturn, printData 가 없어 빌드에서 빠집니다.
         //상단 시작 문서 출력시 이지노트 웹 문서 파일 경로는 항상 이것으로 설정합니다.
         string fnFileDocFullPath = A201StaticVars.vanNoteWebDocPath + "zalveNix_web_doc.cms";
 
@@ -1034,6 +961,7 @@ namespace zalveNix
 
 
         }
+#endif
 
     }
 }

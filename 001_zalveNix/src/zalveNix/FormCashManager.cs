@@ -4,7 +4,6 @@ namespace zalveNix {
 	using System.ComponentModel;
 	using System.Windows.Forms;
 	using Sybase.DataWindow;
-	using Excel = Microsoft.Office.Interop.Excel;
 	using System.Data.OleDb;
 
 	public partial class FormCashManager : Form {

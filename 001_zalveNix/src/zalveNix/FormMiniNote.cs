@@ -305,6 +305,11 @@ namespace zalveNix
 		}
 		#endregion
 
+		private void pictureBox1_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			this.ipt_mousePoint = new System.Drawing.Point(System.Windows.Forms.Cursor.Position.X - this.Left, System.Windows.Forms.Cursor.Position.Y - this.Top);
+		}
+
 		private void pictureBox1_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			if(e.Button == System.Windows.Forms.MouseButtons.Left)

@@ -1,0 +1,1 @@
+namespace zalveNix { public class FormNoteDataFromExcel : System.Windows.Forms.Form { } }
