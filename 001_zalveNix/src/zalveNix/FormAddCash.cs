@@ -287,10 +287,10 @@ namespace zalveNix
 
         private void buttonWriteInType_Click(object sender, EventArgs e)
         {
-            // After the resolution-form dialog, the owner's main grid is reloaded. Owner is cast
-            // to FormZalveNixMain here and to FormCashManager elsewhere.
+            // After the resolution-form dialog, the main window of the owning cash book reloads
+            // the open cash book's grid.
             new FormInputByOutput().ShowDialog();
-            ((FormZalveNixMain)base.Owner).readDwMain(true);
+            ((FormZalveNixMain)base.Owner.MdiParent).readDwMain(true);
         }
 
         /// <summary>

@@ -1586,7 +1586,7 @@ namespace zalveNix
 			string ls_sqlSentence = "";
 		
 			// The row limit here applies only when the owner reports the "Demo" version type.
-			if ( ((FormZalveNixMain)this.Owner).getVersionType() == "Demo" )
+			if ( ((FormZalveNixMain)this.Owner.MdiParent).getVersionType() == "Demo" )
 			{
 				int ll_cnt = 0;
 			
@@ -1845,7 +1845,7 @@ namespace zalveNix
 		{
 			string ls_sqlSentence = "";
 		
-			if ( ((FormZalveNixMain)this.Owner).getVersionType() == "Demo" )
+			if ( ((FormZalveNixMain)this.Owner.MdiParent).getVersionType() == "Demo" )
 			{
 				int ll_cnt = 0;
 			

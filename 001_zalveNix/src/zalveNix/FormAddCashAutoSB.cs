@@ -1906,7 +1906,7 @@ namespace  zalveNix
 			#region demo time
 			int ll_maxData;
 
-			if(((FormZalveNixMain)this.Owner).getVersionType() == "Demo")
+			if(((FormZalveNixMain)this.Owner.MdiParent).getVersionType() == "Demo")
 			{
 
 				ll_maxData = 0;
@@ -2199,7 +2199,7 @@ namespace  zalveNix
 			#region demo time
 			int ll_maxData;
 
-			if(((FormZalveNixMain)this.Owner).getVersionType() == "Demo")
+			if(((FormZalveNixMain)this.Owner.MdiParent).getVersionType() == "Demo")
 			{
 
 				ll_maxData = 0;

@@ -61,6 +61,12 @@ namespace zalveNix {
 				this.menuItemStat, this.menuItemBank, this.menuItemGeneral, this.menuItemWindow});
 
 			// 현금 출납
+			addMenu(this.menuItemCash, "현금 출납부", delegate { return new FormCashManager(); });
+			addMenu(this.menuItemCash, "MiniNote", delegate { return new FormMiniNote("", 11, DateTime.Now.ToString("yyyyMMdd"), DateTime.Now.ToString("yyyyMMdd")); });
+			addMenu(this.menuItemCash, "관항목 코드 관리", delegate { return new FormCodeManager(); });
+			addMenu(this.menuItemCash, "총계정 원장", delegate { return new FormAllTreeList(isBudget1000(), 0); });
+			addMenu(this.menuItemCash, "총계정 원장", delegate { return new FormAllTreeListDetail(isBudget1000(), 0); });
+			addMenu(this.menuItemCash, "과목 전용 조서", delegate { return new FormSCodeChangeList(); });
 
 			// 보육료
 
@@ -131,12 +137,28 @@ namespace zalveNix {
 		}
 
 		public void reloadCashManager() {
+			foreach (Form f in MdiChildren) if (f is FormCashManager) ((FormCashManager)f).reload();
 		}
 
 		public void readDwMain(bool ab_scrollChk) {
+			foreach (Form f in MdiChildren) if (f is FormCashManager) ((FormCashManager)f).readDwMain(ab_scrollChk);
 		}
 
 		public void readDw() {
+			foreach (Form f in MdiChildren) if (f is FormCashManager) ((FormCashManager)f).readDw();
+		}
+
+		/// <summary>
+		/// 예산 단위가 천원인지(zalveNixInformation.budgetBaseMoney == 1000) 읽습니다. 값이 없으면 천원입니다.
+		/// </summary>
+		public static bool isBudget1000() {
+			System.Data.OleDb.OleDbConnection con = new System.Data.OleDb.OleDbConnection(is_cs);
+			con.Open();
+			System.Data.OleDb.OleDbCommand cmd = new System.Data.OleDb.OleDbCommand("select budgetBaseMoney from zalveNixInformation" + is_postfix + " where noteid = ?", con);
+			cmd.Parameters.AddWithValue("noteid", is_password);
+			object o = cmd.ExecuteScalar();
+			con.Close();
+			return o == null || o == DBNull.Value || Convert.ToInt32(o) == 1000;
 		}
 
 		public void reloadBudgetBase() {
