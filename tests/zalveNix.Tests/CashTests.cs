@@ -50,5 +50,81 @@ namespace zalveNix.Tests {
 			Assert.Equal(74000, dw.GetItemDouble(3, "remain"));
 			Close();
 		}
+
+		[Fact]
+		public void AddedRowIsSavedWithAProofNumber() {
+			var f = Open();
+			Note("20240302", "1", 5000, "3월 수입");
+			f.readDw();
+			using (Ui ui = new Ui()) {
+				Ui.Click(f, "buttonAddNewLine");
+				var dw = List(f);
+				int row = dw.RowCount;
+				Assert.Equal("I", dw.GetItemString(row, "row_status"));
+				dw.SetItemString(row, "noteday", "15");
+				dw.SetItemString(row, "notememo", "교재 구입");
+				dw.SetItemString(row, "scode", "211");
+				dw.SetItemDouble(row, "output", 20000);
+				Ui.Click(f, "buttonUpdate");
+				Assert.Contains("정정된 내용을 저장하였습니다.", ui.Messages);
+			}
+			Assert.Equal("20240315", Db("select noteDateYear || noteDateMonth || noteDateDay from noteData where noteMemo = '교재 구입'"));
+			Assert.Equal("1", Db("select proofno from noteData where noteMemo = '교재 구입'"));
+			Assert.Equal(20000L, Db("select noteMoney from noteData where noteMemo = '교재 구입'"));
+			Close();
+		}
+
+		[Fact]
+		public void EditedRowIsSaved() {
+			var f = Open();
+			Note("20240302", "2", 5000, "3월 지출", "211");
+			f.readDw();
+			var dw = List(f);
+			dw.SetRow(2);
+			dw.SetItemDouble(2, "output", 7000);
+			Ui.Call(f, "dw_list_ItemChanged", dw, new Sybase.DataWindow.ItemChangedEventArgs { RowNumber = 2, ColumnName = "output", Data = "7000" });
+			using (Ui ui = new Ui()) Ui.Click(f, "buttonUpdate");
+			Assert.Equal(7000L, Db("select noteMoney from noteData"));
+			Close();
+		}
+
+		[Fact]
+		public void DeletingAPayRowDeletesItsPayAndCallsTheMainWindowBack() {
+			var f = Open();
+			Note("20240302", "2", 5000, "3월 급여", "211", "N", 20);
+			Note("20240303", "1", 9000, "3월 보육료", "111");
+			long ll_pay = (long)Db("select noteNo from noteData where noteType = 20");
+			long ll_charge = (long)Db("select noteNo from noteData where sCode = '111'");
+			TestDb.Exec("insert into payTable (noteid, cashTableNoteNo) values (?, ?)", TestDb.Id, ll_pay);
+			TestDb.Exec("insert into chargeTable (noteid, cashTableNoteNo2) values (?, ?)", TestDb.Id, ll_charge);
+			f.readDw();
+			var dw = List(f);
+			dw.SetRow(2);
+			dw.SetItemString(2, "chk", "Y");
+			dw.SetItemString(3, "chk", "Y");
+			using (Ui ui = new Ui()) {
+				Ui.Click(f, "buttonDelete");
+				Assert.Equal(new[] { "정말 삭제하시겠습니까 ?", "삭제하였습니다." }, ui.Messages);
+			}
+			Assert.Equal(0L, Db("select count(*) from noteData"));
+			Assert.Equal(0L, Db("select count(*) from payTable"));
+			Assert.Equal(0L, Db("select count(*) from chargeTable"));
+			Assert.Equal(1, List(f).RowCount);
+			Close();
+		}
+
+		[Fact(Skip = "needs the OleDb stand-in to take insert into noteData select (35 columns) without a column list, as SQL Server does")]
+		public void CopyingACheckedRowInsertsItAgain() {
+			var f = Open();
+			Note("20240302", "2", 5000, "3월 지출", "211");
+			f.readDw();
+			var dw = List(f);
+			dw.SetRow(2);
+			dw.SetItemString(2, "chk", "Y");
+			using (Ui ui = new Ui()) Ui.Click(f, "buttonCopy");
+			Assert.Equal(2L, Db("select count(*) from noteData where noteMemo = '3월 지출'"));
+			Assert.Equal(3, List(f).RowCount);
+			Close();
+		}
 	}
 }
