@@ -126,5 +126,65 @@ namespace zalveNix.Tests {
 			Assert.Equal(3, List(f).RowCount);
 			Close();
 		}
+
+		[Fact]
+		public void CheckedRowMovesUpAndDownWithinItsDay() {
+			var f = Open();
+			Note("20240302", "2", 1000, "첫째", "211");
+			Note("20240302", "2", 2000, "둘째", "211");
+			f.readDw();
+			List(f).SetItemString(3, "chk", "Y");
+			using (Ui ui = new Ui()) Ui.Click(f, "labelMoveUp");
+			Assert.Equal("둘째", Db("select noteMemo from noteData order by noteOrder limit 1"));
+			Assert.Equal("둘째", List(f).GetItemString(2, "notememo"));
+			List(f).SetItemString(2, "chk", "Y");
+			using (Ui ui = new Ui()) Ui.Click(f, "labelMoveDown");
+			Assert.Equal("첫째", Db("select noteMemo from noteData order by noteOrder limit 1"));
+			Close();
+		}
+
+		[Fact]
+		public void ProofNumbersAreRenumberedInDateOrder() {
+			var f = Open();
+			Note("20240305", "2", 1000, "나중", "211");
+			Note("20240302", "2", 2000, "먼저", "211");
+			TestDb.Exec("update noteData set proofno = '9'");
+			using (Ui ui = new Ui()) {
+				ui.When<FormDateFromTo>(d => {
+					Ui.Get<DateTimePicker>(d, "dateTimePickerFrom").Value = new DateTime(2024, 3, 1);
+					Ui.Get<DateTimePicker>(d, "dateTimePickerTo").Value = new DateTime(2024, 3, 31);
+					Ui.Click(d, "buttonOK");
+				});
+				Ui.Click(f, "labelMakeProofNo");
+				Assert.Contains("증빙서 번호를 재정렬하였습니다.", ui.Messages);
+			}
+			Assert.Equal("1", Db("select proofno from noteData where noteMemo = '먼저'"));
+			Assert.Equal("2", Db("select proofno from noteData where noteMemo = '나중'"));
+			Close();
+		}
+
+		[Fact]
+		public void SpacingRewritesLongMemos() {
+			var f = Open();
+			Note("20240302", "2", 1000, "교재구입,교구구입/간식비(3월)", "211");
+			f.readDw();
+			Ui.Click(f, "button4");
+			Assert.Equal("교재구입, 교구구입/ 간식비(3월)", Db("select noteMemo from noteData"));
+			Close();
+		}
+
+		[Fact]
+		public void MonthIsSavedToExcel() {
+			var f = Open();
+			Note("20240302", "2", 1000, "교재 구입", "211");
+			f.readDw();
+			string ls_file = System.IO.Path.Combine(TestDb.Dir, "cash.xls");
+			Ui.Get<SaveFileDialog>(f, "saveFileDialog1").FileName = ls_file;
+			using (Ui ui = new Ui()) Ui.Click(f, "labelExcel");
+			string ls_text = System.IO.File.ReadAllText(ls_file);
+			Assert.Contains("적요", ls_text);
+			Assert.Contains("교재 구입", ls_text);
+			Close();
+		}
 	}
 }

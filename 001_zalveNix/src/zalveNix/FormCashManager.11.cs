@@ -605,8 +605,8 @@ namespace zalveNix
             dw_list.SetRedrawOff();
 
             // The scan runs bottom-up. A checked row i-1 is swapped with the row below it only
-            // when the row below is not the last row and both share the same notedateshort, so
-            // entries never move across days. The list is re-sorted after each swap.
+            // when both share the same notedateshort, so entries never move across days. The
+            // list is re-sorted after each swap.
             for (int i = dw_list.RowCount; i > 1; i--)
             {
                 if (dw_list.GetItemString(i - 1, "chk") == "Y")
@@ -618,7 +618,7 @@ namespace zalveNix
                         selectedRow = Convert.ToInt32(dw_list.GetItemDouble(i, "noteno"));
                     }
 
-                    if (i != dw_list.RowCount && dw_list.GetItemString(i, "notedateshort") == dw_list.GetItemString(i - 1, "notedateshort"))
+                    if (dw_list.GetItemString(i, "notedateshort") == dw_list.GetItemString(i - 1, "notedateshort"))
                     {
                         targetRow = i - 1;
                         int selectedOrder = Convert.ToInt32(dw_list.GetItemDouble(targetRow, "noteOrder"));
