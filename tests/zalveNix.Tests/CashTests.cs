@@ -186,5 +186,37 @@ namespace zalveNix.Tests {
 			Assert.Contains("교재 구입", ls_text);
 			Close();
 		}
+
+		[Fact]
+		public void SimpleEntryGuessesTheAccountFromTheMemoAndSaves() {
+			var f = Open();
+			TestDb.Exec("insert into codeTable (noteid, ACode, c_year, SCode, LCode, MCode, SCodeText, type, LCodeText, MCodeText) values (?, '2111', '2012', '211', '21', '211', '교재교구비', '2', '운영비', '운영비')", TestDb.Id);
+			Note("20240302", "2", 5000, "교재 구입", "211");
+			f.readDw();
+			Ui.Click(f, "buttonAdd");
+			var a = (FormAddCash)f.OwnedForms[0];
+			Ui.Get<CheckBox>(a, "checkBoxAuto").Checked = true;
+			Ui.Get<TextBox>(a, "textBoxNoteMemo").Text = "교재 구";
+			Ui.Call(a, "textBoxNoteMemo_KeyUp", a, new KeyEventArgs(Keys.A));
+			Assert.Equal("211", Ui.Get<string>(a, "is_sCode"));
+			Assert.Equal(1, Ui.Get<ComboBox>(a, "comboBoxType").SelectedIndex);
+			Ui.Get<TextBox>(a, "textBoxMoney").Text = "3000";
+			using (Ui ui = new Ui()) {
+				Ui.Click(a, "buttonAddCash");
+			}
+			Assert.Equal("년  예산을 초과하였습니다.", Ui.Get<Label>(a, "labelEstimate").Text);
+			Assert.Equal(2L, Db("select count(*) from noteData where sCode = '211'"));
+			Close();
+		}
+
+		[Fact]
+		public void TrialVersionCannotSave() {
+			var f = Open(false);
+			using (Ui ui = new Ui()) {
+				Ui.Click(f, "buttonUpdate");
+				Assert.StartsWith(FormZalveNixMain.is_ezTitle + " 체험판에서는 현금 출납부 작성은 제한됩니다.", ui.Messages[0]);
+			}
+			Close();
+		}
 	}
 }
