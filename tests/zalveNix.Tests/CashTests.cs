@@ -113,7 +113,7 @@ namespace zalveNix.Tests {
 			Close();
 		}
 
-		[Fact(Skip = "needs the OleDb stand-in to take insert into noteData select (35 columns) without a column list, as SQL Server does")]
+		[Fact]
 		public void CopyingACheckedRowInsertsItAgain() {
 			var f = Open();
 			Note("20240302", "2", 5000, "3월 지출", "211");
@@ -122,8 +122,9 @@ namespace zalveNix.Tests {
 			dw.SetRow(2);
 			dw.SetItemString(2, "chk", "Y");
 			using (Ui ui = new Ui()) Ui.Click(f, "buttonCopy");
+			// the copy is dated today, for the user to re-date and save
+			Assert.Equal(1L, Db("select count(*) from noteData where noteMemo = '3월 지출' and noteDateYear || noteDateMonth || noteDateDay = ?", System.DateTime.Today.ToString("yyyyMMdd")));
 			Assert.Equal(2L, Db("select count(*) from noteData where noteMemo = '3월 지출'"));
-			Assert.Equal(3, List(f).RowCount);
 			Close();
 		}
 
