@@ -5,7 +5,8 @@ http_proxy setting, so the host names in their code stay as they are; the sticky
 service's address is a setting pointed at this server directly.
 
 Each routes_*.py module beside this file adds its endpoints: ROUTES maps the last part of a URL
-path (e.g. "zalvenixWebLoginChkByEW2.php") to a function(request) returning the answer text.
+path (e.g. "zalvenixWebLoginChkByEW2.php") to a function(request) returning the answer text; a key
+ending in "/" serves every path that begins with it. An answer of None is a 404.
 
   python3 server.py [--port N] [--data DIR] [--updates DIR]
 --port 0 takes a free port; the server prints "listening on PORT" when it is ready.
@@ -40,12 +41,16 @@ class Handler(BaseHTTPRequestHandler):
         length = int(self.headers.get('Content-Length') or 0)
         body = self.rfile.read(length) if length else b''
         req = Request(self, body)
-        route = ROUTES.get(req.path.rsplit('/', 1)[-1]) or ROUTES.get(req.path)
+        route = ROUTES.get(req.path.rsplit('/', 1)[-1]) or ROUTES.get(req.path) or next(
+            (f for k, f in ROUTES.items() if k.endswith('/') and req.path.startswith(k)), None)
         if route is None:
             self.send_error(404)
             return
         with self.server.lock:
             answer = route(req)
+        if answer is None:
+            self.send_error(404)
+            return
         data = answer if isinstance(answer, bytes) else str(answer).encode('utf-8')
         self.send_response(200)
         self.send_header('Content-Type', 'text/html; charset=utf-8')
