@@ -820,7 +820,7 @@ namespace beldeLor
 
 		private static bool IsInsideFolder(string baseFolder, string path)
 		{
-			string basePath = Path.GetFullPath(baseFolder).TrimEnd('\\') + "\\";
+			string basePath = Path.GetFullPath(baseFolder).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
 			string fullPath = Path.GetFullPath(path);
 			return fullPath.StartsWith(basePath, StringComparison.OrdinalIgnoreCase);
 		}
