@@ -52,8 +52,34 @@ namespace zalveNix.Tests {
 				if (i < 0) { f.DialogResult = DialogResult.Cancel; f.Close(); continue; }
 				Action<Form> action = handlers[i].Value;
 				handlers.RemoveAt(i);
-				action(f);
+				f.BeginInvoke((MethodInvoker)delegate { action(f); });
 			}
+		}
+
+		/// <summary>Opens the main window, as an accepted login does (call TestDb.Login first).</summary>
+		public static FormZalveNixMain Main() {
+			FormZalveNixMain main = new FormZalveNixMain();
+			main.Show();
+			return main;
+		}
+
+		/// <summary>Clicks the main window's menu item with this title; returns the screen it opened.</summary>
+		public static T Menu<T>(FormZalveNixMain main, string title) where T : Form {
+			MenuItem item = Find(main.Menu.MenuItems, title);
+			if (item == null) throw new ArgumentException("no menu item " + title);
+			item.PerformClick();
+			Application.DoEvents();
+			foreach (Form f in main.MdiChildren) if (f is T) return (T)f;
+			throw new InvalidOperationException(title + " opened no " + typeof(T).Name);
+		}
+
+		static MenuItem Find(Menu.MenuItemCollection items, string title) {
+			foreach (MenuItem m in items) {
+				if (m.Text == title) return m;
+				MenuItem sub = Find(m.MenuItems, title);
+				if (sub != null) return sub;
+			}
+			return null;
 		}
 
 		/// <summary>A field of a form (its controls are private fields).</summary>
@@ -71,10 +97,11 @@ namespace zalveNix.Tests {
 			typeof(Control).GetMethod("OnClick", Any).Invoke(c, new object[] { EventArgs.Empty });
 		}
 
-		/// <summary>Calls a method of the form (a handler the user's action would run).</summary>
+		/// <summary>Calls a method of the form (a handler the user's action would run), or a static one of a type.</summary>
 		public static object Call(object owner, string name, params object[] args) {
+			Type type = owner as Type ?? owner.GetType();
 			try {
-				return owner.GetType().GetMethod(name, Any | BindingFlags.Static).Invoke(owner, args);
+				return type.GetMethod(name, Any | BindingFlags.Static).Invoke(owner is Type ? null : owner, args);
 			} catch (TargetInvocationException e) {
 				throw e.InnerException;
 			}
