@@ -35,7 +35,6 @@ namespace beldeLor.Tests {
 			Directory.CreateDirectory(Path.Combine(Updates, "updateFile"));
 			File.WriteAllText(Path.Combine(Updates, "zalvenixUpdateNotice.htm"), "새 버전 안내\r\n장부 3.0");
 			File.WriteAllText(Path.Combine(Updates, "zalvenixVersion.html"), "3.0");
-			File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "zalvenixUpdate.sql"), Path.Combine(Home, "zalvenixUpdate.sql"), true);
 			StartServer();
 			// 메시지 상자는 타이머가 읽고 확인을 눌러 닫습니다.
 			timer.Tick += delegate {
@@ -195,7 +194,7 @@ namespace beldeLor.Tests {
 		public void Dispose() {
 			timer.Stop();
 			if (form != null) form.Dispose();
-			foreach (string name in new[] { "zalvenixUpdate.mdb", "zalvenixUpdate.sql", "beldeLorTestA.dll", "beldeLorTestB.dll", "zalvenixWebUpdate.exe", "zalvenixWebUpdate.exe.started", "../beldeLorTestEvil.dll" })
+			foreach (string name in new[] { "zalvenixUpdate.mdb", "zalvenixUpdate.mdb-wal", "zalvenixUpdate.mdb-shm", "beldeLorTestA.dll", "beldeLorTestB.dll", "zalvenixWebUpdate.exe", "zalvenixWebUpdate.exe.started", "../beldeLorTestEvil.dll" })
 				File.Delete(Path.Combine(Home, name));
 			foreach (string name in new[] { "updateFile", "BackUp", "beldeLorTestSub" })
 				if (Directory.Exists(Path.Combine(Home, name))) Directory.Delete(Path.Combine(Home, name), true);
