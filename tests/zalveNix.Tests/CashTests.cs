@@ -210,6 +210,78 @@ namespace zalveNix.Tests {
 			Close();
 		}
 
+		static void Child(string as_class, string as_name, string as_jumin6) {
+			TestDb.Exec("insert into classTable (noteid, classCode, className) select ?, ?, ? where not exists (select 1 from classTable where className = ?)", TestDb.Id, "1", as_class, as_class);
+			TestDb.Exec("insert into childTable (noteid, chstatus, classNo, chName, chvisible, chBirth, chjumin) values (?, '1', '1', ?, 'Y', ?, ?)", TestDb.Id, as_name, "20" + as_jumin6, as_jumin6 + "-3000000");
+		}
+
+		/// <summary>A .xls of the 보육통합 download: a header row, a second header row, then the data rows.</summary>
+		static string Xls(params string[][] rows) {
+			var lwb = new NPOI.HSSF.UserModel.HSSFWorkbook();
+			var lsh = lwb.CreateSheet("Sheet1");
+			for (int r = 0; r < rows.Length; r++) {
+				var lrow = lsh.CreateRow(r);
+				for (int c = 0; c < rows[r].Length; c++) lrow.CreateCell(c).SetCellValue(rows[r][c]);
+			}
+			string ls_file = System.IO.Path.Combine(TestDb.Dir, "import.xls");
+			using (var lfs = System.IO.File.Create(ls_file)) lwb.Write(lfs);
+			return ls_file;
+		}
+
+		/// <summary>Opens the import dialog with the cash book's button, reads the file and saves.</summary>
+		static Ui Import<T>(FormCashManager f, string as_button, string as_file) where T : Form {
+			Ui ui = new Ui();
+			ui.When<T>(d => {
+				Ui.Get<OpenFileDialog>(d, "openFileDialog1").FileName = as_file;
+				ui.When<Form>(fd => fd.AcceptButton.PerformClick());	// the file dialog, opened on the file
+				Ui.Click(d, "buttonReadExcel");
+				Ui.Click(d, "buttonAddCash");
+				d.Close();
+			});
+			Ui.Click(f, as_button);
+			ui.Dispose();
+			return ui;
+		}
+
+		[Fact]
+		public void SubsidyFileIsImportedIntoTheCashBookAndCharges() {
+			var f = Open();
+			Child("햇님반", "김하나", "190305");
+			Child("햇님반", "이두리", "190607");
+			string[] la_head = new string[19];
+			for (int i = 0; i < 19; i++) la_head[i] = "c" + i;
+			string ls_file = Xls(la_head, la_head,
+				new[] { "1", "", "햇님반", "김하나", "190305", "", "2024.03", "2024.03.05", "2024.03.10", "", "", "", "300,000", "10,000", "50,000", "0", "", "", "1,000" },
+				new[] { "2", "", "햇님반", "이두리", "190607", "", "2024.03", "2024.03.05", "2024.03.10", "", "", "", "280,000", "0", "0", "0", "", "", "1,000" },
+				new[] { "합계", "", "", "", "", "", "", "", "", "", "", "", "590,000", "10,000", "50,000", "0", "", "", "2,000" });
+			var ui = Import<FormAddCashAuto>(f, "buttonAutoChargeSave", ls_file);
+			Assert.Contains(ui.Messages, m => m.StartsWith("저장하였습니다."));
+			Assert.Equal(590000L, Db("select noteMoney from noteData where noteMemo = '보육료 보조금(이두리 외 1 명)' and noteDateDay = '10' and sCode = '411'"));
+			Assert.Equal(2000L, Db("select noteMoney from noteData where noteMemo = '바우처 수수료(이두리 외 1 명)' and minus = 'Y'"));
+			Assert.Equal(50000L, Db("select chargeMoney from chargeTable c join noteData n on n.noteNo = c.cashTableNoteNo and n.noteMemo = '보육료 납부' and n.noteDateDay = '05'"
+				+ " where c.childNo = (select childNo from childTable where chName = '김하나') and c.chargeDateMonth = '03'"));
+			Assert.Equal(4, List(f).RowCount);
+			Close();
+		}
+
+		[Fact]
+		public void NeedsFileIsImportedIntoTheCashBookAndCharges() {
+			var f = Open();
+			Child("햇님반", "김하나", "190305");
+			string[] la_head = new string[16];
+			for (int i = 0; i < 16; i++) la_head[i] = "c" + i;
+			string ls_file = Xls(la_head, la_head,
+				new[] { "1", "", "햇님반", "김하나", "", "", "", "", "100,000", "20,000", "0", "", "", "", "2024.03.07", "정상" },
+				new[] { "2", "", "햇님반", "김하나", "", "", "", "", "5,000", "0", "0", "", "", "", "2024.03.08", "결제취소" });
+			var ui = Import<FormAddCashAutoSB>(f, "button3", ls_file);
+			Assert.Contains(ui.Messages, m => m.StartsWith("저장하였습니다."));
+			Assert.Equal(2L, Db("select count(*) from noteData where noteDateDay = '07'"));
+			Assert.Equal(20000L, Db("select noteMoney from noteData where noteMemo = '현장 학습비'"));
+			Assert.Equal(2L, Db("select count(*) from chargeTable where cashTableNoteNo2 in (select noteNo from noteData)"));
+			Assert.Equal(0L, Db("select count(*) from noteData where noteDateDay = '08'"));
+			Close();
+		}
+
 		[Fact]
 		public void TrialVersionCannotSave() {
 			var f = Open(false);
