@@ -282,6 +282,99 @@ namespace zalveNix.Tests {
 			Close();
 		}
 
+		/// <summary>The 2012 expense codes 운영비 (100) > 일반운영비 (110) > 교재교구비 (211), as the code screens keep them.</summary>
+		static void Codes() {
+			foreach (string[] c in new[] { new[] { "2100", "", "운영비", "", "", "", "" }, new[] { "2100110", "", "", "110", "일반운영비", "", "" },
+					new[] { "2100110211", "", "", "110", "", "211", "교재교구비" } })
+				TestDb.Exec("insert into codeTable (noteid, type, c_year, ACode, LCode, LCodeText, MCode, MCodeText, SCode, SCodeText) values (?, '2', '2012', ?, '100', ?, ?, ?, ?, ?)",
+					TestDb.Id, c[0], c[2], c[3], c[4], c[5], c[6]);
+		}
+
+		static FormAddCash AddCash(FormCashManager f) {
+			Ui.Click(f, "buttonAdd");
+			return (FormAddCash)f.OwnedForms[0];
+		}
+
+		[Fact]
+		public void ExpenseVoucherIsWrittenIntoTheCashBook() {
+			var f = Open();
+			Codes();
+			var a = AddCash(f);
+			using (Ui ui = new Ui()) {
+				ui.When<FormInputByOutput>(d => {
+					var dw = Ui.Get<DataWindowControl>(d, "dw_list");
+					ui.When<FormCodeTree>(t => { Ui.Get<TextBox>(t, "textBoxSCode").Text = "211"; Ui.Click(t, "buttonOK"); });
+					Ui.Call(d, "dw_list_ItemFocusChanged", dw, new ItemFocusChangedEventArgs { RowNumber = 1, ColumnName = "scodetext" });
+					Assert.Equal("교재교구비", dw.GetItemString(1, "scodetext"));
+					dw.SetItemString(1, "noteMemo", "교구 구입");
+					dw.SetItemDouble(1, "noteMoney", 12000);
+					dw.SetItemString(1, "year5", "20240312");
+					Ui.Click(d, "buttonSave");
+					d.Close();
+				});
+				Ui.Click(a, "buttonWriteInType");
+				Assert.Contains("저장하였습니다.", ui.Messages);
+			}
+			Assert.Equal("20240312|211|12000|2|21|지출 결의서", Db("select noteDateYear || noteDateMonth || noteDateDay || '|' || sCode || '|' || noteMoney || '|' || dataType || '|' || noteType || '|' || printDate from noteData"));
+			Assert.Equal("교구 구입", List(f).GetItemString(2, "notememo"));
+			Close();
+		}
+
+		[Fact]
+		public void AccountTreePicksTheSimpleEntrysAccount() {
+			var f = Open();
+			Codes();
+			var a = AddCash(f);
+			Ui.Get<ComboBox>(a, "comboBoxType").SelectedIndex = 1;
+			using (Ui ui = new Ui()) {
+				ui.When<FormCodeTree2>(t => {
+					var dw = Ui.Get<DataWindowControl>(t, "dw_list");
+					Assert.Equal(3, dw.RowCount);
+					dw.SetRow(3);
+					Ui.Call(t, "dw_list_ItemFocusChanged", dw, new ItemFocusChangedEventArgs { RowNumber = 3, ColumnName = "scodetext" });
+				});
+				Ui.Call(a, "textBoxSCodeText_MouseUp", a, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+			}
+			Assert.Equal("211", Ui.Get<string>(a, "is_sCode"));
+			Assert.Equal("운영비 → 일반운영비 → 교재교구비", Ui.Get<TextBox>(a, "textBoxSCodeText").Text);
+			Close();
+		}
+
+		[Fact]
+		public void CodesAreListedRenamedDeletedAndAdded() {
+			var f = Open();
+			Codes();
+			var c = Ui.Menu<FormCodeManager>(main, "관항목 코드 관리");
+			Ui.Get<ComboBox>(c, "comboBoxType").SelectedIndex = 1;
+			var dw = Ui.Get<DataWindowControl>(c, "dw_list");
+			Assert.Equal(3, dw.RowCount);
+			dw.SetRow(3);
+			dw.SetItemString(3, "scodetext", "교재비");
+			Ui.Call(c, "dw_list_ItemChanged", dw, new Sybase.DataWindow.ItemChangedEventArgs { RowNumber = 3, ColumnName = "scodetext", Data = "교재비" });
+			using (Ui ui = new Ui()) Ui.Click(c, "buttonUpdate");
+			Assert.Equal("교재비", Db("select SCodeText from codeTable where ACode = '2100110211'"));
+			Assert.Equal("교재비", dw.GetItemString(3, "scodetext"));
+			dw.SetRow(3);
+			using (Ui ui = new Ui()) Ui.Click(c, "buttonModify");
+			Assert.Equal(0L, Db("select count(*) from codeTable where ACode = '2100110211'"));
+			Assert.Equal(2, dw.RowCount);
+			Ui.Click(c, "buttonAdd");
+			var add = (FormAddCode)c.OwnedForms[0];
+			Ui.Get<ComboBox>(add, "comboBoxType").SelectedIndex = 1;
+			Ui.Get<ComboBox>(add, "comboBoxData").SelectedIndex = 2;
+			Ui.Get<TextBox>(add, "textBoxLCode").Text = "100";
+			Ui.Get<TextBox>(add, "textBoxMCode").Text = "110";
+			Ui.Get<TextBox>(add, "textBoxSCode").Text = "212";
+			Ui.Get<TextBox>(add, "textBoxSText").Text = "간식비";
+			using (Ui ui = new Ui()) {
+				Ui.Click(add, "buttonAddCode");
+				Assert.Equal(new[] { "저장하였습니다." }, ui.Messages);
+			}
+			Assert.Equal("212", Db("select SCode from codeTable where ACode = '2100110212'"));
+			Assert.Equal("간식비", dw.GetItemString(3, "scodetext"));
+			Close();
+		}
+
 		[Fact]
 		public void TrialVersionCannotSave() {
 			var f = Open(false);

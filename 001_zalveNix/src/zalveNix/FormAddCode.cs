@@ -543,7 +543,7 @@ namespace zalveNix
 			ls_tempSql += "	Acode = ? ";
 			// The year is fixed here and in the insert parameter below, so both must be changed
 			// together or the duplicate check will look at another year.
-			ls_tempSql += "	and c_year = '2010' ";
+			ls_tempSql += "	and c_year = '2012' ";
 			ls_tempSql += "	and noteid = ? ";
 			this.oleDbCommand1				= new System.Data.OleDb.OleDbCommand(ls_tempSql, this.oleDbConnection1);
 			this.oleDbCommand1.Parameters.Add("Acode",		(object)ls_Acode);
@@ -600,7 +600,7 @@ namespace zalveNix
 			this.oleDbCommand1.Parameters.Add("type",		(object)v_bosub.ToString());
 			this.oleDbCommand1.Parameters.Add("ACode",		(object)ls_Acode);
 			this.oleDbCommand1.Parameters.Add("LCode",		(object)this.textBoxLCode.Text);
-			this.oleDbCommand1.Parameters.Add("c_year",		(object)"2010");
+			this.oleDbCommand1.Parameters.Add("c_year",		(object)"2012");
 
 			if(this.comboBoxData.SelectedIndex == 0)
 			{
