@@ -21,5 +21,19 @@ namespace zalveNix.Tests {
 				Assert.Empty(Application.OpenForms.OfType<FormZalveNixMain>());
 			}
 		}
+
+		[Fact]
+		public void MainWindowReloadReachesTheOpenCashBook() {
+			TestDb.Login();
+			FormZalveNixMain main = Ui.Main();
+			FormCashManager f = Ui.Menu<FormCashManager>(main, "현금 출납부");
+			int li_rows = Ui.Get<Sybase.DataWindow.DataWindowControl>(f, "dw_list").RowCount;
+			string ls_today = System.DateTime.Today.ToString("yyyyMMdd");
+			TestDb.Exec("insert into noteData (noteDateYear, noteDateMonth, noteDateDay, noteMemo, noteMoney, dataType, noteid) values (?, ?, ?, '교재', 100, '2', ?)",
+				ls_today.Substring(0, 4), ls_today.Substring(4, 2), ls_today.Substring(6, 2), TestDb.Id);
+			main.reloadCashManager();
+			Assert.Equal(li_rows + 1, Ui.Get<Sybase.DataWindow.DataWindowControl>(f, "dw_list").RowCount);
+			main.Close();
+		}
 	}
 }
