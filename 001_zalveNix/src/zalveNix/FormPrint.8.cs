@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Data.OleDb;
 using System.Text;
 using System.Management;
-using Excel = Microsoft.Office.Interop.Excel;
 using Sybase.DataWindow;
 using Sybase.DataWindow.Util;
 
@@ -948,6 +947,310 @@ namespace zalveNix
         public void setUseBudgetAdd( bool ab_check)
         {
             this.checkBoxUseBudgetAdd.Checked = ab_check;
+        }
+
+        /// <summary>
+        /// 세입 / 세출 예산서 : 과목마다 올해 예산, 전년도 예산(추경 적용 선택 시 마지막 추경), 증감.
+        /// as_noteNo 는 년도 + 별첨 여부 (예 "2024Y"), ai_dataType 0 세입, 1 세출.
+        /// </summary>
+        private void loadBudget(string as_noteNo, int ai_dataType)
+        {
+            int li_year = Convert.ToInt32(as_noteNo.Substring(0, 4));
+            bool lb_detail = as_noteNo.Length > 4 && as_noteNo.Substring(4, 1) == "Y";
+            string ls_table = ai_dataType == 0 ? "budgetIncomeTable" : "budgetOutputTable";
+            string ls_addTable = ai_dataType == 0 ? "budgetAddIncomeTable" : "budgetAddOutputTable";
+
+            this.readCode3(ai_dataType, li_year, 3);
+
+            if (this.oleDbConnection1.State == ConnectionState.Closed)
+            {
+                this.oleDbConnection1.Open();
+            }
+
+            // 전년도 마지막 추경 차수 (추경 적용을 고르지 않았으면 본예산)
+            int li_maxStep = 0;
+            if (this.checkBoxUseBudgetAdd.Checked)
+            {
+                this.oleDbCommand1 = new OleDbCommand(" select max(budgetStep) from " + ls_addTable + FormZalveNixMain.is_postfix + " where budgetYear = ? and noteid = ?", this.oleDbConnection1);
+                this.oleDbCommand1.Parameters.AddWithValue("?", li_year - 1);
+                this.oleDbCommand1.Parameters.AddWithValue("?", FormZalveNixMain.is_password ?? "");
+                object lo_step = this.oleDbCommand1.ExecuteScalar();
+                if (lo_step != null && lo_step != DBNull.Value)
+                    li_maxStep = Convert.ToInt32(lo_step);
+                this.oleDbCommand1.Dispose();
+            }
+
+            for (int i = 1; i < this.dw_list.RowCount + 1; i++)
+            {
+                string ls_scode = this.dw_list.GetItemString(i, "sCode");
+                int li_budget = 0;
+                int li_prevBudget = 0;
+
+                this.dw_list.SetItemString(i, "budgetProof", "");
+                this.dw_list.SetItemDouble(i, "biindex", 0);
+
+                this.oleDbCommand1 = new OleDbCommand(" select biindex, budget, budgetProof from " + ls_table + FormZalveNixMain.is_postfix + " where sCode = ? and budgetYear = ? and noteid = ?", this.oleDbConnection1);
+                this.oleDbCommand1.Parameters.AddWithValue("?", ls_scode);
+                this.oleDbCommand1.Parameters.AddWithValue("?", li_year);
+                this.oleDbCommand1.Parameters.AddWithValue("?", FormZalveNixMain.is_password ?? "");
+                OleDbDataReader reader1 = this.oleDbCommand1.ExecuteReader();
+                while (reader1.Read())
+                {
+                    this.dw_list.SetItemDouble(i, "biindex", reader1.GetInt32(0));
+                    li_budget = reader1.GetInt32(1);
+                    this.dw_list.SetItemString(i, "budgetProof", reader1.GetString(2));
+                }
+                reader1.Close();
+                this.oleDbCommand1.Dispose();
+
+                // 별첨 : 인건비(111), 세입의 보육료(411) 근거는 별지로 낸다.
+                if (lb_detail && (ls_scode == "111" || (ai_dataType == 0 && ls_scode == "411")))
+                {
+                    this.dw_list.SetItemString(i, "budgetProof", "별첨");
+                }
+
+                // 전년도 예산 (2010 년 세입은 바뀌기 전 과목으로 찾는다)
+                if (li_maxStep > 0)
+                    this.oleDbCommand1 = new OleDbCommand(" select budget from " + ls_addTable + FormZalveNixMain.is_postfix + " where sCode = ? and budgetYear = ? and noteid = ? and budgetStep = ?", this.oleDbConnection1);
+                else
+                    this.oleDbCommand1 = new OleDbCommand(" select budget from " + ls_table + FormZalveNixMain.is_postfix + " where sCode = ? and budgetYear = ? and noteid = ?", this.oleDbConnection1);
+                this.oleDbCommand1.Parameters.AddWithValue("?", this.checkScodeByYear(ls_scode, li_year, ai_dataType));
+                this.oleDbCommand1.Parameters.AddWithValue("?", li_year - 1);
+                this.oleDbCommand1.Parameters.AddWithValue("?", FormZalveNixMain.is_password ?? "");
+                if (li_maxStep > 0)
+                    this.oleDbCommand1.Parameters.AddWithValue("?", li_maxStep);
+                object lo_prev = this.oleDbCommand1.ExecuteScalar();
+                if (lo_prev != null && lo_prev != DBNull.Value)
+                    li_prevBudget = Convert.ToInt32(lo_prev);
+                this.oleDbCommand1.Dispose();
+
+                this.dw_list.SetItemDouble(i, "budget", li_budget);
+                this.dw_list.SetItemDouble(i, "prevbudget", li_prevBudget);
+                this.dw_list.SetItemDouble(i, "increase", Math.Abs(li_budget - li_prevBudget));
+                this.dw_list.SetItemDouble(i, "realincrease", li_budget - li_prevBudget);
+            }
+
+            this.oleDbConnection1.Close();
+        }
+
+        /// <summary>
+        /// 보육료대장 : 아동마다 달별 납부액. as_path 는 년도 + 회계기준(1 : 1~12 월, 0 : 3 월~다음해 2 월)
+        /// + 아동 상태(0 전체, 1 재원, 2 해당 기간 재원) + "_" + 반 이름 (FormChargeList.getPrintPages).
+        /// </summary>
+        private void loadChargeList(string as_path)
+        {
+            int li_year = Convert.ToInt32(as_path.Substring(0, 4));
+            bool lb_account = as_path.Substring(4, 1) == "1";
+            string ls_state = as_path.Substring(5, 1);
+            string ls_className = as_path.Substring(as_path.IndexOf("_") + 1);
+            string ls_start = lb_account ? li_year.ToString() + "01" : li_year.ToString() + "03";
+            string ls_end = lb_account ? li_year.ToString() + "12" : (li_year + 1).ToString() + "02";
+
+            this.dw_list.Modify("t_class.text = '" + ls_className + "'");
+            this.dw_list.Modify("t_title.text = '" + li_year.ToString() + " 년 보 육 료 대 장'");
+
+            if (this.oleDbConnection1.State == ConnectionState.Closed)
+            {
+                this.oleDbConnection1.Open();
+            }
+
+            string ls_sql = " select c.childNo, c.chName, c.chcaregb, c.chindate from childTable" + FormZalveNixMain.is_postfix + " c ";
+            ls_sql += " where c.noteid = ? and c.chvisible = 'Y' ";
+            if (ls_state == "1")
+                ls_sql += " and c.chstatus = '1' ";
+            else if (ls_state == "2")
+                ls_sql += " and (c.choutdate > ? or c.choutdate < '1') and c.chindate < ? ";
+            // 0 번 "전체반" 이 아니면 그 반의 아동만
+            if (ls_className != "전체반")
+                ls_sql += " and c.classNo in (select classCode from classTable" + FormZalveNixMain.is_postfix + " where className = ? and noteid = ?) ";
+            ls_sql += " order by c.chName asc ";
+
+            this.oleDbCommand1 = new OleDbCommand(ls_sql, this.oleDbConnection1);
+            this.oleDbCommand1.Parameters.AddWithValue("?", FormZalveNixMain.is_password ?? "");
+            if (ls_state == "2")
+            {
+                this.oleDbCommand1.Parameters.AddWithValue("?", ls_start + "00");
+                this.oleDbCommand1.Parameters.AddWithValue("?", ls_end + "99");
+            }
+            if (ls_className != "전체반")
+            {
+                this.oleDbCommand1.Parameters.AddWithValue("?", ls_className);
+                this.oleDbCommand1.Parameters.AddWithValue("?", FormZalveNixMain.is_password ?? "");
+            }
+            OleDbDataReader reader1 = this.oleDbCommand1.ExecuteReader();
+
+            this.dw_list.Reset();
+            while (reader1.Read())
+            {
+                int li_row = this.dw_list.InsertRow(0);
+                this.dw_list.SetItemDouble(li_row, "childno", reader1.GetInt32(0));
+                this.dw_list.SetItemString(li_row, "chname", reader1.GetString(1));
+                this.dw_list.SetItemString(li_row, "payclass", reader1.GetString(2));
+                this.dw_list.SetItemString(li_row, "chindate", reader1.GetString(3));
+                this.dw_list.SetItemString(li_row, "gubun", "보육료");
+                this.dw_list.SetItemDouble(li_row, "chargeno", li_row);
+            }
+            reader1.Close();
+            this.oleDbCommand1.Dispose();
+
+            // 달마다 낸 보육료와 기타 납부액을 더한다.
+            for (int i = 1; i < this.dw_list.RowCount + 1; i++)
+            {
+                ls_sql = " select chargeMonth, chargeMoney, chargeEtcMoney from chargeTable" + FormZalveNixMain.is_postfix + " ";
+                ls_sql += " where childNo = ? and noteid = ? ";
+                ls_sql += " and ((chargeDateYear + chargeDateMonth between ? and ?) or (chargeDateYear2 + chargeDateMonth2 between ? and ?)) ";
+
+                this.oleDbCommand1 = new OleDbCommand(ls_sql, this.oleDbConnection1);
+                this.oleDbCommand1.Parameters.AddWithValue("?", Convert.ToInt32(this.dw_list.GetItemDouble(i, "childno")));
+                this.oleDbCommand1.Parameters.AddWithValue("?", FormZalveNixMain.is_password ?? "");
+                this.oleDbCommand1.Parameters.AddWithValue("?", ls_start);
+                this.oleDbCommand1.Parameters.AddWithValue("?", ls_end);
+                this.oleDbCommand1.Parameters.AddWithValue("?", ls_start);
+                this.oleDbCommand1.Parameters.AddWithValue("?", ls_end);
+                reader1 = this.oleDbCommand1.ExecuteReader();
+                while (reader1.Read())
+                {
+                    string ls_month = "month" + reader1.GetString(0);
+                    this.dw_list.SetItemDouble(i, ls_month, this.dw_list.GetItemDouble(i, ls_month) + reader1.GetInt32(1) + reader1.GetInt32(2));
+                }
+                reader1.Close();
+                this.oleDbCommand1.Dispose();
+            }
+
+            this.oleDbConnection1.Close();
+        }
+
+        /// <summary>
+        /// 정부 보조금 명세서 : as_year 년의 보조금 (FormGovAddList 와 같은 자료)
+        /// </summary>
+        private void loadGovAdd(string as_year)
+        {
+            this.dw_list.Modify("t_title.text = '" + as_year + " 년 정 부 보 조 금 명 세 서'");
+
+            if (this.oleDbConnection1.State == ConnectionState.Closed)
+            {
+                this.oleDbConnection1.Open();
+            }
+
+            string ls_sql = " select addDate, addText, addMoney, addOrg, addReason from addGovTable" + FormZalveNixMain.is_postfix + " ";
+            ls_sql += " where noteid = ? and addDate like ? order by addDate asc ";
+
+            this.oleDbCommand1 = new OleDbCommand(ls_sql, this.oleDbConnection1);
+            this.oleDbCommand1.Parameters.AddWithValue("?", FormZalveNixMain.is_password ?? "");
+            this.oleDbCommand1.Parameters.AddWithValue("?", as_year + "%");
+            OleDbDataReader reader1 = this.oleDbCommand1.ExecuteReader();
+
+            this.dw_list.Reset();
+            while (reader1.Read())
+            {
+                int li_row = this.dw_list.InsertRow(0);
+                this.dw_list.SetItemString(li_row, "adddate", reader1.GetString(0));
+                this.dw_list.SetItemString(li_row, "addtext", reader1.GetString(1).Replace("\r\n", " "));
+                this.dw_list.SetItemDouble(li_row, "addmoney", reader1.GetInt32(2));
+                this.dw_list.SetItemString(li_row, "addorg", reader1.GetString(3));
+                this.dw_list.SetItemString(li_row, "addreason", reader1.GetString(4));
+            }
+            reader1.Close();
+            this.oleDbCommand1.Dispose();
+            this.oleDbConnection1.Close();
+        }
+
+        /// <summary>
+        /// 비품대장 : as_gname 분류의 비품 (빈 값이면 전체)
+        /// </summary>
+        private void loadFixtureList(string as_gname)
+        {
+            if (this.oleDbConnection1.State == ConnectionState.Closed)
+            {
+                this.oleDbConnection1.Open();
+            }
+
+            string ls_sql = " select fixtureno, fixturename, fixturemodelno, buydate, buyfrom, buymoney, buyamount, usespot, repairdate, nowamount, manager ";
+            ls_sql += " from fixtureTable" + FormZalveNixMain.is_postfix + " where noteid = ? ";
+            if (as_gname.Trim() != "")
+                ls_sql += " and gname = ? ";
+            ls_sql += " order by fixtureno asc ";
+
+            this.oleDbCommand1 = new OleDbCommand(ls_sql, this.oleDbConnection1);
+            this.oleDbCommand1.Parameters.AddWithValue("?", FormZalveNixMain.is_password ?? "");
+            if (as_gname.Trim() != "")
+                this.oleDbCommand1.Parameters.AddWithValue("?", as_gname.Trim());
+            OleDbDataReader reader1 = this.oleDbCommand1.ExecuteReader();
+
+            this.dw_list.Reset();
+            while (reader1.Read())
+            {
+                int li_row = this.dw_list.InsertRow(0);
+                this.dw_list.SetItemString(li_row, "fixtureno", reader1.GetString(0));
+                this.dw_list.SetItemString(li_row, "fixturename", reader1.GetString(1));
+                this.dw_list.SetItemString(li_row, "fixturemodelno", reader1.GetString(2));
+                this.dw_list.SetItemString(li_row, "buydate", reader1.GetString(3));
+                this.dw_list.SetItemString(li_row, "buyfrom", reader1.GetString(4));
+                this.dw_list.SetItemDouble(li_row, "buymoney", reader1.GetInt32(5));
+                this.dw_list.SetItemDouble(li_row, "buyamount", reader1.GetInt32(6));
+                this.dw_list.SetItemString(li_row, "usespot", reader1.GetString(7));
+                this.dw_list.SetItemString(li_row, "repairdate", reader1.GetString(8));
+                this.dw_list.SetItemDouble(li_row, "nowamount", reader1.GetInt32(9));
+                this.dw_list.SetItemString(li_row, "manager", reader1.GetString(10));
+            }
+            reader1.Close();
+            this.oleDbCommand1.Dispose();
+            this.oleDbConnection1.Close();
+        }
+
+        private void loadBookList(string as_gname)
+        {
+            this.loadItemList("bookList", "bookGroup", as_gname);
+        }
+
+        private void loadToyList(string as_gname)
+        {
+            this.loadItemList("ToyList", "toyGroup", as_gname);
+        }
+
+        private void loadMediaList(string as_gname)
+        {
+            this.loadItemList("MovieList", "movieGroup", as_gname);
+        }
+
+        /// <summary>
+        /// 도서, 교구, 미디어 대장 (세 목록은 같은 열을 가진다) : as_gname 분류의 자료 (빈 값이면 전체)
+        /// </summary>
+        private void loadItemList(string as_table, string as_groupTable, string as_gname)
+        {
+            if (this.oleDbConnection1.State == ConnectionState.Closed)
+            {
+                this.oleDbConnection1.Open();
+            }
+
+            string ls_sql = " select bno, bookname, writer, buydate, printwhere, buymoney, printdate, location ";
+            ls_sql += " from " + as_table + FormZalveNixMain.is_postfix + " where noteid = ? ";
+            if (as_gname.Trim() != "")
+                ls_sql += " and gindex in (select gindex from " + as_groupTable + FormZalveNixMain.is_postfix + " where gname = ?) ";
+            ls_sql += " order by buydate asc ";
+
+            this.oleDbCommand1 = new OleDbCommand(ls_sql, this.oleDbConnection1);
+            this.oleDbCommand1.Parameters.AddWithValue("?", FormZalveNixMain.is_password ?? "");
+            if (as_gname.Trim() != "")
+                this.oleDbCommand1.Parameters.AddWithValue("?", as_gname.Trim());
+            OleDbDataReader reader1 = this.oleDbCommand1.ExecuteReader();
+
+            this.dw_list.Reset();
+            while (reader1.Read())
+            {
+                int li_row = this.dw_list.InsertRow(0);
+                this.dw_list.SetItemDouble(li_row, "bno", reader1.GetInt32(0));
+                this.dw_list.SetItemString(li_row, "bookname", reader1.GetString(1));
+                this.dw_list.SetItemString(li_row, "writer", reader1.GetString(2));
+                this.dw_list.SetItemString(li_row, "buydate", reader1.GetString(3));
+                this.dw_list.SetItemString(li_row, "printwhere", reader1.GetString(4));
+                this.dw_list.SetItemDouble(li_row, "buymoney", reader1.GetInt32(5));
+                this.dw_list.SetItemString(li_row, "printdate", reader1.GetString(6));
+                this.dw_list.SetItemString(li_row, "location", reader1.GetString(7));
+            }
+            reader1.Close();
+            this.oleDbCommand1.Dispose();
+            this.oleDbConnection1.Close();
         }
 	}
 }

@@ -78,6 +78,10 @@ namespace zalveNix
 		{
 			InitializeComponent();
 
+			// 급여 화면(FormPayListSum)은 같은 대장을 "급여대장" 으로 부른다.
+			if (as_printName == "급여대장")
+				as_printName = "봉급대장";
+
 			string ls_path = Application.StartupPath;
 
 			oleDbConnection1.ConnectionString = FormZalveNixMain.is_cs;
@@ -585,7 +589,6 @@ namespace zalveNix
 															  "2075 년",
 															  "2076 년",
 															  "2077 년",
-															  "207 년",
 															  "2078 년",
 															  "2079 년",
 															  "2080 년",
@@ -765,6 +768,254 @@ namespace zalveNix
 			}
 		}
 
+		private void FormPrint_Load(object sender, System.EventArgs e)
+		{
+		}
 
+		/// <summary>
+		/// 프린트 버튼 : 편집 중인 내용을 확정한 뒤 출력한다.
+		/// </summary>
+		private void button1_new_Click(object sender, System.EventArgs e)
+		{
+			dw_list.AcceptText();
+			button1_Click(sender, e);
+		}
+
+		private void buttonSetPrint_Click(object sender, System.EventArgs e)
+		{
+			dw_list.AcceptText();
+			printDw(true);
+		}
+
+		private void labelClose_Click(object sender, System.EventArgs e)
+		{
+			this.Close();
+		}
+
+		// 테두리가 없는 창이라 제목줄을 끌어서 옮긴다.
+		private void FormPrint_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			ipt_mousePoint = new Point(MousePosition.X - this.Left, MousePosition.Y - this.Top);
+		}
+
+		private void FormPrint_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			if (e.Button == MouseButtons.Left)
+			{
+				SetDesktopLocation(MousePosition.X - ipt_mousePoint.X, MousePosition.Y - ipt_mousePoint.Y);
+			}
+		}
+
+		private void groupBox1_Enter(object sender, System.EventArgs e)
+		{
+		}
+
+		private void dw_list_ItemChanged(object sender, Sybase.DataWindow.ItemChangedEventArgs e)
+		{
+			if (ib_retrieve)
+				return;
+
+			ib_edited = true;
+		}
+
+		// 가로 / 세로 인쇄 (결산총괄에서는 년도 목록이라 방향을 바꾸지 않는다)
+		private void comboBoxPage_SelectedIndexChanged(object sender, System.EventArgs e)
+		{
+			if (comboBoxPage.Text == "가로 인쇄")
+				dw_list.Modify("DataWindow.Print.Orientation = '1'");
+			else if (comboBoxPage.Text == "세로 인쇄")
+				dw_list.Modify("DataWindow.Print.Orientation = '2'");
+		}
+
+		// 결산총괄, 예산총칙 : 고른 년도로 다시 불러온다.
+		private void comboBoxYear_SelectedIndexChanged(object sender, System.EventArgs e)
+		{
+			if (is_printName == "결산총괄" || is_printName == "예산총칙")
+				preparePrintDw(is_noteNo, is_printName);
+		}
+
+		// 결의서를 현재 설정(품의서, 엔터 무효화, 아동 반)으로 다시 불러온다. 생성 중에는 하지 않는다.
+		private void reloadVoucher()
+		{
+			if (is_printName == "")
+				return;
+
+			ib_retrieve = true;
+			if (is_noteNo != "")
+				preparePrintDw(is_noteNo, is_printName);
+			else
+				preparePrintDw2(is_printName);
+			ib_retrieve = false;
+
+			checkBoxStamp_CheckedChanged(this, null);
+		}
+
+		private void checkBoxStamp_CheckedChanged(object sender, System.EventArgs e)
+		{
+			string ls_visible = checkBoxStamp.Checked ? "1" : "0";
+
+			dw_list.Modify("p_1.visible = '" + ls_visible + "' p_2.visible = '" + ls_visible + "' p_12.visible = '" + ls_visible + "' p_22.visible = '" + ls_visible + "'");
+		}
+
+		private void checkBoxSpace_CheckedChanged(object sender, System.EventArgs e)
+		{
+			string ls_margin = checkBoxSpace.Checked ? "500" : "0";
+
+			dw_list.Modify("DataWindow.Print.Margin.Top = '" + ls_margin + "' DataWindow.Print.Margin.Left = '" + ls_margin + "'");
+		}
+
+		// 품의서 설정 : 지출결의서를 품의서가 붙은 양식(_pum)으로 바꾼다.
+		private void checkBoxPum_CheckedChanged(object sender, System.EventArgs e)
+		{
+			string ls_dw = dw_list.DataWindowObject;
+
+			if (ls_dw.EndsWith("_pum"))
+				ls_dw = ls_dw.Substring(0, ls_dw.Length - 4);
+			if (ls_dw.EndsWith("_w"))
+				ls_dw = ls_dw.Substring(0, ls_dw.Length - 2);
+
+			if (checkBoxPum.Checked)
+				ls_dw += "_pum";
+			else if (ib_wongamStamp)
+				ls_dw += "_w";
+
+			dw_list.DataWindowObject = ls_dw;
+			reloadVoucher();
+		}
+
+		private void checkBoxEnterToSpace_CheckedChanged(object sender, System.EventArgs e)
+		{
+			reloadVoucher();
+		}
+
+		private void checkBoxChildClass_CheckedChanged(object sender, System.EventArgs e)
+		{
+			reloadVoucher();
+		}
+
+		/// <summary>
+		/// 결의서 내용 저장 : 결의서에서 고친 날짜, 주소, 성명, 근거 등을 현금출납 자료에 다시 쓴다.
+		/// 결의서 수정(묶음) 출력이면 결의서의 증빙번호마다 쓰고, 적요는 쓰지 않는다.
+		/// </summary>
+		private void buttonSave_Click(object sender, System.EventArgs e)
+		{
+			dw_list.AcceptText();
+
+			bool lb_group = is_noteNo == "";
+			int li_noteNo = 0;
+			if (!lb_group && !int.TryParse(is_noteNo, out li_noteNo))
+				return;
+
+			string[] la_columns = { "year1", "year2", "year3", "year4", "year5", "year6", "year7", "year8", "year9", "year10", "year11",
+									  "a_address", "a_name", "exeNo", "budgetMoney", "budgetProof", "name1", "name2" };
+			System.Collections.ArrayList la_values = new System.Collections.ArrayList();
+			string ls_sql = "";
+
+			foreach (string ls_column in la_columns)
+			{
+				string ls_value = dw_list.GetItemString(1, ls_column);
+				if (ls_value == null)
+					continue;
+				ls_sql += (ls_sql == "" ? "" : ", ") + ls_column + " = ?";
+				la_values.Add(ls_value);
+			}
+
+			// 급여 내역을 덧붙인 적요는 저장하지 않는다.
+			if (!lb_group && !ib_payCheck && dw_list.GetItemString(1, "notememo") != null)
+			{
+				ls_sql += (ls_sql == "" ? "" : ", ") + "reportMemo = ?";
+				la_values.Add(dw_list.GetItemString(1, "notememo"));
+			}
+
+			if (ls_sql == "")
+				return;
+
+			ls_sql = " update noteData" + FormZalveNixMain.is_postfix + " set " + ls_sql;
+
+			if (oleDbConnection1.State == System.Data.ConnectionState.Closed)
+				oleDbConnection1.Open();
+
+			string[] la_keys = lb_group ? is_proofNo.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries) : new string[] { is_noteNo };
+
+			foreach (string ls_key in la_keys)
+			{
+				oleDbCommand1 = new OleDbCommand(ls_sql + (lb_group ? " where proofNo = ? and noteDateYear = ? and noteid = ?" : " where noteNo = ? and noteid = ?"), oleDbConnection1);
+				foreach (string ls_value in la_values)
+					oleDbCommand1.Parameters.AddWithValue("?", ls_value);
+				if (lb_group)
+				{
+					oleDbCommand1.Parameters.AddWithValue("?", ls_key);
+					oleDbCommand1.Parameters.AddWithValue("?", is_date.Substring(0, 4));
+				}
+				else
+					oleDbCommand1.Parameters.AddWithValue("?", li_noteNo);
+				oleDbCommand1.Parameters.AddWithValue("?", FormZalveNixMain.is_password);
+				oleDbCommand1.ExecuteNonQuery();
+				oleDbCommand1.Dispose();
+			}
+
+			oleDbConnection1.Close();
+
+			ib_saved = true;
+			ib_edited = false;
+
+			MessageBox.Show("결의서 내용을 저장하였습니다.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
+		}
+
+		/// <summary>
+		/// 결의서 내용을 저장했으면 true (현금출납부가 다시 읽는다)
+		/// </summary>
+		public bool checkSaved()
+		{
+			return ib_saved;
+		}
+
+		/// <summary>
+		/// 일괄 출력 : 품의서 설정과 도장 출력을 정한다.
+		/// </summary>
+		public void setCheck(bool ab_pum, bool ab_stamp)
+		{
+			checkBoxPum.Checked = ab_pum;
+			checkBoxStamp.Checked = ab_stamp;
+		}
+
+		/// <summary>
+		/// 일괄 출력 : 적요의 줄바꿈을 빈칸으로 바꿔 출력할지 정한다.
+		/// </summary>
+		public void setEnterToSpace(bool ab_check)
+		{
+			checkBoxEnterToSpace.Checked = ab_check;
+		}
+
+		/// <summary>
+		/// 금액을 한글로 : 1,500,000 -> "일백오십만"
+		/// </summary>
+		private string getKoreanMoney(long al_money)
+		{
+			string[] la_number = { "", "일", "이", "삼", "사", "오", "육", "칠", "팔", "구" };
+			string[] la_unit = { "", "십", "백", "천" };
+			string[] la_bigUnit = { "", "만", "억", "조", "경" };
+
+			if (al_money == 0)
+				return "영";
+
+			string ls_digits = Math.Abs(al_money).ToString();
+			string ls_korean = "";
+
+			for (int i = 0; i < ls_digits.Length; i++)
+			{
+				int li_pos = ls_digits.Length - 1 - i;
+				int li_digit = ls_digits[i] - '0';
+
+				if (li_digit > 0)
+					ls_korean += la_number[li_digit] + la_unit[li_pos % 4];
+
+				// 네 자리마다 만, 억, 조 (그 네 자리가 모두 0이면 붙이지 않는다)
+				if (li_pos % 4 == 0 && li_pos > 0 && ls_digits.Substring(Math.Max(0, i - 3), i - Math.Max(0, i - 3) + 1).Trim('0') != "")
+					ls_korean += la_bigUnit[li_pos / 4];
+			}
+
+			return (al_money < 0 ? "-" : "") + ls_korean;
+		}
 	}
 }
