@@ -8,7 +8,6 @@ using Sybase.DataWindow;
 using System.Text;
 using System.Diagnostics;
 
-using Excel = Microsoft.Office.Interop.Excel;
 
 namespace zalveNix
 {

@@ -71,6 +71,7 @@ namespace zalveNix {
 			// 아동
 
 			// 통계
+			addMenu(this.menuItemStat, "합계 시산표", delegate { return new FormAllCodeMonthly(); });
 
 			// 은행
 
