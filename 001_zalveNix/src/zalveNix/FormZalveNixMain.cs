@@ -72,6 +72,7 @@ namespace zalveNix {
 
 			// 통계
 			addMenu(this.menuItemStat, "합계 시산표", delegate { return new FormAllCodeMonthly(); });
+			this.menuItemStat.MenuItems.Add(new MenuItem("일괄 출력", delegate { batchPrint(); }));
 
 			// 은행
 
@@ -109,6 +110,31 @@ namespace zalveNix {
 			a_form.MdiParent = this;
 			a_form.Show();
 			return a_form;
+		}
+
+		/// <summary>
+		/// 일괄 출력 : FormBatchPrint 에서 고른 년, 월, 출력물을 차례로 프린트한다.
+		/// </summary>
+		public void batchPrint() {
+			FormBatchPrint lw_batch = new FormBatchPrint();
+			lw_batch.ShowDialog();
+			if (!lw_batch.checkPrint())
+				return;
+
+			int li_year = lw_batch.getYear();
+
+			if (lw_batch.checkBuddgetFirst()) {
+				FormPrint lw_print = new FormPrint("예산총칙", "dw_printbudgetall", "", "예산총칙 출력");
+				lw_print.setYear(li_year);
+				lw_print.batchPrint();
+				lw_print.Dispose();
+			}
+			if (lw_batch.checkReportBudgetAll()) {
+				FormPrint lw_print = new FormPrint("결산총괄", "dw_printreportall", "", "결산총괄 출력");
+				lw_print.setYear(li_year);
+				lw_print.batchPrint();
+				lw_print.Dispose();
+			}
 		}
 
 		public string getVersionType() {

@@ -1,0 +1,151 @@
+using System;
+using System.Windows.Forms;
+using Sybase.DataWindow;
+using Xunit;
+
+namespace zalveNix.Tests {
+	/// <summary>FormPrint as its callers open it: the vouchers, ledgers, budget statements and registers.</summary>
+	public class PrintTests {
+		static DataWindowControl Dw(FormPrint f) { return Ui.Get<DataWindowControl>(f, "dw_list"); }
+
+		/// <summary>An account (sCode) of the 2012 code set with its large and middle names.</summary>
+		static void Code(string type, string l, string m, string s, string sText) {
+			TestDb.Exec("insert into codeTable (noteid, c_year, type, LCode, LCodeText, MCode, MCodeText, SCode, SCodeText, ACode) values (?, '2012', ?, ?, ?, ?, ?, ?, ?, ?)",
+				TestDb.Id, type, l, "대" + l, m, "중" + m, s, sText, (type == "1" ? "1" : "2") + l + m + s);
+		}
+
+		static long Note(string dataType, string sCode, string proofNo, int money, string memo) {
+			TestDb.Exec("insert into noteData (noteid, noteDateYear, noteDateMonth, noteDateDay, dataType, sCode, proofno, noteMoney, noteMemo, noteType) values (?, '2026', '03', '05', ?, ?, ?, ?, ?, ?)",
+				TestDb.Id, dataType, sCode, proofNo, money, memo, dataType == "1" ? 1 : 2);
+			return (long)TestDb.Scalar("select max(noteNo) from noteData");
+		}
+
+		[Fact]
+		public void ExpenseVoucherShowsAmountInWordsTogglesStampsAndLinesPrintsAndSavesBack() {
+			TestDb.Login();
+			Code("2", "200", "210", "211", "수용비");
+			long no = Note("2", "211", "7", 1500000, "사무용품\r\n구입");
+			using (Ui ui = new Ui()) {
+				FormPrint f = new FormPrint("지출", "dw_printOutput", no.ToString(), "지출 결의서 출력");
+				DataWindowControl dw = Dw(f);
+				Assert.Equal("금   일백오십만원 정", dw.GetItemString(1, "moneyKorean"));
+				Assert.Equal("수용비", dw.GetItemString(1, "scodetext"));
+				Assert.Equal("20260305", dw.GetItemString(1, "year4"));
+
+				f.setEnterToSpace(true);
+				Assert.Equal("사무용품 구입", dw.GetItemString(1, "notememo"));
+				Ui.Get<CheckBox>(f, "checkBoxStamp").Checked = false;
+				Assert.Equal("0", dw.Describe("p_1.visible"));
+
+				dw.SetItemString(1, "a_name", "김철수");
+				dw.SetItemString(1, "year5", "20260310");
+				Ui.Click(f, "buttonSave");
+				Assert.True(f.checkSaved());
+				Assert.Equal("김철수", TestDb.Scalar("select a_name from noteData where noteNo = ?", no));
+				Assert.Equal("20260310", TestDb.Scalar("select year5 from noteData where noteNo = ?", no));
+
+				// 앞면을 찍으면 뒷면 양식으로 바뀐다.
+				Ui.Click(f, "button1");
+				Assert.True(f.checkPrinted());
+				Assert.Equal("dw_printoutput2", dw.DataWindowObject);
+				Assert.Contains("지출결의서의 뒷장을 프린트하시겠습니까 ?", ui.Messages);
+				f.Dispose();
+			}
+		}
+
+		[Fact]
+		public void GroupedEditModeVoucherSavesBackToEveryProofButNotTheMemo() {
+			TestDb.Login();
+			Code("1", "400", "410", "412", "필요경비");
+			long a = Note("1", "412", "7", 10000, "가");
+			long b = Note("1", "412", "8", 100000000, "나");
+			using (Ui ui = new Ui()) {
+				FormPrint f = new FormPrint("수입", "dw_printIncome", "수입 결의서 출력", "20260305", "[7] 가\r\n[8] 나", 100010000, "7 8", "412");
+				DataWindowControl dw = Dw(f);
+				Assert.Equal("금   일억일만원 정", dw.GetItemString(1, "moneyKorean"));
+				Assert.Equal("대400", dw.GetItemString(1, "lcodetext"));
+				dw.SetItemString(1, "year4", "20260311");
+				Ui.Click(f, "buttonSave");
+				Assert.Equal(2L, TestDb.Scalar("select count(*) from noteData where year4 = '20260311'"));
+				Assert.Equal("가", TestDb.Scalar("select noteMemo from noteData where noteNo = ?", a));
+				Assert.Equal(" ", TestDb.Scalar("select reportMemo from noteData where noteNo = ?", b));
+
+				// 반납 결의서
+				long r = Note("2", "412", "9", -30000, "반납");
+				FormPrint rf = new FormPrint("수입반납", "dw_printIncomeReject", r.ToString(), "반납 결의서 출력");
+				Assert.Equal("(\\  -30,000 )", Dw(rf).GetItemString(1, "money"));
+				f.Dispose();
+				rf.Dispose();
+			}
+		}
+
+		[Fact]
+		public void PayrollLedgerCalledByEitherNameListsThePayOfTheMonthLandscape() {
+			TestDb.Login();
+			TestDb.Exec("insert into employTable (noteid, eName) values (?, '이영희')", TestDb.Id);
+			TestDb.Exec("insert into payTable (noteid, eName, eClass, pay, payDate) values (?, (select max(eNo) from employTable), 3, 2000000, '20260325')", TestDb.Id);
+			foreach (string name in new[] { "봉급대장", "급여대장" }) {
+				FormPrint f = new FormPrint(name, "dw_printPayList", "202603", name + " 출력");
+				Assert.Equal(1, Dw(f).RowCount);
+				Assert.Equal("이영희", Dw(f).GetItemString(1, "eName"));
+				Assert.Equal(2000000, Dw(f).GetItemDouble(1, "pay"));
+				Assert.Equal("가로 인쇄", Ui.Get<ComboBox>(f, "comboBoxPage").Text);
+				f.Dispose();
+			}
+		}
+
+		[Fact]
+		public void BudgetStatementComparesWithLastYearAndMarksAttachedProofs() {
+			TestDb.Login();
+			Code("1", "400", "410", "411", "보육료");
+			Code("1", "400", "410", "412", "필요경비");
+			TestDb.Exec("insert into budgetIncomeTable (noteid, budgetYear, sCode, budget, budgetProof) values (?, 2026, '411', 5000, '원아 20명'), (?, 2025, '411', 7000, ' '), (?, 2026, '412', 300, '교재비')", TestDb.Id, TestDb.Id, TestDb.Id);
+			FormPrint f = new FormPrint("세입예산", "dw_printbudgetinput", "2026Y", "세입 예산서 출력");
+			DataWindowControl dw = Dw(f);
+			int r = dw.FindRow("scode = '411'", 1, dw.RowCount);
+			Assert.Equal(new object[] { 5000.0, 7000.0, 2000.0, -2000.0, "별첨" },
+				new object[] { dw.GetItemDouble(r, "budget"), dw.GetItemDouble(r, "prevbudget"), dw.GetItemDouble(r, "increase"), dw.GetItemDouble(r, "realincrease"), dw.GetItemString(r, "budgetProof") });
+			Assert.Equal("교재비", dw.GetItemString(dw.FindRow("scode = '412'", 1, dw.RowCount), "budgetProof"));
+			f.Dispose();
+		}
+
+		[Fact]
+		public void FeeLedgerSumsEachChildsMonthsOfTheAccountYearInTheClass() {
+			TestDb.Login();
+			TestDb.Exec("insert into classTable (noteid, classCode, className) values (?, '01', '햇님반'), (?, '02', '달님반')", TestDb.Id, TestDb.Id);
+			TestDb.Exec("insert into childTable (noteid, chName, classNo, chvisible, chstatus, chcaregb, chindate) values (?, '가나', '01', 'Y', '1', '0101', '20250301'), (?, '다라', '02', 'Y', '1', '0101', '20250301')", TestDb.Id, TestDb.Id);
+			long child = (long)TestDb.Scalar("select childNo from childTable where chName = '가나'");
+			TestDb.Exec("insert into chargeTable (noteid, childNo, chargeDateYear, chargeDateMonth, chargeMonth, chargeMoney, chargeEtcMoney) values (?, ?, '2026', '03', '03', 200000, 30000), (?, ?, '2027', '01', '01', 1000, 0)",
+				TestDb.Id, child, TestDb.Id, child);
+			FormPrint f = new FormPrint("보육료대장", "dw_chargelist", "202610_햇님반", "보육료대장 출력");
+			DataWindowControl dw = Dw(f);
+			Assert.Equal(1, dw.RowCount);
+			Assert.Equal(230000, dw.GetItemDouble(1, "month03"));
+			Assert.Equal(0, dw.GetItemDouble(1, "month01"));
+			Assert.Equal("dw_printcharge", dw.DataWindowObject);
+			f.Dispose();
+		}
+
+		[Fact]
+		public void SubsidyStatementAndRegistersListTheirRows() {
+			TestDb.Login();
+			TestDb.Exec("insert into addGovTable (noteid, addDate, addText, addMoney, addOrg) values (?, '20260105', '인건비\r\n지원', 900000, '시청'), (?, '20250105', '작년', 1, ' ')", TestDb.Id, TestDb.Id);
+			TestDb.Exec("insert into fixtureTable (noteid, fixtureno, fixturename, gname, buymoney) values (?, '001', '책상', '가구', 50000), (?, '002', '컴퓨터', '전자', 900000)", TestDb.Id, TestDb.Id);
+			TestDb.Exec("insert into bookGroup (gname) values ('동화')");
+			TestDb.Exec("insert into bookList (noteid, bno, bookname, gindex, buydate) values (?, 1, '해님달님', (select max(gindex) from bookGroup), '20260101'), (?, 2, '백과사전', 0, '20260102')", TestDb.Id, TestDb.Id);
+
+			FormPrint gov = new FormPrint("정부보조금", "dw_printgovadd", "2026", "정부 보조금 명세서 출력");
+			Assert.Equal(1, Dw(gov).RowCount);
+			Assert.Equal("인건비 지원", Dw(gov).GetItemString(1, "addtext"));
+			FormPrint fixture = new FormPrint("비품대장", "dw_printFixtureList", "가구", "비품대장 출력");
+			Assert.Equal("책상", Dw(fixture).GetItemString(1, "fixturename"));
+			Assert.Equal(1, Dw(fixture).RowCount);
+			FormPrint books = new FormPrint("도서대장", "dw_printBookList", "동화", "도서대장 출력");
+			Assert.Equal(1, Dw(books).RowCount);
+			Assert.Equal("해님달님", Dw(books).GetItemString(1, "bookname"));
+			FormPrint all = new FormPrint("도서대장", "dw_printBookList", "", "도서대장 출력");
+			Assert.Equal(2, Dw(all).RowCount);
+			foreach (FormPrint f in new[] { gov, fixture, books, all }) f.Dispose();
+		}
+	}
+}
