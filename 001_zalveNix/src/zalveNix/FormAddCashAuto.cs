@@ -1586,7 +1586,7 @@ namespace zalveNix
 			string ls_sqlSentence = "";
 		
 			// The row limit here applies only when the owner reports the "Demo" version type.
-			if ( ((FormZalveNixMain)this.Owner).getVersionType() == "Demo" )
+			if ( ((FormZalveNixMain)this.Owner.MdiParent).getVersionType() == "Demo" )
 			{
 				int ll_cnt = 0;
 			
@@ -1845,7 +1845,7 @@ namespace zalveNix
 		{
 			string ls_sqlSentence = "";
 		
-			if ( ((FormZalveNixMain)this.Owner).getVersionType() == "Demo" )
+			if ( ((FormZalveNixMain)this.Owner.MdiParent).getVersionType() == "Demo" )
 			{
 				int ll_cnt = 0;
 			
@@ -2171,6 +2171,11 @@ namespace zalveNix
 		private void labelClose_Click(object sender, System.EventArgs e)
 		{
 			this.Close();
+		}
+
+		private void FormAddCashAuto_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			ipt_mousePoint = new System.Drawing.Point(MousePosition.X - this.Left, MousePosition.Y - this.Top);
 		}
 
 		/// <summary>
