@@ -14,16 +14,4 @@ namespace zalveNix {
 	public class FormFixtureList : Form { public bool getSaveCheck() { return false; } }
 	public class FormToDoCheck : Form { }
 	public class FormNps : Form { }
-	public class FormPrint : Form {
-		public bool ib_auto = false;
-		public FormPrint() { }
-		public FormPrint(string as_printName, string as_dwNname, string as_noteNo, string as_title) { }
-		public FormPrint(string as_printName, string as_dwNname, string as_title, string as_date, string as_memo, double ai_money, string as_proofNo, string as_sCode) { }
-		public void button1_Click(object sender, EventArgs e) { }
-		public bool checkPrinted() { return false; }
-		public bool checkSaved() { return false; }
-		public void setPrintPage(int ai_now, int ai_total) { }
-		public void setCheck(bool ab_pum, bool ab_stamp) { }
-		public void setEnterToSpace(bool ab_check) { }
-	}
 }

@@ -9,13 +9,13 @@ namespace zalveNix.Tests {
 		static DataWindowControl Dw(FormPrint f) { return Ui.Get<DataWindowControl>(f, "dw_list"); }
 
 		/// <summary>An account (sCode) of the 2012 code set with its large and middle names.</summary>
-		static void Code(string type, string l, string m, string s, string sText) {
+		public static void Code(string type, string l, string m, string s, string sText) {
 			TestDb.Exec("insert into codeTable (noteid, c_year, type, LCode, LCodeText, MCode, MCodeText, SCode, SCodeText, ACode) values (?, '2012', ?, ?, ?, ?, ?, ?, ?, ?)",
 				TestDb.Id, type, l, "대" + l, m, "중" + m, s, sText, (type == "1" ? "1" : "2") + l + m + s);
 		}
 
-		static long Note(string dataType, string sCode, string proofNo, int money, string memo) {
-			TestDb.Exec("insert into noteData (noteid, noteDateYear, noteDateMonth, noteDateDay, dataType, sCode, proofno, noteMoney, noteMemo, noteType) values (?, '2026', '03', '05', ?, ?, ?, ?, ?, ?)",
+		public static long Note(string dataType, string sCode, string proofNo, int money, string memo) {
+			TestDb.Exec("insert into noteData (noteid, noteDateYear, noteDateMonth, noteDateDay, dataType, sCode, proofno, noteMoney, noteMemo, noteType, minus) values (?, '2026', '03', '05', ?, ?, ?, ?, ?, ?, 'N')",
 				TestDb.Id, dataType, sCode, proofNo, money, memo, dataType == "1" ? 1 : 2);
 			return (long)TestDb.Scalar("select max(noteNo) from noteData");
 		}

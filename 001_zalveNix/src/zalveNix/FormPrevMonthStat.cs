@@ -888,6 +888,8 @@ namespace zalveNix
 			{ 
 				ls_sql = ls_sql + "		c_year = '2012'  ";
 			}
+			ls_sql = ls_sql + "		and acode = ? ";
+			al_param.Add(temp);
 
 
 			oleDbCommand1 = createCommand(ls_sql, al_param);
