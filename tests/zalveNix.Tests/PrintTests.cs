@@ -147,5 +147,27 @@ namespace zalveNix.Tests {
 			Assert.Equal(2, Dw(all).RowCount);
 			foreach (FormPrint f in new[] { gov, fixture, books, all }) f.Dispose();
 		}
+
+		[Fact]
+		public void BatchPrintSavesTheChoicesAndPrintsThroughTheCashBookOfTheChosenMonth() {
+			TestDb.Login();
+			Code("2", "200", "210", "211", "수용비");
+			long no = Note("2", "211", "7", 1500000, "사무용품");
+			TestDb.Exec("update noteData set noteDateMonth = '11' where noteNo = ?", no);
+			var main = Ui.Main();
+			using (Ui ui = new Ui()) {
+				ui.When<FormBatchPrint>(d => {
+					Ui.Get<ComboBox>(d, "comboBoxYear").SelectedIndex = 2026 - 2005;
+					Ui.Get<ComboBox>(d, "comboBoxMonth").SelectedIndex = 10;
+					Ui.Get<CheckBox>(d, "checkBoxReportNote2").Checked = true;
+					Ui.Click(d, "buttonPrint");
+				});
+				FormCashManager cash = Ui.Menu<FormCashManager>(main, "일괄 출력");
+				Assert.Equal(new[] { "정말로 출력하시겠습니까 ?" }, ui.Messages);
+				Assert.Equal(2026 - 2005, Ui.Get<ComboBox>(cash, "comboBoxYear").SelectedIndex);
+			}
+			Assert.Equal("Y", TestDb.Scalar("select outputReport from checkBatchPrintTable"));
+			main.Close();
+		}
 	}
 }

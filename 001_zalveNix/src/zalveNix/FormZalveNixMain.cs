@@ -138,6 +138,22 @@ namespace zalveNix {
 				return;
 
 			int li_year = lw_batch.getYear();
+			int li_month = lw_batch.getMonth();
+
+			// 현금출납부와 수입, 지출 결의서 : 현금 출납부 화면에서 그 달의 자료를 골라 프린트한다.
+			if (lw_batch.checkCashNote() || lw_batch.checkReportNote() || lw_batch.checkReportNote2()) {
+				FormCashManager lw_cash = (FormCashManager)openChild(new FormCashManager());
+				lw_cash.batchData(li_year, li_month);
+				if (lw_batch.checkCashNote())
+					lw_cash.batchPrint();
+				for (int li_type = 1; li_type < 3; li_type++) {
+					if (!(li_type == 1 ? lw_batch.checkReportNote() : lw_batch.checkReportNote2()))
+						continue;
+					lw_cash.batchDataType(li_type);
+					lw_cash.selectAllData();
+					lw_cash.batchPrintReportNote(lw_batch.checkPrintOrderDesc(), lw_batch.checkGroup(), lw_batch.isEnterToSpace(), lw_batch.checkOutputWithConsult());
+				}
+			}
 
 			if (lw_batch.checkBuddgetFirst()) {
 				FormPrint lw_print = new FormPrint("예산총칙", "dw_printbudgetall", "", "예산총칙 출력");
