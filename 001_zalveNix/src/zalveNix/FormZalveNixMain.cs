@@ -77,13 +77,7 @@ namespace zalveNix {
 			// 아동
 
 			// 통계
-			addMenu(this.menuItemStat, "월별 대차표", delegate {
-				// 예산 단위 : zalveNixInformation.budgetBaseMoney 가 1000 이면 천원 단위
-				System.Data.OleDb.OleDbConnection lc_cn = new System.Data.OleDb.OleDbConnection(is_cs);
-				lc_cn.Open();
-				object lo_base = new System.Data.OleDb.OleDbCommand("select budgetBaseMoney from zalveNixInformation", lc_cn).ExecuteScalar();
-				lc_cn.Close();
-				return new FormMonthStat(Convert.ToString(lo_base).Trim() == "1000"); });
+			addMenu(this.menuItemStat, "월별 대차표", delegate { return new FormMonthStat(isBudget1000()); });
 			addMenu(this.menuItemStat, "지난 달 대비 계정별 현황", delegate { return new FormPrevMonthStat(); });
 			addMenu(this.menuItemStat, "지정 계정 월별 통계", delegate { return new FormCodeMonthStat(); });
 			addMenu(this.menuItemStat, "지정 계정 년도별 통계", delegate { return new FormCodeYearStat(); });
