@@ -77,6 +77,12 @@ namespace zalveNix {
 			// 아동
 
 			// 통계
+			addMenu(this.menuItemStat, "월별 대차표", delegate { return new FormMonthStat(isBudget1000()); });
+			addMenu(this.menuItemStat, "지난 달 대비 계정별 현황", delegate { return new FormPrevMonthStat(); });
+			addMenu(this.menuItemStat, "지정 계정 월별 통계", delegate { return new FormCodeMonthStat(); });
+			addMenu(this.menuItemStat, "지정 계정 년도별 통계", delegate { return new FormCodeYearStat(); });
+			addMenu(this.menuItemStat, "합계 시산표", delegate { return new FormAllCodeMonthly(); });
+			this.menuItemStat.MenuItems.Add(new MenuItem("일괄 출력", delegate { batchPrint(); }));
 
 			// 은행
 
@@ -114,6 +120,47 @@ namespace zalveNix {
 			a_form.MdiParent = this;
 			a_form.Show();
 			return a_form;
+		}
+
+		/// <summary>
+		/// 일괄 출력 : FormBatchPrint 에서 고른 년, 월, 출력물을 차례로 프린트한다.
+		/// </summary>
+		public void batchPrint() {
+			FormBatchPrint lw_batch = new FormBatchPrint();
+			lw_batch.ShowDialog();
+			if (!lw_batch.checkPrint())
+				return;
+
+			int li_year = lw_batch.getYear();
+			int li_month = lw_batch.getMonth();
+
+			// 현금출납부와 수입, 지출 결의서 : 현금 출납부 화면에서 그 달의 자료를 골라 프린트한다.
+			if (lw_batch.checkCashNote() || lw_batch.checkReportNote() || lw_batch.checkReportNote2()) {
+				FormCashManager lw_cash = (FormCashManager)openChild(new FormCashManager());
+				lw_cash.batchData(li_year, li_month);
+				if (lw_batch.checkCashNote())
+					lw_cash.batchPrint();
+				for (int li_type = 1; li_type < 3; li_type++) {
+					if (!(li_type == 1 ? lw_batch.checkReportNote() : lw_batch.checkReportNote2()))
+						continue;
+					lw_cash.batchDataType(li_type);
+					lw_cash.selectAllData();
+					lw_cash.batchPrintReportNote(lw_batch.checkPrintOrderDesc(), lw_batch.checkGroup(), lw_batch.isEnterToSpace(), lw_batch.checkOutputWithConsult());
+				}
+			}
+
+			if (lw_batch.checkBuddgetFirst()) {
+				FormPrint lw_print = new FormPrint("예산총칙", "dw_printbudgetall", "", "예산총칙 출력");
+				lw_print.setYear(li_year);
+				lw_print.batchPrint();
+				lw_print.Dispose();
+			}
+			if (lw_batch.checkReportBudgetAll()) {
+				FormPrint lw_print = new FormPrint("결산총괄", "dw_printreportall", "", "결산총괄 출력");
+				lw_print.setYear(li_year);
+				lw_print.batchPrint();
+				lw_print.Dispose();
+			}
 		}
 
 		public string getVersionType() {
