@@ -10,6 +10,7 @@ namespace zalveNix.Tests {
 	/// </summary>
 	public static class TestDb {
 		public const string Id = "test01";
+		static FileStream hostLock;
 		public static string Dir;
 
 		/// <summary>
@@ -17,6 +18,14 @@ namespace zalveNix.Tests {
 		/// program looks for them; under the test host that is the host's folder, not this one.
 		/// </summary>
 		public static void Install() {
+			// Test runs of other checkouts on this machine share that folder: each waits for its turn.
+			while (hostLock == null) {
+				try {
+					hostLock = new FileStream(Path.Combine(Path.GetTempPath(), "zalveNix.testhost.lock"), FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None);
+				} catch (IOException) {
+					System.Threading.Thread.Sleep(500);
+				}
+			}
 			string from = AppDomain.CurrentDomain.BaseDirectory;
 			string to = System.Windows.Forms.Application.StartupPath;
 			foreach (string f in Directory.GetFiles(from, "*.sql").Concat(Directory.GetFiles(from, "*.pbl"))) {
