@@ -19,12 +19,10 @@ namespace zalveNix.Tests {
 		/// </summary>
 		public static void Install() {
 			// Test runs of other checkouts on this machine share that folder: each waits for its turn.
-			while (hostLock == null) {
-				try {
-					hostLock = new FileStream(Path.Combine(Path.GetTempPath(), "zalveNix.testhost.lock"), FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.None);
-				} catch (IOException) {
-					System.Threading.Thread.Sleep(500);
-				}
+			if (hostLock == null) {
+				hostLock = new FileStream(Path.Combine(Path.GetTempPath(), "zalveNix.testhost.lock"), FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
+				Mono.Unix.Native.Flock lock_ = new Mono.Unix.Native.Flock { l_type = Mono.Unix.Native.LockType.F_WRLCK };
+				Mono.Unix.Native.Syscall.fcntl((int)hostLock.SafeFileHandle.DangerousGetHandle(), Mono.Unix.Native.FcntlCommand.F_SETLKW, ref lock_);
 			}
 			string from = AppDomain.CurrentDomain.BaseDirectory;
 			string to = System.Windows.Forms.Application.StartupPath;
