@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Text;
 using Sybase.DataWindow;
-using Excel = Microsoft.Office.Interop.Excel;
 using System.Diagnostics;
 using System.Data.OleDb;
 using System.Collections.Generic;
@@ -2458,7 +2457,7 @@ namespace zalveNix
         {
             FormInputByOutput fibo = new FormInputByOutput();
             fibo.ShowDialog();
-            ((FormZalveNixMain)this.Owner).readDwMain(true);
+            ((FormCashManager)this.Owner).readDwMain(true);
         }
 
         private void radioButton1_CheckedChanged(object sender, System.EventArgs e)

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
 using System.Data.OleDb;
-using Excel = Microsoft.Office.Interop.Excel;
 	
 namespace zalveNix
 {
@@ -617,10 +616,9 @@ namespace zalveNix
 								FormZalveNixMain.is_ezTitle,
 								MessageBoxButtons.OK,
 								MessageBoxIcon.Warning);
-			// The reload shows the saved state. The owner must be a FormZalveNixMain or the cast
-			// fails.
+			// The reload shows the saved state.
 			loadData();
-			((FormZalveNixMain) this.Owner).readDw();
+			((FormZalveNixMain) this.MdiParent).readDw();
 		}
 	
 		private void FormAutoCharge_Closed(object sender, System.EventArgs e)

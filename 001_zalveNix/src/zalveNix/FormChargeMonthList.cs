@@ -1258,7 +1258,7 @@ namespace zalveNix
 			// The add form gets the current type index. Only the charge views are reloaded, since
 			// rows added here do not touch the cash book.
 			FormAddChargeInChargeMonthList	lu_object = new FormAddChargeInChargeMonthList(comboBoxType.SelectedIndex);
-			lu_object.ShowDialog();
+			lu_object.ShowDialog(this.MdiParent);
 
 			if (lu_object.checkSaved()) {
 				loadData();

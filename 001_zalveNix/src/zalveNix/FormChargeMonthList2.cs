@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
-using Excel = Microsoft.Office.Interop.Excel;
 
 namespace zalveNix
 {
@@ -1496,7 +1495,7 @@ namespace zalveNix
 			// is called.
 			FormAddChargeInChargeMonthList	dw_add = new FormAddChargeInChargeMonthList(this.comboBoxType.SelectedIndex);
 			
-			dw_add.ShowDialog();
+			dw_add.ShowDialog(this.MdiParent);
 
 			if(dw_add.checkSaved())
 			{

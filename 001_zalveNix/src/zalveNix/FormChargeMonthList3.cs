@@ -1286,7 +1286,7 @@ namespace zalveNix
 			// Entries added here go only to the charge ledger, so only reloadCharge34 is called,
 			// not reloadCashByCharge.
 			FormAddChargeInChargeMonthList lform = new FormAddChargeInChargeMonthList(comboBoxType.SelectedIndex);
-			lform.ShowDialog();
+			lform.ShowDialog(this.MdiParent);
 			if (lform.checkSaved())
 			{
 				loadData();

@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data.OleDb;
 using System.Data.Odbc;
-using Microsoft.Office.Interop.Excel;
-using excel = Microsoft.Office.Interop.Excel;
 
 
 

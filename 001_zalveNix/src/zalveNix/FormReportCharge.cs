@@ -5,9 +5,7 @@ namespace zalveNix
 	using System.ComponentModel;
 	using System.Windows.Forms;
 	using System.Data.OleDb;
-	using mshtml;
 
-	using Excel =Microsoft.Office.Interop.Excel;
 	
 	/// <summary>
 	/// FormReportCharge에 대한 요약 설명입니다.

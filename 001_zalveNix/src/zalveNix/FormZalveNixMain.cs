@@ -63,6 +63,12 @@ namespace zalveNix {
 			// 현금 출납
 
 			// 보육료
+			addMenu(this.menuItemCharge, "보육료 작성", delegate { return new FormChargeInput(); });
+			addMenu(this.menuItemCharge, "년간 보육료 대장 (간편 출력)", delegate { return new FormChargeMiniList(); });
+			addMenu(this.menuItemCharge, "미수납 보육료", delegate { return new FormChargeNotAccept(); });
+			addMenu(this.menuItemCharge, "월별 보육료 일괄 저장", delegate { return new FormAutoCharge(); });
+			addMenu(this.menuItemCharge, "아동별 수납 현황", delegate { return new FormReportCharge(); });
+			addMenu(this.menuItemCharge, "정부 보조금 대장", delegate { return new FormGovMonthList(); });
 
 			// 예산
 
@@ -149,9 +155,14 @@ namespace zalveNix {
 		}
 
 		public void reloadCharge() {
+			foreach (Form f in MdiChildren) {
+				if (f is FormChargeMiniList) ((FormChargeMiniList)f).reload();
+				if (f is FormReportCharge) ((FormReportCharge)f).reload();
+			}
 		}
 
 		public void reloadCharge34() {
+			reloadCharge();
 		}
 
 		public void reloadPay() {
