@@ -1291,7 +1291,7 @@ namespace zalveNix
 				// 수입". The text is cut or rewritten here and recounted below.
 				if (ls_memo.IndexOf("아동외") > 0) {
 					int li_pos = ls_memo.IndexOf("아동외");
-					ls_memo = ls_memo.Substring(0, li_pos);
+					ls_memo = ls_memo.Substring(0, li_pos) + "아동외 ";
 				} else {
 					ls_memo = ls_memo.Replace("아동의 보육료 수입", "아동외 ");
 				}
