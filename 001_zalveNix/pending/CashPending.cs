@@ -6,9 +6,7 @@ namespace zalveNix {
 	using System;
 	using System.Windows.Forms;
 
-	public class FormAddCharge : Form { public FormAddCharge(bool ab_chk) { } public bool checkChargeSaved() { return false; } }
 	public class FormPayInput : Form { public bool getSaveChk() { return false; } }
-	public class FormChargeList : Form { public bool getSaveCheck() { return false; } }
 	public class FormChild : Form { }
 	public class FormPayList : Form { public bool getSaveCheck() { return false; } }
 	public class FormFixtureList : Form { public bool getSaveCheck() { return false; } }
@@ -21,6 +19,7 @@ namespace zalveNix {
 		public FormPrint(string as_printName, string as_dwNname, string as_title, string as_date, string as_memo, double ai_money, string as_proofNo, string as_sCode) { }
 		public void button1_Click(object sender, EventArgs e) { }
 		public bool checkPrinted() { return false; }
+		public int getPrintPages() { return 1; }
 		public bool checkSaved() { return false; }
 		public void setPrintPage(int ai_now, int ai_total) { }
 		public void setCheck(bool ab_pum, bool ab_stamp) { }

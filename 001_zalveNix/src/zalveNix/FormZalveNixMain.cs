@@ -70,10 +70,15 @@ namespace zalveNix {
 
 			// 보육료
 			addMenu(this.menuItemCharge, "보육료 작성", delegate { return new FormChargeInput(); });
+			addMenu(this.menuItemCharge, "년간 보육료 대장", delegate { return new FormChargeList(); });
 			addMenu(this.menuItemCharge, "년간 보육료 대장 (간편 출력)", delegate { return new FormChargeMiniList(); });
+			addMenu(this.menuItemCharge, "월별 보육료 대장 (보육료 수납 일기장)", delegate { return new FormChargeMonthList(); });
+			addMenu(this.menuItemCharge, "월별 수입자 부담금 대장 (보육료 수납 일기장)", delegate { return new FormChargeMonthList2(); });
+			addMenu(this.menuItemCharge, "특별활동비대장", delegate { return new FormChargeMonthList3(); });
 			addMenu(this.menuItemCharge, "미수납 보육료", delegate { return new FormChargeNotAccept(); });
 			addMenu(this.menuItemCharge, "월별 보육료 일괄 저장", delegate { return new FormAutoCharge(); });
 			addMenu(this.menuItemCharge, "아동별 수납 현황", delegate { return new FormReportCharge(); });
+			addMenu(this.menuItemCharge, "정부 보조금 명세서", delegate { return new FormGovAddList(); });
 			addMenu(this.menuItemCharge, "정부 보조금 대장", delegate { return new FormGovMonthList(); });
 
 			// 예산
@@ -178,7 +183,11 @@ namespace zalveNix {
 
 		public void reloadCharge() {
 			foreach (Form f in MdiChildren) {
+				if (f is FormChargeList) ((FormChargeList)f).reload();
 				if (f is FormChargeMiniList) ((FormChargeMiniList)f).reload();
+				if (f is FormChargeMonthList) ((FormChargeMonthList)f).reload();
+				if (f is FormChargeMonthList2) ((FormChargeMonthList2)f).reload();
+				if (f is FormChargeMonthList3) ((FormChargeMonthList3)f).reload();
 				if (f is FormReportCharge) ((FormReportCharge)f).reload();
 			}
 		}
@@ -191,6 +200,7 @@ namespace zalveNix {
 		}
 
 		public void reloadGovAdd() {
+			foreach (Form f in MdiChildren) if (f is FormGovAddList) ((FormGovAddList)f).reload();
 		}
 
 		public void checkClassSaved() {
