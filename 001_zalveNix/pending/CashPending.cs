@@ -6,9 +6,7 @@ namespace zalveNix {
 	using System;
 	using System.Windows.Forms;
 
-	public class FormAddCharge : Form { public FormAddCharge(bool ab_chk) { } public bool checkChargeSaved() { return false; } }
 	public class FormPayInput : Form { public bool getSaveChk() { return false; } }
-	public class FormChargeList : Form { public bool getSaveCheck() { return false; } }
 	public class FormChild : Form { }
 	public class FormPayList : Form { public bool getSaveCheck() { return false; } }
 	public class FormFixtureList : Form { public bool getSaveCheck() { return false; } }
