@@ -277,5 +277,44 @@ namespace zalveNix.Tests {
 			Assert.Equal(2L, TestDb.Scalar("select cashTableNoteNo from chargeTable where chargeDateDay = '07'"));
 			main.Close();
 		}
+
+		/// <summary>
+		/// 현금 출납부의 보육료 추가: 같은 날 보육료는 그날의 수입 결의서에 합산되고, 반납은 반납 결의서로 따로 등록됩니다.
+		/// </summary>
+		[Fact]
+		public void AddChargeFromTheCashBookWritesTheVoucherAndTheCharges() {
+			TestDb.Login();
+			Children();
+			TestDb.Exec("update zalveNixInformation set autoCashNoteWithCharge = 'Y'");
+			TestDb.Exec("insert into noteData (noteDateYear, noteDateMonth, noteDateDay, noteMemo, sCode, noteMoney, minus, dataType, noteid, proofno) values ('2024', '03', '05', '박다솜 보육료', '411', 100000, 'N', '1', ?, '1')", TestDb.Id);
+			FormZalveNixMain.is_versionType = "Register";
+			try {
+				var main = Ui.Main();
+				var cash = Ui.Menu<FormCashManager>(main, "현금 출납부");
+				using (Ui ui = new Ui()) {
+					ui.When<FormAddCharge>(d => {
+						Assert.Same(cash, d.Owner);
+						Ui.Get<TextBox>(d, "textBoxDefaultDate").Text = "2024/03/05";
+						var dl = Ui.Get<DataWindowControl>(d, "dw_list");
+						foreach (string child in new[] { "1", "2", "1" }) {
+							Ui.Click(d, "buttonDetailAdd");
+							dl.SetItemString(1, "chname", child);
+							Ui.Call(d, "dw_list_ItemChanged", dl, new Sybase.DataWindow.ItemChangedEventArgs { RowNumber = 1, ColumnName = "chname", Data = child });
+						}
+						dl.SetItemDouble(1, "chmoney", -50000);
+						Ui.Click(d, "buttonAddCash");
+						d.Close();
+					});
+					Ui.Click(cash, "buttonAddCharge");
+					Assert.Equal("저장하였습니다.", ui.Messages[ui.Messages.Count - 1]);
+				}
+				Assert.Equal("370000:N:이나래 외 보육료", TestDb.Scalar("select noteMoney||':'||minus||':'||noteMemo from noteData where noteNo = 1"));
+				Assert.Equal("50000:Y:반납 결의서", TestDb.Scalar("select noteMoney||':'||minus||':'||printDate from noteData where noteNo = 2"));
+				Assert.Equal("1:-50000:2|1:150000:1|2:120000:1", TestDb.Scalar("select group_concat(childNo||':'||chargeMoney||':'||cashTableNoteNo, '|') from (select * from chargeTable order by childNo, chargeMoney)"));
+				main.Close();
+			} finally {
+				FormZalveNixMain.is_versionType = "Demo";
+			}
+		}
 	}
 }
