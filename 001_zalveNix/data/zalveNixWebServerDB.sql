@@ -292,7 +292,7 @@ create table addGovTable (
 	dataStatus text default ' ',
 	dataStatusText text default ' ',
 	noteNo integer default 0,
-	sCode text default ' '
+	sCode integer default 0
 );
 
 create table bankNoteTable (

@@ -316,5 +316,54 @@ namespace zalveNix.Tests {
 				FormZalveNixMain.is_versionType = "Demo";
 			}
 		}
+
+		/// <summary>정부 보조금 명세서: 현금 출납부에서 자동 생성, 새로 작성(계정 선택), 저장, 정정, 삭제, 출력.</summary>
+		[Fact]
+		public void GovAddListCreatesFromTheCashBookSavesEditsDeletesAndPrints() {
+			TestDb.Login();
+			PrintTests.Code("2", "200", "210", "211", "수용비");
+			TestDb.Exec("insert into noteData (noteDateYear, noteDateMonth, noteDateDay, noteMemo, sCode, noteMoney, minus, dataType, noteid, proofno) values ('2024', '03', '05', '보육료', '411', 150000, 'N', '1', ?, '1'), ('2024', '03', '10', '인건비 보조금', '511', 900000, 'N', '1', ?, '2')", TestDb.Id, TestDb.Id);
+			TestDb.Exec("insert into chargeTable (noteid, childNo, cashTableNoteNo) values (?, 1, 1)", TestDb.Id);
+			var main = Ui.Main();
+			var f = Ui.Menu<FormGovAddList>(main, "정부 보조금 명세서");
+			Ui.Get<ComboBox>(f, "comboBoxYear").SelectedIndex = 2024 - 2006;
+			Ui.Get<ComboBox>(f, "comboBoxMonth").SelectedIndex = 2;
+			var dw = Ui.Get<DataWindowControl>(f, "dw_list");
+			using (Ui ui = new Ui()) {
+				// 보육료 전표(아동 수납과 연결)는 빠지고 보조금 전표만 천원 단위로 옵니다.
+				Ui.Click(f, "buttonAuto");
+				Assert.Equal(1, dw.RowCount);
+				Assert.Equal("A:900:511", dw.GetItemString(1, "row_status") + ":" + dw.GetItemDouble(1, "addmoney") + ":" + dw.GetItemDouble(1, "scode"));
+				Assert.StartsWith("생성하였습니다.", ui.Messages[1]);
+				Ui.Click(f, "button1");
+				dw.SetRow(1);
+				ui.When<FormCodeTree>(d => { Ui.Get<TextBox>(d, "textBoxSCode").Text = "211"; Ui.Click(d, "buttonOK"); });
+				Ui.Call(f, "dw_list_ItemFocusChanged", dw, new Sybase.DataWindow.ItemFocusChangedEventArgs { RowNumber = 1, ColumnName = "scodetext" });
+				Assert.Equal(211, dw.GetItemDouble(1, "scode"));
+				dw.SetItemString(1, "adddate", "20240320");
+				dw.SetItemString(1, "addtext", "교재 구입 보조");
+				dw.SetItemDouble(1, "addmoney", 300);
+				for (int r = 1; r <= 2; r++) { dw.SetItemString(r, "addorg", "시청"); dw.SetItemString(r, "addreason", "월 지원"); }
+				Ui.Click(f, "buttonUpdate");
+				Assert.Equal("1:300:3|2:900:0", TestDb.Scalar("select group_concat(addGovIndex||':'||addMoney||':'||noteNo, '|') from (select * from addGovTable order by addGovIndex)"));
+				Assert.Equal("300000:211:11", TestDb.Scalar("select noteMoney||':'||cast(sCode as integer)||':'||noteType from noteData where noteNo = 3"));
+				Assert.Equal(2, dw.RowCount);
+				// 정정하면 연결된 전표의 금액도 바뀝니다.
+				int row = dw.FindRow("noteno = '3'", 1, 2);
+				dw.SetRow(row);
+				dw.SetItemDouble(row, "addmoney", 350);
+				Ui.Call(f, "dw_list_ItemChanged", dw, new Sybase.DataWindow.ItemChangedEventArgs { RowNumber = row, ColumnName = "addmoney" });
+				Ui.Click(f, "buttonUpdate");
+				Assert.Equal(350000L, TestDb.Scalar("select noteMoney from noteData where noteNo = 3"));
+				ui.When<FormPrint>(p => { Assert.Equal(2, Ui.Get<DataWindowControl>(p, "dw_list").RowCount); p.Close(); });
+				Ui.Click(f, "buttonPrint");
+				dw.SetRow(dw.FindRow("noteno = '3'", 1, 2));
+				Ui.Click(f, "buttonDelete");
+			}
+			Assert.Equal(0L, TestDb.Scalar("select count(*) from noteData where noteNo = 3"));
+			Assert.Equal(1L, TestDb.Scalar("select count(*) from addGovTable"));
+			Assert.Equal(1, dw.RowCount);
+			main.Close();
+		}
 	}
 }

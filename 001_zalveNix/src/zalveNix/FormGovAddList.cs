@@ -508,7 +508,9 @@ namespace zalveNix
 
 				dw_list.SetItemString(dw_list.CurrentRow, "sCode", ls_scode);
 				dw_list.SetItemString(dw_list.CurrentRow, "sCodeText", ls_scodeText);
-				dw_list.SetItemString(dw_list.CurrentRow, "row_status", "U");
+				// A new or imported row (I, A) keeps its status, so save still inserts it.
+				if (dw_list.GetItemString(dw_list.CurrentRow, "row_status") == "N")
+					dw_list.SetItemString(dw_list.CurrentRow, "row_status", "U");
 				dw_list.SetColumn("usetext");
 			}
 		}
@@ -1134,7 +1136,6 @@ namespace zalveNix
 			}
 			oleDbCommand1.Dispose();
 
-			ll_chk = 0;
 			// Drops any pending row whose note number appears in chargeTable under either link
 			// column; these are treated as parent-paid fees. Stepping ii back re-checks the row
 			// that moved into the deleted position.
@@ -1156,12 +1157,13 @@ namespace zalveNix
 					oleDbCommand1.Parameters.Add("noteid", FormZalveNixMain.is_password);
 					oleDbCommand1.Parameters.Add("cashTableNoteNo", Convert.ToInt32 (dw_list.GetItemString(ii, "noteno")));
 					oleDbCommand1.Parameters.Add("cashTableNoteNo2", Convert.ToInt32 (dw_list.GetItemString(ii, "noteno")));
-					ll_chk = Convert.ToInt32 (oleDbCommand1.ExecuteScalar().ToString ());
+					int li_linked = Convert.ToInt32 (oleDbCommand1.ExecuteScalar().ToString ());
 					oleDbCommand1.Dispose();
-					if (ll_chk > 0)
+					if (li_linked > 0)
 					{
 						dw_list.DeleteRow(ii);
 						ii = ii - 1;
+						ll_chk--;
 					}
 				}
 			}
