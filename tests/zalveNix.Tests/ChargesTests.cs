@@ -296,12 +296,15 @@ namespace zalveNix.Tests {
 						Assert.Same(cash, d.Owner);
 						Ui.Get<TextBox>(d, "textBoxDefaultDate").Text = "2024/03/05";
 						var dl = Ui.Get<DataWindowControl>(d, "dw_list");
-						foreach (string child in new[] { "1", "2", "1" }) {
+						// 이나래의 특별활동비(구분 4 번째), 두 아동의 보육료, 김가람의 반납
+						foreach (string child in new[] { "2", "1", "2", "1" }) {
+							Ui.Get<ComboBox>(d, "comboBoxDefaultType").SelectedIndex = dl.RowCount == 0 ? 4 : 0;
 							Ui.Click(d, "buttonDetailAdd");
 							dl.SetItemString(1, "chname", child);
 							Ui.Call(d, "dw_list_ItemChanged", dl, new Sybase.DataWindow.ItemChangedEventArgs { RowNumber = 1, ColumnName = "chname", Data = child });
 						}
 						dl.SetItemDouble(1, "chmoney", -50000);
+						dl.SetItemDouble(4, "chmoney", 30000);
 						Ui.Click(d, "buttonAddCash");
 						d.Close();
 					});
@@ -310,7 +313,8 @@ namespace zalveNix.Tests {
 				}
 				Assert.Equal("370000:N:이나래 외 보육료", TestDb.Scalar("select noteMoney||':'||minus||':'||noteMemo from noteData where noteNo = 1"));
 				Assert.Equal("50000:Y:반납 결의서", TestDb.Scalar("select noteMoney||':'||minus||':'||printDate from noteData where noteNo = 2"));
-				Assert.Equal("1:-50000:2|1:150000:1|2:120000:1", TestDb.Scalar("select group_concat(childNo||':'||chargeMoney||':'||cashTableNoteNo, '|') from (select * from chargeTable order by childNo, chargeMoney)"));
+				Assert.Equal("30000:112:이나래 특별활동", TestDb.Scalar("select noteMoney||':'||sCode||':'||noteMemo from noteData where noteNo = 3"));
+				Assert.Equal("1:6:-50000:2|1:6:150000:1|2:6:120000:1|2:9:30000:3", TestDb.Scalar("select group_concat(childNo||':'||chargeGubun||':'||chargeMoney||':'||cashTableNoteNo, '|') from (select * from chargeTable order by childNo, chargeGubun, chargeMoney)"));
 				main.Close();
 			} finally {
 				FormZalveNixMain.is_versionType = "Demo";
