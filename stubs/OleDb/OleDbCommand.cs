@@ -91,9 +91,13 @@ namespace System.Data.OleDb {
 			if (OleDbType == OleDbType.Integer) return Convert.ToInt64(lo, CultureInfo.InvariantCulture);
 			if (lo is DateTime) return ((DateTime)lo).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
 			if (lo is bool) return (bool)lo ? 1L : 0L;
-			if (lo is decimal || lo is float) return Convert.ToDouble(lo, CultureInfo.InvariantCulture);
+			// a whole number goes as one, so a text column stores 211 as "211", as SQL Server converts it
+			if (lo is decimal || lo is float || lo is double) {
+				double ld = Convert.ToDouble(lo, CultureInfo.InvariantCulture);
+				return ld == Math.Floor(ld) && Math.Abs(ld) < 1e15 ? (object)(long)ld : ld;
+			}
 			if (lo is int || lo is short || lo is byte || lo is long || lo is uint || lo is ushort || lo is sbyte) return Convert.ToInt64(lo, CultureInfo.InvariantCulture);
-			if (lo is double || lo is string || lo is long || lo is byte[]) return lo;
+			if (lo is string || lo is byte[]) return lo;
 			return Convert.ToString(lo, CultureInfo.InvariantCulture);
 		}
 	}

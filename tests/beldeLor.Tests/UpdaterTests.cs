@@ -31,6 +31,7 @@ namespace beldeLor.Tests {
 		Form1 form;
 
 		public UpdaterTests() {
+			zalveNix.Tests.TestHostLock.Take();
 			if (Directory.Exists(Updates)) Directory.Delete(Updates, true);
 			Directory.CreateDirectory(Path.Combine(Updates, "updateFile"));
 			File.WriteAllText(Path.Combine(Updates, "zalvenixUpdateNotice.htm"), "새 버전 안내\r\n장부 3.0");

@@ -350,7 +350,7 @@ namespace zalveNix.Tests {
 				for (int r = 1; r <= 2; r++) { dw.SetItemString(r, "addorg", "시청"); dw.SetItemString(r, "addreason", "월 지원"); }
 				Ui.Click(f, "buttonUpdate");
 				Assert.Equal("1:300:3|2:900:0", TestDb.Scalar("select group_concat(addGovIndex||':'||addMoney||':'||noteNo, '|') from (select * from addGovTable order by addGovIndex)"));
-				Assert.Equal("300000:211:11", TestDb.Scalar("select noteMoney||':'||cast(sCode as integer)||':'||noteType from noteData where noteNo = 3"));
+				Assert.Equal("300000:211:11", TestDb.Scalar("select noteMoney||':'||sCode||':'||noteType from noteData where noteNo = 3"));
 				Assert.Equal(2, dw.RowCount);
 				// 정정하면 연결된 전표의 금액도 바뀝니다.
 				int row = dw.FindRow("noteno = '3'", 1, 2);

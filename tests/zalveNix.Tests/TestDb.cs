@@ -10,7 +10,6 @@ namespace zalveNix.Tests {
 	/// </summary>
 	public static class TestDb {
 		public const string Id = "test01";
-		static FileStream hostLock;
 		public static string Dir;
 
 		/// <summary>
@@ -18,12 +17,7 @@ namespace zalveNix.Tests {
 		/// program looks for them; under the test host that is the host's folder, not this one.
 		/// </summary>
 		public static void Install() {
-			// Test runs of other checkouts on this machine share that folder: each waits for its turn.
-			if (hostLock == null) {
-				hostLock = new FileStream(Path.Combine(Path.GetTempPath(), "zalveNix.testhost.lock"), FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite);
-				Mono.Unix.Native.Flock lock_ = new Mono.Unix.Native.Flock { l_type = Mono.Unix.Native.LockType.F_WRLCK };
-				Mono.Unix.Native.Syscall.fcntl((int)hostLock.SafeFileHandle.DangerousGetHandle(), Mono.Unix.Native.FcntlCommand.F_SETLKW, ref lock_);
-			}
+			TestHostLock.Take();
 			string from = AppDomain.CurrentDomain.BaseDirectory;
 			string to = System.Windows.Forms.Application.StartupPath;
 			foreach (string f in Directory.GetFiles(from, "*.sql").Concat(Directory.GetFiles(from, "*.pbl"))) {
