@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using Sybase.DataWindow;
 using Xunit;
@@ -146,6 +147,74 @@ namespace zalveNix.Tests {
 			FormPrint all = new FormPrint("도서대장", "dw_printBookList", "", "도서대장 출력");
 			Assert.Equal(2, Dw(all).RowCount);
 			foreach (FormPrint f in new[] { gov, fixture, books, all }) f.Dispose();
+		}
+
+		/// <summary>The next modal FormPrint is read by the action, then closed by its close label.</summary>
+		static void Preview(Ui ui, Action<FormPrint, DataWindowControl> read) {
+			ui.When<FormPrint>(p => { read(p, Dw(p)); Ui.Click(p, "labelClose"); });
+		}
+
+		[Fact]
+		public void TransferStatementIsPrintedFromTheTransferListWithTheAccountNames() {
+			TestDb.Login();
+			Code("2", "200", "210", "211", "수용비");
+			Code("2", "200", "210", "212", "공공요금");
+			int year = DateTime.Now.Year;
+			TestDb.Exec("insert into sCodeChangeTable (noteid, changeDate, fromLCode, fromMCode, fromSCode, fromChange, toLCode, toMCode, toSCode, toChange) values (?, ?, '200', '210', '211', 50000, '200', '210', '212', 50000)",
+				TestDb.Id, year + "0410");
+			var main = Ui.Main();
+			var f = Ui.Menu<FormSCodeChangeList>(main, "과목 전용 조서");
+			object[] seen = null;
+			using (Ui ui = new Ui()) {
+				Preview(ui, (p, dw) => seen = new object[] { p.Text, dw.RowCount, dw.GetItemString(1, "fromscodetext"), dw.GetItemString(1, "toscodetext"), dw.GetItemDouble(1, "tochange"), dw.Describe("t_base.text") });
+				Ui.Click(f, "buttonPrint");
+			}
+			Assert.Equal(new object[] { "과목 전용 조서 출력", 1, "수용비", "공공요금", 50000.0, "(단위 : 원)" }, seen);
+			main.Close();
+		}
+
+		/// <summary>Opens the n-th menu item of this title (the two general ledger screens share one).</summary>
+		static T MenuAt<T>(FormZalveNixMain main, string title, int n) where T : Form {
+			foreach (MenuItem group in main.Menu.MenuItems)
+				foreach (MenuItem m in group.MenuItems)
+					if (m.Text == title && n-- == 0) m.PerformClick();
+			Application.DoEvents();
+			foreach (Form f in main.MdiChildren) if (f is T) return (T)f;
+			throw new InvalidOperationException(title);
+		}
+
+		[Fact]
+		public void GeneralLedgerPrintsTheSummaryAndOneAccountFromTheLedgersPrintButtons() {
+			TestDb.Login();
+			Code("1", "400", "410", "412", "필요경비");
+			Note("1", "412", "1", 30000, "교재비");
+			Note("1", "412", "2", 5000, "교재비 둘째");
+			var main = Ui.Main();
+			var all = MenuAt<FormAllTreeList>(main, "총계정 원장", 0);
+			Ui.Get<ComboBox>(all, "comboBoxYear").SelectedIndex = 2026 - 2005;
+			Ui.Get<ComboBox>(all, "comboBoxMonth").SelectedIndex = 2;
+			Ui.Get<ComboBox>(all, "comboBoxMonthTo").SelectedIndex = 2;
+			using (Ui ui = new Ui()) Ui.Click(all, "buttonPrint");
+			DataWindowControl print = Ui.Get<DataWindowControl>(all, "dw_print");
+			int r = print.FindRow("scode = '412'", 1, print.RowCount);
+			Assert.Equal(new object[] { "dw_printAllTreeList_with_budget", "총 계 정 원 장 (수 입)", "2026 년 3 월", 35000.0 },
+				new object[] { print.DataWindowObject, print.Describe("t_title.text"), print.Describe("t_month.text"), print.GetItemDouble(r, "income") });
+
+			var detail = MenuAt<FormAllTreeListDetail>(main, "총계정 원장", 1);
+			Ui.Get<ComboBox>(detail, "comboBoxYear").SelectedIndex = 2026 - 2005;
+			Ui.Get<ComboBox>(detail, "comboBoxMonth").SelectedIndex = 2;
+			Ui.Get<ComboBox>(detail, "comboBoxMonthTo").SelectedIndex = 2;
+			Ui.Get<RadioButton>(detail, "radioButton2").Checked = true;
+			using (Ui ui = new Ui()) {
+				ui.When<FormCodeTree>(d => { Ui.Get<TextBox>(d, "textBoxSCode").Text = "412"; Ui.Click(d, "buttonOK"); });
+				Ui.Call(detail, "textBoxTree_MouseUp", detail, null);
+				Ui.Click(detail, "buttonPrint");
+			}
+			print = Ui.Get<DataWindowControl>(detail, "dw_print");
+			Assert.Equal("dw_printAllTree", print.DataWindowObject);
+			Assert.Contains("필요경비", print.Describe("t_scodetext.text"));
+			Assert.Equal(new[] { "교재비", "교재비 둘째" }, Enumerable.Range(1, print.RowCount).Select(i => print.GetItemString(i, "notememo")).Skip(2));
+			main.Close();
 		}
 
 		[Fact]
