@@ -218,7 +218,34 @@ namespace zalveNix.Tests {
 		}
 
 		[Fact]
-		public void BatchPrintSavesTheChoicesAndPrintsThroughTheCashBookOfTheChosenMonth() {
+		public void SettlementAndBudgetSummariesReadTheYearSetByTheBatch() {
+			TestDb.Login();
+			Code("1", "400", "410", "412", "필요경비");
+			Code("2", "200", "210", "211", "수용비");
+			foreach (object[] n in new[] { new object[] { "2024", "1", 100000 }, new object[] { "2024", "2", 30000 }, new object[] { "2025", "1", 50000 }, new object[] { "2025", "2", 20000 } })
+				TestDb.Exec("update noteData set noteDateYear = ? where noteNo = ?", n[0], Note((string)n[1], (string)n[1] == "1" ? "412" : "211", "1", (int)n[2], "메모"));
+			TestDb.Exec("insert into budgetIncomeTable (noteid, budgetYear, sCode, budget) values (?, 2025, '412', 150000), (?, 2024, '412', 100000)", TestDb.Id, TestDb.Id);
+			TestDb.Exec("insert into budgetOutputTable (noteid, budgetYear, sCode, budget) values (?, 2025, '211', 60000)", TestDb.Id);
+
+			FormPrint report = new FormPrint("결산총괄", "dw_printreportall", "", "결산총괄 출력");
+			report.setYear(2025);
+			DataWindowControl dw = Dw(report);
+			Assert.Equal("2025 년 세입, 세출결산 총괄 설명", dw.Describe("t_title.text"));
+			Assert.Equal(new double[] { 150000, 120000, 60000, 20000, 100000 },
+				new[] { "budgetIncome", "realIncome", "budgetOutput", "realOutput", "remained" }.Select(c => dw.GetItemDouble(1, c)));
+
+			FormPrint budget = new FormPrint("예산총칙", "dw_printbudgetall", "", "예산총칙 출력");
+			budget.setYear(2025);
+			dw = Dw(budget);
+			Assert.Equal("2025", dw.Describe("t_year1.text"));
+			Assert.Equal(new double[] { 150000, 60000, 50000 },
+				new[] { "budgetIncome", "budgetOutput", "increaseIncome" }.Select(c => dw.GetItemDouble(1, c)));
+			report.Dispose();
+			budget.Dispose();
+		}
+
+		[Fact]
+		public void BatchPrintSavesTheChoicesListsTheContentsAndPrintsEachScreenOfTheChosenMonth() {
 			TestDb.Login();
 			Code("2", "200", "210", "211", "수용비");
 			long no = Note("2", "211", "7", 1500000, "사무용품");
@@ -228,14 +255,23 @@ namespace zalveNix.Tests {
 				ui.When<FormBatchPrint>(d => {
 					Ui.Get<ComboBox>(d, "comboBoxYear").SelectedIndex = 2026 - 2005;
 					Ui.Get<ComboBox>(d, "comboBoxMonth").SelectedIndex = 10;
-					Ui.Get<CheckBox>(d, "checkBoxReportNote2").Checked = true;
+					foreach (string box in new[] { "checkBoxBudgetFirst", "checkBoxReportBudgetAll", "checkBoxAllTree", "checkBoxChargeManagerYear", "checkBoxChargeManagerMonth", "checkBoxReportNote2" })
+						Ui.Get<CheckBox>(d, box).Checked = true;
+					Ui.Get<CheckBox>(d, "checkBoxGroup").Checked = false;
 					Ui.Click(d, "buttonPrint");
 				});
-				FormCashManager cash = Ui.Menu<FormCashManager>(main, "일괄 출력");
+				Ui.Menu<FormCashManager>(main, "일괄 출력");
 				Assert.Equal(new[] { "정말로 출력하시겠습니까 ?" }, ui.Messages);
-				Assert.Equal(2026 - 2005, Ui.Get<ComboBox>(cash, "comboBoxYear").SelectedIndex);
 			}
 			Assert.Equal("Y", TestDb.Scalar("select outputReport from checkBatchPrintTable"));
+			DataWindowControl contents = Ui.Get<DataWindowControl>(main, "dw_printBatchTitle");
+			Assert.Equal(new[] { "세입/세출 예산 총칙", "세입/세출 결산 총괄", "총계정원장 (총괄) (수입)", "총계정원장 (총괄) (지출)", "보육료 대장 (월별)", "보육료대장 (년간)", "지출 (반납) 결의서" },
+				Enumerable.Range(1, contents.RowCount).Select(i => contents.GetItemString(i, "title")));
+			Assert.Equal(new double[] { 1, 2, 3, 4, 5, 6, 7 }, Enumerable.Range(1, contents.RowCount).Select(i => contents.GetItemDouble(i, "page")));
+			DataWindowControl ledger = Ui.Get<DataWindowControl>(main.MdiChildren.OfType<FormAllTreeList>().Single(), "dw_print");
+			Assert.Equal("2026 년 11 월", ledger.Describe("t_month.text"));
+			// 묶지 않고 찍은 결의서에는 출력일이 남는다.
+			Assert.Equal(DateTime.Now.ToString("yyyy/MM/dd"), TestDb.Scalar("select printDate from noteData where noteNo = ?", no));
 			main.Close();
 		}
 	}

@@ -17,6 +17,8 @@ namespace zalveNix {
 		public static string	is_versionType	= "Demo";
 
 		bool		ib_cashManagerToBeReload	= false;
+		// 일괄 출력의 목차
+		Sybase.DataWindow.DataWindowControl dw_printBatchTitle;
 
 		private System.Windows.Forms.MainMenu mainMenu1;
 		private System.Windows.Forms.MenuItem menuItemCash;
@@ -134,7 +136,8 @@ namespace zalveNix {
 		}
 
 		/// <summary>
-		/// 일괄 출력 : FormBatchPrint 에서 고른 년, 월, 출력물을 차례로 프린트한다.
+		/// 일괄 출력 : FormBatchPrint 에서 고른 년, 월, 출력물을 각 화면에 불러 쪽수를 세고, 목차를 고르면 목차를
+		/// 첫 장으로 찍은 뒤 대화상자의 순서대로 프린트한다.
 		/// </summary>
 		public void batchPrint() {
 			FormBatchPrint lw_batch = new FormBatchPrint();
@@ -145,33 +148,112 @@ namespace zalveNix {
 			int li_year = lw_batch.getYear();
 			int li_month = lw_batch.getMonth();
 
-			// 현금출납부와 수입, 지출 결의서 : 현금 출납부 화면에서 그 달의 자료를 골라 프린트한다.
-			if (lw_batch.checkCashNote() || lw_batch.checkReportNote() || lw_batch.checkReportNote2()) {
-				FormCashManager lw_cash = (FormCashManager)openChild(new FormCashManager());
-				lw_cash.batchData(li_year, li_month);
-				if (lw_batch.checkCashNote())
-					lw_cash.batchPrint();
-				for (int li_type = 1; li_type < 3; li_type++) {
-					if (!(li_type == 1 ? lw_batch.checkReportNote() : lw_batch.checkReportNote2()))
-						continue;
-					lw_cash.batchDataType(li_type);
-					lw_cash.selectAllData();
-					lw_cash.batchPrintReportNote(lw_batch.checkPrintOrderDesc(), lw_batch.checkGroup(), lw_batch.isEnterToSpace(), lw_batch.checkOutputWithConsult());
-				}
-			}
+			System.Collections.Generic.List<string> la_titles = new System.Collections.Generic.List<string>();
+			System.Collections.Generic.List<int> la_pages = new System.Collections.Generic.List<int>();
+			System.Collections.Generic.List<MethodInvoker> la_prints = new System.Collections.Generic.List<MethodInvoker>();
 
+			// 예산총칙, 결산총괄 : 고른 년도로 FormPrint 에서 불러온다.
 			if (lw_batch.checkBuddgetFirst()) {
 				FormPrint lw_print = new FormPrint("예산총칙", "dw_printbudgetall", "", "예산총칙 출력");
 				lw_print.setYear(li_year);
-				lw_print.batchPrint();
-				lw_print.Dispose();
+				la_titles.Add("세입/세출 예산 총칙");
+				la_pages.Add(lw_print.getPrintPages());
+				la_prints.Add(delegate { lw_print.batchPrint(); lw_print.Dispose(); });
 			}
 			if (lw_batch.checkReportBudgetAll()) {
 				FormPrint lw_print = new FormPrint("결산총괄", "dw_printreportall", "", "결산총괄 출력");
 				lw_print.setYear(li_year);
-				lw_print.batchPrint();
-				lw_print.Dispose();
+				la_titles.Add("세입/세출 결산 총괄");
+				la_pages.Add(lw_print.getPrintPages());
+				la_prints.Add(delegate { lw_print.batchPrint(); lw_print.Dispose(); });
 			}
+
+			// 총계정원장 (총괄, 계정별 현황) : 수입과 지출을 따로 찍는다.
+			for (int li_type = 1; li_type < 3; li_type++) {
+				int li_ledgerType = li_type;
+				string ls_type = li_type == 1 ? " (수입)" : " (지출)";
+				if (lw_batch.checkAllTree()) {
+					FormAllTreeList lw_tree = (FormAllTreeList)openChild(new FormAllTreeList(isBudget1000(), 0));
+					lw_tree.batchData(li_ledgerType, li_year, li_month);
+					la_titles.Add("총계정원장 (총괄)" + ls_type);
+					la_pages.Add(lw_tree.getPrintPages());
+					la_prints.Add(delegate { lw_tree.batchData(li_ledgerType, li_year, li_month); lw_tree.batchPrint(); });
+				}
+				if (lw_batch.checkAllTreeCode()) {
+					FormAllTreeListDetail lw_detail = (FormAllTreeListDetail)openChild(new FormAllTreeListDetail(isBudget1000(), 0));
+					lw_detail.batchData(li_ledgerType, li_year, li_month);
+					la_titles.Add("총계정원장 (계정별 현황)" + ls_type);
+					la_pages.Add(1);
+					la_prints.Add(delegate { lw_detail.batchData(li_ledgerType, li_year, li_month); lw_detail.batchPrint(); });
+				}
+			}
+
+			// 현금출납부와 수입, 지출 결의서 : 현금 출납부 화면에서 그 달의 자료를 골라 프린트한다.
+			FormCashManager lw_cash = null;
+			if (lw_batch.checkCashNote() || lw_batch.checkReportNote() || lw_batch.checkReportNote2()) {
+				lw_cash = (FormCashManager)openChild(new FormCashManager());
+				lw_cash.batchData(li_year, li_month);
+			}
+			if (lw_batch.checkCashNote()) {
+				la_titles.Add("현금출납부");
+				la_pages.Add(lw_cash.getPrintPages());
+				la_prints.Add(delegate { lw_cash.batchData(li_year, li_month); lw_cash.batchPrint(); });
+			}
+
+			// 보육료대장 : 월별은 보육료 수입 대장, 년간은 그 해의 대장
+			if (lw_batch.checkChargeManagerMonth()) {
+				FormChargeMonthList lw_chargeMonth = (FormChargeMonthList)openChild(new FormChargeMonthList());
+				lw_chargeMonth.batchData(1, li_year, li_month);
+				la_titles.Add("보육료 대장 (월별)");
+				la_pages.Add(lw_chargeMonth.getPrintPages());
+				la_prints.Add(delegate { lw_chargeMonth.batchPrint(); });
+			}
+			if (lw_batch.checkChargeManagerYear()) {
+				FormChargeList lw_chargeYear = (FormChargeList)openChild(new FormChargeList());
+				lw_chargeYear.batchData(li_year);
+				la_titles.Add("보육료대장 (년간)");
+				la_pages.Add(lw_chargeYear.getPrintPages());
+				la_prints.Add(delegate { lw_chargeYear.batchPrint(); });
+			}
+
+			for (int li_type = 1; li_type < 3; li_type++) {
+				if (!(li_type == 1 ? lw_batch.checkReportNote() : lw_batch.checkReportNote2()))
+					continue;
+				int li_noteType = li_type;
+				lw_cash.batchDataType(li_noteType);
+				la_titles.Add(li_type == 1 ? "수입 (반납) 결의서" : "지출 (반납) 결의서");
+				la_pages.Add(lw_cash.getPrintReportPages());
+				la_prints.Add(delegate {
+					lw_cash.batchData(li_year, li_month);
+					lw_cash.batchDataType(li_noteType);
+					lw_cash.selectAllData();
+					lw_cash.batchPrintReportNote(lw_batch.checkPrintOrderDesc(), lw_batch.checkGroup(), lw_batch.isEnterToSpace(), lw_batch.checkOutputWithConsult());
+				});
+			}
+
+			// 목차 : 순번, 출력물, 시작 쪽
+			if (lw_batch.checkPrintList()) {
+				dw_printBatchTitle = new Sybase.DataWindow.DataWindowControl();
+				dw_printBatchTitle.LibraryList = Application.StartupPath + "\\zalvenix.pbl";
+				dw_printBatchTitle.DataWindowObject = "dw_print_title";
+				dw_printBatchTitle.Modify("t_title.text = '" + li_year.ToString() + " 년 " + li_month.ToString() + " 월'");
+				int li_page = 1;
+				for (int i = 0; i < la_titles.Count; i++) {
+					int li_row = dw_printBatchTitle.InsertRow(0);
+					dw_printBatchTitle.SetItemDouble(li_row, "no", i + 1);
+					dw_printBatchTitle.SetItemString(li_row, "title", la_titles[i]);
+					dw_printBatchTitle.SetItemDouble(li_row, "page", li_page);
+					li_page += la_pages[i];
+				}
+				try {
+					dw_printBatchTitle.Print();
+				} catch (Exception) {
+					MessageBox.Show("프린터 연결 상태를 확인해주십시오.", is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				}
+			}
+
+			foreach (MethodInvoker lm_print in la_prints)
+				lm_print();
 		}
 
 		public string getVersionType() {
