@@ -217,6 +217,32 @@ namespace zalveNix.Tests {
 			main.Close();
 		}
 
+		/// <summary>FormReadyBudgetList (budget part) opens this with the year; that screen is not in the build yet.</summary>
+		[Fact]
+		public void ReserveFundStatementCountsDownTheBudgetButNotDeletedUses() {
+			TestDb.Login();
+			Code("2", "700", "710", "711", "예비비");
+			TestDb.Exec("insert into budgetOutputTable (noteid, budgetYear, sCode, budget) values (?, 2026, '711', 500000)", TestDb.Id);
+			Note("2", "711", "1", 100000, "긴급 수리");
+			TestDb.Exec("update noteData set datastatus = 'D' where noteNo = ?", Note("2", "711", "2", 50000, "취소"));
+			Note("2", "711", "3", 30000, "비품");
+			DataWindowControl dw = Dw(new FormPrint("예비비", "dw_printReadyBudget", "2026", "예비비 사용 조서 출력"));
+			Assert.Equal("2026 년 예비비 사용조서", dw.Describe("t_title.text"));
+			Assert.Equal(new double[] { 400000, 400000, 370000 }, Enumerable.Range(1, 3).Select(i => dw.GetItemDouble(i, "remain")));
+			Assert.Equal("예비비", dw.GetItemString(1, "scodetext"));
+		}
+
+		/// <summary>No screen of the code opens a receipt; the key is child~!@paid date + year month~!@amount.</summary>
+		[Fact]
+		public void ReceiptShowsTheChildTheMonthAndTheAmountInWords() {
+			TestDb.Login();
+			TestDb.Exec("insert into childTable (noteid, chName, chpname) values (?, '가나', '김부모')", TestDb.Id);
+			long child = (long)TestDb.Scalar("select childNo from childTable");
+			DataWindowControl dw = Dw(new FormPrint("보육료영수증", "dw_printreceipt", child + "~!@20260305202603~!@150000", "보육료 영수증 출력"));
+			Assert.Equal(new[] { "일금 일십오만원정", "(\\ 150,000)", "가나", "김부모", "2026", "03", "05" },
+				new[] { "moneyKorean", "money", "cname", "pname", "year", "month", "realday" }.Select(c => dw.GetItemString(1, c)));
+		}
+
 		[Fact]
 		public void SettlementAndBudgetSummariesReadTheYearSetByTheBatch() {
 			TestDb.Login();
