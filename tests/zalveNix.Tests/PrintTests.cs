@@ -108,6 +108,16 @@ namespace zalveNix.Tests {
 				new object[] { dw.GetItemDouble(r, "budget"), dw.GetItemDouble(r, "prevbudget"), dw.GetItemDouble(r, "increase"), dw.GetItemDouble(r, "realincrease"), dw.GetItemString(r, "budgetProof") });
 			Assert.Equal("교재비", dw.GetItemString(dw.FindRow("scode = '412'", 1, dw.RowCount), "budgetProof"));
 			f.Dispose();
+
+			// 전년도 추경 : 예산 입력 화면은 FormPrint 를 만든 뒤 추경 적용 여부를 넘긴다.
+			TestDb.Exec("insert into budgetAddIncomeTable (noteid, budgetYear, budgetStep, sCode, budget) values (?, 2025, 1, '411', 8000)", TestDb.Id);
+			foreach (bool add in new[] { true, false }) {
+				f = new FormPrint("세입예산", "dw_printbudgetinput", "2026Y", "세입 예산서 출력");
+				f.setUseBudgetAdd(add);
+				dw = Dw(f);
+				Assert.Equal(add ? 8000 : 7000, dw.GetItemDouble(dw.FindRow("scode = '411'", 1, dw.RowCount), "prevbudget"));
+				f.Dispose();
+			}
 		}
 
 		[Fact]

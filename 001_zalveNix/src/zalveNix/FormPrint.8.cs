@@ -947,6 +947,10 @@ namespace zalveNix
         public void setUseBudgetAdd( bool ab_check)
         {
             this.checkBoxUseBudgetAdd.Checked = ab_check;
+
+            // 예산서는 생성자에서 이미 불러왔으므로, 넘겨받은 추경 적용 여부로 다시 불러온다.
+            if (this.is_printName.StartsWith("세입예산") || this.is_printName.StartsWith("세출예산"))
+                this.preparePrintDw(this.is_noteNo, this.is_printName);
         }
 
         /// <summary>
@@ -955,6 +959,7 @@ namespace zalveNix
         /// </summary>
         private void loadBudget(string as_noteNo, int ai_dataType)
         {
+            this.is_noteNo = as_noteNo;
             int li_year = Convert.ToInt32(as_noteNo.Substring(0, 4));
             bool lb_detail = as_noteNo.Length > 4 && as_noteNo.Substring(4, 1) == "Y";
             string ls_table = ai_dataType == 0 ? "budgetIncomeTable" : "budgetOutputTable";
