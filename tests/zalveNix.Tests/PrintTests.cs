@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using Sybase.DataWindow;
 using Xunit;
@@ -107,6 +108,16 @@ namespace zalveNix.Tests {
 				new object[] { dw.GetItemDouble(r, "budget"), dw.GetItemDouble(r, "prevbudget"), dw.GetItemDouble(r, "increase"), dw.GetItemDouble(r, "realincrease"), dw.GetItemString(r, "budgetProof") });
 			Assert.Equal("교재비", dw.GetItemString(dw.FindRow("scode = '412'", 1, dw.RowCount), "budgetProof"));
 			f.Dispose();
+
+			// 전년도 추경 : 예산 입력 화면은 FormPrint 를 만든 뒤 추경 적용 여부를 넘긴다.
+			TestDb.Exec("insert into budgetAddIncomeTable (noteid, budgetYear, budgetStep, sCode, budget) values (?, 2025, 1, '411', 8000)", TestDb.Id);
+			foreach (bool add in new[] { true, false }) {
+				f = new FormPrint("세입예산", "dw_printbudgetinput", "2026Y", "세입 예산서 출력");
+				f.setUseBudgetAdd(add);
+				dw = Dw(f);
+				Assert.Equal(add ? 8000 : 7000, dw.GetItemDouble(dw.FindRow("scode = '411'", 1, dw.RowCount), "prevbudget"));
+				f.Dispose();
+			}
 		}
 
 		[Fact]
@@ -148,8 +159,129 @@ namespace zalveNix.Tests {
 			foreach (FormPrint f in new[] { gov, fixture, books, all }) f.Dispose();
 		}
 
+		/// <summary>The next modal FormPrint is read by the action, then closed by its close label.</summary>
+		static void Preview(Ui ui, Action<FormPrint, DataWindowControl> read) {
+			ui.When<FormPrint>(p => { read(p, Dw(p)); Ui.Click(p, "labelClose"); });
+		}
+
 		[Fact]
-		public void BatchPrintSavesTheChoicesAndPrintsThroughTheCashBookOfTheChosenMonth() {
+		public void TransferStatementIsPrintedFromTheTransferListWithTheAccountNames() {
+			TestDb.Login();
+			Code("2", "200", "210", "211", "수용비");
+			Code("2", "200", "210", "212", "공공요금");
+			int year = DateTime.Now.Year;
+			TestDb.Exec("insert into sCodeChangeTable (noteid, changeDate, fromLCode, fromMCode, fromSCode, fromChange, toLCode, toMCode, toSCode, toChange) values (?, ?, '200', '210', '211', 50000, '200', '210', '212', 50000)",
+				TestDb.Id, year + "0410");
+			var main = Ui.Main();
+			var f = Ui.Menu<FormSCodeChangeList>(main, "과목 전용 조서");
+			object[] seen = null;
+			using (Ui ui = new Ui()) {
+				Preview(ui, (p, dw) => seen = new object[] { p.Text, dw.RowCount, dw.GetItemString(1, "fromscodetext"), dw.GetItemString(1, "toscodetext"), dw.GetItemDouble(1, "tochange"), dw.Describe("t_base.text") });
+				Ui.Click(f, "buttonPrint");
+			}
+			Assert.Equal(new object[] { "과목 전용 조서 출력", 1, "수용비", "공공요금", 50000.0, "(단위 : 원)" }, seen);
+			main.Close();
+		}
+
+		/// <summary>Opens the n-th menu item of this title (the two general ledger screens share one).</summary>
+		static T MenuAt<T>(FormZalveNixMain main, string title, int n) where T : Form {
+			foreach (MenuItem group in main.Menu.MenuItems)
+				foreach (MenuItem m in group.MenuItems)
+					if (m.Text == title && n-- == 0) m.PerformClick();
+			Application.DoEvents();
+			foreach (Form f in main.MdiChildren) if (f is T) return (T)f;
+			throw new InvalidOperationException(title);
+		}
+
+		[Fact]
+		public void GeneralLedgerPrintsTheSummaryAndOneAccountFromTheLedgersPrintButtons() {
+			TestDb.Login();
+			Code("1", "400", "410", "412", "필요경비");
+			Note("1", "412", "1", 30000, "교재비");
+			Note("1", "412", "2", 5000, "교재비 둘째");
+			var main = Ui.Main();
+			var all = MenuAt<FormAllTreeList>(main, "총계정 원장", 0);
+			Ui.Get<ComboBox>(all, "comboBoxYear").SelectedIndex = 2026 - 2005;
+			Ui.Get<ComboBox>(all, "comboBoxMonth").SelectedIndex = 2;
+			Ui.Get<ComboBox>(all, "comboBoxMonthTo").SelectedIndex = 2;
+			using (Ui ui = new Ui()) Ui.Click(all, "buttonPrint");
+			DataWindowControl print = Ui.Get<DataWindowControl>(all, "dw_print");
+			int r = print.FindRow("scode = '412'", 1, print.RowCount);
+			Assert.Equal(new object[] { "dw_printAllTreeList_with_budget", "총 계 정 원 장 (수 입)", "2026 년 3 월", 35000.0 },
+				new object[] { print.DataWindowObject, print.Describe("t_title.text"), print.Describe("t_month.text"), print.GetItemDouble(r, "income") });
+
+			var detail = MenuAt<FormAllTreeListDetail>(main, "총계정 원장", 1);
+			Ui.Get<ComboBox>(detail, "comboBoxYear").SelectedIndex = 2026 - 2005;
+			Ui.Get<ComboBox>(detail, "comboBoxMonth").SelectedIndex = 2;
+			Ui.Get<ComboBox>(detail, "comboBoxMonthTo").SelectedIndex = 2;
+			Ui.Get<RadioButton>(detail, "radioButton2").Checked = true;
+			using (Ui ui = new Ui()) {
+				ui.When<FormCodeTree>(d => { Ui.Get<TextBox>(d, "textBoxSCode").Text = "412"; Ui.Click(d, "buttonOK"); });
+				Ui.Call(detail, "textBoxTree_MouseUp", detail, null);
+				Ui.Click(detail, "buttonPrint");
+			}
+			print = Ui.Get<DataWindowControl>(detail, "dw_print");
+			Assert.Equal("dw_printAllTree", print.DataWindowObject);
+			Assert.Contains("필요경비", print.Describe("t_scodetext.text"));
+			Assert.Equal(new[] { "교재비", "교재비 둘째" }, Enumerable.Range(1, print.RowCount).Select(i => print.GetItemString(i, "notememo")).Skip(2));
+			main.Close();
+		}
+
+		/// <summary>FormReadyBudgetList (budget part) opens this with the year; that screen is not in the build yet.</summary>
+		[Fact]
+		public void ReserveFundStatementCountsDownTheBudgetButNotDeletedUses() {
+			TestDb.Login();
+			Code("2", "700", "710", "711", "예비비");
+			TestDb.Exec("insert into budgetOutputTable (noteid, budgetYear, sCode, budget) values (?, 2026, '711', 500000)", TestDb.Id);
+			Note("2", "711", "1", 100000, "긴급 수리");
+			TestDb.Exec("update noteData set datastatus = 'D' where noteNo = ?", Note("2", "711", "2", 50000, "취소"));
+			Note("2", "711", "3", 30000, "비품");
+			DataWindowControl dw = Dw(new FormPrint("예비비", "dw_printReadyBudget", "2026", "예비비 사용 조서 출력"));
+			Assert.Equal("2026 년 예비비 사용조서", dw.Describe("t_title.text"));
+			Assert.Equal(new double[] { 400000, 400000, 370000 }, Enumerable.Range(1, 3).Select(i => dw.GetItemDouble(i, "remain")));
+			Assert.Equal("예비비", dw.GetItemString(1, "scodetext"));
+		}
+
+		/// <summary>No screen of the code opens a receipt; the key is child~!@paid date + year month~!@amount.</summary>
+		[Fact]
+		public void ReceiptShowsTheChildTheMonthAndTheAmountInWords() {
+			TestDb.Login();
+			TestDb.Exec("insert into childTable (noteid, chName, chpname) values (?, '가나', '김부모')", TestDb.Id);
+			long child = (long)TestDb.Scalar("select childNo from childTable");
+			DataWindowControl dw = Dw(new FormPrint("보육료영수증", "dw_printreceipt", child + "~!@20260305202603~!@150000", "보육료 영수증 출력"));
+			Assert.Equal(new[] { "일금 일십오만원정", "(\\ 150,000)", "가나", "김부모", "2026", "03", "05" },
+				new[] { "moneyKorean", "money", "cname", "pname", "year", "month", "realday" }.Select(c => dw.GetItemString(1, c)));
+		}
+
+		[Fact]
+		public void SettlementAndBudgetSummariesReadTheYearSetByTheBatch() {
+			TestDb.Login();
+			Code("1", "400", "410", "412", "필요경비");
+			Code("2", "200", "210", "211", "수용비");
+			foreach (object[] n in new[] { new object[] { "2024", "1", 100000 }, new object[] { "2024", "2", 30000 }, new object[] { "2025", "1", 50000 }, new object[] { "2025", "2", 20000 } })
+				TestDb.Exec("update noteData set noteDateYear = ? where noteNo = ?", n[0], Note((string)n[1], (string)n[1] == "1" ? "412" : "211", "1", (int)n[2], "메모"));
+			TestDb.Exec("insert into budgetIncomeTable (noteid, budgetYear, sCode, budget) values (?, 2025, '412', 150000), (?, 2024, '412', 100000)", TestDb.Id, TestDb.Id);
+			TestDb.Exec("insert into budgetOutputTable (noteid, budgetYear, sCode, budget) values (?, 2025, '211', 60000)", TestDb.Id);
+
+			FormPrint report = new FormPrint("결산총괄", "dw_printreportall", "", "결산총괄 출력");
+			report.setYear(2025);
+			DataWindowControl dw = Dw(report);
+			Assert.Equal("2025 년 세입, 세출결산 총괄 설명", dw.Describe("t_title.text"));
+			Assert.Equal(new double[] { 150000, 120000, 60000, 20000, 100000 },
+				new[] { "budgetIncome", "realIncome", "budgetOutput", "realOutput", "remained" }.Select(c => dw.GetItemDouble(1, c)));
+
+			FormPrint budget = new FormPrint("예산총칙", "dw_printbudgetall", "", "예산총칙 출력");
+			budget.setYear(2025);
+			dw = Dw(budget);
+			Assert.Equal("2025", dw.Describe("t_year1.text"));
+			Assert.Equal(new double[] { 150000, 60000, 50000 },
+				new[] { "budgetIncome", "budgetOutput", "increaseIncome" }.Select(c => dw.GetItemDouble(1, c)));
+			report.Dispose();
+			budget.Dispose();
+		}
+
+		[Fact]
+		public void BatchPrintSavesTheChoicesListsTheContentsAndPrintsEachScreenOfTheChosenMonth() {
 			TestDb.Login();
 			Code("2", "200", "210", "211", "수용비");
 			long no = Note("2", "211", "7", 1500000, "사무용품");
@@ -159,14 +291,23 @@ namespace zalveNix.Tests {
 				ui.When<FormBatchPrint>(d => {
 					Ui.Get<ComboBox>(d, "comboBoxYear").SelectedIndex = 2026 - 2005;
 					Ui.Get<ComboBox>(d, "comboBoxMonth").SelectedIndex = 10;
-					Ui.Get<CheckBox>(d, "checkBoxReportNote2").Checked = true;
+					foreach (string box in new[] { "checkBoxBudgetFirst", "checkBoxReportBudgetAll", "checkBoxAllTree", "checkBoxChargeManagerYear", "checkBoxChargeManagerMonth", "checkBoxReportNote2" })
+						Ui.Get<CheckBox>(d, box).Checked = true;
+					Ui.Get<CheckBox>(d, "checkBoxGroup").Checked = false;
 					Ui.Click(d, "buttonPrint");
 				});
-				FormCashManager cash = Ui.Menu<FormCashManager>(main, "일괄 출력");
+				Ui.Menu<FormCashManager>(main, "일괄 출력");
 				Assert.Equal(new[] { "정말로 출력하시겠습니까 ?" }, ui.Messages);
-				Assert.Equal(2026 - 2005, Ui.Get<ComboBox>(cash, "comboBoxYear").SelectedIndex);
 			}
 			Assert.Equal("Y", TestDb.Scalar("select outputReport from checkBatchPrintTable"));
+			DataWindowControl contents = Ui.Get<DataWindowControl>(main, "dw_printBatchTitle");
+			Assert.Equal(new[] { "세입/세출 예산 총칙", "세입/세출 결산 총괄", "총계정원장 (총괄) (수입)", "총계정원장 (총괄) (지출)", "보육료 대장 (월별)", "보육료대장 (년간)", "지출 (반납) 결의서" },
+				Enumerable.Range(1, contents.RowCount).Select(i => contents.GetItemString(i, "title")));
+			Assert.Equal(new double[] { 1, 2, 3, 4, 5, 6, 7 }, Enumerable.Range(1, contents.RowCount).Select(i => contents.GetItemDouble(i, "page")));
+			DataWindowControl ledger = Ui.Get<DataWindowControl>(main.MdiChildren.OfType<FormAllTreeList>().Single(), "dw_print");
+			Assert.Equal("2026 년 11 월", ledger.Describe("t_month.text"));
+			// 묶지 않고 찍은 결의서에는 출력일이 남는다.
+			Assert.Equal(DateTime.Now.ToString("yyyy/MM/dd"), TestDb.Scalar("select printDate from noteData where noteNo = ?", no));
 			main.Close();
 		}
 	}
