@@ -3,7 +3,6 @@ using System.Data;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using WBHelper;
 using DataWindow;
 
 namespace zalveNix

@@ -4,7 +4,6 @@ namespace zalveNix
 	using System.Drawing;
 	using System.ComponentModel;
 	using System.Windows.Forms;
-	using Microsoft.mshtml;
 	using System.Data;
 	using System.Data.OleDb;
 

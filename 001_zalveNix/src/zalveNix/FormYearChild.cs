@@ -741,6 +741,11 @@ namespace zalveNix
 			this.Close();
         }
 
+        private void FormYearChild_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+        {
+			ipt_mousePoint = new Point(e.X, e.Y);
+        }
+
         /// <summary>
         /// While the left button is held, moves the window so the cursor keeps the offset stored in
         /// ipt_mousePoint.

@@ -1,0 +1,4 @@
+namespace zalveNix {
+	public class FormChild : System.Windows.Forms.Form {
+	}
+}
