@@ -69,6 +69,18 @@ namespace zalveNix {
 			// 급여
 
 			// 아동
+			addMenu(this.menuItemChild, "원아 관리", delegate { return new FormChild(); });
+			addMenu(this.menuItemChild, "아동 반 관리", delegate { return new FormChildClass(); });
+			addMenu(this.menuItemChild, "입소 신청서", delegate { return new FormChildInRequest(); });
+			addMenu(this.menuItemChild, "졸업 아동 연명부", delegate { return new FormGraduateChildList(); });
+			addMenu(this.menuItemChild, "퇴소 아동 연명부", delegate { return new FormOutChildList(); });
+			addMenu(this.menuItemChild, "연말정산 영수증 준비", delegate { return new FormPrintReceiptYear(); });
+			addMenu(this.menuItemChild, "비품대장", delegate { return new FormFixtureList(); });
+			addMenu(this.menuItemChild, "도서관리대장", delegate { return new FormBookList(); });
+			addMenu(this.menuItemChild, "미디어 관리 대장", delegate { return new FormMediaList(); });
+			addMenu(this.menuItemChild, "교구관리대장", delegate { return new FormToyList(); });
+			addMenu(this.menuItemChild, "소모품 관리 대장", delegate { return new FormConsumable(); });
+			addMenu(this.menuItemChild, "DM 발송용 라벨 출력", delegate { return new FormDM(); });
 
 			// 통계
 
@@ -161,6 +173,7 @@ namespace zalveNix {
 		}
 
 		public void checkClassSaved() {
+			foreach (Form f in MdiChildren) if (f is FormChild) ((FormChild)f).reload();
 		}
 
 		public void menuItemBudgetIncome_Click(object sender, System.EventArgs e) {
