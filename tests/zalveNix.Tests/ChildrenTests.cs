@@ -24,6 +24,21 @@ namespace zalveNix.Tests {
 			dw.Grid.NotifyCurrentCellDirty(true);
 		}
 
+		static Exception failed;
+
+		/// <summary>A dialog's steps; a failure closes the dialog and is thrown again by Check.</summary>
+		static Action<T> Steps<T>(Action<T> steps) where T : Form {
+			failed = null;
+			return d => {
+				try { steps(d); } catch (Exception e) { failed = e; }
+				if (d.Visible) d.Close();
+			};
+		}
+
+		static void Check() {
+			if (failed != null) throw new Exception("in the dialog", failed);
+		}
+
 		static void AddClass(string code, string name) {
 			TestDb.Exec("insert into classTable (noteid, classCode, className) values (?, ?, ?)", TestDb.Id, code, name);
 		}
@@ -123,6 +138,94 @@ namespace zalveNix.Tests {
 				Assert.StartsWith("반 구분 코드는 2 자리로", ui.Messages[1]);
 			}
 			Assert.Equal(1L, TestDb.Scalar("select count(*) from classTable"));
+			main.Close();
+		}
+
+		/// <summary>Class 01 with two current children and one that has left; the register opened from the menu.</summary>
+		static FormChild OpenRegister(out FormZalveNixMain main) {
+			TestDb.Login();
+			AddClass("01", "달님반");
+			foreach (string[] c in new[] { new[] { "홍길동", "1", "20200105" }, new[] { "김영희", "1", "20200302" }, new[] { "박철수", "2", "20190101" } })
+				TestDb.Exec("insert into childTable (noteid, chname, chstatus, classNo, chbirth, chindate, chvisible) values (?, ?, ?, '01', ?, '20230301', 'Y')", TestDb.Id, c[0], c[1], c[2]);
+			main = Ui.Main();
+			return Ui.Menu<FormChild>(main, "원아 관리");
+		}
+
+		static object Child(string column, string name) {
+			return TestDb.Scalar("select " + column + " from childTable where chname = ?", name);
+		}
+
+		[Fact]
+		public void RegisterListsTheCurrentChildrenWithTheirClass() {
+			var f = OpenRegister(out var main);
+			var dw = Ui.Get<DataWindowControl>(f, "dw_list");
+			Assert.Equal(2, dw.RowCount);
+			Assert.Equal("김영희 달님반 홍길동", dw.GetItemString(1, "chname") + " " + dw.GetItemString(1, "classname") + " " + dw.GetItemString(2, "chname"));
+			main.Close();
+		}
+
+		[Fact]
+		public void RegisterOpensTheChildSheetAndPrintsIt() {
+			var f = OpenRegister(out var main);
+			var dw = Ui.Get<DataWindowControl>(f, "dw_list");
+			string name = null, cls = null;
+			using (Ui ui = new Ui().When(Steps<FormChildStatus>(s => {
+				var sheet = Ui.Get<DataWindowControl>(s, "dw_list");
+				name = sheet.GetItemString(1, "chname");
+				cls = sheet.Grid["classNo", 0].FormattedValue.ToString();
+				Ui.Click(s, "buttonPrint");
+			}))) {
+				ClickCell(dw, 2, "chname");
+				Ui.Click(f, "buttonStatus");
+				Check();
+				Assert.Empty(ui.Messages);
+			}
+			Assert.Equal("홍길동", name);
+			Assert.Equal("달님반", cls);
+			main.Close();
+		}
+
+		[Fact]
+		public void RegisterRecordsALeavingWithItsReason() {
+			var f = OpenRegister(out var main);
+			var dw = Ui.Get<DataWindowControl>(f, "dw_list");
+			using (Ui ui = new Ui().When<FormChildOutText>(d => {
+				Ui.Get<ComboBox>(d, "comboBoxReason").Text = "이사";
+				Ui.Click(d, "buttonOK");
+			})) {
+				ClickCell(dw, 2, "chname");
+				Ui.Click(f, "buttonOut");
+			}
+			Assert.Equal("2 " + DateTime.Today.ToString("yyyyMMdd") + " 이사", Child("chstatus", "홍길동") + " " + Child("choutdate", "홍길동") + " " + Child("choutmemo", "홍길동"));
+			Assert.Equal(1, dw.RowCount);
+			main.Close();
+		}
+
+		[Fact]
+		public void LivingRecordSavesAndPrintsItsFrontAndBack() {
+			var f = OpenRegister(out var main);
+			var dw = Ui.Get<DataWindowControl>(f, "dw_list");
+			using (Ui ui = new Ui().When(Steps<FormChildLivingRecord>(r => {
+				var rec = Ui.Get<DataWindowControl>(r, "dw_list");
+				Assert.Equal("홍길동", rec.GetItemString(1, "chname"));
+				Type(rec, 1, "fname", "홍아빠");
+				Ui.Click(r, "buttonSave");
+				Ui.Click(r, "buttonPrint");
+				Ui.Get<RadioButton>(r, "radioButton2").Checked = true;
+				Type(rec, 1, "medical1", "수두");
+				Ui.Click(r, "buttonSave");
+				Ui.Click(r, "buttonPrint");
+				Ui.Get<RadioButton>(r, "radioButton1").Checked = true;
+				Assert.Equal("홍아빠", rec.GetItemString(1, "fname"));
+			}))) {
+				ClickCell(dw, 2, "chname");
+				Ui.Click(f, "buttonLivingRecord");
+				Check();
+				Assert.Equal(new[] { "저장하였습니다.", "저장하였습니다." }, ui.Messages);
+			}
+			long no = (long)Child("childNo", "홍길동");
+			Assert.Equal("홍아빠 수두", TestDb.Scalar("select fname || ' ' || medical1 from livingRecordTable where childNo = ?", no));
+			Assert.Equal(1L, TestDb.Scalar("select count(*) from livingRecordTable"));
 			main.Close();
 		}
 	}
