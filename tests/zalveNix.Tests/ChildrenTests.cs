@@ -228,5 +228,28 @@ namespace zalveNix.Tests {
 			Assert.Equal(1L, TestDb.Scalar("select count(*) from livingRecordTable"));
 			main.Close();
 		}
+
+		[Fact]
+		public void InRequestSavesANewChildOnceAndPrints() {
+			TestDb.Login();
+			AddClass("01", "달님반");
+			var main = Ui.Main();
+			var f = Ui.Menu<FormChildInRequest>(main, "입소 신청서");
+			var dw = Ui.Get<DataWindowControl>(f, "dw_list");
+			using (Ui ui = new Ui()) {
+				Type(dw, 1, "chname", "이민준");
+				Type(dw, 1, "chjumin", "2001011234567");
+				Type(dw, 1, "classNo", "달님반");
+				Ui.Click(f, "buttonSave");
+				Ui.Click(f, "buttonSave");
+				Assert.StartsWith("아동 정보를 생성하였습니다.", ui.Messages[0]);
+				Assert.StartsWith("아동정보에 등록한 아동입니다.", ui.Messages[1]);
+				Ui.Click(f, "buttonPrint");
+			}
+			Assert.Equal("1 01 Y " + DateTime.Today.ToString("yyyyMMdd"), Child("chstatus", "이민준") + " " + Child("classNo", "이민준") + " " + Child("chvisible", "이민준") + " " + Child("chindate", "이민준"));
+			Assert.Equal(1L, TestDb.Scalar("select count(*) from childTable"));
+			Assert.Equal("92", dw.Describe("datawindow.zoom"));
+			main.Close();
+		}
 	}
 }
