@@ -251,5 +251,34 @@ namespace zalveNix.Tests {
 			Assert.Equal("92", dw.Describe("datawindow.zoom"));
 			main.Close();
 		}
+
+		static string Names(DataWindowControl dw) {
+			string s = "";
+			for (int i = 1; i <= dw.RowCount; i++) s += (i > 1 ? " " : "") + dw.GetItemString(i, "chname");
+			return s;
+		}
+
+		[Fact]
+		public void GraduateListFiltersByClassSortsAndPrints() {
+			TestDb.Login();
+			AddClass("01", "달님반");
+			AddClass("02", "햇님반");
+			foreach (string[] c in new[] { new[] { "나다은", "01", "20240228" }, new[] { "가나래", "02", "20230228" }, new[] { "다온", "01", "20220228" } })
+				TestDb.Exec("insert into childTable (noteid, chname, chstatus, classNo, choutdate, chvisible) values (?, ?, '3', ?, ?, 'Y')", TestDb.Id, c[0], c[1], c[2]);
+			var main = Ui.Main();
+			var f = Ui.Menu<FormGraduateChildList>(main, "졸업 아동 연명부");
+			var dw = Ui.Get<DataWindowControl>(f, "dw_list");
+			Assert.Equal("다온 가나래 나다은", Names(dw));
+			Ui.Get<ComboBox>(f, "comboBoxSort").SelectedIndex = 2;
+			Assert.Equal("가나래 나다은 다온", Names(dw));
+			Ui.Get<ComboBox>(f, "comboBoxClass").SelectedItem = "달님반";
+			Assert.Equal("다온 나다은", Names(dw));
+			using (Ui ui = new Ui()) {
+				Ui.Click(f, "buttonPrint");
+				Assert.Empty(ui.Messages);
+			}
+			Assert.Equal("다온 나다은", Names(dw));
+			main.Close();
+		}
 	}
 }
