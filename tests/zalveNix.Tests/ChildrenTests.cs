@@ -280,5 +280,22 @@ namespace zalveNix.Tests {
 			Assert.Equal("다온 나다은", Names(dw));
 			main.Close();
 		}
+
+		[Fact]
+		public void OutListListsTheLeftChildrenSavesTheirReasonAndPrints() {
+			var register = OpenRegister(out var main);
+			TestDb.Exec("update childTable set choutdate = '20240228', choutmemo = '졸업' where chname = '박철수'");
+			var f = Ui.Menu<FormOutChildList>(main, "퇴소 아동 연명부");
+			var dw = Ui.Get<DataWindowControl>(f, "dw_list");
+			Assert.Equal("박철수", Names(dw));
+			using (Ui ui = new Ui()) {
+				Type(dw, 1, "choutmemo", "이사");
+				Ui.Click(f, "buttonUpdate");
+				Ui.Click(f, "buttonPrint");
+				Assert.Equal(new[] { "저장하였습니다." }, ui.Messages);
+			}
+			Assert.Equal("이사 20240228", Child("choutmemo", "박철수") + " " + Child("choutdate", "박철수"));
+			main.Close();
+		}
 	}
 }
