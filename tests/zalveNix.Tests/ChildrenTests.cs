@@ -16,12 +16,13 @@ namespace zalveNix.Tests {
 			typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dw.Grid, new object[] { e });
 		}
 
-		/// <summary>Types text into a cell of the grid, as the user does (the screen's AcceptText commits it).</summary>
+		/// <summary>Types text into a cell of the grid and presses Enter, as the user does.</summary>
 		static void Type(DataWindowControl dw, int row, string column, string text) {
 			ClickCell(dw, row, column);
 			dw.Grid.BeginEdit(false);
 			dw.Grid.EditingControl.Text = text;
 			dw.Grid.NotifyCurrentCellDirty(true);
+			dw.Grid.EndEdit();
 		}
 
 		static Exception failed;
@@ -295,6 +296,42 @@ namespace zalveNix.Tests {
 				Assert.Equal(new[] { "저장하였습니다." }, ui.Messages);
 			}
 			Assert.Equal("이사 20240228", Child("choutmemo", "박철수") + " " + Child("choutdate", "박철수"));
+			main.Close();
+		}
+
+		[Fact]
+		public void ReceiptYearTotalsAChildPrintsItsReceiptsAndSavesTheNurseryInfo() {
+			var register = OpenRegister(out var main);
+			long no = (long)Child("childNo", "홍길동");
+			string year = DateTime.Today.Year.ToString();
+			foreach (int money in new[] { 100000, 150000 })
+				TestDb.Exec("insert into chargeTable (noteid, childNo, chargeDateYear, chargeDateMonth, chargeDateDay, chargeMoney, chargeGubun) values (?, ?, ?, '03', '10', ?, 6)", TestDb.Id, no, year, money);
+			var f = Ui.Menu<FormPrintReceiptYear>(main, "연말정산 영수증 준비");
+			var dw = Ui.Get<DataWindowControl>(f, "dw_list");
+			Assert.Equal(1, dw.RowCount);
+			Assert.Equal("홍길동 250000", dw.GetItemString(1, "cname") + " " + dw.GetItemDouble(1, "money"));
+			Type(dw, 1, "check", "Y");
+			using (Ui ui = new Ui()) {
+				Ui.Click(f, "buttonPrepare");
+				Assert.Empty(ui.Messages);
+			}
+			FormYearChild receipt = null;
+			foreach (Form o in Application.OpenForms) if (o is FormYearChild) receipt = (FormYearChild)o;
+			var rows = Ui.Get<DataWindowControl>(receipt, "dw_list");
+			Assert.Equal(17, rows.RowCount);   // two receipts, then blank lines to fill the sheet
+			Assert.Equal("홍길동 보육료 250000", rows.GetItemString(1, "chname") + " " + rows.GetItemString(2, "noteMemo") + " " + (rows.GetItemDouble(1, "chargeMoney1") + rows.GetItemDouble(2, "chargeMoney1")));
+			Assert.Null(rows.GetItemString(3, "chname"));
+			using (Ui ui = new Ui().When(Steps<FormNuseryInfo>(d => {
+				Ui.Get<TextBox>(d, "textBoxNuseryName").Text = "햇살어린이집";
+				Ui.Click(d, "buttonRegister");
+			}))) {
+				Ui.Click(receipt, "buttonPrint");
+				Ui.Click(receipt, "buttonSetup");
+				Check();
+				Assert.Equal(new[] { "저장하였습니다." }, ui.Messages);
+			}
+			Assert.Equal("햇살어린이집", TestDb.Scalar("select nuseryName from zalveNixInformation where noteid = ?", TestDb.Id));
+			receipt.Close();
 			main.Close();
 		}
 	}
