@@ -61,8 +61,25 @@ namespace zalveNix {
 				this.menuItemStat, this.menuItemBank, this.menuItemGeneral, this.menuItemWindow});
 
 			// 현금 출납
+			addMenu(this.menuItemCash, "현금 출납부", delegate { return new FormCashManager(); });
+			addMenu(this.menuItemCash, "MiniNote", delegate { return new FormMiniNote("", 11, DateTime.Now.ToString("yyyyMMdd"), DateTime.Now.ToString("yyyyMMdd")); });
+			addMenu(this.menuItemCash, "관항목 코드 관리", delegate { return new FormCodeManager(); });
+			addMenu(this.menuItemCash, "총계정 원장", delegate { return new FormAllTreeList(isBudget1000(), 0); });
+			addMenu(this.menuItemCash, "총계정 원장", delegate { return new FormAllTreeListDetail(isBudget1000(), 0); });
+			addMenu(this.menuItemCash, "과목 전용 조서", delegate { return new FormSCodeChangeList(); });
 
 			// 보육료
+			addMenu(this.menuItemCharge, "보육료 작성", delegate { return new FormChargeInput(); });
+			addMenu(this.menuItemCharge, "년간 보육료 대장", delegate { return new FormChargeList(); });
+			addMenu(this.menuItemCharge, "년간 보육료 대장 (간편 출력)", delegate { return new FormChargeMiniList(); });
+			addMenu(this.menuItemCharge, "월별 보육료 대장 (보육료 수납 일기장)", delegate { return new FormChargeMonthList(); });
+			addMenu(this.menuItemCharge, "월별 수입자 부담금 대장 (보육료 수납 일기장)", delegate { return new FormChargeMonthList2(); });
+			addMenu(this.menuItemCharge, "특별활동비대장", delegate { return new FormChargeMonthList3(); });
+			addMenu(this.menuItemCharge, "미수납 보육료", delegate { return new FormChargeNotAccept(); });
+			addMenu(this.menuItemCharge, "월별 보육료 일괄 저장", delegate { return new FormAutoCharge(); });
+			addMenu(this.menuItemCharge, "아동별 수납 현황", delegate { return new FormReportCharge(); });
+			addMenu(this.menuItemCharge, "정부 보조금 명세서", delegate { return new FormGovAddList(); });
+			addMenu(this.menuItemCharge, "정부 보조금 대장", delegate { return new FormGovMonthList(); });
 
 			// 예산
 
@@ -83,6 +100,12 @@ namespace zalveNix {
 			addMenu(this.menuItemChild, "DM 발송용 라벨 출력", delegate { return new FormDM(); });
 
 			// 통계
+			addMenu(this.menuItemStat, "월별 대차표", delegate { return new FormMonthStat(isBudget1000()); });
+			addMenu(this.menuItemStat, "지난 달 대비 계정별 현황", delegate { return new FormPrevMonthStat(); });
+			addMenu(this.menuItemStat, "지정 계정 월별 통계", delegate { return new FormCodeMonthStat(); });
+			addMenu(this.menuItemStat, "지정 계정 년도별 통계", delegate { return new FormCodeYearStat(); });
+			addMenu(this.menuItemStat, "합계 시산표", delegate { return new FormAllCodeMonthly(); });
+			this.menuItemStat.MenuItems.Add(new MenuItem("일괄 출력", delegate { batchPrint(); }));
 
 			// 은행
 
@@ -122,6 +145,47 @@ namespace zalveNix {
 			return a_form;
 		}
 
+		/// <summary>
+		/// 일괄 출력 : FormBatchPrint 에서 고른 년, 월, 출력물을 차례로 프린트한다.
+		/// </summary>
+		public void batchPrint() {
+			FormBatchPrint lw_batch = new FormBatchPrint();
+			lw_batch.ShowDialog();
+			if (!lw_batch.checkPrint())
+				return;
+
+			int li_year = lw_batch.getYear();
+			int li_month = lw_batch.getMonth();
+
+			// 현금출납부와 수입, 지출 결의서 : 현금 출납부 화면에서 그 달의 자료를 골라 프린트한다.
+			if (lw_batch.checkCashNote() || lw_batch.checkReportNote() || lw_batch.checkReportNote2()) {
+				FormCashManager lw_cash = (FormCashManager)openChild(new FormCashManager());
+				lw_cash.batchData(li_year, li_month);
+				if (lw_batch.checkCashNote())
+					lw_cash.batchPrint();
+				for (int li_type = 1; li_type < 3; li_type++) {
+					if (!(li_type == 1 ? lw_batch.checkReportNote() : lw_batch.checkReportNote2()))
+						continue;
+					lw_cash.batchDataType(li_type);
+					lw_cash.selectAllData();
+					lw_cash.batchPrintReportNote(lw_batch.checkPrintOrderDesc(), lw_batch.checkGroup(), lw_batch.isEnterToSpace(), lw_batch.checkOutputWithConsult());
+				}
+			}
+
+			if (lw_batch.checkBuddgetFirst()) {
+				FormPrint lw_print = new FormPrint("예산총칙", "dw_printbudgetall", "", "예산총칙 출력");
+				lw_print.setYear(li_year);
+				lw_print.batchPrint();
+				lw_print.Dispose();
+			}
+			if (lw_batch.checkReportBudgetAll()) {
+				FormPrint lw_print = new FormPrint("결산총괄", "dw_printreportall", "", "결산총괄 출력");
+				lw_print.setYear(li_year);
+				lw_print.batchPrint();
+				lw_print.Dispose();
+			}
+		}
+
 		public string getVersionType() {
 			return is_versionType;
 		}
@@ -143,12 +207,28 @@ namespace zalveNix {
 		}
 
 		public void reloadCashManager() {
+			foreach (Form f in MdiChildren) if (f is FormCashManager) ((FormCashManager)f).reload();
 		}
 
 		public void readDwMain(bool ab_scrollChk) {
+			foreach (Form f in MdiChildren) if (f is FormCashManager) ((FormCashManager)f).readDwMain(ab_scrollChk);
 		}
 
 		public void readDw() {
+			foreach (Form f in MdiChildren) if (f is FormCashManager) ((FormCashManager)f).readDw();
+		}
+
+		/// <summary>
+		/// 예산 단위가 천원인지(zalveNixInformation.budgetBaseMoney == 1000) 읽습니다. 값이 없으면 천원입니다.
+		/// </summary>
+		public static bool isBudget1000() {
+			System.Data.OleDb.OleDbConnection con = new System.Data.OleDb.OleDbConnection(is_cs);
+			con.Open();
+			System.Data.OleDb.OleDbCommand cmd = new System.Data.OleDb.OleDbCommand("select budgetBaseMoney from zalveNixInformation" + is_postfix + " where noteid = ?", con);
+			cmd.Parameters.AddWithValue("noteid", is_password);
+			object o = cmd.ExecuteScalar();
+			con.Close();
+			return o == null || o == DBNull.Value || Convert.ToInt32(o) == 1000;
 		}
 
 		public void reloadBudgetBase() {
@@ -161,15 +241,25 @@ namespace zalveNix {
 		}
 
 		public void reloadCharge() {
+			foreach (Form f in MdiChildren) {
+				if (f is FormChargeList) ((FormChargeList)f).reload();
+				if (f is FormChargeMiniList) ((FormChargeMiniList)f).reload();
+				if (f is FormChargeMonthList) ((FormChargeMonthList)f).reload();
+				if (f is FormChargeMonthList2) ((FormChargeMonthList2)f).reload();
+				if (f is FormChargeMonthList3) ((FormChargeMonthList3)f).reload();
+				if (f is FormReportCharge) ((FormReportCharge)f).reload();
+			}
 		}
 
 		public void reloadCharge34() {
+			reloadCharge();
 		}
 
 		public void reloadPay() {
 		}
 
 		public void reloadGovAdd() {
+			foreach (Form f in MdiChildren) if (f is FormGovAddList) ((FormGovAddList)f).reload();
 		}
 
 		public void checkClassSaved() {
