@@ -7,9 +7,7 @@ namespace zalveNix {
 	using System.Windows.Forms;
 
 	public class FormPayInput : Form { public bool getSaveChk() { return false; } }
-	public class FormChild : Form { }
 	public class FormPayList : Form { public bool getSaveCheck() { return false; } }
-	public class FormFixtureList : Form { public bool getSaveCheck() { return false; } }
 	public class FormToDoCheck : Form { }
 	public class FormNps : Form { }
 }
