@@ -334,5 +334,40 @@ namespace zalveNix.Tests {
 			receipt.Close();
 			main.Close();
 		}
+
+		static string Column(DataWindowControl dw, string column) {
+			string s = "";
+			for (int i = 1; i <= dw.RowCount; i++) s += (i > 1 ? " " : "") + dw.GetItemString(i, column);
+			return s;
+		}
+
+		[Fact]
+		public void ConsumablesAddDeleteSaveSortAndPrint() {
+			TestDb.Login();
+			TestDb.Exec("insert into consumableTable (noteid, cName, clastdate, camount) values (?, '휴지', '20250101', 3), (?, '물티슈', '20250201', 5)", TestDb.Id, TestDb.Id);
+			var main = Ui.Main();
+			var f = Ui.Menu<FormConsumable>(main, "소모품 관리 대장");
+			var dw = Ui.Get<DataWindowControl>(f, "dw_list");
+			Assert.Equal("휴지 물티슈", Column(dw, "cname"));
+			using (Ui ui = new Ui()) {
+				Ui.Click(f, "buttonAdd");
+				Ui.Click(f, "buttonSave");      // a blank line is not saved
+				Type(dw, 1, "cname", "비누");
+				Type(dw, 1, "camount", "7");
+				Type(dw, 3, "camount", "4");
+				Ui.Click(f, "buttonSave");
+				ClickCell(dw, 1, "cname");
+				Ui.Click(f, "buttonDelete");
+				Assert.StartsWith("소모품 이름이 입력되지 않은", ui.Messages[0]);
+				Assert.Equal("저장하였습니다.", ui.Messages[1]);
+				Ui.Get<ComboBox>(f, "comboBoxSort").SelectedIndex = 1;
+				Ui.Click(f, "buttonPrint");
+				Assert.Equal(3, ui.Messages.Count);
+			}
+			Assert.Equal("물티슈 비누", Column(dw, "cname"));
+			Assert.Equal("물티슈:4 비누:7", TestDb.Scalar("select group_concat(cName || ':' || camount, ' ') from (select * from consumableTable order by cName)"));
+			Assert.Equal(2, Ui.Get<DataWindowControl>(f, "dw_print").RowCount);
+			main.Close();
+		}
 	}
 }
