@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
@@ -367,6 +368,81 @@ namespace zalveNix.Tests {
 			Assert.Equal("물티슈 비누", Column(dw, "cname"));
 			Assert.Equal("물티슈:4 비누:7", TestDb.Scalar("select group_concat(cName || ':' || camount, ' ') from (select * from consumableTable order by cName)"));
 			Assert.Equal(2, Ui.Get<DataWindowControl>(f, "dw_print").RowCount);
+			main.Close();
+		}
+
+		static FormFixtureList OpenFixtures(out FormZalveNixMain main) {
+			TestDb.Login();
+			TestDb.Exec("insert into fixtureGroup (noteid, gname) values (?, '교실')", TestDb.Id);
+			TestDb.Exec("insert into fixtureTable (noteid, fixtureno, fixturename, buymoney, buyamount, gname) values (?, '1', '책상', 50000, 2, '교실'), (?, '2', '복사기', 900000, 1, '사무실')", TestDb.Id, TestDb.Id);
+			main = Ui.Main();
+			return Ui.Menu<FormFixtureList>(main, "비품대장");
+		}
+
+		static void Reason(Ui ui, string reason) {
+			ui.When<FormStatusText>(d => { Ui.Get<TextBox>(d, "textBoxReason").Text = reason; Ui.Click(d, "buttonOK"); });
+		}
+
+		[Fact]
+		public void FixturesManageGroupsAndFilterByGroup() {
+			var f = OpenFixtures(out var main);
+			var dw = Ui.Get<DataWindowControl>(f, "dw_list");
+			var group = Ui.Get<ComboBox>(f, "comboBoxGroup");
+			Assert.Equal("복사기 책상", Column(dw, "fixturename"));
+			using (Ui ui = new Ui().When(Steps<FormFixtureGroup>(g => {
+				var gl = Ui.Get<DataWindowControl>(g, "dw_list");
+				Ui.Click(g, "buttonAdd");
+				Type(gl, 1, "gname", "사무실");
+				Ui.Click(g, "buttonSave");
+			}))) {
+				group.SelectedIndex = group.Items.Count - 1;
+				Check();
+				Assert.Equal(new[] { "저장하였습니다." }, ui.Messages);
+			}
+			Assert.Equal("모든 비품 출력|--------------|교실|사무실|--------------|비품 그룹 관리", string.Join("|", group.Items.Cast<object>()));
+			group.SelectedItem = "교실";
+			Assert.Equal("책상", Column(dw, "fixturename"));
+			main.Close();
+		}
+
+		[Fact]
+		public void FixturesAddSaveAndChangeAPriceOnlyWithAReason() {
+			var f = OpenFixtures(out var main);
+			var dw = Ui.Get<DataWindowControl>(f, "dw_list");
+			using (Ui ui = new Ui()) {
+				Ui.Click(f, "buttonAdd");
+				Type(dw, 1, "fixturename", "의자");
+				Type(dw, 3, "buymoney", "40000");   // 책상: the reason dialog is cancelled, the price goes back
+				Assert.Equal(50000, dw.GetItemDouble(3, "buymoney"));
+				Reason(ui, "할인");
+				Type(dw, 3, "buymoney", "45000");
+				Ui.Click(f, "buttonUpdate");
+				Assert.Equal("정정된 내용을 저장하였습니다.", ui.Messages[ui.Messages.Count - 1]);
+			}
+			Assert.Equal("의자 0", TestDb.Scalar("select fixturename || ' ' || buymoney from fixtureTable where fixturename = '의자'"));
+			Assert.Equal("45000 U", TestDb.Scalar("select buymoney || ' ' || dataStatus from fixtureTable where fixturename = '책상'"));
+			Assert.EndsWith(": 할인]", (string)TestDb.Scalar("select dataStatusText from fixtureTable where fixturename = '책상'"));
+			main.Close();
+		}
+
+		[Fact]
+		public void FixturesMarkDeletedDeleteAndPrint() {
+			var f = OpenFixtures(out var main);
+			var dw = Ui.Get<DataWindowControl>(f, "dw_list");
+			using (Ui ui = new Ui()) {
+				Reason(ui, "파손");
+				ClickCell(dw, 2, "fixturename");
+				Ui.Click(f, "buttonDelete");                // 책상: marked deleted with the reason, still listed
+				Assert.Equal("D", TestDb.Scalar("select dataStatus from fixtureTable where fixturename = '책상'"));
+				Assert.Equal(2, dw.RowCount);
+				ClickCell(dw, 1, "fixturename");
+				Ui.Click(f, "button1");                     // 복사기: deleted for good
+				Ui.Click(f, "buttonPrint");
+			}
+			Assert.Equal(1L, TestDb.Scalar("select count(*) from fixtureTable"));
+			var print = Ui.Get<DataWindowControl>(f, "dw_print");
+			Assert.Equal("책상", Column(print, "fixturename"));
+			Assert.Equal("그룹 : 모든 비품", print.Describe("groupName.text"));
 			main.Close();
 		}
 	}
