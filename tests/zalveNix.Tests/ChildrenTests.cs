@@ -445,5 +445,53 @@ namespace zalveNix.Tests {
 			Assert.Equal("그룹 : 모든 비품", print.Describe("groupName.text"));
 			main.Close();
 		}
+
+		/// <summary>The book, media and toy lists' jobs: groups, filter, add, save, edit, mark deleted, delete, print.</summary>
+		static void ItemListJobs<T>(string title, string table, string groupTable) where T : Form {
+			TestDb.Login();
+			TestDb.Exec("insert into " + groupTable + " (noteid, gname) values (?, '영아')", TestDb.Id);
+			long g = (long)TestDb.Scalar("select gindex from " + groupTable);
+			TestDb.Exec("insert into " + table + " (noteid, bookname, buydate, gindex) values (?, '가', '20240101', ?), (?, '나', '20240102', 0)", TestDb.Id, g, TestDb.Id);
+			var main = Ui.Main();
+			var f = Ui.Menu<T>(main, title);
+			var dw = Ui.Get<DataWindowControl>(f, "dw_list");
+			var group = Ui.Get<ComboBox>(f, "comboBoxGroup");
+			Assert.Equal("가 나", Column(dw, "bookname"));
+			using (Ui ui = new Ui().When(Steps<FormFixtureGroup>(d => {
+				Ui.Click(d, "buttonAdd");
+				Type(Ui.Get<DataWindowControl>(d, "dw_list"), 1, "gname", "유아");
+				Ui.Click(d, "buttonSave");
+			}))) {
+				group.SelectedIndex = group.Items.Count - 1;
+				Check();
+				group.SelectedItem = "영아";
+				Assert.Equal("가", Column(dw, "bookname"));
+				Ui.Click(f, "buttonAdd");
+				Type(dw, 1, "bookname", "다");
+				Type(dw, 2, "writer", "홍");
+				Ui.Click(f, "buttonUpdate");
+				Assert.Equal("가 다", Column(dw, "bookname"));
+				Reason(ui, "분실");
+				ClickCell(dw, 1, "bookname");
+				Ui.Click(f, "buttonDelete");
+				ClickCell(dw, 2, "bookname");
+				Ui.Click(f, "button1");
+				Ui.Click(f, "buttonPrint");
+			}
+			Assert.Equal(2L, TestDb.Scalar("select count(*) from " + groupTable));
+			Assert.Equal("가:홍:D 나: : ", TestDb.Scalar("select group_concat(bookname || ':' || writer || ':' || dataStatus, ' ') from (select * from " + table + " order by bookname)"));
+			Assert.EndsWith(": 분실]", (string)TestDb.Scalar("select dataStatusText from " + table + " where bookname = '가'"));
+			Assert.Equal(1, Ui.Get<DataWindowControl>(f, "dw_print").RowCount);
+			main.Close();
+		}
+
+		[Fact]
+		public void BookListJobs() { ItemListJobs<FormBookList>("도서관리대장", "bookList", "bookGroup"); }
+
+		[Fact]
+		public void MediaListJobs() { ItemListJobs<FormMediaList>("미디어 관리 대장", "MovieList", "movieGroup"); }
+
+		[Fact]
+		public void ToyListJobs() { ItemListJobs<FormToyList>("교구관리대장", "ToyList", "toyGroup"); }
 	}
 }
