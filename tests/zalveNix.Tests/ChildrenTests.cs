@@ -493,5 +493,29 @@ namespace zalveNix.Tests {
 
 		[Fact]
 		public void ToyListJobs() { ItemListJobs<FormToyList>("교구관리대장", "ToyList", "toyGroup"); }
+
+		[Fact]
+		public void AddressLabelsByClassPreviewAndPrint() {
+			TestDb.Login();
+			AddClass("01", "달님반");
+			AddClass("02", "햇님반");
+			foreach (string[] c in new[] { new[] { "가람", "01" }, new[] { "나래", "01" }, new[] { "다솜", "01" }, new[] { "라온", "02" } })
+				TestDb.Exec("insert into childTable (noteid, chname, chpname, zipcode, chaddr, chstatus, classNo) values (?, ?, '보호자', '12345', '서울', '1', ?)", TestDb.Id, c[0], c[1]);
+			var main = Ui.Main();
+			var f = Ui.Menu<FormDM>(main, "DM 발송용 라벨 출력");
+			var dw = Ui.Get<DataWindowControl>(f, "dw_list");
+			Assert.Equal(2, dw.RowCount);   // two labels a row
+			Assert.Equal("(가람의 보호자) (나래의 보호자) (다솜의 보호자) ", dw.GetItemString(1, "chname") + " " + dw.GetItemString(1, "chname2") + " " + dw.GetItemString(2, "chname") + " " + dw.GetItemString(2, "chname2"));
+			Assert.True(dw.PrintProperties.Preview);
+			Ui.Get<ComboBox>(f, "comboBoxClass").SelectedItem = "전체아동";
+			Assert.Equal("(라온의 보호자)", dw.GetItemString(2, "chname2"));
+			Ui.Get<CheckBox>(f, "checkBoxSpace").Checked = false;
+			Assert.False(dw.PrintProperties.Preview);
+			using (Ui ui = new Ui()) {
+				Ui.Click(f, "buttonPrint");
+				Assert.Empty(ui.Messages);
+			}
+			main.Close();
+		}
 	}
 }
