@@ -517,5 +517,41 @@ namespace zalveNix.Tests {
 			}
 			main.Close();
 		}
+
+		/// <summary>A ".xls" as the portal and many programs save it: an HTML table, its first row the titles.</summary>
+		static string Sheet(params string[][] rows) {
+			string file = System.IO.Path.Combine(TestDb.Dir, "children.xls");
+			string html = "<html><body><table>";
+			foreach (string[] r in rows) html += "<tr><td>" + string.Join("</td><td>", r) + "</td></tr>";
+			System.IO.File.WriteAllText(file, html + "</table></body></html>");
+			return file;
+		}
+
+		[Fact]
+		public void RegisterImportsChildrenFromAnExcelFileWithAColumnMapping() {
+			var f = OpenRegister(out var main);
+			string file = Sheet(new[] { "반", "이름", "주민번호", "입소일" }, new[] { "달님", "홍길동", "200105-3123456", "2024.03.02" }, new[] { "달님", "최하나", "210203-4123456", "2024-03-04" });
+			TestDb.Exec("update childTable set chjumin = '2001053123456' where chname = '홍길동'");
+			using (Ui ui = new Ui().When(Steps<FormChildDataFromExcel>(d => {
+				Ui.Get<OpenFileDialog>(d, "openFileDialog1").FileName = file;
+				Ui.Click(d, "buttonReadExcel");
+				Assert.Equal("2", Ui.Get<TextBox>(d, "textBoxTotalCount").Text);
+				Assert.Equal("홍길동", Ui.Get<ComboBox>(d, "comboBoxChName").Items[2]);
+				Ui.Get<ComboBox>(d, "comboBoxClass").SelectedIndex = 1;
+				Ui.Get<ComboBox>(d, "comboBoxChName").SelectedIndex = 2;
+				Ui.Get<ComboBox>(d, "comboBoxChJumin").SelectedIndex = 3;
+				Ui.Get<ComboBox>(d, "comboBoxChIndate").SelectedIndex = 4;
+				Ui.Click(d, "buttonExcel");
+			}))) {
+				Ui.Click(f, "buttonExcel");
+				Check();
+				Assert.Equal("엑셀에서 아동을 불러와서 저장하였습니다.", ui.Messages[ui.Messages.Count - 1]);
+			}
+			Assert.Equal("01 20210203 20240304 1", Child("classNo", "최하나") + " " + Child("chbirth", "최하나") + " " + Child("chindate", "최하나") + " " + Child("chstatus", "최하나"));
+			Assert.Equal("20240302", Child("chindate", "홍길동"));   // an existing child is updated, not added
+			Assert.Equal(4L, TestDb.Scalar("select count(*) from childTable"));
+			Assert.Equal("김영희 최하나 홍길동", Names(Ui.Get<DataWindowControl>(f, "dw_list")));   // the register was read again
+			main.Close();
+		}
 	}
 }

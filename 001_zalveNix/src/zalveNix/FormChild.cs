@@ -239,16 +239,19 @@ namespace zalveNix
 			readDwList();
 		}
 
+		// 불러오기 화면은 Owner 로 이 화면을 다시 읽습니다. ShowDialog(this) 는 MDI 자식 대신 MDI 부모를 Owner 로 삼으므로 Owner 를 직접 둡니다.
 		private void buttonExcel_Click(object sender, System.EventArgs e)
 		{
 			FormChildDataFromExcel f = new FormChildDataFromExcel();
-			f.ShowDialog(this);
+			f.Owner = this;
+			f.ShowDialog();
 		}
 
 		private void buttonBHExcel_Click(object sender, System.EventArgs e)
 		{
 			FormChildDataFromBH_Excel f = new FormChildDataFromBH_Excel();
-			f.ShowDialog(this);
+			f.Owner = this;
+			f.ShowDialog();
 		}
 	}
 }
