@@ -553,5 +553,34 @@ namespace zalveNix.Tests {
 			Assert.Equal("김영희 최하나 홍길동", Names(Ui.Get<DataWindowControl>(f, "dw_list")));   // the register was read again
 			main.Close();
 		}
+
+		/// <summary>A row of the childcare portal's export: 24 columns, the program reads them by position.</summary>
+		static string[] Portal(string jumin, string name, string cls, string indate, string outdate, string status) {
+			string[] r = new string[24];
+			for (int i = 0; i < r.Length; i++) r[i] = "-";
+			r[2] = jumin; r[3] = "서울"; r[4] = name; r[9] = "일반아동"; r[12] = cls; r[16] = indate; r[17] = outdate; r[18] = status; r[23] = "010-1234-5678";
+			return r;
+		}
+
+		[Fact]
+		public void RegisterImportsThePortalFileWithItsClasses() {
+			var f = OpenRegister(out var main);
+			string[] titles = new string[24];
+			for (int i = 0; i < titles.Length; i++) titles[i] = "c" + i;
+			string file = Sheet(titles, Portal("2101034123456", "최하나", "별님반", "2024.03.02", "", "현원"), Portal("1905053123456", "정두리", "별님반", "2023.03.02", "2024.02.28", "퇴소"));
+			using (Ui ui = new Ui().When(Steps<FormChildDataFromBH_Excel>(d => {
+				Ui.Get<OpenFileDialog>(d, "openFileDialog1").FileName = file;
+				Ui.Click(d, "buttonReadExcel");
+			}))) {
+				Ui.Click(f, "buttonBHExcel");
+				Check();
+				Assert.Contains("반과 아동 정보가 모두 생성되었습니다.", ui.Messages);
+			}
+			Assert.Equal("02", TestDb.Scalar("select classCode from classTable where className = '별님반'"));
+			Assert.Equal("1 02 20240302 01012345678", Child("chstatus", "최하나") + " " + Child("classNo", "최하나") + " " + Child("chindate", "최하나") + " " + Child("chptel", "최하나"));
+			Assert.Equal("2 20240228", Child("chstatus", "정두리") + " " + Child("choutdate", "정두리"));
+			Assert.Equal("김영희 홍길동 최하나", Names(Ui.Get<DataWindowControl>(f, "dw_list")));
+			main.Close();
+		}
 	}
 }
