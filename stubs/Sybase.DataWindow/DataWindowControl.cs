@@ -382,11 +382,20 @@ namespace Sybase.DataWindow
 				int li_dot = ls_key.LastIndexOf('.');
 				if (li_dot <= 0) continue;
 				string ls_obj = ls_key.Substring(0, li_dot), ls_prop = ls_key.Substring(li_dot + 1);
-				if (ls_prop == "visible" && grid.Columns.Contains(ls_obj)) grid.Columns[ls_obj].Visible = kv.Value.Trim() != "0";
-				if (ls_prop == "text" && ls_obj.EndsWith("_t") && grid.Columns.Contains(ls_obj.Substring(0, ls_obj.Length - 2)))
-					grid.Columns[ls_obj.Substring(0, ls_obj.Length - 2)].HeaderText = kv.Value;
+				DataGridViewColumn lcol = GridColumn(ls_prop == "text" && ls_obj.EndsWith("_t") ? ls_obj.Substring(0, ls_obj.Length - 2) : ls_obj);
+				if (lcol == null) continue;
+				if (ls_prop == "visible") lcol.Visible = kv.Value.Trim() != "0";
+				if (ls_prop == "text" && ls_obj.EndsWith("_t")) lcol.HeaderText = kv.Value;
 			}
 			return "";
+		}
+
+		// The grid's own lookup is case-sensitive under Mono; column names are not.
+		DataGridViewColumn GridColumn(string as_name)
+		{
+			foreach (DataGridViewColumn lcol in grid.Columns)
+				if (string.Equals(lcol.Name, as_name, StringComparison.OrdinalIgnoreCase)) return lcol;
+			return null;
 		}
 
 		/// <summary>Reads back what Modify set ("!" if never set), evaluate('pagecount()', n) and evaluate('expr', row).</summary>
