@@ -792,6 +792,11 @@ namespace zalveNix
 			this.Close();
 		}
 
+		private void FormLoginSmartNote_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			ipt_mousePoint = new System.Drawing.Point(e.X, e.Y);
+		}
+
 		private void FormLoginSmartNote_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			if( e.Button == MouseButtons.Left)

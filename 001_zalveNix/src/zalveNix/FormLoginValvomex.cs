@@ -737,6 +737,11 @@ namespace zalveNix
 			this.Close();
 		}
 
+		private void FormLoginValvomex_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			ipt_mousePoint = new System.Drawing.Point(e.X, e.Y);
+		}
+
 		private void FormLoginValvomex_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			if (e.Button == MouseButtons.Left) {

@@ -276,6 +276,11 @@ namespace zalveNix
 			return ib_ok;
 		}
 
+		private void FormPersonInChargeMode_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			ipt_mousePoint = new System.Drawing.Point(e.X, e.Y);
+		}
+
 		private void FormPersonInChargeMode_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			if (e.Button == MouseButtons.Left)

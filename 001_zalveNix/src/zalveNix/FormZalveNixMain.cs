@@ -75,6 +75,11 @@ namespace zalveNix {
 			// 은행
 
 			// 일반
+			addMenu(this.menuItemGeneral, "이지노트 환경설정", delegate { return new FormSetup(); });
+			addMenu(this.menuItemGeneral, "" + is_ezTitle + " 공지사항", delegate { return new FormNotice(); });
+			addMenu(this.menuItemGeneral, "보호자에게 문자 보내기", delegate { return new FormSendSMS(); });
+			addMenu(this.menuItemGeneral, "" + is_ezTitle + " 정품등록", delegate { return new FormRegister(); });
+			addMenu(this.menuItemCash, "해야할 일 체크리스트", delegate { return new FormToDoCheck(); });
 
 			this.ClientSize = new System.Drawing.Size(1024, 740);
 			this.IsMdiContainer = true;

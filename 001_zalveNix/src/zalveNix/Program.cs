@@ -19,6 +19,15 @@ namespace zalveNix {
 			}
 
 			string ls_id = formLogin.getLoginID();
+			if ( ls_id == "pp_start_") {
+				// 관리 업체 : 관리중인 시설을 골라 그 시설로 시작합니다.
+				FormPersonInChargeMode formPersonInChargeMode = new FormPersonInChargeMode( formLogin.getPersonInChargeCode(), formLogin.DesktopLocation.X);
+				formPersonInChargeMode.ShowDialog();
+				if ( !formPersonInChargeMode.isOK()) {
+					return;
+				}
+				ls_id = formPersonInChargeMode.getUserSN();
+			}
 			setLogin( formLogin.get1(), formLogin.get2(), formLogin.get3(), ls_id);
 			Application.Run( new FormZalveNixMain());
 		}
