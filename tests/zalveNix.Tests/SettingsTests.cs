@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Net;
 using System.Windows.Forms;
 using Xunit;
@@ -94,6 +95,84 @@ namespace zalveNix.Tests {
 			Assert.Equal("담당", TestDb.Scalar("select stampTitle1 from zalveNixInformation"));
 			Assert.Equal("원장", TestDb.Scalar("select stampTitle3 from zalveNixInformation"));
 			Assert.True(f.IsDisposed);
+			main.Close();
+		}
+
+		static FormSendSMS OpenSms(out FormZalveNixMain main, int ai_point) {
+			VendorServer.Start();
+			TestDb.Login();
+			Ledger("{\"points\":{\"" + TestDb.Id + "\":" + ai_point + "},\"sms\":[]}");
+			TestDb.Exec("update zalveNixInformation set nuseryName = '해님어린이집'");
+			TestDb.Exec("insert into classTable (noteid, classCode, className) values (?, 'c1', '달반')", TestDb.Id);
+			TestDb.Exec("insert into childTable (noteid, classNo, chName, chpname, chptel, chstatus, chvisible) values (?, 'c1', '가영', '가영엄마', '010 1111 2222', '1', 'Y')", TestDb.Id);
+			TestDb.Exec("insert into childTable (noteid, classNo, chName, chpname, chptel, chstatus, chvisible) values (?, 'c1', '나래', '나래아빠', '01033334444', '1', 'Y')", TestDb.Id);
+			TestDb.Exec("insert into childTable (noteid, classNo, chName, chstatus, chvisible) values (?, 'c2', '다솜', '1', 'Y')", TestDb.Id);
+			main = Ui.Main();
+			return Ui.Menu<FormSendSMS>(main, "보호자에게 문자 보내기");
+		}
+
+		/// <summary>The vendor stand-in's ledger state: a JSON body sets parts of it (tests only); the answer is all of it.</summary>
+		static string Ledger(string as_json = null) {
+			using (WebClient wc = new WebClient()) {
+				wc.Encoding = System.Text.Encoding.UTF8;
+				return as_json == null ? wc.DownloadString(VendorServer.Url + "/test/ledger") : wc.UploadString(VendorServer.Url + "/test/ledger", as_json);
+			}
+		}
+
+		[Fact]
+		public void SmsListsClassesAndChildrenWithTheOptions() {
+			FormZalveNixMain main;
+			FormSendSMS f = OpenSms(out main, 0);
+			var dw = Ui.Get<Sybase.DataWindow.DataWindowControl>(f, "dw_list");
+			Assert.Equal(new object[] { "전체반", "달반" }, Ui.Get<ComboBox>(f, "comboBoxClass").Items.Cast<object>());
+			Assert.Equal(3, dw.RowCount);
+			Ui.Get<ComboBox>(f, "comboBoxClass").SelectedIndex = 1;
+			Assert.Equal(2, dw.RowCount);
+			Ui.Get<ComboBox>(f, "comboBoxChild").SelectedIndex = 2;
+			Ui.Get<TextBox>(f, "textBoxSmsText").Text = "내일 소풍입니다.";
+			Ui.Click(f, "buttonApplyText");
+			Ui.Get<CheckBox>(f, "checkBoxSelectAll").Checked = true;
+			Assert.Equal(1, dw.RowCount);
+			Assert.Equal("나래", dw.GetItemString(1, "mchildname"));
+			Assert.Equal("01033334444", dw.GetItemString(1, "mnumber"));
+			Assert.Equal("나래의 보호자님,내일 소풍입니다. - 해님어린이집", dw.GetItemString(1, "mtext"));
+			Assert.Equal("전송 : 1 건(30 원)", Ui.Get<Label>(f, "labelWillPay").Text);
+			main.Close();
+		}
+
+		[Fact]
+		public void SmsWithoutPointsIsRefusedAndTheRechargeIsUnpaid() {
+			FormZalveNixMain main;
+			FormSendSMS f = OpenSms(out main, 0);
+			Assert.Equal("0 원", Ui.Get<Label>(f, "labelNowPoint").Text);
+			Ui.Get<CheckBox>(f, "checkBoxSelectAll").Checked = true;
+			using (Ui ui = new Ui()) {
+				ui.When<FormRechargeSMS>(d => { Ui.Click(d, "buttonRecharge"); d.Close(); });
+				Ui.Get<TextBox>(f, "textBoxFromNumber").Text = "0212345678";
+				Ui.Click(f, "buttonSendSMS");
+				Assert.StartsWith("전송하시려는 문자는 총 2 건으로 60 원인데 현재 충전중인 금액은 0 원", ui.Messages[0]);
+				Assert.StartsWith("결제가 완료되지 않아 충전하지 못했습니다.", ui.Messages[1]);
+			}
+			Assert.Equal("0212345678", TestDb.Scalar("select fromMobile from zalveNixInformation"));
+			Assert.Contains("\"sms\": []", Ledger());
+			Assert.Contains("\"" + TestDb.Id + "\": 0", Ledger());
+			main.Close();
+		}
+
+		[Fact]
+		public void SmsSendReachesTheGateway() {
+			FormZalveNixMain main;
+			FormSendSMS f = OpenSms(out main, 100);
+			Ui.Get<CheckBox>(f, "checkBoxSelectAll").Checked = true;
+			using (Ui ui = new Ui()) {
+				Ui.Get<TextBox>(f, "textBoxFromNumber").Text = "0212345678";
+				Ui.Click(f, "buttonSendSMS");
+				Assert.Equal(new[] { "전송하시려는 유효한 문자는 총 2 건입니다.\r\n\r\n정말로 전송하시겠습니까 ?", "문자 전송이 완료되었습니다." }, ui.Messages);
+			}
+			string ls = Ledger();
+			Assert.Contains("\"toNumber\": \"01011112222\", \"sendText\": \"가영의 보호자님,어린이집에서 알려드립니다. - 해님어린이집\"", ls);
+			Assert.Contains("\"toNumber\": \"01033334444\"", ls);
+			Assert.Equal("40 원", Ui.Get<Label>(f, "labelNowPoint").Text);
 			main.Close();
 		}
 

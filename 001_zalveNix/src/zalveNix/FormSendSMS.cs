@@ -759,7 +759,7 @@ namespace zalveNix
             {
                 if (this.comboBoxChild.SelectedIndex <= 0 || this.comboBoxChild.SelectedIndex == i)
                 {
-                    li_row = dw_list.InsertRow(i);
+                    li_row = dw_list.InsertRow(0);
                     dw_list.SetItemString(li_row, "mchildname", this.comboBoxChild.Items[i].ToString());
                     dw_list.SetItemString(li_row, "mparentname", this.comboBoxParent.Items[i].ToString());
 
