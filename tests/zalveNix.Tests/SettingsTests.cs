@@ -177,6 +177,90 @@ namespace zalveNix.Tests {
 		}
 
 		[Fact]
+		public void RegisterIsRefusedByTheServer() {
+			VendorServer.Start();
+			TestDb.Login();
+			var main = Ui.Main();
+			var f = Ui.Menu<FormRegister>(main, FormZalveNixMain.is_ezTitle + " 정품등록");
+			using (Ui ui = new Ui()) {
+				Ui.Get<TextBox>(f, "textBoxUserSN").Text = "AB12-CD34";
+				Ui.Get<TextBox>(f, "textBoxName").Text = "해님어린이집";
+				Ui.Get<TextBox>(f, "textBoxTel").Text = "021234567";
+				Ui.Click(f, "buttonRegister");
+				Assert.Equal(new[] { FormZalveNixMain.is_ezTitle + " 등록번호가 올바르지 않습니다.\r\n\r\n대/소문자, 시설아이디, 정품 등록 번호를 확인후 다시 입력해주십시오." }, ui.Messages);
+			}
+			Assert.False(f.checkRegister());
+			Assert.Equal(0L, TestDb.Scalar("select userID from zalveNixInformation"));
+			main.Close();
+		}
+
+		[Fact]
+		public void PartnerModeListsSearchesSavesAndStartsWithAFacility() {
+			VendorServer.Start();
+			TestDb.Login();
+			Ledger("{\"partners\":{\"P77\":{\"name\":\"한빛관리\",\"facilities\":{" +
+				"\"f2\":{\"username\":\"나무어린이집\",\"tel\":\"0311\",\"usermemo\":\"\",\"partnermemo\":\"\",\"region\":\"수원\"}," +
+				"\"f1\":{\"username\":\"가람어린이집\",\"tel\":\"021\",\"usermemo\":\"메모\",\"partnermemo\":\"\",\"region\":\"서울\"}}}}}");
+			FormPersonInChargeMode f = new FormPersonInChargeMode("P77", 0);
+			using (Ui ui = new Ui()) {
+				ui.When<FormPersonInChargeMode>(d => {
+					var dw = Ui.Get<Sybase.DataWindow.DataWindowControl>(d, "dw_list");
+					Assert.Equal("[한빛관리] - 2 개 시설을 관리중입니다.", Ui.Get<Label>(d, "labelName").Text);
+					Assert.Equal("가람어린이집", dw.GetItemString(1, "username"));
+					Ui.Get<TextBox>(d, "textBoxSearchData").Text = "나무";
+					Ui.Click(d, "buttonSearch");
+					Assert.Equal(2, dw.CurrentRow);
+					dw.SetItemString(2, "partermemo", "방문 예정");
+					Ui.Call(d, "dw_list_ItemChanged", dw, new Sybase.DataWindow.ItemChangedEventArgs { RowNumber = 2, ColumnName = "partermemo", Data = "방문 예정" });
+					Ui.Click(d, "buttonSave");
+					Ui.Click(d, "buttonStart");
+				});
+				f.ShowDialog();
+				Assert.Equal(new[] { "저장하였습니다." }, ui.Messages);
+			}
+			Assert.True(f.isOK());
+			Assert.Equal("f2", f.getUserSN());
+			Assert.Contains("\"partnermemo\": \"방문 예정\"", Ledger());
+			Assert.Contains("\"usermemo\": \"메모\"", Ledger());
+		}
+
+		[Fact]
+		public void ToDoFilterAddSaveDeleteAutoShowAndPrint() {
+			TestDb.Login();
+			string ls_month = System.DateTime.Now.ToString("yyyyMM");
+			TestDb.Exec("insert into toDoCheckTable (noteid, cDate, cMemo) values (?, ?, '예산 마감')", TestDb.Id, ls_month + "01");
+			TestDb.Exec("insert into toDoCheckTable (noteid, cDate, cMemo) values (?, '20060105', '지난 일')", TestDb.Id);
+			var main = Ui.Main();
+			var f = Ui.Menu<FormToDoCheck>(main, "해야할 일 체크리스트");
+			var dw = Ui.Get<Sybase.DataWindow.DataWindowControl>(f, "dw_list");
+			Assert.Equal(1, dw.RowCount);
+			Ui.Get<ComboBox>(f, "comboBoxMonth").SelectedIndex = 0;
+			Ui.Get<ComboBox>(f, "comboBoxYear").SelectedIndex = 0;
+			Assert.Equal("지난 일", dw.GetItemString(1, "cmemo"));
+			Ui.Get<ComboBox>(f, "comboBoxYear").SelectedIndex = System.DateTime.Now.Year - 2006;
+			using (Ui ui = new Ui()) {
+				Ui.Click(f, "buttonAdd");
+				dw.SetItemString(1, "cmemo", "보험 신청");
+				dw.SetRow(2);
+				dw.SetItemString(2, "cstatus", "Y");
+				Ui.Call(f, "dw_list_ItemChanged", dw, new Sybase.DataWindow.ItemChangedEventArgs { RowNumber = 2, ColumnName = "cstatus", Data = "Y" });
+				Ui.Click(f, "buttonSave");
+				Assert.Equal("Y", TestDb.Scalar("select cStatus from toDoCheckTable where cMemo = '예산 마감'"));
+				Assert.Equal(System.DateTime.Now.ToString("yyyyMMdd"), TestDb.Scalar("select cDate from toDoCheckTable where cMemo = '보험 신청'"));
+				dw.SetRow(1);
+				Ui.Click(f, "buttonDelete");
+				Ui.Get<CheckBox>(f, "checkBoxAutoExecute").Checked = true;
+				Ui.Click(f, "buttonPrint");
+				Assert.Equal(new[] { "저장하였습니다.", "정말로 삭제하시겠습니까 ?" }, ui.Messages);
+			}
+			Assert.Equal(2L, TestDb.Scalar("select count(*) from toDoCheckTable"));
+			Assert.Equal(1, dw.RowCount);
+			Assert.Equal("Y", TestDb.Scalar("select showToDoList from zalveNixInformation"));
+			Assert.Equal("보육시설 : 보육시설명 미설정", Ui.Get<Sybase.DataWindow.DataWindowControl>(f, "dw_print").Describe("t_name.text"));
+			main.Close();
+		}
+
+		[Fact]
 		public void NoticeShowsTheNotes() {
 			TestDb.Login();
 			var main = Ui.Main();
