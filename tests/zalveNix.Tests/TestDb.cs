@@ -17,6 +17,7 @@ namespace zalveNix.Tests {
 		/// program looks for them; under the test host that is the host's folder, not this one.
 		/// </summary>
 		public static void Install() {
+			TestHostLock.Take();
 			string from = AppDomain.CurrentDomain.BaseDirectory;
 			string to = System.Windows.Forms.Application.StartupPath;
 			foreach (string f in Directory.GetFiles(from, "*.sql").Concat(Directory.GetFiles(from, "*.pbl"))) {
