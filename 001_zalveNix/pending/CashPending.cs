@@ -8,6 +8,5 @@ namespace zalveNix {
 
 	public class FormPayInput : Form { public bool getSaveChk() { return false; } }
 	public class FormPayList : Form { public bool getSaveCheck() { return false; } }
-	public class FormToDoCheck : Form { }
 	public class FormNps : Form { }
 }
