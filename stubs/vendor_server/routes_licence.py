@@ -10,4 +10,5 @@ ROUTES = {
     'checkZalveNixPersonInChargeCodeByEW3.php': refuse,
     'checkZalveNixPersonInChargeCodeByEW2.php': refuse,
     'zalvenixWebLoginChkByEW2.php': refuse,
+    'zalvenixLoginChk2.php': refuse,
 }
