@@ -376,6 +376,45 @@ namespace zalveNix.Tests {
 		}
 
 		[Fact]
+		public void TransfersAreAddedEditedWithAReasonAndDeleted() {
+			var f = Open();
+			Codes();
+			TestDb.Exec("insert into codeTable (noteid, type, c_year, ACode, LCode, MCode, SCode, SCodeText) values (?, '2', '2012', '2100110212', '100', '110', '212', '간식비')", TestDb.Id);
+			var s = Ui.Menu<FormSCodeChangeList>(main, "과목 전용 조서");
+			var dw = Ui.Get<DataWindowControl>(s, "dw_list");
+			Ui.Click(s, "buttonAdd");
+			using (Ui ui = new Ui()) {
+				foreach (string[] side in new[] { new[] { "from", "211" }, new[] { "to", "212" } }) {
+					ui.When<FormCodeTree>(t => { Ui.Get<TextBox>(t, "textBoxSCode").Text = side[1]; Ui.Click(t, "buttonOK"); });
+					Ui.Call(s, "dw_list_ItemFocusChanged", dw, new ItemFocusChangedEventArgs { RowNumber = 1, ColumnName = side[0] + "scodetext" });
+				}
+				dw.SetItemDouble(1, "fromchange", 5000);
+				dw.SetItemDouble(1, "tochange", 5000);
+				dw.SetItemString(1, "fromreason", "교재 부족");
+				dw.SetItemString(1, "toreason", "교재 부족");
+				Ui.Click(s, "buttonUpdate");
+				Assert.Contains("정정된 내용을 저장하였습니다.", ui.Messages);
+			}
+			Assert.Equal("211>212:5000", Db("select fromSCode || '>' || toSCode || ':' || fromChange from sCodeChangeTable"));
+			Assert.Equal(1, dw.RowCount);
+			Assert.Equal("간식비", dw.GetItemString(1, "toscodetext"));
+			using (Ui ui = new Ui()) {
+				ui.When<FormStatusText>(d => { Ui.Get<TextBox>(d, "textBoxReason").Text = "금액 조정"; Ui.Click(d, "buttonOK"); });
+				dw.SetRow(1);
+				dw.SetItemDouble(1, "fromchange", 7000);
+				Ui.Call(s, "dw_list_ItemChanged", dw, new Sybase.DataWindow.ItemChangedEventArgs { RowNumber = 1, ColumnName = "addmoney", Data = "7000" });
+				dw.SetItemDouble(1, "tochange", 7000);
+				Ui.Click(s, "buttonUpdate");
+			}
+			Assert.StartsWith("U|[정정 (", (string)Db("select dataStatus || '|' || dataStatusText || fromChange from sCodeChangeTable"));
+			Assert.EndsWith(") : 금액 조정]7000", (string)Db("select dataStatus || '|' || dataStatusText || fromChange from sCodeChangeTable"));
+			dw.SetRow(1);
+			using (Ui ui = new Ui()) Ui.Click(s, "buttonDelete");
+			Assert.Equal(0L, Db("select count(*) from sCodeChangeTable"));
+			Close();
+		}
+
+		[Fact]
 		public void TrialVersionCannotSave() {
 			var f = Open(false);
 			using (Ui ui = new Ui()) {

@@ -1157,11 +1157,13 @@ namespace zalveNix
                     sql +=	"		fromMemo = ?, ";
                     sql +=	"		toMemo = ?, ";
                     sql +=	"		fromBudget = ?, ";
-                    sql +=	"		toBudget = ? ";
+                    sql +=	"		toBudget = ?, ";
+                    sql +=	"		dataStatus = ?, ";
+                    sql +=	"		dataStatusText = ? ";
                     sql +=	"	where ";
                     sql +=	"		scodechangeindex = ?";
                     sql +=	"		and noteid = ? ";
-                    // The last two parameters fill the where clause, so they follow the seventeen
+                    // The last two parameters fill the where clause, so they follow the nineteen
                     // set values.
                     this.oleDbCommand1 = new OleDbCommand(sql, oleDbConnection1);
                     oleDbCommand1.Parameters.Add("fromLCode", dw_list.GetItemString(i, "fromlcode"));
@@ -1181,6 +1183,8 @@ namespace zalveNix
                     oleDbCommand1.Parameters.Add("toMemo", dw_list.GetItemString(i, "tomemo"));
                     oleDbCommand1.Parameters.Add("fromBudget", dw_list.GetItemDouble(i, "fromBudget"));
                     oleDbCommand1.Parameters.Add("toBudget", dw_list.GetItemDouble(i, "toBudget"));
+                    oleDbCommand1.Parameters.Add("dataStatus", dw_list.GetItemString(i, "dataStatus"));
+                    oleDbCommand1.Parameters.Add("dataStatusText", dw_list.GetItemString(i, "dataStatusText"));
                     oleDbCommand1.Parameters.Add("scodechangeindex", dw_list.GetItemDouble(i, "scodechangeindex"));
                     oleDbCommand1.Parameters.Add("noteid", FormZalveNixMain.is_password);
 
