@@ -415,6 +415,32 @@ namespace zalveNix.Tests {
 		}
 
 		[Fact]
+		public void CashRowsAreImportedFromAnExcelSheet() {
+			var f = Open();
+			string ls_file = Xls(new[] { "일자", "적요", "목", "수입", "지출" },
+				new[] { "2024.03.04", "교재 구입", "211", "", "12,000" },
+				new[] { "2024-03-05", "보조금", "111", "300000", "" },
+				new[] { "3월", "합계", "", "300000", "12000" });
+			using (Ui ui = new Ui()) {
+				ui.When<FormNoteDataFromExcel>(d => {
+					Ui.Get<OpenFileDialog>(d, "openFileDialog1").FileName = ls_file;
+					ui.When<Form>(fd => fd.AcceptButton.PerformClick());
+					Ui.Click(d, "buttonReadExcel");
+					Assert.Equal("3", Ui.Get<TextBox>(d, "textBoxTotalCount").Text);
+					int i = 1;
+					foreach (string c in new[] { "comboBoxDate", "comboBoxMemo", "comboBoxSCode", "comboBoxIncome", "comboBoxOutput" }) Ui.Get<ComboBox>(d, c).SelectedIndex = i++;
+					Ui.Click(d, "buttonExcel");
+					d.Close();
+				});
+				Ui.Click(f, "labelFromExcel");
+				Assert.Equal(new[] { "[3] 날짜 입력 형식이 올바르지않아 건너뜁니다.\r\n\r\n20080120 등으로 년월일 형식으로 입력해주십시오.", "엑셀에서 2 건의 자료를 불러와서 현금 출납부에 저장하였습니다." }, ui.Messages);
+			}
+			Assert.Equal("20240304|211|12000|2,20240305|111|300000|1", Db("select group_concat(noteDateYear || noteDateMonth || noteDateDay || '|' || sCode || '|' || noteMoney || '|' || dataType) from (select * from noteData order by noteNo)"));
+			Assert.Equal(3, List(f).RowCount);
+			Close();
+		}
+
+		[Fact]
 		public void TrialVersionCannotSave() {
 			var f = Open(false);
 			using (Ui ui = new Ui()) {
