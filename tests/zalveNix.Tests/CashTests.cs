@@ -441,6 +441,20 @@ namespace zalveNix.Tests {
 		}
 
 		[Fact]
+		public void MiniNoteListsTodaysIncome() {
+			Open();
+			string ls_today = DateTime.Today.ToString("yyyyMMdd");
+			Note(ls_today, "1", 5000, "오늘 수입");
+			Note(ls_today, "2", 700, "오늘 지출", "211");
+			Note("20240302", "1", 9000, "지난 수입");
+			var m = Ui.Menu<FormMiniNote>(main, "MiniNote");
+			var dw = Ui.Get<DataWindowControl>(m, "dw_list");
+			Assert.Equal(1, dw.RowCount);
+			Assert.Equal(DateTime.Today.ToString("MMdd") + "|오늘 수입|5000", dw.GetItemString(1, "notedate") + "|" + dw.GetItemString(1, "notememo") + "|" + dw.GetItemDouble(1, "notemoney"));
+			Close();
+		}
+
+		[Fact]
 		public void TrialVersionCannotSave() {
 			var f = Open(false);
 			using (Ui ui = new Ui()) {
