@@ -18,6 +18,7 @@ namespace zalveNix.Tests {
 		readonly Queue<DialogResult> answers = new Queue<DialogResult>();
 		readonly List<KeyValuePair<Type, Action<Form>>> handlers = new List<KeyValuePair<Type, Action<Form>>>();
 		readonly HashSet<Form> handled = new HashSet<Form>();
+		Exception failure;
 		/// <summary>The texts of the message boxes shown, in order.</summary>
 		public readonly List<string> Messages = new List<string>();
 
@@ -52,7 +53,14 @@ namespace zalveNix.Tests {
 				if (i < 0) { f.DialogResult = DialogResult.Cancel; f.Close(); continue; }
 				Action<Form> action = handlers[i].Value;
 				handlers.RemoveAt(i);
-				f.BeginInvoke((MethodInvoker)delegate { action(f); });
+				f.BeginInvoke((MethodInvoker)delegate {
+					try {
+						action(f);
+					} catch (Exception e) {
+						failure = failure ?? e;
+						f.Close();
+					}
+				});
 			}
 		}
 
@@ -107,9 +115,11 @@ namespace zalveNix.Tests {
 			}
 		}
 
+		/// <summary>Stops answering; a dialog handler's failure fails the test here.</summary>
 		public void Dispose() {
 			timer.Stop();
 			timer.Dispose();
+			if (failure != null) throw new Exception("a dialog handler failed", failure);
 		}
 	}
 }
