@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using Sybase.DataWindow;
 using Xunit;
@@ -451,6 +452,83 @@ namespace zalveNix.Tests {
 			var dw = Ui.Get<DataWindowControl>(m, "dw_list");
 			Assert.Equal(1, dw.RowCount);
 			Assert.Equal(DateTime.Today.ToString("MMdd") + "|오늘 수입|5000", dw.GetItemString(1, "notedate") + "|" + dw.GetItemString(1, "notememo") + "|" + dw.GetItemDouble(1, "notemoney"));
+			Close();
+		}
+
+		[Fact]
+		public void VouchersArePrintedGroupedByDayAndAccountOrOneByOne() {
+			var f = Open();
+			PrintTests.Code("2", "200", "210", "211", "수용비");
+			Note("20240302", "2", 1000, "교재\r\n구입", "211");
+			Note("20240302", "2", 2500, "교구 구입", "211");
+			Note("20240305", "2", 700, "우표", "211");
+			TestDb.Exec("update noteData set proofno = noteNo");
+			Ui.Get<ComboBox>(f, "comboBoxDataType").SelectedIndex = 2;
+			for (int i = 2; i <= 4; i++) List(f).SetItemString(i, "chk", "Y");
+			using (Ui ui = new Ui()) {
+				ui.When<FormAutoPrintSetting>(d => { Ui.Get<CheckBox>(d, "checkBoxGroup").Checked = true; Ui.Get<CheckBox>(d, "checkBoxPreview").Checked = true; Ui.Click(d, "buttonOK"); });
+				Ui.Click(f, "labelPrintAll");
+			}
+			var previews = new System.Collections.Generic.List<string>();
+			foreach (Form p in new System.Collections.ArrayList(Application.OpenForms))
+				if (p is FormPrint) { var pdw = Ui.Get<DataWindowControl>(p, "dw_list"); previews.Add(pdw.GetItemString(1, "proofno") + "|" + pdw.GetItemString(1, "notememo") + "|" + pdw.GetItemString(1, "moneyKorean")); p.Close(); }
+			// 최근 날짜를 먼저, 같은 날 같은 계정은 한 장으로
+			Assert.Equal(new[] { "3|[3] 우표 (700)|금   칠백원 정", "1 2|[1] 교재구입 (1,000)\r\n[2] 교구 구입 (2,500)|금   삼천오백원 정" }, previews);
+			List(f).SetItemString(4, "chk", "Y");
+			using (Ui ui = new Ui()) {
+				ui.When<FormAutoPrintSetting>(d => Ui.Click(d, "buttonOK"));
+				Ui.Click(f, "labelPrintAll");
+				Assert.Empty(ui.Messages);	// 미리보기 없이 바로 찍고, 출력일을 남긴다
+			}
+			Assert.Equal(" | |" + DateTime.Now.ToString("yyyy/MM/dd"), Db("select group_concat(ifnull(printDate, ' '), '|') from (select printDate from noteData order by noteNo)"));
+			Close();
+		}
+
+		[Fact]
+		public void CashBookIsPrintedWithTheFacilityAndTheMonth() {
+			var f = Open();
+			TestDb.Exec("update zalveNixInformation set nuseryName = '햇님 어린이집'");
+			Note("20240302", "2", 1000, "교재 구입", "211");
+			f.readDw();
+			using (Ui ui = new Ui()) {
+				Ui.Click(f, "labelPrint");
+				Assert.Empty(ui.Messages);
+			}
+			var dw = Ui.Get<DataWindowControl>(f, "dw_print");
+			Assert.Equal(new object[] { "< 2024 년 3 월  현금 출납부 >", "보육시설 : 햇님 어린이집", 2, "교재 구입", true },
+				new object[] { dw.Describe("t_title.text"), dw.Describe("t_name.text"), dw.RowCount, dw.GetItemString(2, "notememo"), Ui.Get<Panel>(f, "panel1").Visible });
+			Ui.Click(f, "labelPrintPreview");
+			Assert.False(Ui.Get<Panel>(f, "panel1").Visible);
+			Close();
+		}
+
+		[Fact]
+		public void GeneralLedgerListsOneAccountOverAMonthRangeAndSavesItToExcel() {
+			Open();
+			PrintTests.Code("1", "400", "410", "412", "필요경비");
+			TestDb.Exec("insert into budgetIncomeTable (noteid, budgetYear, sCode, budget) values (?, 2024, '412', 100000)", TestDb.Id);
+			Note("20240115", "1", 20000, "1월 교재비", "412");
+			Note("20240210", "1", 30000, "2월 교재비", "412");
+			Note("20240305", "1", 5000, "3월 교재비", "412");
+			Note("20240306", "1", 7000, "다른 계정", "411");
+			var l = Ui.Menu<FormAllTreeList>(main, "총계정 원장");
+			Ui.Get<ComboBox>(l, "comboBoxYear").SelectedIndex = 2024 - 2005;
+			Ui.Get<ComboBox>(l, "comboBoxMonth").SelectedIndex = 1;
+			Ui.Get<ComboBox>(l, "comboBoxMonthTo").SelectedIndex = 2;
+			Ui.Get<RadioButton>(l, "radioButton2").Checked = true;
+			string ls_file = System.IO.Path.Combine(TestDb.Dir, "ledger.xls");
+			Ui.Get<SaveFileDialog>(l, "saveFileDialog1").FileName = ls_file;
+			using (Ui ui = new Ui()) {
+				ui.When<FormCodeTree>(d => { Ui.Get<TextBox>(d, "textBoxSCode").Text = "412"; Ui.Click(d, "buttonOK"); });
+				Ui.Call(l, "textBoxTree_MouseUp", l, null);
+				ui.When<Form>(fd => fd.AcceptButton.PerformClick());	// the file dialog, opened on the file
+				Ui.Click(l, "buttonSaveExcel");
+			}
+			var dw = List(l);
+			// 기정 예산액, 2월 전까지의 합계, 그리고 기간 안의 그 계정 자료만
+			Assert.Equal(new[] { "기정 예산액|100000", "1 월까지의 합계금|80000", "2월 교재비|50000", "3월 교재비|45000" },
+				Enumerable.Range(1, dw.RowCount).Select(i => dw.GetItemString(i, "notememo") + "|" + dw.GetItemDouble(i, "remain")));
+			Assert.Contains("3월 교재비\t1", System.IO.File.ReadAllText(ls_file));
 			Close();
 		}
 
