@@ -65,6 +65,13 @@ namespace zalveNix {
 			// 보육료
 
 			// 예산
+			addMenu(this.menuItemBudget, "추가경정 세입예산서", delegate { return new FormBudgetAddInput(0); });
+			addMenu(this.menuItemBudget, "추가경정 세출예산서", delegate { return new FormBudgetAddOutput(1); });
+			addMenu(this.menuItemBudget, "세입 세출 예산 총괄", delegate { return new FormBudgetAll(isBudget1000()); });
+			addMenu(this.menuItemBudget, "세입/세출 예산서 간단하게 작성하기", delegate { return new FormEasyBudget(); });
+			addMenu(this.menuItemBudget, "세입 결산서", delegate { return new FormReportBudget(0); });
+			addMenu(this.menuItemBudget, "세출 결산서", delegate { return new FormReportBudgetOutput(1); });
+			addMenu(this.menuItemBudget, "필수 소진 계정의 세입 대비 대출 현황", delegate { return new FormIncomeOutputStas(); });
 
 			// 급여
 
@@ -137,6 +144,19 @@ namespace zalveNix {
 		}
 
 		public void readDw() {
+		}
+
+		/// <summary>
+		/// 예산 단위 금액(budgetBaseMoney)이 1000 원인지 봅니다.
+		/// </summary>
+		bool isBudget1000() {
+			using (System.Data.OleDb.OleDbConnection cn = new System.Data.OleDb.OleDbConnection(is_cs)) {
+				cn.Open();
+				System.Data.OleDb.OleDbCommand cmd = new System.Data.OleDb.OleDbCommand("select budgetBaseMoney from zalveNixInformation where noteid = ?", cn);
+				cmd.Parameters.AddWithValue("noteid", is_password);
+				object lo_base = cmd.ExecuteScalar();
+				return lo_base != null && lo_base != DBNull.Value && Convert.ToInt32(lo_base) == 1000;
+			}
 		}
 
 		public void reloadBudgetBase() {
