@@ -5,12 +5,13 @@ http_proxy setting, so the host names in their code stay as they are; the sticky
 service's address is a setting pointed at this server directly.
 
 Each routes_*.py module beside this file adds its endpoints: ROUTES maps the last part of a URL
-path (e.g. "zalvenixWebLoginChkByEW2.php") to a function(request) returning the answer text.
+path (e.g. "zalvenixWebLoginChkByEW2.php") to a function(request) returning the answer text; a key
+ending in "/" serves every path that begins with it. An answer of None is a 404.
 
   python3 server.py [--port N] [--data DIR] [--updates DIR]
 --port 0 takes a free port; the server prints "listening on PORT" when it is ready.
 """
-import argparse, glob, importlib.util, os, sys, threading
+import argparse, glob, importlib.util, os, socketserver, ssl, subprocess, sys, tempfile, threading
 from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import urlsplit, parse_qs
 
@@ -40,12 +41,16 @@ class Handler(BaseHTTPRequestHandler):
         length = int(self.headers.get('Content-Length') or 0)
         body = self.rfile.read(length) if length else b''
         req = Request(self, body)
-        route = ROUTES.get(req.path.rsplit('/', 1)[-1]) or ROUTES.get(req.path)
+        route = ROUTES.get(req.path.rsplit('/', 1)[-1]) or ROUTES.get(req.path) or next(
+            (f for k, f in ROUTES.items() if k.endswith('/') and req.path.startswith(k)), None)
         if route is None:
             self.send_error(404)
             return
         with self.server.lock:
             answer = route(req)
+        if answer is None:
+            self.send_error(404)
+            return
         data = answer if isinstance(answer, bytes) else str(answer).encode('utf-8')
         self.send_response(200)
         self.send_header('Content-Type', 'text/html; charset=utf-8')
@@ -55,8 +60,34 @@ class Handler(BaseHTTPRequestHandler):
 
     do_GET = do_POST = handle_any
 
+    def do_CONNECT(self):
+        """https through the proxy (the sign-in hosts): the tunnel ends here in TLS, with a
+        certificate made for this server, and the requests inside it are answered as above.
+        Only a test's own client accepts that certificate."""
+        self.send_response(200, 'Connection established')
+        self.end_headers()
+        self.connection = tls_context().wrap_socket(self.connection, server_side=True)
+        self.rfile = self.connection.makefile('rb')
+        self.wfile = socketserver._SocketWriter(self.connection)
+        self.close_connection = False
+
     def log_message(self, fmt, *args):
         pass
+
+
+TLS = []
+
+
+def tls_context():
+    if not TLS:
+        folder = tempfile.mkdtemp()
+        cert, key = os.path.join(folder, 'cert.pem'), os.path.join(folder, 'key.pem')
+        subprocess.run(['openssl', 'req', '-x509', '-newkey', 'rsa:2048', '-nodes', '-days', '2', '-subj', '/CN=vendor stand-in',
+                        '-keyout', key, '-out', cert], check=True, capture_output=True)
+        context = ssl.SSLContext(ssl.PROTOCOL_TLS_SERVER)
+        context.load_cert_chain(cert, key)
+        TLS.append(context)
+    return TLS[0]
 
 
 def load_routes():

@@ -17,6 +17,8 @@ namespace zalveNix {
 		public static string	is_versionType	= "Demo";
 
 		bool		ib_cashManagerToBeReload	= false;
+		// 일괄 출력의 목차
+		Sybase.DataWindow.DataWindowControl dw_printBatchTitle;
 
 		private System.Windows.Forms.MainMenu mainMenu1;
 		private System.Windows.Forms.MenuItem menuItemCash;
@@ -61,8 +63,26 @@ namespace zalveNix {
 				this.menuItemStat, this.menuItemBank, this.menuItemGeneral, this.menuItemWindow});
 
 			// 현금 출납
+			addMenu(this.menuItemCash, "현금 출납부", delegate { return new FormCashManager(); });
+			addMenu(this.menuItemCash, "MiniNote", delegate { return new FormMiniNote("", 11, DateTime.Now.ToString("yyyyMMdd"), DateTime.Now.ToString("yyyyMMdd")); });
+			addMenu(this.menuItemCash, "관항목 코드 관리", delegate { return new FormCodeManager(); });
+			addMenu(this.menuItemCash, "총계정 원장", delegate { return new FormAllTreeList(isBudget1000(), 0); });
+			addMenu(this.menuItemCash, "총계정 원장", delegate { return new FormAllTreeListDetail(isBudget1000(), 0); });
+			addMenu(this.menuItemCash, "과목 전용 조서", delegate { return new FormSCodeChangeList(); });
 
 			// 보육료
+			addMenu(this.menuItemCharge, "보육료 작성", delegate { return new FormChargeInput(); });
+			addMenu(this.menuItemCharge, "년간 보육료 대장", delegate { return new FormChargeList(); });
+			addMenu(this.menuItemCharge, "년간 보육료 대장 (간편 출력)", delegate { return new FormChargeMiniList(); });
+			addMenu(this.menuItemCharge, "월별 보육료 대장 (보육료 수납 일기장)", delegate { return new FormChargeMonthList(); });
+			addMenu(this.menuItemCharge, "월별 수입자 부담금 대장 (보육료 수납 일기장)", delegate { return new FormChargeMonthList2(); });
+			addMenu(this.menuItemCharge, "특별활동비대장", delegate { return new FormChargeMonthList3(); });
+			addMenu(this.menuItemCharge, "미수납 보육료", delegate { return new FormChargeNotAccept(); });
+			addMenu(this.menuItemCharge, "월별 보육료 일괄 저장", delegate { return new FormAutoCharge(); });
+			addMenu(this.menuItemCharge, "아동별 수납 현황", delegate { return new FormReportCharge(); });
+			addMenu(this.menuItemCharge, "미수납 보육료 아동 명단 출력", delegate { return new FormReportNotAcceptList(); });
+			addMenu(this.menuItemCharge, "정부 보조금 명세서", delegate { return new FormGovAddList(); });
+			addMenu(this.menuItemCharge, "정부 보조금 대장", delegate { return new FormGovMonthList(); });
 
 			// 예산
 			addMenu(this.menuItemBudget, "추가경정 세입예산서", delegate { return new FormBudgetAddInput(0); });
@@ -76,8 +96,26 @@ namespace zalveNix {
 			// 급여
 
 			// 아동
+			addMenu(this.menuItemChild, "원아 관리", delegate { return new FormChild(); });
+			addMenu(this.menuItemChild, "아동 반 관리", delegate { return new FormChildClass(); });
+			addMenu(this.menuItemChild, "입소 신청서", delegate { return new FormChildInRequest(); });
+			addMenu(this.menuItemChild, "졸업 아동 연명부", delegate { return new FormGraduateChildList(); });
+			addMenu(this.menuItemChild, "퇴소 아동 연명부", delegate { return new FormOutChildList(); });
+			addMenu(this.menuItemChild, "연말정산 영수증 준비", delegate { return new FormPrintReceiptYear(); });
+			addMenu(this.menuItemChild, "비품대장", delegate { return new FormFixtureList(); });
+			addMenu(this.menuItemChild, "도서관리대장", delegate { return new FormBookList(); });
+			addMenu(this.menuItemChild, "미디어 관리 대장", delegate { return new FormMediaList(); });
+			addMenu(this.menuItemChild, "교구관리대장", delegate { return new FormToyList(); });
+			addMenu(this.menuItemChild, "소모품 관리 대장", delegate { return new FormConsumable(); });
+			addMenu(this.menuItemChild, "DM 발송용 라벨 출력", delegate { return new FormDM(); });
 
 			// 통계
+			addMenu(this.menuItemStat, "월별 대차표", delegate { return new FormMonthStat(isBudget1000()); });
+			addMenu(this.menuItemStat, "지난 달 대비 계정별 현황", delegate { return new FormPrevMonthStat(); });
+			addMenu(this.menuItemStat, "지정 계정 월별 통계", delegate { return new FormCodeMonthStat(); });
+			addMenu(this.menuItemStat, "지정 계정 년도별 통계", delegate { return new FormCodeYearStat(); });
+			addMenu(this.menuItemStat, "합계 시산표", delegate { return new FormAllCodeMonthly(); });
+			this.menuItemStat.MenuItems.Add(new MenuItem("일괄 출력", delegate { batchPrint(); }));
 
 			// 은행
 
@@ -117,6 +155,127 @@ namespace zalveNix {
 			return a_form;
 		}
 
+		/// <summary>
+		/// 일괄 출력 : FormBatchPrint 에서 고른 년, 월, 출력물을 각 화면에 불러 쪽수를 세고, 목차를 고르면 목차를
+		/// 첫 장으로 찍은 뒤 대화상자의 순서대로 프린트한다.
+		/// </summary>
+		public void batchPrint() {
+			FormBatchPrint lw_batch = new FormBatchPrint();
+			lw_batch.ShowDialog();
+			if (!lw_batch.checkPrint())
+				return;
+
+			int li_year = lw_batch.getYear();
+			int li_month = lw_batch.getMonth();
+
+			System.Collections.Generic.List<string> la_titles = new System.Collections.Generic.List<string>();
+			System.Collections.Generic.List<int> la_pages = new System.Collections.Generic.List<int>();
+			System.Collections.Generic.List<MethodInvoker> la_prints = new System.Collections.Generic.List<MethodInvoker>();
+
+			// 예산총칙, 결산총괄 : 고른 년도로 FormPrint 에서 불러온다.
+			if (lw_batch.checkBuddgetFirst()) {
+				FormPrint lw_print = new FormPrint("예산총칙", "dw_printbudgetall", "", "예산총칙 출력");
+				lw_print.setYear(li_year);
+				la_titles.Add("세입/세출 예산 총칙");
+				la_pages.Add(lw_print.getPrintPages());
+				la_prints.Add(delegate { lw_print.batchPrint(); lw_print.Dispose(); });
+			}
+			if (lw_batch.checkReportBudgetAll()) {
+				FormPrint lw_print = new FormPrint("결산총괄", "dw_printreportall", "", "결산총괄 출력");
+				lw_print.setYear(li_year);
+				la_titles.Add("세입/세출 결산 총괄");
+				la_pages.Add(lw_print.getPrintPages());
+				la_prints.Add(delegate { lw_print.batchPrint(); lw_print.Dispose(); });
+			}
+
+			// 총계정원장 (총괄, 계정별 현황) : 수입과 지출을 따로 찍는다.
+			for (int li_type = 1; li_type < 3; li_type++) {
+				int li_ledgerType = li_type;
+				string ls_type = li_type == 1 ? " (수입)" : " (지출)";
+				if (lw_batch.checkAllTree()) {
+					FormAllTreeList lw_tree = (FormAllTreeList)openChild(new FormAllTreeList(isBudget1000(), 0));
+					lw_tree.batchData(li_ledgerType, li_year, li_month);
+					la_titles.Add("총계정원장 (총괄)" + ls_type);
+					la_pages.Add(lw_tree.getPrintPages());
+					la_prints.Add(delegate { lw_tree.batchData(li_ledgerType, li_year, li_month); lw_tree.batchPrint(); });
+				}
+				if (lw_batch.checkAllTreeCode()) {
+					FormAllTreeListDetail lw_detail = (FormAllTreeListDetail)openChild(new FormAllTreeListDetail(isBudget1000(), 0));
+					lw_detail.batchData(li_ledgerType, li_year, li_month);
+					la_titles.Add("총계정원장 (계정별 현황)" + ls_type);
+					la_pages.Add(1);
+					la_prints.Add(delegate { lw_detail.batchData(li_ledgerType, li_year, li_month); lw_detail.batchPrint(); });
+				}
+			}
+
+			// 현금출납부와 수입, 지출 결의서 : 현금 출납부 화면에서 그 달의 자료를 골라 프린트한다.
+			FormCashManager lw_cash = null;
+			if (lw_batch.checkCashNote() || lw_batch.checkReportNote() || lw_batch.checkReportNote2()) {
+				lw_cash = (FormCashManager)openChild(new FormCashManager());
+				lw_cash.batchData(li_year, li_month);
+			}
+			if (lw_batch.checkCashNote()) {
+				la_titles.Add("현금출납부");
+				la_pages.Add(lw_cash.getPrintPages());
+				la_prints.Add(delegate { lw_cash.batchData(li_year, li_month); lw_cash.batchPrint(); });
+			}
+
+			// 보육료대장 : 월별은 보육료 수입 대장, 년간은 그 해의 대장
+			if (lw_batch.checkChargeManagerMonth()) {
+				FormChargeMonthList lw_chargeMonth = (FormChargeMonthList)openChild(new FormChargeMonthList());
+				lw_chargeMonth.batchData(1, li_year, li_month);
+				la_titles.Add("보육료 대장 (월별)");
+				la_pages.Add(lw_chargeMonth.getPrintPages());
+				la_prints.Add(delegate { lw_chargeMonth.batchPrint(); });
+			}
+			if (lw_batch.checkChargeManagerYear()) {
+				FormChargeList lw_chargeYear = (FormChargeList)openChild(new FormChargeList());
+				lw_chargeYear.batchData(li_year);
+				la_titles.Add("보육료대장 (년간)");
+				la_pages.Add(lw_chargeYear.getPrintPages());
+				la_prints.Add(delegate { lw_chargeYear.batchPrint(); });
+			}
+
+			for (int li_type = 1; li_type < 3; li_type++) {
+				if (!(li_type == 1 ? lw_batch.checkReportNote() : lw_batch.checkReportNote2()))
+					continue;
+				int li_noteType = li_type;
+				lw_cash.batchDataType(li_noteType);
+				la_titles.Add(li_type == 1 ? "수입 (반납) 결의서" : "지출 (반납) 결의서");
+				la_pages.Add(lw_cash.getPrintReportPages());
+				la_prints.Add(delegate {
+					lw_cash.batchData(li_year, li_month);
+					lw_cash.batchDataType(li_noteType);
+					lw_cash.selectAllData();
+					lw_cash.batchPrintReportNote(lw_batch.checkPrintOrderDesc(), lw_batch.checkGroup(), lw_batch.isEnterToSpace(), lw_batch.checkOutputWithConsult());
+				});
+			}
+
+			// 목차 : 순번, 출력물, 시작 쪽
+			if (lw_batch.checkPrintList()) {
+				dw_printBatchTitle = new Sybase.DataWindow.DataWindowControl();
+				dw_printBatchTitle.LibraryList = Application.StartupPath + "\\zalvenix.pbl";
+				dw_printBatchTitle.DataWindowObject = "dw_print_title";
+				dw_printBatchTitle.Modify("t_title.text = '" + li_year.ToString() + " 년 " + li_month.ToString() + " 월'");
+				int li_page = 1;
+				for (int i = 0; i < la_titles.Count; i++) {
+					int li_row = dw_printBatchTitle.InsertRow(0);
+					dw_printBatchTitle.SetItemDouble(li_row, "no", i + 1);
+					dw_printBatchTitle.SetItemString(li_row, "title", la_titles[i]);
+					dw_printBatchTitle.SetItemDouble(li_row, "page", li_page);
+					li_page += la_pages[i];
+				}
+				try {
+					dw_printBatchTitle.Print();
+				} catch (Exception) {
+					MessageBox.Show("프린터 연결 상태를 확인해주십시오.", is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				}
+			}
+
+			foreach (MethodInvoker lm_print in la_prints)
+				lm_print();
+		}
+
 		public string getVersionType() {
 			return is_versionType;
 		}
@@ -138,12 +297,28 @@ namespace zalveNix {
 		}
 
 		public void reloadCashManager() {
+			foreach (Form f in MdiChildren) if (f is FormCashManager) ((FormCashManager)f).reload();
 		}
 
 		public void readDwMain(bool ab_scrollChk) {
+			foreach (Form f in MdiChildren) if (f is FormCashManager) ((FormCashManager)f).readDwMain(ab_scrollChk);
 		}
 
 		public void readDw() {
+			foreach (Form f in MdiChildren) if (f is FormCashManager) ((FormCashManager)f).readDw();
+		}
+
+		/// <summary>
+		/// 예산 단위가 천원인지(zalveNixInformation.budgetBaseMoney == 1000) 읽습니다. 값이 없으면 천원입니다.
+		/// </summary>
+		public static bool isBudget1000() {
+			System.Data.OleDb.OleDbConnection con = new System.Data.OleDb.OleDbConnection(is_cs);
+			con.Open();
+			System.Data.OleDb.OleDbCommand cmd = new System.Data.OleDb.OleDbCommand("select budgetBaseMoney from zalveNixInformation" + is_postfix + " where noteid = ?", con);
+			cmd.Parameters.AddWithValue("noteid", is_password);
+			object o = cmd.ExecuteScalar();
+			con.Close();
+			return o == null || o == DBNull.Value || Convert.ToInt32(o) == 1000;
 		}
 
 		/// <summary>
@@ -169,18 +344,29 @@ namespace zalveNix {
 		}
 
 		public void reloadCharge() {
+			foreach (Form f in MdiChildren) {
+				if (f is FormChargeList) ((FormChargeList)f).reload();
+				if (f is FormChargeMiniList) ((FormChargeMiniList)f).reload();
+				if (f is FormChargeMonthList) ((FormChargeMonthList)f).reload();
+				if (f is FormChargeMonthList2) ((FormChargeMonthList2)f).reload();
+				if (f is FormChargeMonthList3) ((FormChargeMonthList3)f).reload();
+				if (f is FormReportCharge) ((FormReportCharge)f).reload();
+			}
 		}
 
 		public void reloadCharge34() {
+			reloadCharge();
 		}
 
 		public void reloadPay() {
 		}
 
 		public void reloadGovAdd() {
+			foreach (Form f in MdiChildren) if (f is FormGovAddList) ((FormGovAddList)f).reload();
 		}
 
 		public void checkClassSaved() {
+			foreach (Form f in MdiChildren) if (f is FormChild) ((FormChild)f).reload();
 		}
 
 		public void menuItemBudgetIncome_Click(object sender, System.EventArgs e) {
