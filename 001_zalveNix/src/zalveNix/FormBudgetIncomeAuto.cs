@@ -2135,7 +2135,7 @@ namespace zalveNix
 			ls_sql		+= "	from ";
 			ls_sql		+= "		budgetIncomeTable" + FormZalveNixMain.is_postfix + "" + FormZalveNixMain.is_postfix + " ";
 			ls_sql		+= "	where ";
-			ls_sql		+= "		sCode = '111' ";
+			ls_sql		+= "		sCode = '411' ";
 			ls_sql		+= "		and budgetYear = " + li_budgetYear.ToString() ;
 			ls_sql		+= "		and noteid = ? ";
 			this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(ls_sql , this.oleDbConnection1);

@@ -85,10 +85,13 @@ namespace zalveNix {
 			addMenu(this.menuItemCharge, "정부 보조금 대장", delegate { return new FormGovMonthList(); });
 
 			// 예산
+			this.menuItemBudget.MenuItems.Add(new MenuItem("세입 예산서", new EventHandler(this.menuItemBudgetIncome_Click)));
+			this.menuItemBudget.MenuItems.Add(new MenuItem("세출 예산서", new EventHandler(this.menuItemBudgetOutput_Click)));
 			addMenu(this.menuItemBudget, "추가경정 세입예산서", delegate { return new FormBudgetAddInput(0); });
 			addMenu(this.menuItemBudget, "추가경정 세출예산서", delegate { return new FormBudgetAddOutput(1); });
 			addMenu(this.menuItemBudget, "세입 세출 예산 총괄", delegate { return new FormBudgetAll(isBudget1000()); });
 			addMenu(this.menuItemBudget, "세입/세출 예산서 간단하게 작성하기", delegate { return new FormEasyBudget(); });
+			addMenu(this.menuItemBudget, "예비비사용조서", delegate { return new FormReadyBudgetList(); });
 			addMenu(this.menuItemBudget, "세입 결산서", delegate { return new FormReportBudget(0); });
 			addMenu(this.menuItemBudget, "세출 결산서", delegate { return new FormReportBudgetOutput(1); });
 			addMenu(this.menuItemBudget, "필수 소진 계정의 세입 대비 대출 현황", delegate { return new FormIncomeOutputStas(); });
@@ -321,26 +324,26 @@ namespace zalveNix {
 			return o == null || o == DBNull.Value || Convert.ToInt32(o) == 1000;
 		}
 
-		/// <summary>
-		/// 예산 단위 금액(budgetBaseMoney)이 1000 원인지 봅니다.
-		/// </summary>
-		bool isBudget1000() {
-			using (System.Data.OleDb.OleDbConnection cn = new System.Data.OleDb.OleDbConnection(is_cs)) {
-				cn.Open();
-				System.Data.OleDb.OleDbCommand cmd = new System.Data.OleDb.OleDbCommand("select budgetBaseMoney from zalveNixInformation where noteid = ?", cn);
-				cmd.Parameters.AddWithValue("noteid", is_password);
-				object lo_base = cmd.ExecuteScalar();
-				return lo_base != null && lo_base != DBNull.Value && Convert.ToInt32(lo_base) == 1000;
+		// 단위 금액이 바뀌면 열린 예산서를 다시 읽습니다.
+		public void reloadBudgetBase() {
+			foreach (Form f in MdiChildren) {
+				if (f is FormBudgetInput) ((FormBudgetInput)f).reload();
+				else if (f is FormBudgetOutput) ((FormBudgetOutput)f).reload();
+				else if (f is FormBudgetAddInput) ((FormBudgetAddInput)f).reload();
+				else if (f is FormBudgetAddOutput) ((FormBudgetAddOutput)f).reload();
 			}
 		}
 
-		public void reloadBudgetBase() {
-		}
-
+		// 세입 예산이 저장되면 저장한 화면 밖의 열린 세입 예산서를 다시 읽습니다.
 		public void reloadBudgetIncome() {
+			foreach (Form f in MdiChildren)
+				if (f is FormBudgetInput && f != ActiveMdiChild) ((FormBudgetInput)f).reload();
 		}
 
+		// 세출 예산이 저장되면 저장한 화면 밖의 열린 세출 예산서를 다시 읽습니다.
 		public void reloadBudgetOutput() {
+			foreach (Form f in MdiChildren)
+				if (f is FormBudgetOutput && f != ActiveMdiChild) ((FormBudgetOutput)f).reload();
 		}
 
 		public void reloadCharge() {
@@ -370,9 +373,11 @@ namespace zalveNix {
 		}
 
 		public void menuItemBudgetIncome_Click(object sender, System.EventArgs e) {
+			openChild(new FormBudgetInput(0));
 		}
 
 		public void menuItemBudgetOutput_Click(object sender, System.EventArgs e) {
+			openChild(new FormBudgetOutput(1));
 		}
 	}
 }

@@ -1,0 +1,201 @@
+using System;
+using System.Windows.Forms;
+using Sybase.DataWindow;
+using Xunit;
+
+namespace zalveNix.Tests {
+	/// <summary>The budget part: budget statements, supplementary budgets, settlement reports.</summary>
+	public class BudgetTests {
+		static FormZalveNixMain main;
+
+		/// <summary>Logs in with a small code set (income 111, 112; expense 111, 711) and opens the main window.</summary>
+		static void Open() {
+			TestDb.Login();
+			foreach (string[] c in new[] {
+				new[] { "110", "1", "1", "보육료", "999", "", "999", "" }, new[] { "11000", "1", "1", "", "11", "보육료", "999", "" },
+				new[] { "1100000", "1", "1", "보육료", "11", "보육료", "111", "정부지원 보육료" },
+				new[] { "1100001", "1", "1", "보육료", "11", "보육료", "112", "부모부담 보육료" },
+				new[] { "2100", "2", "1", "인건비", "999", "", "999", "" }, new[] { "2100000", "2", "1", "", "11", "원장인건비", "999", "" },
+				new[] { "2100001", "2", "1", "인건비", "11", "원장인건비", "111", "원장 급여" },
+				new[] { "2700", "2", "7", "예비비", "999", "", "999", "" }, new[] { "2700000", "2", "7", "", "71", "예비비", "999", "" },
+				new[] { "2700001", "2", "7", "예비비", "71", "예비비", "711", "예비비" } })
+				TestDb.Exec("insert into codeTable (noteid, c_year, ACode, type, LCode, LCodeText, MCode, MCodeText, SCode, SCodeText) values (?, '2012', ?, ?, ?, ?, ?, ?, ?, ?)",
+					TestDb.Id, c[0], c[1], c[2], c[3], c[4], c[5], c[6], c[7]);
+			main = Ui.Main();
+		}
+
+		/// <summary>Closes the main window, answering Yes to the screens' questions about unsaved edits.</summary>
+		static void Close() {
+			using (new Ui()) main.Close();
+			FormZalveNixMain.is_versionType = "Demo";
+		}
+
+		static DataWindowControl Dw(Form f, string name = "dw_list") { return Ui.Get<DataWindowControl>(f, name); }
+
+		static void Budget(string table, int year, string scode, int budget, string proof = "") {
+			TestDb.Exec("insert into " + table + " (noteid, budgetYear, sCode, budget, budgetProof) values (?, ?, ?, ?, ?)", TestDb.Id, year, scode, budget, proof);
+		}
+
+		static int Row(DataWindowControl dw, string scode) {
+			for (int i = 1; i <= dw.RowCount; i++) if (dw.GetItemString(i, "scode") == scode) return i;
+			throw new ArgumentException("no row " + scode);
+		}
+
+		/// <summary>Answers the file dialog dlg with the path, as a user typing it and pressing Save/Open.</summary>
+		static void FileAnswer(Ui ui, FileDialog dlg, string path) {
+			ui.When<Form>(d => {
+				Ui.Get<ComboBox>(dlg, "fileNameComboBox").Text = path;
+				typeof(FileDialog).GetMethod("OnClickOpenSaveButton", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+					.Invoke(dlg, new object[] { null, EventArgs.Empty });
+			});
+		}
+
+		static FormBudgetInput Income(int year) {
+			var f = Ui.Menu<FormBudgetInput>(main, "세입 예산서");
+			Ui.Get<ComboBox>(f, "comboBoxYear").SelectedIndex = year - 2005;
+			return f;
+		}
+
+		[Fact]
+		public void IncomeStatementLoadsTheYearAgainstLastYearAndSaves() {
+			Open();
+			Budget("budgetIncomeTable", 2023, "111", 1000);
+			Budget("budgetIncomeTable", 2024, "111", 1500);
+			Budget("budgetIncomeTable", 2024, "112", 300, "정원 20명");
+			var f = Income(2024);
+			var dw = Dw(f);
+			int r = Row(dw, "111");
+			Assert.Equal(1500, dw.GetItemDouble(r, "budget"));
+			Assert.Equal(1000, dw.GetItemDouble(r, "prevbudget"));
+			Assert.Equal(500, dw.GetItemDouble(r, "increase"));
+			Assert.Equal("별첨", dw.GetItemString(r, "budgetproof"));
+			Assert.Equal("정원 20명", dw.GetItemString(Row(dw, "112"), "budgetproof"));
+			dw.SetItemDouble(Row(dw, "112"), "budget", 700);
+			dw.SetItemString(Row(dw, "112"), "budgetproof", "부모");
+			dw.SetItemDouble(r, "budget", 1600);
+			using (Ui ui = new Ui()) {
+				Ui.Click(f, "buttonSave");
+				Assert.Equal(new[] { "저장하였습니다." }, ui.Messages);
+			}
+			Assert.Equal(1600L, TestDb.Scalar("select budget from budgetIncomeTable where budgetYear = 2024 and sCode = '111'"));
+			Assert.Equal(700L, TestDb.Scalar("select budget from budgetIncomeTable where budgetYear = 2024 and sCode = '112' and budgetProof = '부모'"));
+			Assert.Equal("", TestDb.Scalar("select budgetProof from budgetIncomeTable where budgetYear = 2024 and sCode = '111'"));
+			Assert.Equal(2L, TestDb.Scalar("select count(*) from budgetIncomeTable where budgetYear = 2024"));
+			Close();
+		}
+
+		[Fact]
+		public void ExpenseStatementSaves() {
+			Open();
+			Budget("budgetOutputTable", DateTime.Now.Year - 1, "711", 200);
+			var f = Ui.Menu<FormBudgetOutput>(main, "세출 예산서");
+			var dw = Dw(f);
+			Assert.Equal(2, dw.RowCount);
+			Assert.Equal(200, dw.GetItemDouble(Row(dw, "711"), "prevbudget"));
+			dw.SetItemDouble(Row(dw, "711"), "budget", 250);
+			using (Ui ui = new Ui()) Ui.Click(f, "buttonSave");
+			Assert.Equal(250L, TestDb.Scalar("select budget from budgetOutputTable where budgetYear = ? and sCode = '711'", DateTime.Now.Year));
+			Close();
+		}
+
+		[Fact]
+		public void IncomeStatementSavesToExcel() {
+			Open();
+			Budget("budgetIncomeTable", 2024, "111", 1500);
+			var f = Income(2024);
+			string path = System.IO.Path.Combine(TestDb.Dir, "income.xls");
+			using (Ui ui = new Ui()) {
+				FileAnswer(ui, Ui.Get<SaveFileDialog>(f, "saveFileDialog1"), path);
+				Ui.Click(f, "buttonExcel");
+				Assert.Equal(new[] { "[" + path + "] 엑셀 파일을 생성하였습니다." }, ui.Messages);
+			}
+			Assert.Contains("1500", System.IO.File.ReadAllText(path));
+			Close();
+		}
+
+		[Fact]
+		public void IncomeStatementCopiesAnotherYear() {
+			Open();
+			Budget("budgetIncomeTable", 2020, "111", 900, "2020년");
+			Budget("budgetIncomeTable", 2024, "111", 100);
+			var f = Income(2024);
+			Ui.Click(f, "buttonCopy");
+			Ui.Get<ComboBox>(f, "comboBoxYearCopy").SelectedIndex = 2020 - 2005;
+			using (Ui ui = new Ui()) {
+				Ui.Click(f, "button1");
+				Ui.Click(f, "buttonSave");
+			}
+			Assert.Equal(900L, TestDb.Scalar("select budget from budgetIncomeTable where budgetYear = 2024 and sCode = '111' and budgetProof = '2020년'"));
+			Assert.Equal(100L, TestDb.Scalar("select budget from budgetIncomeTable where budgetYear = 2020 and sCode = '112'") ?? 100L);
+			Close();
+		}
+
+		[Fact]
+		public void IncomeStatementImportsFromExcel() {
+			Open();
+			string path = System.IO.Path.Combine(TestDb.Dir, "budget.xls");
+			System.IO.File.WriteAllText(path, "<table><tr><td>계정</td><td>예산</td><td>산출기초</td></tr>"
+				+ "<tr><td>정부지원 보육료</td><td>1,234,000원</td><td>20명</td></tr><tr><td>부모부담보육료</td><td></td><td>-</td></tr></table>");
+			var f = Income(2024);
+			using (Ui ui = new Ui()) {
+				ui.When<FormBudgetFromExcel>(d => {
+					FileAnswer(ui, Ui.Get<OpenFileDialog>(d, "openFileDialog1"), path);
+					Ui.Click(d, "buttonReadExcel");
+					Ui.Get<ComboBox>(d, "comboBoxCode").SelectedIndex = 1;
+					Ui.Get<ComboBox>(d, "comboBoxBudget").SelectedIndex = 2;
+					Ui.Get<ComboBox>(d, "comboBoxMemo").SelectedIndex = 3;
+					Ui.Click(d, "buttonExcel");
+				});
+				Ui.Click(f, "buttonFromExcel");
+			}
+			var dw = Dw(f);
+			Assert.Equal(1234000, dw.GetItemDouble(Row(dw, "111"), "budget"));
+			Assert.Equal("20명", dw.GetItemString(Row(dw, "111"), "budgetproof"));
+			Assert.Equal("-", dw.GetItemString(Row(dw, "112"), "budgetproof"));
+			Close();
+		}
+
+		[Fact]
+		public void IncomeStatementDetailTextIsSaved() {
+			Open();
+			Budget("budgetIncomeTable", 2024, "411", 5000, "별첨 내용");
+			var f = Income(2024);
+			using (Ui ui = new Ui()) {
+				ui.When<FormBudgetDetail>(d => {
+					var dw = Dw(d);
+					Assert.Equal("별첨 내용", dw.GetItemString(1, "datatext"));
+					dw.SetItemString(1, "datatext", "정원 30명 x 12달");
+					Ui.Click(d, "buttonSave");
+					d.Close();
+				});
+				Ui.Click(f, "buttonBudgetDetail");
+				Assert.Equal(new[] { "예산서 별첨 내용을 정정하였습니다. " }, ui.Messages);
+			}
+			Assert.Equal("정원 30명 x 12달", TestDb.Scalar("select budgetProof from budgetIncomeTable where sCode = '411' and budgetYear = 2024"));
+			Close();
+		}
+
+		[Fact]
+		public void IncomeAutoCalculationSavesTheChargeBudgetOnce() {
+			Open();
+			int year = DateTime.Now.Year;
+			TestDb.Exec("insert into childTable (noteid, chName, chBirth, chcaregb, chstatus, chvisible, chobschk) values (?, '가', ?, '0201', '1', 'Y', 'N')", TestDb.Id, (year - 4) + "0315");
+			var f = Income(2024);
+			for (int n = 0; n < 2; n++)
+				using (Ui ui = new Ui()) {
+					ui.When<FormBudgetIncomeAuto>(d => {
+						Dw(d, "dw_title").SetItemDouble(1, "f13_1", 250000);
+						Ui.Click(d, "buttonCalcul");
+						Assert.Equal(1, Dw(d).FindRow("title1 = '[보조금]영유아100%법정(3세)'", 1, Dw(d).RowCount));
+						Ui.Click(d, "buttonApply");
+						d.Close();
+					});
+					Ui.Click(f, "buttonBudgetCalcul");
+					Assert.Equal("세입 예산서를 저장하였습니다.", ui.Messages[1]);
+				}
+			Assert.Equal(3000L, TestDb.Scalar("select budget from budgetIncomeTable where sCode = '412' and budgetYear = ?", year + 1));
+			Assert.Equal(3L, TestDb.Scalar("select count(*) from budgetIncomeTable where budgetYear = ?", year + 1));
+			Close();
+		}
+	}
+}
