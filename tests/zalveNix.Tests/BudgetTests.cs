@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using Sybase.DataWindow;
 using Xunit;
@@ -195,6 +196,146 @@ namespace zalveNix.Tests {
 				}
 			Assert.Equal(3000L, TestDb.Scalar("select budget from budgetIncomeTable where sCode = '412' and budgetYear = ?", year + 1));
 			Assert.Equal(3L, TestDb.Scalar("select count(*) from budgetIncomeTable where budgetYear = ?", year + 1));
+			Close();
+		}
+
+		[Fact]
+		public void SupplementaryBudgetStepsAreSavedAgainstThePreviousOneAndDeleted() {
+			Open();
+			Budget("budgetIncomeTable", 2024, "111", 1000, "기정");
+			var f = Ui.Menu<FormBudgetAddInput>(main, "추가경정 세입예산서");
+			Ui.Get<ComboBox>(f, "comboBoxYear").SelectedIndex = 2024 - 2005;
+			var dw = Dw(f);
+			Assert.Equal(1000, dw.GetItemDouble(Row(dw, "111"), "prevbudget"));
+			using (Ui ui = new Ui()) {
+				Ui.Click(f, "buttonMemoFromBasicBudget");
+				Assert.Equal("기정", dw.GetItemString(Row(dw, "111"), "budgetproof"));
+				dw.SetItemDouble(Row(dw, "111"), "budget", 1200);
+				Ui.Get<DateTimePicker>(f, "dateTimePicker1").Value = new DateTime(2024, 6, 15);
+				Ui.Click(f, "buttonSave");
+				Ui.Get<ComboBox>(f, "comboBoxBudgetStep").SelectedIndex = 1;
+				Assert.Equal(1200, dw.GetItemDouble(Row(dw, "111"), "prevbudget"));
+				dw.SetItemDouble(Row(dw, "111"), "budget", 1100);
+				Ui.Click(f, "buttonSave");
+				Assert.Equal(100, dw.GetItemDouble(Row(dw, "111"), "increase"));
+				Assert.Equal(-100, dw.GetItemDouble(Row(dw, "111"), "realincrease"));
+				Ui.Get<ComboBox>(f, "comboBoxBudgetStep").SelectedIndex = 0;
+				Ui.Click(f, "buttonDeleteAll");
+				Assert.Equal("2 차 추경이 있습니다.", ui.Messages[ui.Messages.Count - 1].Split('\r')[0]);
+			}
+			Assert.Equal(1200L, TestDb.Scalar("select budget from budgetAddIncomeTable where budgetStep = 1 and sCode = '111' and budgetDate = '20240615' and budgetYear = 2024"));
+			Assert.Equal(1100L, TestDb.Scalar("select budget from budgetAddIncomeTable where budgetStep = 2 and sCode = '111'"));
+			Assert.Equal(4L, TestDb.Scalar("select count(*) from budgetAddIncomeTable"));
+			using (Ui ui = new Ui()) {
+				Ui.Get<ComboBox>(f, "comboBoxBudgetStep").SelectedIndex = 1;
+				Ui.Click(f, "buttonDeleteAll");
+			}
+			Assert.Equal(0, Ui.Get<ComboBox>(f, "comboBoxBudgetStep").SelectedIndex);
+			Assert.Equal(2L, TestDb.Scalar("select count(*) from budgetAddIncomeTable where budgetStep = 1"));
+			Assert.Equal(0L, TestDb.Scalar("select count(*) from budgetAddIncomeTable where budgetStep = 2"));
+			Close();
+		}
+
+		[Fact]
+		public void SupplementaryBudgetPrintsAndSavesToExcel() {
+			Open();
+			TestDb.Exec("insert into budgetAddOutputTable (noteid, budgetYear, budgetStep, sCode, budget, budgetDate) values (?, 2024, 1, '711', 300, '20240301')", TestDb.Id);
+			var f = Ui.Menu<FormBudgetAddOutput>(main, "추가경정 세출예산서");
+			Ui.Get<ComboBox>(f, "comboBoxYear").SelectedIndex = 2024 - 2005;
+			string path = System.IO.Path.Combine(TestDb.Dir, "add.xls");
+			using (Ui ui = new Ui()) {
+				Ui.Click(f, "buttonPrint");
+				FileAnswer(ui, Ui.Get<SaveFileDialog>(f, "saveFileDialog1"), path);
+				Ui.Click(f, "buttonExcel");
+			}
+			var print = Dw(f, "dw_print");
+			Assert.Equal("2024 년 1 차 추가 경정 세출 예산서", print.Describe("t_title.text"));
+			Assert.Equal(300, print.GetItemDouble(Row(print, "711"), "budget"));
+			Assert.Contains("300", System.IO.File.ReadAllText(path));
+			Close();
+		}
+
+		[Fact]
+		public void BudgetSummaryAddsTransfersAndSubtotalsAndPrints() {
+			Open();
+			Budget("budgetIncomeTable", 2024, "111", 1000);
+			Budget("budgetIncomeTable", 2024, "112", 500);
+			Budget("budgetOutputTable", 2024, "111", 800);
+			Budget("budgetOutputTable", 2024, "711", 200);
+			TestDb.Exec("insert into sCodeChangeTable (noteid, changeDate, fromSCode, fromChange, toSCode, toChange) values (?, '20240510', '111', 50, '711', 50)", TestDb.Id);
+			var f = Ui.Menu<FormBudgetAll>(main, "세입 세출 예산 총괄");
+			Ui.Get<ComboBox>(f, "comboBoxYear").SelectedIndex = 2024 - 2005;
+			var dw = Dw(f);
+			Assert.Equal(new[] { 750.0, 750, 750, 250, 250, 250 }, new[] { 1, 2, 3, 4, 5, 6 }.Select(r => dw.GetItemDouble(r, "budget_o")));
+			Assert.Equal(new[] { 1500.0, 1500, 1000, 500 }, new[] { 1, 2, 3, 4 }.Select(r => dw.GetItemDouble(r, "budget_i")));
+			Assert.Equal(1000, dw.GetItemDouble(1, "total_o"));
+			Assert.Equal(1500, dw.GetItemDouble(1, "total_i"));
+			Ui.Click(f, "buttonPrint");
+			var print = Dw(f, "dw_print");
+			Assert.Equal("2024 년 세입 세출 예산 총괄", print.Describe("t_title.text"));
+			Assert.Equal(6, print.RowCount);
+			Close();
+		}
+
+		[Fact]
+		public void EasyBudgetBuildsSavesResetsAndCopies() {
+			Open();
+			Budget("budgetIncomeTable", 2024, "111", 1000);
+			Budget("budgetOutputTable", 2024, "111", 600);
+			Budget("budgetOutputTable", 2020, "711", 100, "2020년");
+			var f = Ui.Menu<FormEasyBudget>(main, "세입/세출 예산서 간단하게 작성하기");
+			Ui.Get<ComboBox>(f, "comboBoxYear").SelectedIndex = 2024 - 2005;
+			DataWindowControl income = Dw(f, "dw_income"), output = Dw(f, "dw_output");
+			Assert.Equal(1000, income.GetItemDouble(Row(income, "111"), "budget"));
+			Assert.Equal(600, output.GetItemDouble(Row(output, "111"), "budget"));
+			int r = Row(output, "711");
+			using (Ui ui = new Ui()) {
+				ui.When<FormAutoBudget>(d => {
+					var dw = Dw(d);
+					dw.SetItemString(1, "b_text", "예비비");
+					dw.SetItemDouble(1, "b_money1", 200);
+					dw.SetItemString(1, "b_cal1", "X");
+					dw.SetItemDouble(1, "b_money2", 2);
+					Ui.Click(d, "labelOK");
+				});
+				Ui.Get<CheckBox>(f, "checkBoxShowBudgetProof").Checked = true;
+				output.SetRow(r);
+				Ui.Call(f, "dw_output_ItemFocusChanged", output, new ItemFocusChangedEventArgs { RowNumber = r, ColumnName = "budget" });
+				Assert.Equal(400, output.GetItemDouble(r, "budget"));
+				Ui.Click(f, "buttonSave");
+			}
+			Assert.Equal(400L, TestDb.Scalar("select budget from budgetOutputTable where budgetYear = 2024 and sCode = '711'"));
+			using (Ui ui = new Ui()) {
+				Ui.Click(f, "buttonReset");
+				Assert.Equal(0, income.GetItemDouble(Row(income, "111"), "budget"));
+				Ui.Click(f, "buttonCopyFromYear");
+				Ui.Get<ComboBox>(f, "comboBoxYearCopy").SelectedIndex = 2020 - 2005;
+				Ui.Click(f, "buttonCopyBudgetFromPrev");
+			}
+			Assert.Equal(100, output.GetItemDouble(r, "budget"));
+			Assert.Equal("2020년", output.GetItemString(r, "budgetproof"));
+			Close();
+		}
+
+		[Fact]
+		public void EasyBudgetIncomeIsExtractedFromTheChildren() {
+			Open();
+			int year = DateTime.Now.Year;
+			TestDb.Exec("insert into childTable (noteid, chName, chBirth, chcaregb, chstatus, chvisible) values (?, '가', ?, '0101', '1', 'Y')", TestDb.Id, (year - 4) + "0315");
+			var f = Ui.Menu<FormEasyBudget>(main, "세입/세출 예산서 간단하게 작성하기");
+			using (Ui ui = new Ui()) {
+				ui.When<FormAutoBudgetIncome>(d => {
+					Assert.Equal("1", Ui.Get<TextBox>(d, "textBoxTotalChild").Text);
+					Dw(d, "dw_title").SetItemDouble(1, "s0201_3", 200000);
+					Dw(d, "dw_income111").SetItemDouble(1, "bdata", 50000);
+					Ui.Get<CheckBox>(d, "checkBoxAutoBudget").Checked = true;
+					Ui.Click(d, "buttonApply");
+				});
+				Ui.Click(f, "buttonExtractBudget");
+			}
+			Assert.Equal(2400000L, TestDb.Scalar("select budget from budgetIncomeTable where sCode = '411' and budgetYear = ?", year));
+			var income = Dw(f, "dw_income");
+			Assert.Equal(50000, income.GetItemDouble(Row(income, "111"), "budget"));
 			Close();
 		}
 	}
