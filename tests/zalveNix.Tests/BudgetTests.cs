@@ -14,12 +14,12 @@ namespace zalveNix.Tests {
 			TestDb.Login();
 			foreach (string[] c in new[] {
 				new[] { "110", "1", "1", "보육료", "999", "", "999", "" }, new[] { "11000", "1", "1", "", "11", "보육료", "999", "" },
-				new[] { "1100000", "1", "1", "보육료", "11", "보육료", "111", "정부지원 보육료" },
-				new[] { "1100001", "1", "1", "보육료", "11", "보육료", "112", "부모부담 보육료" },
+				new[] { "11000001", "1", "1", "보육료", "11", "보육료", "111", "정부지원 보육료" },
+				new[] { "11000002", "1", "1", "보육료", "11", "보육료", "112", "부모부담 보육료" },
 				new[] { "2100", "2", "1", "인건비", "999", "", "999", "" }, new[] { "2100000", "2", "1", "", "11", "원장인건비", "999", "" },
-				new[] { "2100001", "2", "1", "인건비", "11", "원장인건비", "111", "원장 급여" },
+				new[] { "2100000001", "2", "1", "인건비", "11", "원장인건비", "111", "원장 급여" },
 				new[] { "2700", "2", "7", "예비비", "999", "", "999", "" }, new[] { "2700000", "2", "7", "", "71", "예비비", "999", "" },
-				new[] { "2700001", "2", "7", "예비비", "71", "예비비", "711", "예비비" } })
+				new[] { "2700000001", "2", "7", "예비비", "71", "예비비", "711", "예비비" } })
 				TestDb.Exec("insert into codeTable (noteid, c_year, ACode, type, LCode, LCodeText, MCode, MCodeText, SCode, SCodeText) values (?, '2012', ?, ?, ?, ?, ?, ?, ?, ?)",
 					TestDb.Id, c[0], c[1], c[2], c[3], c[4], c[5], c[6], c[7]);
 			main = Ui.Main();
@@ -100,7 +100,7 @@ namespace zalveNix.Tests {
 		}
 
 		[Fact]
-		public void IncomeStatementSavesToExcel() {
+		public void IncomeStatementPrintsAndSavesToExcel() {
 			Open();
 			Budget("budgetIncomeTable", 2024, "111", 1500);
 			var f = Income(2024);
@@ -109,6 +109,13 @@ namespace zalveNix.Tests {
 				FileAnswer(ui, Ui.Get<SaveFileDialog>(f, "saveFileDialog1"), path);
 				Ui.Click(f, "buttonExcel");
 				Assert.Equal(new[] { "[" + path + "] 엑셀 파일을 생성하였습니다." }, ui.Messages);
+				ui.When<FormPrint>(p => {
+					var dw = Dw(p);
+					Assert.Equal(1500, dw.GetItemDouble(Row(dw, "111"), "budget"));
+					Assert.Equal("세입 예산서 출력", p.Text);
+					p.Close();
+				});
+				Ui.Click(f, "buttonPrint");
 			}
 			Assert.Contains("1500", System.IO.File.ReadAllText(path));
 			Close();
@@ -336,6 +343,49 @@ namespace zalveNix.Tests {
 			Assert.Equal(2400000L, TestDb.Scalar("select budget from budgetIncomeTable where sCode = '411' and budgetYear = ?", year));
 			var income = Dw(f, "dw_income");
 			Assert.Equal(50000, income.GetItemDouble(Row(income, "111"), "budget"));
+			Close();
+		}
+
+		static void Note(string md, int money, string memo) {
+			TestDb.Exec("insert into noteData (noteDateYear, noteDateMonth, noteDateDay, noteMemo, sCode, noteMoney, dataType, noteid) values ('2024', ?, ?, ?, '711', ?, '2', ?)",
+				md.Substring(0, 2), md.Substring(2, 2), memo, money, TestDb.Id);
+		}
+
+		[Fact]
+		public void ReserveListRunsTheBalanceAndKeepsReasonsForDeletesAndCorrections() {
+			Open();
+			Budget("budgetOutputTable", 2024, "711", 100000);
+			Note("0305", 30000, "비상 수리");
+			Note("0410", 20000, "행사");
+			Note("0501", 10000, "교구");
+			var f = Ui.Menu<FormReadyBudgetList>(main, "예비비사용조서");
+			Ui.Get<ComboBox>(f, "comboBoxYear").SelectedIndex = 2024 - 2006;
+			var dw = Dw(f);
+			Assert.Equal(new[] { 70000.0, 50000, 40000 }, new[] { 1, 2, 3 }.Select(r => dw.GetItemDouble(r, "remain")));
+			using (Ui ui = new Ui()) {
+				ui.When<FormStatusText>(d => { Ui.Get<TextBox>(d, "textBoxReason").Text = "중복"; Ui.Click(d, "buttonOK"); });
+				dw.SetRow(2);
+				Ui.Click(f, "buttonDelete");
+				Assert.Equal(new[] { 70000.0, 70000, 60000 }, new[] { 1, 2, 3 }.Select(r => dw.GetItemDouble(r, "remain")));
+				ui.When<FormStatusText>(d => { Ui.Get<TextBox>(d, "textBoxReason").Text = "영수증 금액"; Ui.Click(d, "buttonOK"); });
+				dw.SetRow(1);
+				dw.SetItemDouble(1, "usemoney", 25000);
+				Ui.Call(f, "dw_list_ItemChanged", dw, new Sybase.DataWindow.ItemChangedEventArgs { RowNumber = 1, ColumnName = "usemoney", Data = "25000" });
+				ui.When<FormCodeTree>(d => { Ui.Get<TextBox>(d, "textBoxSCode").Text = "111"; Ui.Click(d, "buttonOK"); });
+				dw.SetRow(3);
+				Ui.Call(f, "dw_list_ItemFocusChanged", dw, new ItemFocusChangedEventArgs { RowNumber = 3, ColumnName = "scodetext" });
+				Ui.Click(f, "buttonUpdate");
+				ui.When<FormPrint>(p => { Assert.Equal(2, Dw(p).RowCount); p.Close(); });
+				Ui.Click(f, "buttonPrint");
+				Assert.Equal("정정된 내용을 저장하였습니다.", ui.Messages[ui.Messages.Count - 1]);
+			}
+			string today = DateTime.Now.ToString("yyyy/MM/dd");
+			Assert.Equal("D", TestDb.Scalar("select dataStatus from noteData where noteMemo = '행사'"));
+			Assert.Equal("[삭제 (" + today + ") : 중복]", TestDb.Scalar("select dataStatusText from noteData where noteMemo = '행사'"));
+			Assert.Equal(25000L, TestDb.Scalar("select noteMoney from noteData where noteMemo = '비상 수리' and dataStatus = 'U'"));
+			Assert.Equal("[정정 (" + today + ") : 영수증 금액]", TestDb.Scalar("select dataStatusText from noteData where noteMemo = '비상 수리'"));
+			Assert.Equal("111", TestDb.Scalar("select sCode from noteData where noteMemo = '교구'"));
+			Assert.Equal(2, dw.RowCount);
 			Close();
 		}
 	}
