@@ -388,5 +388,52 @@ namespace zalveNix.Tests {
 			Assert.Equal(2, dw.RowCount);
 			Close();
 		}
+
+		[Fact]
+		public void SettlementReportSavesRemarksPrintsAndSavesToExcel() {
+			Open();
+			Budget("budgetIncomeTable", 2024, "111", 1000);
+			foreach (object[] n in new[] { new object[] { "N", 300 }, new object[] { "Y", 50 } })
+				TestDb.Exec("insert into noteData (noteDateYear, noteDateMonth, noteDateDay, sCode, noteMoney, minus, dataType, noteid) values ('2024', '03', '05', '111', ?, ?, '1', ?)", n[1], n[0], TestDb.Id);
+			var f = Ui.Menu<FormReportBudget>(main, "세입 결산서");
+			Ui.Get<ComboBox>(f, "comboBoxYear").SelectedIndex = 2024 - 2006;
+			Ui.Get<ComboBox>(f, "comboBoxMonthFrom").SelectedIndex = 0;
+			Ui.Get<ComboBox>(f, "comboBoxMonthTo").SelectedIndex = 11;
+			var dw = Dw(f);
+			int r = Row(dw, "111");
+			Assert.Equal(new[] { 1000.0, 250, 750 }, new[] { "budget", "prevbudget", "increase" }.Select(c => dw.GetItemDouble(r, c)));
+			string path = System.IO.Path.Combine(TestDb.Dir, "report.xls");
+			using (Ui ui = new Ui()) {
+				dw.SetItemString(r, "budgetproof", "보육료 감소");
+				Ui.Click(f, "buttonSave");
+				dw.SetRow(r);
+				dw.SetItemString(r, "budgetproof", "원아 감소");
+				Ui.Call(f, "dw_list_ItemChanged", dw, new Sybase.DataWindow.ItemChangedEventArgs { RowNumber = r, ColumnName = "budgetproof", Data = "원아 감소" });
+				Ui.Click(f, "buttonSave");
+				Ui.Click(f, "buttonPrint");
+				FileAnswer(ui, Ui.Get<SaveFileDialog>(f, "saveFileDialog1"), path);
+				Ui.Click(f, "buttonSaveExcel");
+			}
+			Assert.Equal("원아 감소", TestDb.Scalar("select group_concat(budgetproof) from reportBudgetMemo where sCode = '111' and budgetType = 'I' and budgetYear = 2024"));
+			Assert.Equal("2024 년  세 입 결 산 서", Dw(f, "dw_print").Describe("t_title.text"));
+			Assert.Contains("원아 감소", System.IO.File.ReadAllText(path));
+			Close();
+		}
+
+		[Fact]
+		public void ExpenseSettlementReportSavesRemarks() {
+			Open();
+			Budget("budgetOutputTable", 2024, "711", 500);
+			TestDb.Exec("insert into noteData (noteDateYear, noteDateMonth, noteDateDay, sCode, noteMoney, minus, dataType, noteid) values ('2024', '04', '01', '711', 120, 'N', '2', ?)", TestDb.Id);
+			var f = Ui.Menu<FormReportBudgetOutput>(main, "세출 결산서");
+			Ui.Get<ComboBox>(f, "comboBoxYear").SelectedIndex = 2024 - 2006;
+			var dw = Dw(f);
+			int r = Row(dw, "711");
+			Assert.Equal(new[] { 500.0, 500, 120 }, new[] { "budget", "prevbudget", "increase" }.Select(c => dw.GetItemDouble(r, c)));
+			dw.SetItemString(r, "budgetproof", "예비비 사용");
+			using (Ui ui = new Ui()) Ui.Click(f, "buttonSave");
+			Assert.Equal("예비비 사용", TestDb.Scalar("select budgetproof from reportBudgetMemo where sCode = '711' and budgetType = 'O' and budgetYear = 2024"));
+			Close();
+		}
 	}
 }
