@@ -435,5 +435,28 @@ namespace zalveNix.Tests {
 			Assert.Equal("예비비 사용", TestDb.Scalar("select budgetproof from reportBudgetMemo where sCode = '711' and budgetType = 'O' and budgetYear = 2024"));
 			Close();
 		}
+
+		[Fact]
+		public void RequiredSpendingStatusShowsTheFiveRowsAndPrints() {
+			Open();
+			foreach (object[] n in new[] { new object[] { "111", "N", 5000, "1" }, new object[] { "111", "Y", 1000, "1" }, new object[] { "214", "N", 3000, "2" } })
+				TestDb.Exec("insert into noteData (noteDateYear, noteDateMonth, noteDateDay, sCode, minus, noteMoney, dataType, noteid) values ('2024', '03', '05', ?, ?, ?, ?, ?)", n[0], n[1], n[2], n[3], TestDb.Id);
+			TestDb.Exec("insert into childTable (noteid, chName, chstatus, chvisible) values (?, '가', '1', 'Y'), (?, '나', '1', 'Y')", TestDb.Id, TestDb.Id);
+			var f = Ui.Menu<FormIncomeOutputStas>(main, "필수 소진 계정의 세입 대비 대출 현황");
+			Assert.Equal("2", Ui.Get<TextBox>(f, "textBoxChildCount").Text);
+			Ui.Get<ComboBox>(f, "comboBoxYear").SelectedIndex = 2024 - 2005;
+			Ui.Get<ComboBox>(f, "comboBoxMonth").SelectedIndex = 0;
+			Ui.Get<ComboBox>(f, "comboBoxMonthTo").SelectedIndex = 2;
+			Ui.Get<TextBox>(f, "textBoxFoodMoney").Text = "1,000";
+			Ui.Get<TextBox>(f, "textBoxFoodDay").Text = "20";
+			Ui.Click(f, "buttonReload");
+			var dw = Dw(f);
+			Assert.Equal(5, dw.RowCount);
+			Assert.Equal(new object[] { "기타필요경비", 4000.0, 3000.0 }, new object[] { dw.GetItemString(1, "scodetext"), dw.GetItemDouble(1, "income"), dw.GetItemDouble(1, "output") });
+			Assert.Equal(2 * 1000 * 20 * 3, dw.GetItemDouble(3, "income"));
+			Ui.Click(f, "buttonPrint");
+			Assert.Equal("2024 년 1 월 ~ 3 월", dw.Describe("t_month.text"));
+			Close();
+		}
 	}
 }
