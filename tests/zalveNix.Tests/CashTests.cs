@@ -210,6 +210,250 @@ namespace zalveNix.Tests {
 			Close();
 		}
 
+		static void Child(string as_class, string as_name, string as_jumin6) {
+			TestDb.Exec("insert into classTable (noteid, classCode, className) select ?, ?, ? where not exists (select 1 from classTable where className = ?)", TestDb.Id, "1", as_class, as_class);
+			TestDb.Exec("insert into childTable (noteid, chstatus, classNo, chName, chvisible, chBirth, chjumin) values (?, '1', '1', ?, 'Y', ?, ?)", TestDb.Id, as_name, "20" + as_jumin6, as_jumin6 + "-3000000");
+		}
+
+		/// <summary>A .xls of the 보육통합 download: a header row, a second header row, then the data rows.</summary>
+		static string Xls(params string[][] rows) {
+			var lwb = new NPOI.HSSF.UserModel.HSSFWorkbook();
+			var lsh = lwb.CreateSheet("Sheet1");
+			for (int r = 0; r < rows.Length; r++) {
+				var lrow = lsh.CreateRow(r);
+				for (int c = 0; c < rows[r].Length; c++) lrow.CreateCell(c).SetCellValue(rows[r][c]);
+			}
+			string ls_file = System.IO.Path.Combine(TestDb.Dir, "import.xls");
+			using (var lfs = System.IO.File.Create(ls_file)) lwb.Write(lfs);
+			return ls_file;
+		}
+
+		/// <summary>Opens the import dialog with the cash book's button, reads the file and saves.</summary>
+		static Ui Import<T>(FormCashManager f, string as_button, string as_file) where T : Form {
+			Ui ui = new Ui();
+			ui.When<T>(d => {
+				Ui.Get<OpenFileDialog>(d, "openFileDialog1").FileName = as_file;
+				ui.When<Form>(fd => fd.AcceptButton.PerformClick());	// the file dialog, opened on the file
+				Ui.Click(d, "buttonReadExcel");
+				Ui.Click(d, "buttonAddCash");
+				d.Close();
+			});
+			Ui.Click(f, as_button);
+			ui.Dispose();
+			return ui;
+		}
+
+		[Fact]
+		public void SubsidyFileIsImportedIntoTheCashBookAndCharges() {
+			var f = Open();
+			Child("햇님반", "김하나", "190305");
+			Child("햇님반", "이두리", "190607");
+			string[] la_head = new string[19];
+			for (int i = 0; i < 19; i++) la_head[i] = "c" + i;
+			string ls_file = Xls(la_head, la_head,
+				new[] { "1", "", "햇님반", "김하나", "190305", "", "2024.03", "2024.03.05", "2024.03.10", "", "", "", "300,000", "10,000", "50,000", "0", "", "", "1,000" },
+				new[] { "2", "", "햇님반", "이두리", "190607", "", "2024.03", "2024.03.05", "2024.03.10", "", "", "", "280,000", "0", "0", "0", "", "", "1,000" },
+				new[] { "합계", "", "", "", "", "", "", "", "", "", "", "", "590,000", "10,000", "50,000", "0", "", "", "2,000" });
+			var ui = Import<FormAddCashAuto>(f, "buttonAutoChargeSave", ls_file);
+			Assert.Contains(ui.Messages, m => m.StartsWith("저장하였습니다."));
+			Assert.Equal(590000L, Db("select noteMoney from noteData where noteMemo = '보육료 보조금(이두리 외 1 명)' and noteDateDay = '10' and sCode = '411'"));
+			Assert.Equal(2000L, Db("select noteMoney from noteData where noteMemo = '바우처 수수료(이두리 외 1 명)' and minus = 'Y'"));
+			Assert.Equal(50000L, Db("select chargeMoney from chargeTable c join noteData n on n.noteNo = c.cashTableNoteNo and n.noteMemo = '보육료 납부' and n.noteDateDay = '05'"
+				+ " where c.childNo = (select childNo from childTable where chName = '김하나') and c.chargeDateMonth = '03'"));
+			Assert.Equal(4, List(f).RowCount);
+			Close();
+		}
+
+		[Fact]
+		public void NeedsFileIsImportedIntoTheCashBookAndCharges() {
+			var f = Open();
+			Child("햇님반", "김하나", "190305");
+			string[] la_head = new string[16];
+			for (int i = 0; i < 16; i++) la_head[i] = "c" + i;
+			string ls_file = Xls(la_head, la_head,
+				new[] { "1", "", "햇님반", "김하나", "", "", "", "", "100,000", "20,000", "0", "", "", "", "2024.03.07", "정상" },
+				new[] { "2", "", "햇님반", "김하나", "", "", "", "", "5,000", "0", "0", "", "", "", "2024.03.08", "결제취소" });
+			var ui = Import<FormAddCashAutoSB>(f, "button3", ls_file);
+			Assert.Contains(ui.Messages, m => m.StartsWith("저장하였습니다."));
+			Assert.Equal(2L, Db("select count(*) from noteData where noteDateDay = '07'"));
+			Assert.Equal(20000L, Db("select noteMoney from noteData where noteMemo = '현장 학습비'"));
+			Assert.Equal(2L, Db("select count(*) from chargeTable where cashTableNoteNo2 in (select noteNo from noteData)"));
+			Assert.Equal(0L, Db("select count(*) from noteData where noteDateDay = '08'"));
+			Close();
+		}
+
+		/// <summary>The 2012 expense codes 운영비 (100) > 일반운영비 (110) > 교재교구비 (211), as the code screens keep them.</summary>
+		static void Codes() {
+			foreach (string[] c in new[] { new[] { "2100", "", "운영비", "", "", "", "" }, new[] { "2100110", "", "", "110", "일반운영비", "", "" },
+					new[] { "2100110211", "", "", "110", "", "211", "교재교구비" } })
+				TestDb.Exec("insert into codeTable (noteid, type, c_year, ACode, LCode, LCodeText, MCode, MCodeText, SCode, SCodeText) values (?, '2', '2012', ?, '100', ?, ?, ?, ?, ?)",
+					TestDb.Id, c[0], c[2], c[3], c[4], c[5], c[6]);
+		}
+
+		static FormAddCash AddCash(FormCashManager f) {
+			Ui.Click(f, "buttonAdd");
+			return (FormAddCash)f.OwnedForms[0];
+		}
+
+		[Fact]
+		public void ExpenseVoucherIsWrittenIntoTheCashBook() {
+			var f = Open();
+			Codes();
+			var a = AddCash(f);
+			using (Ui ui = new Ui()) {
+				ui.When<FormInputByOutput>(d => {
+					var dw = Ui.Get<DataWindowControl>(d, "dw_list");
+					ui.When<FormCodeTree>(t => { Ui.Get<TextBox>(t, "textBoxSCode").Text = "211"; Ui.Click(t, "buttonOK"); });
+					Ui.Call(d, "dw_list_ItemFocusChanged", dw, new ItemFocusChangedEventArgs { RowNumber = 1, ColumnName = "scodetext" });
+					Assert.Equal("교재교구비", dw.GetItemString(1, "scodetext"));
+					dw.SetItemString(1, "noteMemo", "교구 구입");
+					dw.SetItemDouble(1, "noteMoney", 12000);
+					dw.SetItemString(1, "year5", "20240312");
+					Ui.Click(d, "buttonSave");
+					d.Close();
+				});
+				Ui.Click(a, "buttonWriteInType");
+				Assert.Contains("저장하였습니다.", ui.Messages);
+			}
+			Assert.Equal("20240312|211|12000|2|21|지출 결의서", Db("select noteDateYear || noteDateMonth || noteDateDay || '|' || sCode || '|' || noteMoney || '|' || dataType || '|' || noteType || '|' || printDate from noteData"));
+			Assert.Equal("교구 구입", List(f).GetItemString(2, "notememo"));
+			Close();
+		}
+
+		[Fact]
+		public void AccountTreePicksTheSimpleEntrysAccount() {
+			var f = Open();
+			Codes();
+			var a = AddCash(f);
+			Ui.Get<ComboBox>(a, "comboBoxType").SelectedIndex = 1;
+			using (Ui ui = new Ui()) {
+				ui.When<FormCodeTree2>(t => {
+					var dw = Ui.Get<DataWindowControl>(t, "dw_list");
+					Assert.Equal(3, dw.RowCount);
+					dw.SetRow(3);
+					Ui.Call(t, "dw_list_ItemFocusChanged", dw, new ItemFocusChangedEventArgs { RowNumber = 3, ColumnName = "scodetext" });
+				});
+				Ui.Call(a, "textBoxSCodeText_MouseUp", a, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+			}
+			Assert.Equal("211", Ui.Get<string>(a, "is_sCode"));
+			Assert.Equal("운영비 → 일반운영비 → 교재교구비", Ui.Get<TextBox>(a, "textBoxSCodeText").Text);
+			Close();
+		}
+
+		[Fact]
+		public void CodesAreListedRenamedDeletedAndAdded() {
+			var f = Open();
+			Codes();
+			var c = Ui.Menu<FormCodeManager>(main, "관항목 코드 관리");
+			Ui.Get<ComboBox>(c, "comboBoxType").SelectedIndex = 1;
+			var dw = Ui.Get<DataWindowControl>(c, "dw_list");
+			Assert.Equal(3, dw.RowCount);
+			dw.SetRow(3);
+			dw.SetItemString(3, "scodetext", "교재비");
+			Ui.Call(c, "dw_list_ItemChanged", dw, new Sybase.DataWindow.ItemChangedEventArgs { RowNumber = 3, ColumnName = "scodetext", Data = "교재비" });
+			using (Ui ui = new Ui()) Ui.Click(c, "buttonUpdate");
+			Assert.Equal("교재비", Db("select SCodeText from codeTable where ACode = '2100110211'"));
+			Assert.Equal("교재비", dw.GetItemString(3, "scodetext"));
+			dw.SetRow(3);
+			using (Ui ui = new Ui()) Ui.Click(c, "buttonModify");
+			Assert.Equal(0L, Db("select count(*) from codeTable where ACode = '2100110211'"));
+			Assert.Equal(2, dw.RowCount);
+			Ui.Click(c, "buttonAdd");
+			var add = (FormAddCode)c.OwnedForms[0];
+			Ui.Get<ComboBox>(add, "comboBoxType").SelectedIndex = 1;
+			Ui.Get<ComboBox>(add, "comboBoxData").SelectedIndex = 2;
+			Ui.Get<TextBox>(add, "textBoxLCode").Text = "100";
+			Ui.Get<TextBox>(add, "textBoxMCode").Text = "110";
+			Ui.Get<TextBox>(add, "textBoxSCode").Text = "212";
+			Ui.Get<TextBox>(add, "textBoxSText").Text = "간식비";
+			using (Ui ui = new Ui()) {
+				Ui.Click(add, "buttonAddCode");
+				Assert.Equal(new[] { "저장하였습니다." }, ui.Messages);
+			}
+			Assert.Equal("212", Db("select SCode from codeTable where ACode = '2100110212'"));
+			Assert.Equal("간식비", dw.GetItemString(3, "scodetext"));
+			Close();
+		}
+
+		[Fact]
+		public void TransfersAreAddedEditedWithAReasonAndDeleted() {
+			var f = Open();
+			Codes();
+			TestDb.Exec("insert into codeTable (noteid, type, c_year, ACode, LCode, MCode, SCode, SCodeText) values (?, '2', '2012', '2100110212', '100', '110', '212', '간식비')", TestDb.Id);
+			var s = Ui.Menu<FormSCodeChangeList>(main, "과목 전용 조서");
+			var dw = Ui.Get<DataWindowControl>(s, "dw_list");
+			Ui.Click(s, "buttonAdd");
+			using (Ui ui = new Ui()) {
+				foreach (string[] side in new[] { new[] { "from", "211" }, new[] { "to", "212" } }) {
+					ui.When<FormCodeTree>(t => { Ui.Get<TextBox>(t, "textBoxSCode").Text = side[1]; Ui.Click(t, "buttonOK"); });
+					Ui.Call(s, "dw_list_ItemFocusChanged", dw, new ItemFocusChangedEventArgs { RowNumber = 1, ColumnName = side[0] + "scodetext" });
+				}
+				dw.SetItemDouble(1, "fromchange", 5000);
+				dw.SetItemDouble(1, "tochange", 5000);
+				dw.SetItemString(1, "fromreason", "교재 부족");
+				dw.SetItemString(1, "toreason", "교재 부족");
+				Ui.Click(s, "buttonUpdate");
+				Assert.Contains("정정된 내용을 저장하였습니다.", ui.Messages);
+			}
+			Assert.Equal("211>212:5000", Db("select fromSCode || '>' || toSCode || ':' || fromChange from sCodeChangeTable"));
+			Assert.Equal(1, dw.RowCount);
+			Assert.Equal("간식비", dw.GetItemString(1, "toscodetext"));
+			using (Ui ui = new Ui()) {
+				ui.When<FormStatusText>(d => { Ui.Get<TextBox>(d, "textBoxReason").Text = "금액 조정"; Ui.Click(d, "buttonOK"); });
+				dw.SetRow(1);
+				dw.SetItemDouble(1, "fromchange", 7000);
+				Ui.Call(s, "dw_list_ItemChanged", dw, new Sybase.DataWindow.ItemChangedEventArgs { RowNumber = 1, ColumnName = "addmoney", Data = "7000" });
+				dw.SetItemDouble(1, "tochange", 7000);
+				Ui.Click(s, "buttonUpdate");
+			}
+			Assert.StartsWith("U|[정정 (", (string)Db("select dataStatus || '|' || dataStatusText || fromChange from sCodeChangeTable"));
+			Assert.EndsWith(") : 금액 조정]7000", (string)Db("select dataStatus || '|' || dataStatusText || fromChange from sCodeChangeTable"));
+			dw.SetRow(1);
+			using (Ui ui = new Ui()) Ui.Click(s, "buttonDelete");
+			Assert.Equal(0L, Db("select count(*) from sCodeChangeTable"));
+			Close();
+		}
+
+		[Fact]
+		public void CashRowsAreImportedFromAnExcelSheet() {
+			var f = Open();
+			string ls_file = Xls(new[] { "일자", "적요", "목", "수입", "지출" },
+				new[] { "2024.03.04", "교재 구입", "211", "", "12,000" },
+				new[] { "2024-03-05", "보조금", "111", "300000", "" },
+				new[] { "3월", "합계", "", "300000", "12000" });
+			using (Ui ui = new Ui()) {
+				ui.When<FormNoteDataFromExcel>(d => {
+					Ui.Get<OpenFileDialog>(d, "openFileDialog1").FileName = ls_file;
+					ui.When<Form>(fd => fd.AcceptButton.PerformClick());
+					Ui.Click(d, "buttonReadExcel");
+					Assert.Equal("3", Ui.Get<TextBox>(d, "textBoxTotalCount").Text);
+					int i = 1;
+					foreach (string c in new[] { "comboBoxDate", "comboBoxMemo", "comboBoxSCode", "comboBoxIncome", "comboBoxOutput" }) Ui.Get<ComboBox>(d, c).SelectedIndex = i++;
+					Ui.Click(d, "buttonExcel");
+					d.Close();
+				});
+				Ui.Click(f, "labelFromExcel");
+				Assert.Equal(new[] { "[3] 날짜 입력 형식이 올바르지않아 건너뜁니다.\r\n\r\n20080120 등으로 년월일 형식으로 입력해주십시오.", "엑셀에서 2 건의 자료를 불러와서 현금 출납부에 저장하였습니다." }, ui.Messages);
+			}
+			Assert.Equal("20240304|211|12000|2,20240305|111|300000|1", Db("select group_concat(noteDateYear || noteDateMonth || noteDateDay || '|' || sCode || '|' || noteMoney || '|' || dataType) from (select * from noteData order by noteNo)"));
+			Assert.Equal(3, List(f).RowCount);
+			Close();
+		}
+
+		[Fact]
+		public void MiniNoteListsTodaysIncome() {
+			Open();
+			string ls_today = DateTime.Today.ToString("yyyyMMdd");
+			Note(ls_today, "1", 5000, "오늘 수입");
+			Note(ls_today, "2", 700, "오늘 지출", "211");
+			Note("20240302", "1", 9000, "지난 수입");
+			var m = Ui.Menu<FormMiniNote>(main, "MiniNote");
+			var dw = Ui.Get<DataWindowControl>(m, "dw_list");
+			Assert.Equal(1, dw.RowCount);
+			Assert.Equal(DateTime.Today.ToString("MMdd") + "|오늘 수입|5000", dw.GetItemString(1, "notedate") + "|" + dw.GetItemString(1, "notememo") + "|" + dw.GetItemDouble(1, "notemoney"));
+			Close();
+		}
+
 		[Fact]
 		public void TrialVersionCannotSave() {
 			var f = Open(false);
