@@ -343,6 +343,9 @@ namespace zalveNix.Tests {
 			Assert.Equal(2400000L, TestDb.Scalar("select budget from budgetIncomeTable where sCode = '411' and budgetYear = ?", year));
 			var income = Dw(f, "dw_income");
 			Assert.Equal(50000, income.GetItemDouble(Row(income, "111"), "budget"));
+			Ui.Click(f, "buttonGoToBudgetIncome");
+			Ui.Click(f, "buttonGoToBudgetOutput");
+			Assert.Equal(new[] { "세입 예산서", "세출 예산서" }, main.MdiChildren.Where(c => c is FormBudgetInput || c is FormBudgetOutput).Select(c => c.Text));
 			Close();
 		}
 
