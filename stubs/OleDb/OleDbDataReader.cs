@@ -80,6 +80,7 @@ namespace System.Data.OleDb {
 		string Declared(int i) { return ird.GetDataTypeName(i); }
 
 		public object GetValue(int i) {
+			if (i < 0 || i >= ird.FieldCount) throw new IndexOutOfRangeException("No column with the specified index was found.");
 			if (ird.IsDBNull(i)) return DBNull.Value;
 			object lo;
 			try {

@@ -129,9 +129,10 @@ namespace Sybase.DataWindow
 		public int FindRow(string as_expr, int ai_start, int ai_end)
 		{
 			if (Rows.Count == 0) return 0;
-			int li_start = Math.Max(1, ai_start), li_end = Math.Min(Rows.Count, Math.Max(1, ai_end));
-			int li_step = li_start <= li_end ? 1 : -1;
-			li_start = Math.Min(li_start, Rows.Count);
+			// the direction comes from the arguments as given; a start past the last row finds nothing
+			int li_step = ai_start <= ai_end ? 1 : -1;
+			int li_start = li_step > 0 ? Math.Max(1, ai_start) : Math.Min(Rows.Count, ai_start);
+			int li_end = li_step > 0 ? Math.Min(Rows.Count, ai_end) : Math.Max(1, ai_end);
 			for (int i = li_start; li_step > 0 ? i <= li_end : i >= li_end; i += li_step)
 			{
 				object lo = Eval(as_expr, i);
