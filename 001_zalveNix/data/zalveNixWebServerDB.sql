@@ -47,7 +47,7 @@ create table zalveNixInformation (
 	payBankGongjeBank text default ' ',
 	payBankGongjeOwner text default ' ',
 	payBankRetireMoneyBank text default ' ',
-	jesudangChk text default ' ',
+	jesudangChk text default '100000',
 	payTitle1 text default ' ',
 	payTitle2 text default ' ',
 	payTitle3 text default ' ',

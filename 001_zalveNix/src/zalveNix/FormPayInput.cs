@@ -2014,6 +2014,11 @@ namespace zalveNix
 			this.Close();
 		}
 
+		private void FormPayInput_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
+		{
+			ipt_mousePoint = new System.Drawing.Point(Control.MousePosition.X - this.Left, Control.MousePosition.Y - this.Top);
+		}
+
 		private void FormPayInput_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			if(e.Button == MouseButtons.Left)

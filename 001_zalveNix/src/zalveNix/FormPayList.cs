@@ -1218,7 +1218,7 @@ namespace zalveNix
 			// to false.
 			ib_save = true;
 
-			((FormZalveNixMain)this.MdiParent).reloadCashByPay();
+			((FormZalveNixMain)(this.MdiParent ?? this.Owner.MdiParent)).reloadCashByPay();
 		}
 
 		/// <summary>
@@ -2147,7 +2147,7 @@ namespace zalveNix
 				+ "지출 결의서를 이미 인쇄하셨다면 새로 인쇄해주십시오."
 				, FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 
-			((FormZalveNixMain)this.MdiParent).reloadCashByPay();
+			((FormZalveNixMain)(this.MdiParent ?? this.Owner.MdiParent)).reloadCashByPay();
 
 			ib_save = true;
 		}

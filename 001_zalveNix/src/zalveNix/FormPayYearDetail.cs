@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Data.OleDb;
 using System.IO;
-using Excel = Microsoft.Office.Interop.Excel;
 
 using Sybase.DataWindow;
 
@@ -56,7 +55,7 @@ namespace zalveNix
 			// The year lists start at 2005, so index = year − 2005. For example, 2024 gives index
 			// 19.
 			comboBoxYear.SelectedIndex = System.DateTime.Now.Year - 2005;
-			comboBoxMonthTo.SelectedIndex = System.DateTime.Now.Month;
+			comboBoxMonthTo.SelectedIndex = System.DateTime.Now.Month - 1;
 			comboBoxYearTo.SelectedIndex = System.DateTime.Now.Year - 2005;
 		}
 

@@ -67,6 +67,17 @@ namespace zalveNix {
 			// 예산
 
 			// 급여
+			addMenu(this.menuItemPay, "종사자 관리", delegate { return new FormEmployee(); });
+			addMenu(this.menuItemPay, "은행용 급여 명세서", delegate { return new FormPayBank(); });
+			addMenu(this.menuItemPay, "종사자별 급여 명세서", delegate { return new FormPayBankDetail(); });
+			addMenu(this.menuItemPay, "급여 대장", delegate { return new FormPayList(); });
+			addMenu(this.menuItemPay, "급여 대장 대장 월별 합계", delegate { return new FormPayListSum(); });
+			addMenu(this.menuItemPay, "월별 지급/공제 급여 현황", delegate { return new FormPayMonthList(); });
+			addMenu(this.menuItemPay, "종사자별 월별 급여 대장 현황", delegate { return new FormPayYearDetail(); });
+			addMenu(this.menuItemPay, "급여 대장 양식 관리", delegate { return new FormPayTitleSetup(); });
+			addMenu(this.menuItemPay, "호봉관리", delegate { return new FormSalaryClass(); });
+			addMenu(this.menuItemPay, "건강보험 관리", delegate { return new FormHealthInsure(); });
+			addMenu(this.menuItemPay, "국민연금", delegate { return new FormNps(); });
 
 			// 아동
 
@@ -155,6 +166,11 @@ namespace zalveNix {
 		}
 
 		public void reloadPay() {
+			foreach (Form f in MdiChildren) {
+				if (f is FormPayList) ((FormPayList)f).reload();
+				if (f is FormPayListSum) ((FormPayListSum)f).reload();
+				if (f is FormPayYearDetail) ((FormPayYearDetail)f).reload();
+			}
 		}
 
 		public void reloadGovAdd() {
