@@ -703,7 +703,7 @@ namespace zalveNix
 				li_row = dw_list.InsertRow(0);
 
 				// payNo receives the row's position in the grid, not p.payno from the query. The
-				// delete prompt and the sign update use this value.
+				// delete prompt uses this value; the sign update goes by payIndex.
 				dw_list.SetItemDouble(li_row, "payNo", li_row);   
 				dw_list.SetItemString(li_row, "paydate", oleDbDataReader.GetString(1));
 				dw_list.SetItemDouble(li_row, "eName", System.Convert.ToDouble(oleDbDataReader.GetInt32(2)));
@@ -842,7 +842,7 @@ namespace zalveNix
 					ls_sql = ls_sql + "	set ";
 					ls_sql = ls_sql + "		paySign = '확인' ";
 					ls_sql = ls_sql + " where ";
-					ls_sql = ls_sql + "		payNo = " + dw_list.GetItemDouble(dw_list.CurrentRow, "payNo").ToString();
+					ls_sql = ls_sql + "		payIndex = " + dw_list.GetItemDouble(dw_list.CurrentRow, "payIndex").ToString();
 					ls_sql = ls_sql + "		and noteid = ?";
 
 					oleDbCommand1 = new OleDbCommand(ls_sql,  oleDbConnection1);
@@ -2083,8 +2083,8 @@ namespace zalveNix
 					ls_sql = ls_sql + "		plus6 = ? ";
 
 					ls_sql = ls_sql + "	where ";
-					ls_sql = ls_sql + "		payIndex = @payIndex";
-					ls_sql = ls_sql + "		and noteid = @noteid ";          
+					ls_sql = ls_sql + "		payIndex = ?";
+					ls_sql = ls_sql + "		and noteid = ? ";          
 		
 		
 					oleDbCommand1 = new OleDbCommand(ls_sql,  oleDbConnection1);

@@ -1,0 +1,86 @@
+using System;
+using System.Windows.Forms;
+using Sybase.DataWindow;
+using Xunit;
+
+namespace zalveNix.Tests {
+	public class PayTests {
+		/// <summary>A working employee with a monthly salary, one in the family, born 1980.</summary>
+		static long AddEmployee(string as_name, int ai_salary) {
+			TestDb.Exec("insert into employTable (noteid, eName, emsalary, emstatus, emfamily, emchild, embirth, representperson, emgb, bankname, bankaccount) values (?, ?, ?, '1', 1, 0, '19800101', 'N', '0201', '국민', '123-45')", TestDb.Id, as_name, ai_salary);
+			return (long)TestDb.Scalar("select max(eNo) from employTable");
+		}
+
+		/// <summary>Enters one employee's pay as the cash book's [급여] button does, and saves it.</summary>
+		static FormPayInput EnterPay(long al_eno, DateTime a_date) {
+			FormPayInput formPay = new FormPayInput();
+			using (Ui ui = new Ui()) {
+				ui.When<FormPayInput>(f => {
+					Ui.Get<DateTimePicker>(f, "dateTimePicker1").Value = a_date;
+					Ui.Get<CheckBox>(f, "checkBoxWithCashManager").Checked = true;
+					DataWindowControl dw = Ui.Get<DataWindowControl>(f, "dw_list");
+					dw.SetItemDouble(1, "ename", al_eno);
+					Ui.Call(f, "dw_list_ItemChanged", dw, new Sybase.DataWindow.ItemChangedEventArgs { RowNumber = 1, ColumnName = "ename", Data = al_eno.ToString() });
+					Ui.Click(f, "buttonSave");
+					f.Close();
+				});
+				formPay.ShowDialog();
+			}
+			return formPay;
+		}
+
+		[Fact]
+		public void PayInputCalculatesAndSaves() {
+			TestDb.Login();
+			var main = Ui.Main();
+			long eno = AddEmployee("김교사", 2000000);
+			Assert.True(EnterPay(eno, new DateTime(2012, 3, 25)).getSaveChk());
+			// 2,000,000: pension 4.5%, health 2.9%, care 6.55% of health, employment 0.55%, tax1 of the 2000 bracket, local 10%
+			Assert.Equal("90000|58000|11000|35000|3790|3500|2000000", TestDb.Scalar("select minus1 || '|' || minus2 || '|' || minus3 || '|' || minus4 || '|' || minus6 || '|' || minus7 || '|' || pay from payTable where eName = ? and payDate = '20120325'", eno));
+			// the expense row in the cash book is the net pay, linked from the pay row
+			Assert.Equal(2000000L - 90000 - 58000 - 11000 - 35000 - 3790 - 3500, TestDb.Scalar("select noteMoney from noteData where noteNo = (select cashTableNoteNo from payTable where eName = ?) and sCode = '111' and dataType = '2'", eno));
+			main.Close();
+		}
+
+		[Fact]
+		public void PayListSignCorrectDelete() {
+			TestDb.Login();
+			var main = Ui.Main();
+			long e1 = AddEmployee("김교사", 2000000), e2 = AddEmployee("이교사", 1800000);
+			EnterPay(e1, new DateTime(2012, 2, 25));
+			EnterPay(e1, new DateTime(2012, 3, 25));
+			EnterPay(e2, new DateTime(2012, 3, 25));
+			object note = TestDb.Scalar("select cashTableNoteNo from payTable where eName = ? and payDate = '20120325'", e2);
+			long net2 = (long)TestDb.Scalar("select noteMoney from noteData where noteNo = ?", note) - (long)TestDb.Scalar("select noteMoney from noteData where noteNo = (select cashTableNoteNo from payTable where payDate = '20120225')");
+			using (Ui ui = new Ui()) {
+				var f = Ui.Menu<FormPayList>(main, "급여 대장");
+				Ui.Get<ComboBox>(f, "comboBoxYear").SelectedIndex = 2012 - 2005;
+				Ui.Get<ComboBox>(f, "comboBoxMonth").SelectedIndex = 3;
+				DataWindowControl dw = Ui.Get<DataWindowControl>(f, "dw_list");
+				Assert.Equal(2, dw.RowCount);
+				Ui.Get<ComboBox>(f, "comboBoxMonth").SelectedIndex = 0;
+				Assert.Equal(3, dw.RowCount);
+				Ui.Get<ComboBox>(f, "comboBoxMonth").SelectedIndex = 3;
+
+				// sign: the March row of the first employee, not his February row
+				dw.SetRow(1);
+				Ui.Call(f, "dw_list_ItemFocusChanged", dw, new ItemFocusChangedEventArgs { RowNumber = 1, ColumnName = "paysign" });
+				Assert.Equal("미확인|확인", TestDb.Scalar("select group_concat(paySign, '|') from (select paySign from payTable where eName = ? order by payDate)", e1));
+
+				// correct (정정): 100,000 more base pay moves the linked cash-book entry by as much
+				dw.SetItemDouble(1, "pay", 2100000);
+				Ui.Call(f, "dw_list_ItemChanged", dw, new Sybase.DataWindow.ItemChangedEventArgs { RowNumber = 1, ColumnName = "pay", Data = "2100000" });
+				Ui.Click(f, "buttonUpdate");
+				Assert.Equal(2100000L, TestDb.Scalar("select pay from payTable where eName = ? and payDate = '20120325'", e1));
+
+				// delete: the first employee's net pay leaves the shared entry, the second's stays
+				dw.SetRow(1);
+				Ui.Click(f, "buttonDelete");
+				Assert.Equal(0L, TestDb.Scalar("select count(*) from payTable where eName = ? and payDate = '20120325'", e1));
+				Assert.Equal(net2, TestDb.Scalar("select noteMoney from noteData where noteNo = ?", note));
+				Assert.True(main.isCashManagerToBeReload());
+			}
+			main.Close();
+		}
+	}
+}
