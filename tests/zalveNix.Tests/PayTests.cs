@@ -82,5 +82,26 @@ namespace zalveNix.Tests {
 			}
 			main.Close();
 		}
+
+		[Fact]
+		public void PayListCopiesMonthWithCashBook() {
+			TestDb.Login();
+			var main = Ui.Main();
+			long e1 = AddEmployee("김교사", 2000000), e2 = AddEmployee("이교사", 1800000);
+			EnterPay(e1, new DateTime(2012, 3, 25));
+			EnterPay(e2, new DateTime(2012, 3, 25));
+			object march = TestDb.Scalar("select noteMoney from noteData where sCode = '111'");
+			using (Ui ui = new Ui()) {
+				var f = Ui.Menu<FormPayList>(main, "급여 대장");
+				Ui.Get<ComboBox>(f, "comboBoxYear").SelectedIndex = 2012 - 2005;
+				Ui.Get<ComboBox>(f, "comboBoxMonth").SelectedIndex = 3;
+				Ui.Get<ComboBox>(f, "comboBoxCopyYear").SelectedIndex = 2012 - 2005;
+				Ui.Get<ComboBox>(f, "comboBoxCopyMonth").SelectedIndex = 3;
+				Ui.Click(f, "buttonCopy");
+			}
+			Assert.Equal(2L, TestDb.Scalar("select count(*) from payTable where payDate = '20120425' and cashTableNoteNo = (select noteNo from noteData where noteDateMonth = '04' and sCode = '111')"));
+			Assert.Equal(march, TestDb.Scalar("select noteMoney from noteData where noteDateMonth = '04' and sCode = '111'"));
+			main.Close();
+		}
 	}
 }
