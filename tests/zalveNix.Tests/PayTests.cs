@@ -29,6 +29,23 @@ namespace zalveNix.Tests {
 			return formPay;
 		}
 
+
+
+		/// <summary>Answers the next save-file dialog with this path, as a user typing it and pressing Save.</summary>
+		static void SaveAs(Ui ui, string as_path) {
+			ui.When<Form>(d => {
+				foreach (Control c in All(d)) if (c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown) c.Text = as_path;
+				foreach (Control c in All(d)) if (c is Button && c.Text == "Save") ((Button)c).PerformClick();
+			});
+		}
+
+		static System.Collections.Generic.IEnumerable<Control> All(Control a_parent) {
+			foreach (Control c in a_parent.Controls) {
+				yield return c;
+				foreach (Control x in All(c)) yield return x;
+			}
+		}
+
 		[Fact]
 		public void PayInputCalculatesAndSaves() {
 			TestDb.Login();
@@ -101,6 +118,66 @@ namespace zalveNix.Tests {
 			}
 			Assert.Equal(2L, TestDb.Scalar("select count(*) from payTable where payDate = '20120425' and cashTableNoteNo = (select noteNo from noteData where noteDateMonth = '04' and sCode = '111')"));
 			Assert.Equal(march, TestDb.Scalar("select noteMoney from noteData where noteDateMonth = '04' and sCode = '111'"));
+			main.Close();
+		}
+
+		[Fact]
+		public void PayListExcel() {
+			TestDb.Login();
+			var main = Ui.Main();
+			EnterPay(AddEmployee("김교사", 2000000), new DateTime(2012, 3, 25));
+			string path = System.IO.Path.Combine(TestDb.Dir, "pay.xls");
+			using (Ui ui = new Ui()) {
+				var f = Ui.Menu<FormPayList>(main, "급여 대장");
+				Ui.Get<ComboBox>(f, "comboBoxYear").SelectedIndex = 2012 - 2005;
+				Ui.Get<ComboBox>(f, "comboBoxMonth").SelectedIndex = 3;
+				SaveAs(ui, path);
+				Ui.Click(f, "buttonExcel");
+			}
+			Assert.Contains("김교사", System.IO.File.ReadAllText(path));
+			main.Close();
+		}
+
+		[Fact]
+		public void PayReportsSumMonthAndYear() {
+			TestDb.Login();
+			var main = Ui.Main();
+			long e1 = AddEmployee("김교사", 2000000), e2 = AddEmployee("이교사", 1800000);
+			foreach (object[] p in new[] { new object[] { e1, "20120125", 2000000 }, new object[] { e1, "20120325", 2100000 }, new object[] { e2, "20120325", 1800000 }, new object[] { e1, "20130125", 900000 } })
+				TestDb.Exec("insert into payTable (noteid, eName, payDate, pay, minus1) values (?, ?, ?, ?, 1000)", TestDb.Id, p[0], p[1], p[2]);
+			string path = System.IO.Path.Combine(TestDb.Dir, "sum.xls");
+			using (Ui ui = new Ui()) {
+				// 급여 대장 월별 합계: one row per employee over the period
+				var sum = Ui.Menu<FormPayListSum>(main, "급여 대장 대장 월별 합계");
+				Ui.Get<ComboBox>(sum, "comboBoxYear").SelectedIndex = 2012 - 2005;
+				Ui.Get<ComboBox>(sum, "comboBoxYearTo").SelectedIndex = 2012 - 2005;
+				Ui.Get<ComboBox>(sum, "comboBoxMonth").SelectedIndex = 0;
+				Ui.Get<ComboBox>(sum, "comboBoxMonthTo").SelectedIndex = 11;
+				DataWindowControl dw = Ui.Get<DataWindowControl>(sum, "dw_list");
+				Assert.Equal(2, dw.RowCount);
+				int row = dw.FindRow("ename = '김교사'", 1, dw.RowCount);
+				Assert.Equal(4100000, dw.GetItemDouble(row, "pay"));
+				Assert.Equal(2000, dw.GetItemDouble(row, "minus1"));
+				SaveAs(ui, path);
+				Ui.Click(sum, "buttonExcel");
+				Assert.Contains("4100000", System.IO.File.ReadAllText(path));
+
+				// 월별 지급/공제 급여 현황: each month in its own column
+				var month = Ui.Menu<FormPayMonthList>(main, "월별 지급/공제 급여 현황");
+				Ui.Get<ComboBox>(month, "comboBoxYear").SelectedIndex = 2012 - 2005;
+				dw = Ui.Get<DataWindowControl>(month, "dw_list");
+				row = dw.FindRow("ename = '김교사'", 1, dw.RowCount);
+				Assert.Equal(2000000, dw.GetItemDouble(row, "pay1"));
+				Assert.Equal(2100000, dw.GetItemDouble(row, "pay3"));
+
+				// 종사자별 월별 급여 대장 현황: one employee over a period
+				var year = Ui.Menu<FormPayYearDetail>(main, "종사자별 월별 급여 대장 현황");
+				Ui.Get<ComboBox>(year, "comboBoxYear").SelectedIndex = 2012 - 2005;
+				Ui.Get<ComboBox>(year, "comboBoxYearTo").SelectedIndex = 2012 - 2005;
+				Ui.Get<ComboBox>(year, "comboBoxMonthTo").SelectedIndex = 11;
+				Ui.Get<ComboBox>(year, "comboBoxEName").SelectedItem = "김교사";
+				Assert.Equal(2, Ui.Get<DataWindowControl>(year, "dw_list").RowCount);
+			}
 			main.Close();
 		}
 	}

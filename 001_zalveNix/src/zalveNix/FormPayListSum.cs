@@ -1021,7 +1021,7 @@ namespace zalveNix
 				// Any failure skips the rest of that row. The cells already written stay in the
 				// export.
 				try {
-					dw_excel.SetItemString(li_rtn, "성명", Convert.ToString(dw_list.GetItemString(i, "enamedata").ToString()));
+					dw_excel.SetItemString(li_rtn, "성명", Convert.ToString(dw_list.GetItemString(i, "eName").ToString()));
 					dw_excel.SetItemString(li_rtn, "호봉", Convert.ToString(dw_list.GetItemDouble(i, "eclass")));
 					dw_excel.SetItemString(li_rtn, "일자", Convert.ToString(dw_list.GetItemString(i, "paydate").ToString()));
 					dw_excel.SetItemString(li_rtn, "기본급", Convert.ToString(dw_list.GetItemDouble(i, "pay")));
