@@ -180,5 +180,78 @@ namespace zalveNix.Tests {
 			}
 			main.Close();
 		}
+
+		[Fact]
+		public void PayBankAndPayslips() {
+			TestDb.Login();
+			var main = Ui.Main();
+			long e1 = AddEmployee("김교사", 2000000);
+			TestDb.Exec("insert into payTable (noteid, eName, payDate, pay, payPlus, minus1, minus4) values (?, ?, '20120325', 2000000, 100000, 90000, 35000)", TestDb.Id, e1);
+			using (Ui ui = new Ui()) {
+				// 은행용 급여 명세서: net pay with the bank account; the deduction account is kept on close
+				var bank = Ui.Menu<FormPayBank>(main, "은행용 급여 명세서");
+				Ui.Get<ComboBox>(bank, "comboBoxYear").SelectedIndex = 2012 - 2006;
+				Ui.Get<ComboBox>(bank, "comboBoxMonth").SelectedIndex = 2;
+				DataWindowControl dw = Ui.Get<DataWindowControl>(bank, "dw_list");
+				Assert.Equal("김교사|국민|123-45", dw.GetItemString(1, "emname") + "|" + dw.GetItemString(1, "embank") + "|" + dw.GetItemString(1, "embankaccount"));
+				Assert.Equal(1975000, dw.GetItemDouble(1, "emsalary"));
+				Ui.Click(bank, "buttonPrint");
+				Ui.Get<TextBox>(bank, "textBoxBank").Text = "원장";
+				bank.Close();
+				Assert.Equal("원장", TestDb.Scalar("select payBankGongjeOwner from zalveNixInformation"));
+
+				// 종사자별 급여 명세서: one payslip a month
+				var slip = Ui.Menu<FormPayBankDetail>(main, "종사자별 급여 명세서");
+				Ui.Get<ComboBox>(slip, "comboBoxYear").SelectedIndex = 2012 - 2005;
+				Ui.Get<ComboBox>(slip, "comboBoxMonth").SelectedIndex = 0;
+				Ui.Get<ComboBox>(slip, "comboBoxMonthTo").SelectedIndex = 11;
+				dw = Ui.Get<DataWindowControl>(slip, "dw_list");
+				Assert.Equal(1, dw.RowCount);
+				Assert.Equal("<< 2012 년 3 월 급여 명세서 >>", dw.GetItemString(1, "p_title"));
+				Assert.Equal(35000, dw.GetItemDouble(1, "minus4"));
+				Ui.Click(slip, "buttonPrint");
+				Assert.Empty(ui.Messages);
+			}
+			main.Close();
+		}
+
+		static void Grade(Form f, string as_table, string as_value) {
+			DataWindowControl dw = Ui.Get<DataWindowControl>(f, "dw_list");
+			Ui.Click(f, "buttonAdd");
+			dw.SetItemDouble(1, as_value, 1000);
+			Ui.Click(f, "buttonSave");
+			dw.SetRow(1);
+			dw.SetItemDouble(1, as_value, 2000);
+			Ui.Call(f, "dw_list_ItemChanged", dw, new Sybase.DataWindow.ItemChangedEventArgs { RowNumber = 1, ColumnName = as_value, Data = "2000" });
+			Ui.Click(f, "buttonSave");
+			Assert.Equal(as_table + " 2000", as_table + " " + TestDb.Scalar("select group_concat(" + as_value + ") from " + as_table));
+		}
+
+		[Fact]
+		public void PaySettingsAndGrades() {
+			TestDb.Login();
+			var main = Ui.Main();
+			using (Ui ui = new Ui()) {
+				// 급여 대장 양식 관리: six titles, then the allowances (제수당) among them; none ticked is refused
+				var titles = Ui.Menu<FormPayTitleSetup>(main, "급여 대장 양식 관리");
+				for (int i = 1; i < 7; i++) Ui.Get<TextBox>(titles, "textBoxPayTitle" + i).Text = "수당 " + i;
+				Ui.Click(titles, "buttonSetPayTitle");
+				Assert.Equal("수당1|수당6", TestDb.Scalar("select payTitle1 || '|' || payTitle6 from zalveNixInformation"));
+				CheckedListBox list = Ui.Get<CheckedListBox>(titles, "checkedListBoxJesudang");
+				list.SetItemChecked(0, false);
+				Ui.Click(titles, "buttonSetJesudang");
+				Assert.Equal("100000", TestDb.Scalar("select jesudangChk from zalveNixInformation"));
+				list.SetItemChecked(2, true);
+				list.SetItemChecked(3, true);
+				Ui.Click(titles, "buttonSetJesudang");
+				Assert.Equal("001100", TestDb.Scalar("select jesudangChk from zalveNixInformation"));
+
+				// 호봉관리, 국민연금, 건강보험 관리: a grade is added and saved, then changed and saved
+				Grade(Ui.Menu<FormSalaryClass>(main, "호봉관리"), "salaryclassTable", "sc_value1");
+				Grade(Ui.Menu<FormNps>(main, "국민연금"), "npsTable", "nps_standard");
+				Grade(Ui.Menu<FormHealthInsure>(main, "건강보험 관리"), "healthInsureTable", "nps_standard");
+			}
+			main.Close();
+		}
 	}
 }

@@ -176,7 +176,7 @@ namespace zalveNix {
 					ls_sql = ls_sql + "		nps_standard = ?, ";
 					ls_sql = ls_sql + "		nps_insuremoney = ? ";
 					ls_sql = ls_sql + "	where ";
-					ls_sql = ls_sql + "		nps_index = @nps_index ";
+					ls_sql = ls_sql + "		nps_index = ? ";
 
 					this.oleDbCommand1 = new OleDbCommand(ls_sql, this.oleDbConnection1);
 
