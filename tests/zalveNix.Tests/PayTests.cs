@@ -31,11 +31,11 @@ namespace zalveNix.Tests {
 
 
 
-		/// <summary>Answers the next save-file dialog with this path, as a user typing it and pressing Save.</summary>
-		static void SaveAs(Ui ui, string as_path) {
+		/// <summary>Answers the next file dialog with this path, as a user typing it and pressing Save (or Open).</summary>
+		static void SaveAs(Ui ui, string as_path, string as_button = "Save") {
 			ui.When<Form>(d => {
 				foreach (Control c in All(d)) if (c is ComboBox && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown) c.Text = as_path;
-				foreach (Control c in All(d)) if (c is Button && c.Text == "Save") ((Button)c).PerformClick();
+				foreach (Control c in All(d)) if (c is Button && c.Text == as_button) ((Button)c).PerformClick();
 			});
 		}
 
@@ -251,6 +251,34 @@ namespace zalveNix.Tests {
 				Grade(Ui.Menu<FormNps>(main, "국민연금"), "npsTable", "nps_standard");
 				Grade(Ui.Menu<FormHealthInsure>(main, "건강보험 관리"), "healthInsureTable", "nps_standard");
 			}
+			main.Close();
+		}
+
+		[Fact]
+		public void EmployeesImportedFromExcel() {
+			TestDb.Login();
+			var main = Ui.Main();
+			AddEmployee("김교사", 2000000);
+			// the export of the childcare portal: a header row, then one row per staff member (an HTML table saved as .xls)
+			string[] cells = new string[32];
+			for (int i = 0; i < 32; i++) cells[i] = "c" + i;
+			string head = "<tr><td>" + string.Join("</td><td>", cells) + "</td></tr>";
+			cells[2] = "800101-2345678"; cells[3] = "박교사"; cells[5] = "시설장"; cells[9] = "3"; cells[10] = "2"; cells[11] = ""; cells[18] = "2011-03-02"; cells[19] = ""; cells[25] = "농협"; cells[26] = "301-0000"; cells[29] = "010-1234"; cells[30] = "123-456"; cells[31] = "서울";
+			string path = System.IO.Path.Combine(TestDb.Dir, "staff.xls");
+			System.IO.File.WriteAllText(path, "<html><body><table>" + head + "<tr><td>" + string.Join("</td><td>", cells) + "</td></tr></table></body></html>");
+			using (Ui ui = new Ui()) {
+				var f = Ui.Menu<FormEmployee>(main, "종사자 관리");
+				DataWindowControl dw = Ui.Get<DataWindowControl>(f, "dw_list");
+				Assert.Equal(1, dw.RowCount);
+				ui.When<FormEmployeeDataFromBH_Excel>(d => {
+					SaveAs(ui, path, "Open");
+					Ui.Click(d, "buttonReadExcel");
+				});
+				Ui.Click(f, "buttonExcel");
+				Assert.Equal(2, dw.RowCount);
+				Assert.Equal("박교사", dw.GetItemString(2, "eName"));
+			}
+			Assert.Equal("8001012345678|19800101|0101|3|20110302|1", TestDb.Scalar("select emjumin || '|' || embirth || '|' || emgb || '|' || emrate || '|' || emindate || '|' || emstatus from employTable where eName = '박교사'"));
 			main.Close();
 		}
 	}
