@@ -11,9 +11,10 @@ namespace zalveNix.Tests {
 			return (long)TestDb.Scalar("select max(eNo) from employTable");
 		}
 
-		/// <summary>Enters one employee's pay as the cash book's [급여] button does, and saves it.</summary>
-		static FormPayInput EnterPay(long al_eno, DateTime a_date) {
-			FormPayInput formPay = new FormPayInput();
+		/// <summary>Enters one employee's pay through the cash book's [급여] button (behind the trial gate), and saves it.</summary>
+		static void EnterPay(FormZalveNixMain a_main, long al_eno, DateTime a_date) {
+			FormCashManager cash = Ui.Menu<FormCashManager>(a_main, "현금 출납부");
+			FormZalveNixMain.is_versionType = "Register";
 			using (Ui ui = new Ui()) {
 				ui.When<FormPayInput>(f => {
 					Ui.Get<DateTimePicker>(f, "dateTimePicker1").Value = a_date;
@@ -24,12 +25,11 @@ namespace zalveNix.Tests {
 					Ui.Click(f, "buttonSave");
 					f.Close();
 				});
-				formPay.ShowDialog();
+				Ui.Click(cash, "buttonAddPay");
+				Assert.Equal("저장하였습니다.", string.Join("|", ui.Messages));
 			}
-			return formPay;
+			FormZalveNixMain.is_versionType = "Demo";
 		}
-
-
 
 		/// <summary>Answers the next file dialog with this path, as a user typing it and pressing Save (or Open).</summary>
 		static void SaveAs(Ui ui, string as_path, string as_button = "Save") {
@@ -51,7 +51,12 @@ namespace zalveNix.Tests {
 			TestDb.Login();
 			var main = Ui.Main();
 			long eno = AddEmployee("김교사", 2000000);
-			Assert.True(EnterPay(eno, new DateTime(2012, 3, 25)).getSaveChk());
+			// the trial version stops at the cash book's gate
+			using (Ui ui = new Ui()) {
+				Ui.Click(Ui.Menu<FormCashManager>(main, "현금 출납부"), "buttonAddPay");
+				Assert.Contains("체험판", ui.Messages[0]);
+			}
+			EnterPay(main, eno, new DateTime(2012, 3, 25));
 			// 2,000,000: pension 4.5%, health 2.9%, care 6.55% of health, employment 0.55%, tax1 of the 2000 bracket, local 10%
 			Assert.Equal("90000|58000|11000|35000|3790|3500|2000000", TestDb.Scalar("select minus1 || '|' || minus2 || '|' || minus3 || '|' || minus4 || '|' || minus6 || '|' || minus7 || '|' || pay from payTable where eName = ? and payDate = '20120325'", eno));
 			// the expense row in the cash book is the net pay, linked from the pay row
@@ -64,9 +69,9 @@ namespace zalveNix.Tests {
 			TestDb.Login();
 			var main = Ui.Main();
 			long e1 = AddEmployee("김교사", 2000000), e2 = AddEmployee("이교사", 1800000);
-			EnterPay(e1, new DateTime(2012, 2, 25));
-			EnterPay(e1, new DateTime(2012, 3, 25));
-			EnterPay(e2, new DateTime(2012, 3, 25));
+			EnterPay(main, e1, new DateTime(2012, 2, 25));
+			EnterPay(main, e1, new DateTime(2012, 3, 25));
+			EnterPay(main, e2, new DateTime(2012, 3, 25));
 			object note = TestDb.Scalar("select cashTableNoteNo from payTable where eName = ? and payDate = '20120325'", e2);
 			long net2 = (long)TestDb.Scalar("select noteMoney from noteData where noteNo = ?", note) - (long)TestDb.Scalar("select noteMoney from noteData where noteNo = (select cashTableNoteNo from payTable where payDate = '20120225')");
 			using (Ui ui = new Ui()) {
@@ -105,8 +110,8 @@ namespace zalveNix.Tests {
 			TestDb.Login();
 			var main = Ui.Main();
 			long e1 = AddEmployee("김교사", 2000000), e2 = AddEmployee("이교사", 1800000);
-			EnterPay(e1, new DateTime(2012, 3, 25));
-			EnterPay(e2, new DateTime(2012, 3, 25));
+			EnterPay(main, e1, new DateTime(2012, 3, 25));
+			EnterPay(main, e2, new DateTime(2012, 3, 25));
 			object march = TestDb.Scalar("select noteMoney from noteData where sCode = '111'");
 			using (Ui ui = new Ui()) {
 				var f = Ui.Menu<FormPayList>(main, "급여 대장");
@@ -125,7 +130,7 @@ namespace zalveNix.Tests {
 		public void PayListExcel() {
 			TestDb.Login();
 			var main = Ui.Main();
-			EnterPay(AddEmployee("김교사", 2000000), new DateTime(2012, 3, 25));
+			EnterPay(main, AddEmployee("김교사", 2000000), new DateTime(2012, 3, 25));
 			string path = System.IO.Path.Combine(TestDb.Dir, "pay.xls");
 			using (Ui ui = new Ui()) {
 				var f = Ui.Menu<FormPayList>(main, "급여 대장");
