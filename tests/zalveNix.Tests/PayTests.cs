@@ -127,7 +127,7 @@ namespace zalveNix.Tests {
 		}
 
 		[Fact]
-		public void PayListExcel() {
+		public void PayListPrintAndExcel() {
 			TestDb.Login();
 			var main = Ui.Main();
 			EnterPay(main, AddEmployee("김교사", 2000000), new DateTime(2012, 3, 25));
@@ -136,6 +136,11 @@ namespace zalveNix.Tests {
 				var f = Ui.Menu<FormPayList>(main, "급여 대장");
 				Ui.Get<ComboBox>(f, "comboBoxYear").SelectedIndex = 2012 - 2005;
 				Ui.Get<ComboBox>(f, "comboBoxMonth").SelectedIndex = 3;
+				// 봉급대장 print: FormPrint shows the month's rows
+				int li_rows = -1;
+				ui.When<FormPrint>(p => { li_rows = Ui.Get<DataWindowControl>(p, "dw_list").RowCount; p.Close(); });
+				Ui.Click(f, "buttonPrint");
+				Assert.Equal(1, li_rows);
 				SaveAs(ui, path);
 				Ui.Click(f, "buttonExcel");
 			}
