@@ -186,7 +186,7 @@ namespace zalveNix
 			{
 				// 봉급대장
 				FormPayList f = new FormPayList();
-				f.ShowDialog();
+				f.ShowDialog(this);
 				if(f.getSaveCheck()) readDw();
 			}
 			if(e.Button.Text == "비품대장")
