@@ -187,21 +187,28 @@ namespace zalveNix.Tests {
 		public void IncomeAutoCalculationSavesTheChargeBudgetOnce() {
 			Open();
 			int year = DateTime.Now.Year;
-			TestDb.Exec("insert into childTable (noteid, chName, chBirth, chcaregb, chstatus, chvisible, chobschk) values (?, '가', ?, '0201', '1', 'Y', 'N')", TestDb.Id, (year - 4) + "0315");
+			// ages 3 (0201: 기본보육료, 보조금), 2 and 2 (0203: 보육료수입, 기본보육료, 보조금; one row of two), 6 (0101: 방과후 보육료수입)
+			foreach (var c in new[] { new[] { "0201", "4" }, new[] { "0203", "3" }, new[] { "0203", "3" }, new[] { "0101", "7" } })
+				TestDb.Exec("insert into childTable (noteid, chName, chBirth, chcaregb, chstatus, chvisible, chobschk) values (?, '가', ?, ?, '1', 'Y', 'N')", TestDb.Id, (year - int.Parse(c[1])) + "0315", c[0]);
 			var f = Income(2024);
 			for (int n = 0; n < 2; n++)
 				using (Ui ui = new Ui()) {
 					ui.When<FormBudgetIncomeAuto>(d => {
-						Dw(d, "dw_title").SetItemDouble(1, "f13_1", 250000);
+						var t = Dw(d, "dw_title");
+						t.SetItemDouble(1, "f13_1", 250000); t.SetItemDouble(1, "f22_1", 220000);
+						t.SetItemDouble(1, "s1_2", 400000); t.SetItemDouble(1, "s3_2", 100000); t.SetItemDouble(1, "s8_6", 150000);
 						Ui.Click(d, "buttonCalcul");
-						Assert.Equal(1, Dw(d).FindRow("title1 = '[보조금]영유아100%법정(3세)'", 1, Dw(d).RowCount));
+						Assert.Equal("25,560,000 원", Ui.Get<Label>(d, "labelBudget").Text);
+						Assert.Equal(new[] { "방과후6세", "영유아60%(2세)", "[보조금]영유아100%법정(3세)", "[보조금]영유아60%(2세)" },
+							Enumerable.Range(1, 4).Select(r => Dw(d).GetItemString(r, "title1")));
+						Assert.Equal(7200000, Dw(d).GetItemDouble(2, "budgettotal"));
 						Ui.Click(d, "buttonApply");
 						d.Close();
 					});
 					Ui.Click(f, "buttonBudgetCalcul");
 					Assert.Equal("세입 예산서를 저장하였습니다.", ui.Messages[1]);
 				}
-			Assert.Equal(3000L, TestDb.Scalar("select budget from budgetIncomeTable where sCode = '412' and budgetYear = ?", year + 1));
+			Assert.Equal(new object[] { 9000L, 8280L, 8280L }, new[] { "411", "412", "413" }.Select(s => TestDb.Scalar("select budget from budgetIncomeTable where sCode = ? and budgetYear = ?", s, year + 1)));
 			Assert.Equal(3L, TestDb.Scalar("select count(*) from budgetIncomeTable where budgetYear = ?", year + 1));
 			Close();
 		}

@@ -858,8 +858,8 @@ namespace zalveNix
 		/// <summary>
 		/// Adds one child to every dw_list row the child qualifies for. Rows are keyed by the exact
 		/// title1 text. FindRow looks for a row with that title, and InsertRow(0) appends one if
-		/// none exists. Then childs goes up by one and the rate read from row 1 of dw_title is
-		/// added to budget. One child can land in several rows under different scodetext groups: a
+		/// none exists. Then childs goes up by one and budget holds the per-child rate read from
+		/// row 1 of dw_title. One child can land in several rows under different scodetext groups: a
 		/// 0203 child under five gets a 보육료수입 row, a 기본보육료 row and a 보육료보조금 row. A code that
 		/// matches no branch adds nothing.
 		/// </summary>
@@ -896,7 +896,7 @@ namespace zalveNix
 						}
 						this.dw_list.SetItemString(li_order, "title1", "영유아60%(" + ai_age.ToString() + "세)");
 						this.dw_list.SetItemDouble(li_order, "childs", this.dw_list.GetItemDouble(li_order, "childs") + 1);
-						this.dw_list.SetItemDouble(li_order, "budget", this.dw_list.GetItemDouble(li_order, "budget") + dw_title.GetItemDouble(1, "s1_" + ai_age.ToString()) - dw_title.GetItemDouble(1, "s3_" + ai_age.ToString())  );
+						this.dw_list.SetItemDouble(li_order, "budget", dw_title.GetItemDouble(1, "s1_" + ai_age.ToString()) - dw_title.GetItemDouble(1, "s3_" + ai_age.ToString())  );
 						this.dw_list.SetItemString(li_order, "scodetext", "보육료수입");
 					}
 					//다문화외여30%
@@ -909,7 +909,7 @@ namespace zalveNix
 						}
 						this.dw_list.SetItemString(li_order, "title1", "영유아30%(" + ai_age.ToString() + "세)");
 						this.dw_list.SetItemDouble(li_order, "childs", this.dw_list.GetItemDouble(li_order, "childs") + 1);
-						this.dw_list.SetItemDouble(li_order, "budget", this.dw_list.GetItemDouble(li_order, "budget") + dw_title.GetItemDouble(1, "s1_" + ai_age.ToString()) - dw_title.GetItemDouble(1, "s4_" + ai_age.ToString())  );
+						this.dw_list.SetItemDouble(li_order, "budget", dw_title.GetItemDouble(1, "s1_" + ai_age.ToString()) - dw_title.GetItemDouble(1, "s4_" + ai_age.ToString())  );
 						this.dw_list.SetItemString(li_order, "scodetext", "보육료수입");
 					}
 					//두자녀다문화외60%
@@ -922,7 +922,7 @@ namespace zalveNix
 						}
 						this.dw_list.SetItemString(li_order, "title1", "두자녀60%(" + ai_age.ToString() + "세)");
 						this.dw_list.SetItemDouble(li_order, "childs", this.dw_list.GetItemDouble(li_order, "childs") + 1);
-						this.dw_list.SetItemDouble(li_order, "budget", this.dw_list.GetItemDouble(li_order, "budget") + dw_title.GetItemDouble(1, "s1_" + ai_age.ToString()) - dw_title.GetItemDouble(1, "s9_" + ai_age.ToString())  );
+						this.dw_list.SetItemDouble(li_order, "budget", dw_title.GetItemDouble(1, "s1_" + ai_age.ToString()) - dw_title.GetItemDouble(1, "s9_" + ai_age.ToString())  );
 						this.dw_list.SetItemString(li_order, "scodetext", "보육료수입");
 					}
 					//두자녀다문화여30
@@ -935,7 +935,7 @@ namespace zalveNix
 						}
 						this.dw_list.SetItemString(li_order, "title1", "두자녀30%(" + ai_age.ToString() + "세)");
 						this.dw_list.SetItemDouble(li_order, "childs", this.dw_list.GetItemDouble(li_order, "childs") + 1);
-						this.dw_list.SetItemDouble(li_order, "budget", this.dw_list.GetItemDouble(li_order, "budget") + dw_title.GetItemDouble(1, "s1_" + ai_age.ToString()) - dw_title.GetItemDouble(1, "s10_" + ai_age.ToString())  );
+						this.dw_list.SetItemDouble(li_order, "budget", dw_title.GetItemDouble(1, "s1_" + ai_age.ToString()) - dw_title.GetItemDouble(1, "s10_" + ai_age.ToString())  );
 						this.dw_list.SetItemString(li_order, "scodetext", "보육료수입");
 					}
 					//두자녀직장보육
@@ -948,7 +948,7 @@ namespace zalveNix
 						}
 						this.dw_list.SetItemString(li_order, "title1", "두자녀직장보육(" + ai_age.ToString() + "세)");
 						this.dw_list.SetItemDouble(li_order, "childs", this.dw_list.GetItemDouble(li_order, "childs") + 1);
-						this.dw_list.SetItemDouble(li_order, "budget", this.dw_list.GetItemDouble(li_order, "budget") + dw_title.GetItemDouble(1, "s1_" + ai_age.ToString()) - dw_title.GetItemDouble(1, "s12_" + ai_age.ToString())  );
+						this.dw_list.SetItemDouble(li_order, "budget", dw_title.GetItemDouble(1, "s1_" + ai_age.ToString()) - dw_title.GetItemDouble(1, "s12_" + ai_age.ToString())  );
 						this.dw_list.SetItemString(li_order, "scodetext", "보육료수입");
 					}
 					//일반
@@ -961,7 +961,7 @@ namespace zalveNix
 						}
 						this.dw_list.SetItemString(li_order, "title1", "일반" + ai_age.ToString() + "세");
 						this.dw_list.SetItemDouble(li_order, "childs", this.dw_list.GetItemDouble(li_order, "childs") + 1);
-						this.dw_list.SetItemDouble(li_order, "budget", this.dw_list.GetItemDouble(li_order, "budget") + dw_title.GetItemDouble(1, "s1_" + ai_age.ToString())  );
+						this.dw_list.SetItemDouble(li_order, "budget", dw_title.GetItemDouble(1, "s1_" + ai_age.ToString())  );
 						this.dw_list.SetItemString(li_order, "scodetext", "보육료수입");
 					}
 				}
@@ -976,7 +976,7 @@ namespace zalveNix
 					}
 					this.dw_list.SetItemString(li_order, "title1", "방과후" + ai_age.ToString() + "세");
 					this.dw_list.SetItemDouble(li_order, "childs", this.dw_list.GetItemDouble(li_order, "childs") + 1);
-					this.dw_list.SetItemDouble(li_order, "budget", this.dw_list.GetItemDouble(li_order, "budget") + dw_title.GetItemDouble(1, "s8_" + ai_age.ToString())  );
+					this.dw_list.SetItemDouble(li_order, "budget", dw_title.GetItemDouble(1, "s8_" + ai_age.ToString())  );
 					this.dw_list.SetItemString(li_order, "scodetext", "보육료수입");
 				}				
 			}
@@ -998,7 +998,7 @@ namespace zalveNix
 					}
 					this.dw_list.SetItemString(li_order, "title1", "[기본보육료]영유아100%(" + ai_age.ToString() + "세)");
 					this.dw_list.SetItemDouble(li_order, "childs", this.dw_list.GetItemDouble(li_order, "childs") + 1);
-					this.dw_list.SetItemDouble(li_order, "budget", this.dw_list.GetItemDouble(li_order, "budget") + dw_title.GetItemDouble(1, "f1" + ai_age.ToString() + "_1") );
+					this.dw_list.SetItemDouble(li_order, "budget", dw_title.GetItemDouble(1, "f1" + ai_age.ToString() + "_1") );
 					this.dw_list.SetItemString(li_order, "scodetext", "기본보육료");
 				}
 				//다문화100%
@@ -1011,7 +1011,7 @@ namespace zalveNix
 					}
 					this.dw_list.SetItemString(li_order, "title1", "[기본보육료]영유아60%(" + ai_age.ToString() + "세)");
 					this.dw_list.SetItemDouble(li_order, "childs", this.dw_list.GetItemDouble(li_order, "childs") + 1);
-					this.dw_list.SetItemDouble(li_order, "budget", this.dw_list.GetItemDouble(li_order, "budget") + dw_title.GetItemDouble(1, "f2" + ai_age.ToString() + "_1") );
+					this.dw_list.SetItemDouble(li_order, "budget", dw_title.GetItemDouble(1, "f2" + ai_age.ToString() + "_1") );
 					this.dw_list.SetItemString(li_order, "scodetext", "기본보육료");
 				}
 				//다문화30%
@@ -1024,7 +1024,7 @@ namespace zalveNix
 					}
 					this.dw_list.SetItemString(li_order, "title1", "[기본보육료]영유아30%(" + ai_age.ToString() + "세)");
 					this.dw_list.SetItemDouble(li_order, "childs", this.dw_list.GetItemDouble(li_order, "childs") + 1);
-					this.dw_list.SetItemDouble(li_order, "budget", this.dw_list.GetItemDouble(li_order, "budget") + dw_title.GetItemDouble(1, "f2" + ai_age.ToString() + "_1") );
+					this.dw_list.SetItemDouble(li_order, "budget", dw_title.GetItemDouble(1, "f2" + ai_age.ToString() + "_1") );
 					this.dw_list.SetItemString(li_order, "scodetext", "기본보육료");
 				}
 			}
@@ -1044,7 +1044,7 @@ namespace zalveNix
 					}
 					this.dw_list.SetItemString(li_order, "title1", "[보조금]영유아100%법정(" + ai_age.ToString() + "세)");
 					this.dw_list.SetItemDouble(li_order, "childs", this.dw_list.GetItemDouble(li_order, "childs") + 1);
-					this.dw_list.SetItemDouble(li_order, "budget", this.dw_list.GetItemDouble(li_order, "budget") + dw_title.GetItemDouble(1, "f1" + ai_age.ToString() + "_1") );
+					this.dw_list.SetItemDouble(li_order, "budget", dw_title.GetItemDouble(1, "f1" + ai_age.ToString() + "_1") );
 					this.dw_list.SetItemString(li_order, "scodetext", "보육료보조금");
 				}
 				else if(as_chcaregb == "0202" )
@@ -1056,7 +1056,7 @@ namespace zalveNix
 					}
 					this.dw_list.SetItemString(li_order, "title1", "[보조금]영유아100%(" + ai_age.ToString() + "세)");
 					this.dw_list.SetItemDouble(li_order, "childs", this.dw_list.GetItemDouble(li_order, "childs") + 1);
-					this.dw_list.SetItemDouble(li_order, "budget", this.dw_list.GetItemDouble(li_order, "budget") + dw_title.GetItemDouble(1, "f1" + ai_age.ToString() + "_1") );
+					this.dw_list.SetItemDouble(li_order, "budget", dw_title.GetItemDouble(1, "f1" + ai_age.ToString() + "_1") );
 					this.dw_list.SetItemString(li_order, "scodetext", "보육료보조금");
 				}
 				//다문화100%
@@ -1069,7 +1069,7 @@ namespace zalveNix
 					}
 					this.dw_list.SetItemString(li_order, "title1", "[보조금]영유아60%(" + ai_age.ToString() + "세)");
 					this.dw_list.SetItemDouble(li_order, "childs", this.dw_list.GetItemDouble(li_order, "childs") + 1);
-					this.dw_list.SetItemDouble(li_order, "budget", this.dw_list.GetItemDouble(li_order, "budget") + dw_title.GetItemDouble(1, "f2" + ai_age.ToString() + "_1") );
+					this.dw_list.SetItemDouble(li_order, "budget", dw_title.GetItemDouble(1, "f2" + ai_age.ToString() + "_1") );
 					this.dw_list.SetItemString(li_order, "scodetext", "보육료보조금");
 				}
 				//다문화30%
@@ -1082,7 +1082,7 @@ namespace zalveNix
 					}
 					this.dw_list.SetItemString(li_order, "title1", "[보조금]영유아30%(" + ai_age.ToString() + "세)");
 					this.dw_list.SetItemDouble(li_order, "childs", this.dw_list.GetItemDouble(li_order, "childs") + 1);
-					this.dw_list.SetItemDouble(li_order, "budget", this.dw_list.GetItemDouble(li_order, "budget") + dw_title.GetItemDouble(1, "f3" + ai_age.ToString() + "_1") );
+					this.dw_list.SetItemDouble(li_order, "budget", dw_title.GetItemDouble(1, "f3" + ai_age.ToString() + "_1") );
 					this.dw_list.SetItemString(li_order, "scodetext", "보육료보조금");
 				}
 				//두자녀60%
@@ -1095,7 +1095,7 @@ namespace zalveNix
 					}
 					this.dw_list.SetItemString(li_order, "title1", "[보조금]두자녀60%(" + ai_age.ToString() + "세)");
 					this.dw_list.SetItemDouble(li_order, "childs", this.dw_list.GetItemDouble(li_order, "childs") + 1);
-					this.dw_list.SetItemDouble(li_order, "budget", this.dw_list.GetItemDouble(li_order, "budget") + dw_title.GetItemDouble(1, "s9_" + ai_age.ToString()) );
+					this.dw_list.SetItemDouble(li_order, "budget", dw_title.GetItemDouble(1, "s9_" + ai_age.ToString()) );
 					// Two-child subsidy rows read s9_, s10_ and s12_ directly. These are the same
 					// columns subtracted from the fee rows above.
 					this.dw_list.SetItemString(li_order, "scodetext", "보육료보조금");
@@ -1110,7 +1110,7 @@ namespace zalveNix
 					}
 					this.dw_list.SetItemString(li_order, "title1", "[보조금]두자녀30%(" + ai_age.ToString() + "세)");
 					this.dw_list.SetItemDouble(li_order, "childs", this.dw_list.GetItemDouble(li_order, "childs") + 1);
-					this.dw_list.SetItemDouble(li_order, "budget", this.dw_list.GetItemDouble(li_order, "budget") + dw_title.GetItemDouble(1, "s10_" + ai_age.ToString()) );
+					this.dw_list.SetItemDouble(li_order, "budget", dw_title.GetItemDouble(1, "s10_" + ai_age.ToString()) );
 					this.dw_list.SetItemString(li_order, "scodetext", "보육료보조금");
 				}
 				//두자녀직장보육
@@ -1123,7 +1123,7 @@ namespace zalveNix
 					}
 					this.dw_list.SetItemString(li_order, "title1", "[보조금]두자녀직장보육(" + ai_age.ToString() + "세)");
 					this.dw_list.SetItemDouble(li_order, "childs", this.dw_list.GetItemDouble(li_order, "childs") + 1);
-					this.dw_list.SetItemDouble(li_order, "budget", this.dw_list.GetItemDouble(li_order, "budget") + dw_title.GetItemDouble(1, "s12_" + ai_age.ToString()) );
+					this.dw_list.SetItemDouble(li_order, "budget", dw_title.GetItemDouble(1, "s12_" + ai_age.ToString()) );
 					this.dw_list.SetItemString(li_order, "scodetext", "보육료보조금");
 				}
 				//영유아만5세일 경우
@@ -1137,7 +1137,7 @@ namespace zalveNix
 					}
 					this.dw_list.SetItemString(li_order, "title1", "[보조금]영유아만5세법정(" + ai_age.ToString() + "세)");
 					this.dw_list.SetItemDouble(li_order, "childs", this.dw_list.GetItemDouble(li_order, "childs") + 1);
-					this.dw_list.SetItemDouble(li_order, "budget", this.dw_list.GetItemDouble(li_order, "budget") + dw_title.GetItemDouble(1, "s13_" + ai_age.ToString()) );
+					this.dw_list.SetItemDouble(li_order, "budget", dw_title.GetItemDouble(1, "s13_" + ai_age.ToString()) );
 					this.dw_list.SetItemString(li_order, "scodetext", "보육료보조금");
 				}
 				//영유아만5세일 경우
@@ -1150,7 +1150,7 @@ namespace zalveNix
 					}
 					this.dw_list.SetItemString(li_order, "title1", "[보조금]영유아만5세(" + ai_age.ToString() + "세)");
 					this.dw_list.SetItemDouble(li_order, "childs", this.dw_list.GetItemDouble(li_order, "childs") + 1);
-					this.dw_list.SetItemDouble(li_order, "budget", this.dw_list.GetItemDouble(li_order, "budget") + dw_title.GetItemDouble(1, "s14_" + ai_age.ToString()) );
+					this.dw_list.SetItemDouble(li_order, "budget", dw_title.GetItemDouble(1, "s14_" + ai_age.ToString()) );
 					this.dw_list.SetItemString(li_order, "scodetext", "보육료보조금");
 				}
 				//방과후법정5세
@@ -1163,7 +1163,7 @@ namespace zalveNix
 					}
 					this.dw_list.SetItemString(li_order, "title1", "[보조금]방과후법정(" + ai_age.ToString() + "세)");
 					this.dw_list.SetItemDouble(li_order, "childs", this.dw_list.GetItemDouble(li_order, "childs") + 1);
-					this.dw_list.SetItemDouble(li_order, "budget", this.dw_list.GetItemDouble(li_order, "budget") + dw_title.GetItemDouble(1, "s7_" + ai_age.ToString()) );
+					this.dw_list.SetItemDouble(li_order, "budget", dw_title.GetItemDouble(1, "s7_" + ai_age.ToString()) );
 					this.dw_list.SetItemString(li_order, "scodetext", "보육료보조금");
 				}
 				//방과후5세
@@ -1176,7 +1176,7 @@ namespace zalveNix
 					}
 					this.dw_list.SetItemString(li_order, "title1", "[보조금]방과후(" + ai_age.ToString() + "세)");
 					this.dw_list.SetItemDouble(li_order, "childs", this.dw_list.GetItemDouble(li_order, "childs") + 1);
-					this.dw_list.SetItemDouble(li_order, "budget", this.dw_list.GetItemDouble(li_order, "budget") + dw_title.GetItemDouble(1, "s8_" + ai_age.ToString()) );
+					this.dw_list.SetItemDouble(li_order, "budget", dw_title.GetItemDouble(1, "s8_" + ai_age.ToString()) );
 					this.dw_list.SetItemString(li_order, "scodetext", "보육료보조금");
 				}
 			}
@@ -1185,7 +1185,7 @@ namespace zalveNix
 			if(as_chcaregb == "0501" && ai_age < 5)
 			{
 					// All 0501 children under five share one row whose title has no age. The rate
-					// is still read at each child's own age, so budget adds up rates across ages.
+					// is read at each child's own age, so budget holds the last child's rate.
 					li_order = dw_list.FindRow("title1 = '[보조금]장애아 무상'", 0 , this.dw_list.RowCount);
 					if(li_order < 1)
 					{
@@ -1193,7 +1193,7 @@ namespace zalveNix
 					}
 					this.dw_list.SetItemString(li_order, "title1", "[보조금]장애아 무상");
 					this.dw_list.SetItemDouble(li_order, "childs", this.dw_list.GetItemDouble(li_order, "childs") + 1);
-					this.dw_list.SetItemDouble(li_order, "budget", this.dw_list.GetItemDouble(li_order, "budget") + dw_title.GetItemDouble(1, "f1" + ai_age.ToString() + "_1") );
+					this.dw_list.SetItemDouble(li_order, "budget", dw_title.GetItemDouble(1, "f1" + ai_age.ToString() + "_1") );
 					this.dw_list.SetItemString(li_order, "scodetext", "보육료보조금");
 			}
 
