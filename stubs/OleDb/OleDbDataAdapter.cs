@@ -19,6 +19,9 @@ namespace System.Data.OleDb {
 
 		public OleDbCommand SelectCommand { get; set; }
 
+		/// <summary>Whether Fill accepts the rows it adds (true, as the real adapter's default).</summary>
+		public bool AcceptChangesDuringFill { get; set; } = true;
+
 		public int Fill(DataSet dataSet) {
 			return Fill(dataSet, "Table");
 		}
@@ -68,7 +71,7 @@ namespace System.Data.OleDb {
 						dataTable.Rows.Add(lrow);
 					}
 					dataTable.EndLoadData();
-					dataTable.AcceptChanges();
+					if (AcceptChangesDuringFill) dataTable.AcceptChanges();
 					return llist.Count;
 				}
 			} finally {

@@ -5,13 +5,10 @@ using System.IO;
 using System.Text;
 using Microsoft.Office.Interop.Excel;
 using System.Data.OleDb;
-using WBHelper;
 using System.Runtime.InteropServices;
 using Sybase.DataWindow;
 using AxSHDocVw;
-using zalveNix.Util;
 using System.Management;
-using DBHelper;
 
 
 namespace zalveNix

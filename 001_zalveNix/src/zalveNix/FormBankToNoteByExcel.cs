@@ -10,6 +10,172 @@ namespace zalveNix
 {
 	public partial class FormBankToNoteByExcel : System.Windows.Forms.Form
 	{
+		private Sybase.DataWindow.DataWindowControl dw_list;
+		private System.Data.OleDb.OleDbConnection oleDbConnection1;
+		private System.Data.OleDb.OleDbConnection oleDbConnection3;
+		private System.Data.OleDb.OleDbCommand oleDbCommand1;
+		private System.Windows.Forms.OpenFileDialog openFileDialog1;
+		private System.Windows.Forms.ComboBox comboBoxBank;
+		private System.Windows.Forms.ComboBox comboBoxSCode;
+		private System.Windows.Forms.ComboBox comboBoxSCodeName;
+		private System.Windows.Forms.CheckBox checkBoxWithoutSCode;
+		private System.Windows.Forms.CheckBox checkBoxAutoCode;
+		private System.Windows.Forms.CheckBox checkBoxSelectAll;
+		private System.Windows.Forms.Button buttonLoad;
+		private System.Windows.Forms.Button buttonSave;
+		private System.Windows.Forms.Button buttonClose;
+		private System.Windows.Forms.Button buttonDivide;
+		private System.Windows.Forms.Button buttonDelete;
+		private System.Windows.Forms.Button buttonBatchApply;
+		private System.Windows.Forms.Label label2;
+		private System.Windows.Forms.Panel panel1;
+		private System.Windows.Forms.Panel panel2;
+		private System.ComponentModel.Container components = null;
+
+		string is_bankName = "";
+		bool ib_retrieve = false;
+		int ii_dragStartRow = 0;
+
+		public FormBankToNoteByExcel()
+		{
+			InitializeComponent();
+
+			oleDbConnection1.ConnectionString = FormZalveNixMain.is_cs;
+			dw_list.LibraryList = Application.StartupPath + "\\zalvenix.pbl";
+			dw_list.DataWindowObject = "dw_banktonote";
+
+			// 0 번은 안내 항목, 나머지는 buttonLoad_Click 이 읽을 수 있는 은행
+			comboBoxBank.Items.AddRange(new object[] { "은행 선택", "국민은행", "신한은행", "우리은행", "하나은행", "기업은행", "농협", "외환은행",
+				"씨티은행", "제일은행", "부산은행", "대구은행", "경남은행", "광주은행", "전북은행", "우체국", "수협", "신협", "새마을금고", "동양CMA" });
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				if (components != null)
+				{
+					components.Dispose();
+				}
+			}
+			base.Dispose(disposing);
+		}
+
+		#region Windows Form Designer generated code
+		private void InitializeComponent()
+		{
+			this.dw_list = new Sybase.DataWindow.DataWindowControl();
+			this.oleDbConnection1 = new System.Data.OleDb.OleDbConnection();
+			this.oleDbConnection3 = new System.Data.OleDb.OleDbConnection();
+			this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand();
+			this.openFileDialog1 = new System.Windows.Forms.OpenFileDialog();
+			this.comboBoxBank = new System.Windows.Forms.ComboBox();
+			this.comboBoxSCode = new System.Windows.Forms.ComboBox();
+			this.comboBoxSCodeName = new System.Windows.Forms.ComboBox();
+			this.checkBoxWithoutSCode = new System.Windows.Forms.CheckBox();
+			this.checkBoxAutoCode = new System.Windows.Forms.CheckBox();
+			this.checkBoxSelectAll = new System.Windows.Forms.CheckBox();
+			this.buttonLoad = new System.Windows.Forms.Button();
+			this.buttonSave = new System.Windows.Forms.Button();
+			this.buttonClose = new System.Windows.Forms.Button();
+			this.buttonDivide = new System.Windows.Forms.Button();
+			this.buttonDelete = new System.Windows.Forms.Button();
+			this.buttonBatchApply = new System.Windows.Forms.Button();
+			this.label2 = new System.Windows.Forms.Label();
+			this.panel1 = new System.Windows.Forms.Panel();
+			this.panel2 = new System.Windows.Forms.Panel();
+			this.SuspendLayout();
+			// 
+			// panel1: 은행과 엑셀 파일
+			// 
+			this.label2.Location = new System.Drawing.Point(8, 12);
+			this.label2.Size = new System.Drawing.Size(60, 20);
+			this.label2.Text = "은행";
+			this.label2.Click += new System.EventHandler(this.label2_Click);
+			this.comboBoxBank.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.comboBoxBank.Location = new System.Drawing.Point(70, 10);
+			this.comboBoxBank.Size = new System.Drawing.Size(140, 20);
+			this.buttonLoad.Location = new System.Drawing.Point(220, 8);
+			this.buttonLoad.Size = new System.Drawing.Size(120, 26);
+			this.buttonLoad.Text = "엑셀 파일 읽기";
+			this.buttonLoad.Click += new System.EventHandler(this.buttonLoad_Click);
+			this.checkBoxAutoCode.Checked = true;
+			this.checkBoxAutoCode.Location = new System.Drawing.Point(350, 10);
+			this.checkBoxAutoCode.Size = new System.Drawing.Size(120, 22);
+			this.checkBoxAutoCode.Text = "계정 자동 입력";
+			this.checkBoxAutoCode.CheckedChanged += new System.EventHandler(this.checkBoxAutoCode_CheckedChanged);
+			this.panel1.Controls.AddRange(new System.Windows.Forms.Control[] { this.label2, this.comboBoxBank, this.buttonLoad, this.checkBoxAutoCode });
+			this.panel1.Dock = System.Windows.Forms.DockStyle.Top;
+			this.panel1.Size = new System.Drawing.Size(950, 42);
+			// 
+			// panel2: 편집과 저장
+			// 
+			this.checkBoxSelectAll.Location = new System.Drawing.Point(8, 12);
+			this.checkBoxSelectAll.Size = new System.Drawing.Size(80, 22);
+			this.checkBoxSelectAll.Text = "전체 선택";
+			this.checkBoxSelectAll.CheckedChanged += new System.EventHandler(this.checkBoxSelectAll_CheckedChanged);
+			this.buttonDivide.Location = new System.Drawing.Point(92, 10);
+			this.buttonDivide.Size = new System.Drawing.Size(70, 26);
+			this.buttonDivide.Text = "분할";
+			this.buttonDivide.Click += new System.EventHandler(this.buttonDivide_Click);
+			this.buttonDelete.Location = new System.Drawing.Point(166, 10);
+			this.buttonDelete.Size = new System.Drawing.Size(70, 26);
+			this.buttonDelete.Text = "삭제";
+			this.buttonDelete.Click += new System.EventHandler(this.buttonDelete_Click);
+			this.comboBoxSCode.Visible = false;
+			this.comboBoxSCodeName.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.comboBoxSCodeName.Location = new System.Drawing.Point(246, 12);
+			this.comboBoxSCodeName.Size = new System.Drawing.Size(160, 20);
+			this.buttonBatchApply.Location = new System.Drawing.Point(410, 10);
+			this.buttonBatchApply.Size = new System.Drawing.Size(80, 26);
+			this.buttonBatchApply.Text = "일괄 적용";
+			this.buttonBatchApply.Click += new System.EventHandler(this.buttonBatchApply_Click);
+			this.checkBoxWithoutSCode.Location = new System.Drawing.Point(500, 12);
+			this.checkBoxWithoutSCode.Size = new System.Drawing.Size(130, 22);
+			this.checkBoxWithoutSCode.Text = "계정 없이 저장";
+			this.buttonSave.Location = new System.Drawing.Point(690, 8);
+			this.buttonSave.Size = new System.Drawing.Size(130, 28);
+			this.buttonSave.Text = "현금 출납부에 저장";
+			this.buttonSave.Click += new System.EventHandler(this.buttonSave_Click);
+			this.buttonClose.Location = new System.Drawing.Point(830, 8);
+			this.buttonClose.Size = new System.Drawing.Size(80, 28);
+			this.buttonClose.Text = "닫기";
+			this.buttonClose.Click += new System.EventHandler(this.buttonClose_Click);
+			this.panel2.Controls.AddRange(new System.Windows.Forms.Control[] { this.checkBoxSelectAll, this.buttonDivide, this.buttonDelete, this.comboBoxSCode, this.comboBoxSCodeName, this.buttonBatchApply, this.checkBoxWithoutSCode, this.buttonSave, this.buttonClose });
+			this.panel2.Dock = System.Windows.Forms.DockStyle.Bottom;
+			this.panel2.Size = new System.Drawing.Size(950, 44);
+			// 
+			// dw_list
+			// 
+			this.dw_list.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.dw_list.ItemChanged += new Sybase.DataWindow.ItemChangedEventHandler(this.dw_list_ItemChanged);
+			this.dw_list.ItemFocusChanged += new Sybase.DataWindow.ItemFocusChangedEventHandler(this.dw_list_ItemFocusChanged);
+			this.dw_list.EditChanged += new Sybase.DataWindow.EditChangedEventHandler(this.dw_list_EditChanged);
+			this.dw_list.MouseDown += new System.Windows.Forms.MouseEventHandler(this.dw_list_MouseDown);
+			this.dw_list.MouseUp += new System.Windows.Forms.MouseEventHandler(this.dw_list_MouseUp);
+			this.openFileDialog1.Filter = "은행 거래내역 파일 (*.xls;*.xlsx;*.htm;*.html;*.txt;*.csv)|*.xls;*.xlsx;*.htm;*.html;*.txt;*.csv|모든 파일 (*.*)|*.*";
+			// 
+			// FormBankToNoteByExcel
+			// 
+			this.AutoScaleBaseSize = new System.Drawing.Size(6, 14);
+			this.ClientSize = new System.Drawing.Size(950, 600);
+			this.Controls.Add(this.dw_list);
+			this.Controls.Add(this.panel2);
+			this.Controls.Add(this.panel1);
+			this.Name = "FormBankToNoteByExcel";
+			this.Text = "은행 엑셀 파일 가져오기";
+			this.Load += new System.EventHandler(this.FormBankToNoteByExcel_Load);
+			this.Activated += new System.EventHandler(this.FormBankToNoteByExcel_Activated);
+			this.Closing += new System.ComponentModel.CancelEventHandler(this.FormBankToNoteByExcel_Closing);
+			this.ResumeLayout(false);
+		}
+		#endregion
+
+		private void buttonSave_Click(object sender, System.EventArgs e)
+		{
+			saveNote();
+		}
+
 		private void readChildDDDW()
 		{
 			// 자녀 예외분석 DDDW

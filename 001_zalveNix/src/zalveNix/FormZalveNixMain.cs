@@ -79,6 +79,8 @@ namespace zalveNix {
 			// 통계
 
 			// 은행
+			addMenu(this.menuItemCash, "은행 거래내역 가져오기", delegate { return new FormBankToNote(); });
+			addMenu(this.menuItemCash, "은행 엑셀 파일 가져오기", delegate { return new FormBankToNoteByExcel(); });
 
 			// 일반
 
