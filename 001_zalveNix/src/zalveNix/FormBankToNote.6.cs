@@ -535,7 +535,7 @@ namespace zalveNix
                 else
                 {
                     //전날자료까지만 검사해줍니다.
-                    li_to = li_from;
+                    li_to = 0;
 
                     // Walks downward to the group's tail. It stops at the end of the list or at a
                     // row that starts another group.

@@ -714,8 +714,7 @@ namespace zalveNix
 				}
 				else 
 				{
-					endrow = startrow;
-					// endrow was just set to startrow, so this loop runs only when startrow is 0.
+					endrow = 0;
 					while (endrow == 0) 
 					{
 						searcdrow++;
