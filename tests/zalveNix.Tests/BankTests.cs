@@ -114,6 +114,7 @@ namespace zalveNix.Tests {
 
 		[Fact]
 		public void FetchersReadSavedFilesAndEndOnTheStandIns() {
+			VendorServer.Start();	// http_proxy as the README's start sets it, before the first web request (Mono keeps the proxy it first reads)
 			var f = Open<FormBankToNote>("은행 거래내역 가져오기");
 			var dw = Dw(f, "dw_bank");
 			string kb = File("kb.html", "<html><body><table><tr><th>거래일자</th><th>적요</th><th>x</th><th>출금</th><th>입금</th><th>잔액</th></tr>"
