@@ -1,5 +1,9 @@
 using System;
+using System.Collections.Generic;
+using System.Drawing;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using Sybase.DataWindow;
@@ -78,6 +82,12 @@ namespace zalveNix.Tests {
 			Ui.Get<ComboBox>(f, "comboBoxSCodeName").SelectedIndex = 1;
 			Ui.Click(f, "buttonBatchApply");
 			Assert.Equal("211", dw.GetItemString(1, "scode"));
+			dw.SetItemString(1, "savechk", "N");
+			Drag(dw, 1, 2);		// 끌어 선택: 시작 행은 그대로, 나머지는 뒤집힌다
+			Assert.Equal("NY", dw.GetItemString(1, "savechk") + dw.GetItemString(2, "savechk"));
+			Drag(dw, 2, 1);
+			Assert.Equal("YY", dw.GetItemString(1, "savechk") + dw.GetItemString(2, "savechk"));
+			dw.SetItemString(2, "savechk", "N");
 			Ui.Get<CheckBox>(f, "checkBoxSelectAll").Checked = true;
 			Assert.Equal("Y", dw.GetItemString(2, "savechk"));
 			var cash = Ui.Menu<FormCashManager>(main, "현금 출납부");
@@ -89,6 +99,121 @@ namespace zalveNix.Tests {
 			cash.readDw();
 			Assert.Equal(3, Dw(cash).RowCount);
 			main.Close();
+		}
+
+		/// <summary>Presses the mouse on the tick of one row and releases it on another's, as a user drags.</summary>
+		static void Drag(DataWindowControl dw, int from, int to) {
+			foreach (int r in new[] { from, to }) {
+				Rectangle lr = dw.Grid.GetCellDisplayRectangle(dw.Grid.Columns["savechk"].Index, r - 1, false);
+				Point lp = new Point(lr.X + lr.Width / 2, lr.Y + lr.Height / 2);
+				Cursor.Position = dw.Grid.PointToScreen(lp);
+				typeof(Control).GetMethod(r == from ? "OnMouseDown" : "OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
+					.Invoke(dw.Grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, lp.X, lp.Y, 0) });
+			}
+		}
+
+		/// <summary>
+		/// A bank's rows: a header, skip rows of the page's other lines, then a deposit and a withdrawal with
+		/// the date, memo and amounts in the bank's columns (one amount column and an 입금/출금 column where type >= 0).
+		/// </summary>
+		static List<string[]> Sheet(int n, int date, int memo, int inc, int outc, int skip = 0, int type = -1, string day = "2024.03.05") {
+			var l = new List<string[]> { Enumerable.Range(0, n).Select(i => "항목" + i).ToArray() };
+			for (int k = 0; k < skip; k++) l.Add(Enumerable.Repeat("-", n).ToArray());
+			foreach (var t in new[] { new[] { day, "3월 보육료", "150,000", "0", "입금" }, new[] { day.Replace("05", "06"), "교재 구입", "0", "20,000", "출금" } }) {
+				string[] r = Enumerable.Repeat("1", n).ToArray();
+				r[date] = t[0];
+				r[memo] = t[1];
+				if (type >= 0) { r[type] = t[4]; r[inc] = t[2] == "0" ? t[3] : t[2]; } else { r[inc] = t[2]; r[outc] = t[3]; }
+				l.Add(r);
+			}
+			return l;
+		}
+
+		static string Tr(IEnumerable<string[]> rows, string cell = "td") {
+			return string.Concat(rows.Select(r => "<tr>" + string.Concat(r.Select(c => "<" + cell + ">" + c + "</" + cell + ">")) + "</tr>\n"));
+		}
+
+		static string Html(string name, string body) {
+			return File(name, "<html><head></head>\n<body>\n" + body + "</body></html>\n", Encoding.Default);
+		}
+
+		/// <summary>A page's table before the statement (account number and balance).</summary>
+		static string Account(string label = "계좌번호") { return "<table><tr><td>" + label + "</td><td>123-456</td></tr></table>\n"; }
+
+		static string Xls(string name, List<string[]> rows, string author = null) {
+			var lwb = new NPOI.HSSF.UserModel.HSSFWorkbook();
+			var lsh = lwb.CreateSheet("Sheet1");
+			for (int r = 0; r < rows.Count; r++) {
+				var lrow = lsh.CreateRow(r);
+				for (int c = 0; c < rows[r].Length; c++) lrow.CreateCell(c).SetCellValue(rows[r][c]);
+			}
+			if (author != null) { lwb.CreateInformationProperties(); lwb.SummaryInformation.Author = author; }
+			string ls = Path.Combine(TestDb.Dir, name);
+			using (var lfs = System.IO.File.Create(ls)) lwb.Write(lfs);
+			return ls;
+		}
+
+		/// <summary>Loads each bank's file with the load button; every bank shows the deposit and the withdrawal.</summary>
+		static void LoadEach(params (string bank, Func<string> file)[] banks) {
+			var f = Open<FormBankToNoteByExcel>("은행 엑셀 파일 가져오기");
+			var dw = Dw(f);
+			var got = new List<string>();
+			foreach (var b in banks) {
+				string ls_file = b.file();
+				using (Ui ui = new Ui()) Load(f, b.bank, ls_file, ui);
+				got.Add(b.bank + ": " + string.Join("; ", Enumerable.Range(1, dw.RowCount).Select(r => dw.GetItemString(r, "notedate") + " "
+					+ dw.GetItemString(r, "notememo") + " " + dw.GetItemDouble(r, "notemoney") + " " + dw.GetItemString(r, "datatype")).OrderBy(x => x)));
+			}
+			Assert.Equal(banks.Select(b => b.bank + ": 20240305 3월 보육료 150000 1; 20240306 교재 구입 20000 2"), got);
+			main.Close();
+		}
+
+		[Fact]
+		public void ExcelSheetsOfEachBankLoad() {
+			var sh = Sheet(6, 0, 5, 3, 4);
+			sh[0][1] = "시간";
+			LoadEach(("새마을금고", () => Xls("kfcc.xls", Sheet(7, 0, 3, 6, 4))),
+				("광주은행", () => Xls("kj.xls", Sheet(9, 0, 2, 7, 6, skip: 7, day: "2024/03/05"))),
+				("경남은행", () => Xls("kn.xls", Sheet(6, 0, 5, 3, 3, type: 2))),
+				("수협", () => Xls("suhyup.xls", Sheet(4, 0, 2, 3, 3, type: 1))),
+				("동양CMA", () => Xls("cma.xls", Sheet(6, 0, 1, 5, 4, skip: 3))),
+				("하나은행", () => Xls("hana.xls", Sheet(5, 0, 2, 3, 4, skip: 5, day: "2024-03-05"))),
+				("신한은행", () => Xls("sh.xls", sh, "Microsoft Office9 User")),
+				("신한은행", () => Html("sh2.xls", "<table>" + Tr(Sheet(6, 0, 5, 4, 3, skip: 6)) + "</table>\n")));
+		}
+
+		[Fact]
+		public void HtmlPagesOfEachBankLoad() {
+			var nh = Sheet(7, 1, 6, 3, 2);
+			nh[0][1] = "거래시간";
+			var hana = Sheet(6, 1, 2, 4, 5, day: "2024-03-05");
+			hana[0][5] = "거래특이사항";
+			var woori = Sheet(5, 0, 2, 4, 3);
+			woori[0][3] = "찾으신금액";
+			// 거래일시 줄부터 읽는 은행: 머리 행이 한 줄에서 나뉜다
+			Func<string, List<string[]>, string> split = (name, rows) => Html(name, "<table><tr><td>번호</td>\n<td>거래일시</td>"
+				+ string.Concat(rows[0].Skip(2).Select(c => "<td>" + c + "</td>")) + "</tr>\n" + Tr(rows.Skip(1)) + "</table>\n");
+			var pusan = Sheet(6, 1, 3, 4, 5);
+			LoadEach(("씨티은행", () => Html("citi.xls", "<table>" + Tr(Sheet(7, 0, 3, 6, 5)) + "</table>\n")),
+				("농협", () => Html("nh.xls", "<table>" + Tr(nh) + "</table>\n")),
+				("농협", () => Html("nh2.xls", Account() + "<table>" + Tr(Sheet(7, 1, 6, 3, 2)) + "</table>\n")),
+				("대구은행", () => split("dgb.xls", Sheet(7, 1, 6, 4, 3))),
+				("우체국", () => Html("epost.xls", "<table>" + Tr(Sheet(6, 0, 5, 2, 3, skip: 9)) + "</table>\n")),
+				("하나은행", () => Html("hana2.xls", Account() + "<table>" + Tr(hana) + "</table>\n")),
+				("기업은행", () => split("ibk.xls", Sheet(6, 1, 5, 3, 2))),
+				("국민은행", () => Html("kb.xls", Account("출금가능금액") + "<table>" + Tr(Sheet(7, 0, 3, 6, 5)) + "</table>\n")),
+				("국민은행", () => Html("kb2.xls", "<meta charset=\"UTF-8\">\n" + Account() + "<table>" + Tr(Sheet(6, 0, 2, 5, 4)) + "</table>\n")),
+				("국민은행", () => Html("kb3.xls", Account() + "<table>" + Tr(Sheet(8, 1, 7, 3, 2)) + "</table>\n")),
+				("외환은행", () => Html("keb.xls", Account() + "<table>" + Tr(Sheet(6, 0, 5, 3, 2, skip: 4, day: "2024.03.05 10:00")) + "</table>\n")),
+				("부산은행", () => Html("pusan.xls", "<table>\n<thead>" + Tr(pusan.Take(1), "th") + "</thead>\n" + Tr(pusan.Skip(1)) + "</table>\n")),
+				("신협", () => Html("cu.xls", "<table><tr><td>\n<table>\n" + Tr(Sheet(8, 1, 7, 3, 2, skip: 1)) + "</table>\n</td></tr></table>\n")),
+				("우리은행", () => Html("woori.xls", Account() + "<table>" + Tr(woori) + "</table>\n")),
+				("우리은행", () => Html("woori2.xls", Account() + "<table>" + Tr(Sheet(6, 1, 3, 5, 4, skip: 1)) + "</table>\n")));
+		}
+
+		[Fact]
+		public void TextFileOfFirstBankLoads() {
+			LoadEach(("제일은행", () => File("sc.csv", string.Concat(Sheet(6, 0, 5, 2, 1, skip: 1).Select(r => string.Join(",", r.Select(c => "\"" + c + "\"")) + "\r\n")), Encoding.Default)));
 		}
 
 		[Fact]
