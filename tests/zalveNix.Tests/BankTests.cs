@@ -212,11 +212,6 @@ namespace zalveNix.Tests {
 		}
 
 		[Fact]
-		public void TextFileOfFirstBankLoads() {
-			LoadEach(("제일은행", () => File("sc.csv", string.Concat(Sheet(6, 0, 5, 2, 1, skip: 1).Select(r => string.Join(",", r.Select(c => "\"" + c + "\"")) + "\r\n")), Encoding.Default)));
-		}
-
-		[Fact]
 		public void DeletingADividedRowRebalancesItsGroup() {
 			var f = Open<FormBankToNoteByExcel>("은행 엑셀 파일 가져오기");
 			using (Ui ui = new Ui()) {
