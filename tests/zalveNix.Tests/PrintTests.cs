@@ -285,14 +285,15 @@ namespace zalveNix.Tests {
 			TestDb.Login();
 			Code("2", "200", "210", "211", "수용비");
 			long no = Note("2", "211", "7", 1500000, "사무용품");
-			TestDb.Exec("update noteData set noteDateMonth = '11' where noteNo = ?", no);
+			TestDb.Exec("update noteData set noteDateYear = '2025', noteDateMonth = '11' where noteNo = ?", no);
+			TestDb.Exec("insert into budgetOutputTable (noteid, budgetYear, sCode, budget) values (?, 2025, '211', 60000)", TestDb.Id);
 			var main = Ui.Main();
 			using (Ui ui = new Ui()) {
 				ui.When<FormBatchPrint>(d => {
-					Ui.Get<ComboBox>(d, "comboBoxYear").SelectedIndex = 2026 - 2005;
+					Ui.Get<ComboBox>(d, "comboBoxYear").SelectedIndex = 2025 - 2005;
 					Ui.Get<ComboBox>(d, "comboBoxMonth").SelectedIndex = 10;
-					foreach (string box in new[] { "checkBoxBudgetFirst", "checkBoxReportBudgetAll", "checkBoxAllTree", "checkBoxChargeManagerYear", "checkBoxChargeManagerMonth", "checkBoxReportNote2" })
-						Ui.Get<CheckBox>(d, box).Checked = true;
+					foreach (CheckBox box in Ui.Get<GroupBox>(d, "groupBox1").Controls)
+						box.Checked = box.Name != "checkBoxCashNote" && box.Name != "checkBoxAllTreeCode" && box.Name != "checkBoxReportNote";
 					Ui.Get<CheckBox>(d, "checkBoxGroup").Checked = false;
 					Ui.Click(d, "buttonPrint");
 				});
@@ -301,14 +302,18 @@ namespace zalveNix.Tests {
 			}
 			Assert.Equal("Y", TestDb.Scalar("select outputReport from checkBatchPrintTable"));
 			DataWindowControl contents = Ui.Get<DataWindowControl>(main, "dw_printBatchTitle");
-			Assert.Equal(new[] { "세입/세출 예산 총칙", "세입/세출 결산 총괄", "총계정원장 (총괄) (수입)", "총계정원장 (총괄) (지출)", "보육료 대장 (월별)", "보육료대장 (년간)", "지출 (반납) 결의서" },
+			Assert.Equal(new[] { "세입/세출 예산 총칙", "세입/세출 예산 총괄", "세입 예산서", "세출 예산서", "세입 추경 예산서", "세출 추경 예산서", "세입/세출 결산 총괄", "세입 결산서", "세출 결산서",
+				"총계정원장 (총괄) (수입)", "총계정원장 (총괄) (지출)", "보육료 대장 (월별)", "보육료대장 (년간)", "급여대장", "지출 (반납) 결의서" },
 				Enumerable.Range(1, contents.RowCount).Select(i => contents.GetItemString(i, "title")));
-			Assert.Equal(new double[] { 1, 2, 3, 4, 5, 6, 7 }, Enumerable.Range(1, contents.RowCount).Select(i => contents.GetItemDouble(i, "page")));
+			Assert.Equal(Enumerable.Range(1, 15).Select(i => (double)i), Enumerable.Range(1, contents.RowCount).Select(i => contents.GetItemDouble(i, "page")));
 			DataWindowControl ledger = Ui.Get<DataWindowControl>(main.MdiChildren.OfType<FormAllTreeList>().Single(), "dw_print");
-			Assert.Equal("2026 년 11 월", ledger.Describe("t_month.text"));
+			Assert.Equal("2025 년 11 월", ledger.Describe("t_month.text"));
+			DataWindowControl budget = Ui.Get<DataWindowControl>(main.MdiChildren.OfType<FormBudgetAll>().Single(), "dw_print");
+			Assert.Equal("2025 년 세입 세출 예산 총괄", budget.Describe("t_title.text"));
+			Assert.Equal("2025 년  세 출 결 산 서", Ui.Get<DataWindowControl>(main.MdiChildren.OfType<FormReportBudgetOutput>().Single(), "dw_print").Describe("t_title.text"));
 			// 묶지 않고 찍은 결의서에는 출력일이 남는다.
 			Assert.Equal(DateTime.Now.ToString("yyyy/MM/dd"), TestDb.Scalar("select printDate from noteData where noteNo = ?", no));
-			main.Close();
+			using (new Ui()) main.Close();
 		}
 	}
 }

@@ -772,6 +772,7 @@ namespace zalveNix
 
 		public void batchData(int ai_type, int ai_year, int ai_month)
 		{
+			this.comboBoxYear.SelectedIndex = ai_year - 2005;
 		}
 
 		/// <summary>

@@ -199,12 +199,49 @@ namespace zalveNix {
 				la_pages.Add(lw_print.getPrintPages());
 				la_prints.Add(delegate { lw_print.batchPrint(); lw_print.Dispose(); });
 			}
+			// 예산 총괄, 세입/세출 예산서, 추경 예산서 : 각 화면이 고른 년도를 불러 찍는다. 예산서는 예산 화면의 인쇄처럼 FormPrint 에서 찍는다.
+			if (lw_batch.checkBudgetAll()) {
+				FormBudgetAll lw_budgetAll = (FormBudgetAll)openChild(new FormBudgetAll(isBudget1000()));
+				lw_budgetAll.batchData(0, li_year, li_month);
+				la_titles.Add("세입/세출 예산 총괄");
+				la_pages.Add(lw_budgetAll.getPrintPages());
+				la_prints.Add(lw_budgetAll.batchPrint);
+			}
+			for (int li_type = 0; li_type < 2 && lw_batch.checkBudget(); li_type++) {
+				string ls_type = li_type == 0 ? "세입" : "세출";
+				FormPrint lw_print = new FormPrint(ls_type + "예산", "dw_printbudgetinput", li_year.ToString() + "N", ls_type + " 예산서 출력");
+				la_titles.Add(ls_type + " 예산서");
+				la_pages.Add(lw_print.getPrintPages());
+				la_prints.Add(delegate { lw_print.batchPrint(); lw_print.Dispose(); });
+			}
+			if (lw_batch.checkBudgetAdd()) {
+				FormBudgetAddInput lw_addIncome = (FormBudgetAddInput)openChild(new FormBudgetAddInput(0));
+				FormBudgetAddOutput lw_addOutput = (FormBudgetAddOutput)openChild(new FormBudgetAddOutput(1));
+				lw_addIncome.batchData(li_year);
+				lw_addOutput.batchData(li_year);
+				la_titles.AddRange(new string[] { "세입 추경 예산서", "세출 추경 예산서" });
+				la_pages.AddRange(new int[] { lw_addIncome.getPrintPages(), lw_addOutput.getPrintPages() });
+				la_prints.AddRange(new MethodInvoker[] { lw_addIncome.batchPrint, lw_addOutput.batchPrint });
+			}
 			if (lw_batch.checkReportBudgetAll()) {
 				FormPrint lw_print = new FormPrint("결산총괄", "dw_printreportall", "", "결산총괄 출력");
 				lw_print.setYear(li_year);
 				la_titles.Add("세입/세출 결산 총괄");
 				la_pages.Add(lw_print.getPrintPages());
 				la_prints.Add(delegate { lw_print.batchPrint(); lw_print.Dispose(); });
+			}
+			// 세입/세출 결산서 : 시작 쪽을 넘긴다.
+			if (lw_batch.checkReportBudget()) {
+				FormReportBudget lw_reportIncome = (FormReportBudget)openChild(new FormReportBudget(0));
+				FormReportBudgetOutput lw_reportOutput = (FormReportBudgetOutput)openChild(new FormReportBudgetOutput(1));
+				lw_reportIncome.batchData(li_year);
+				lw_reportOutput.batchData(li_year);
+				int li_start = 1 + System.Linq.Enumerable.Sum(la_pages);
+				int li_incomePages = lw_reportIncome.getPrintPages();
+				la_titles.AddRange(new string[] { "세입 결산서", "세출 결산서" });
+				la_pages.AddRange(new int[] { li_incomePages, lw_reportOutput.getPrintPages() });
+				la_prints.Add(delegate { lw_reportIncome.batchPrint(li_start); });
+				la_prints.Add(delegate { lw_reportOutput.batchPrint(li_start + li_incomePages); });
 			}
 
 			// 총계정원장 (총괄, 계정별 현황) : 수입과 지출을 따로 찍는다.
@@ -253,6 +290,15 @@ namespace zalveNix {
 				la_titles.Add("보육료대장 (년간)");
 				la_pages.Add(lw_chargeYear.getPrintPages());
 				la_prints.Add(delegate { lw_chargeYear.batchPrint(); });
+			}
+
+			// 급여대장 : 그 달의 급여 대장
+			if (lw_batch.checkPayManager()) {
+				FormPayList lw_pay = (FormPayList)openChild(new FormPayList());
+				lw_pay.batchData(li_year, li_month);
+				la_titles.Add("급여대장");
+				la_pages.Add(lw_pay.getPrintPages());
+				la_prints.Add(lw_pay.batchPrint);
 			}
 
 			for (int li_type = 1; li_type < 3; li_type++) {
