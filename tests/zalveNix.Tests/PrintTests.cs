@@ -121,6 +121,31 @@ namespace zalveNix.Tests {
 		}
 
 		[Fact]
+		public void ExpenseBudgetStatementPrintsFromItsScreenAgainstLastYear() {
+			TestDb.Login();
+			Code("2", "200", "210", "211", "수용비");
+			TestDb.Exec("insert into budgetOutputTable (noteid, budgetYear, sCode, budget) values (?, 2026, '211', 6000), (?, 2025, '211', 5000)", TestDb.Id, TestDb.Id);
+			var main = Ui.Main();
+			var screen = Ui.Menu<FormBudgetOutput>(main, "세출 예산서");
+			Ui.Get<ComboBox>(screen, "comboBoxYear").SelectedIndex = 2026 - 2005;
+			string title = null;
+			double[] amounts = null;
+			using (Ui ui = new Ui()) {
+				ui.When<FormPrint>(p => {
+					DataWindowControl dw = Dw(p);
+					int r = dw.FindRow("scode = '211'", 1, dw.RowCount);
+					title = dw.Describe("t_title.text");
+					amounts = new[] { "budget", "prevbudget", "increase" }.Select(c => dw.GetItemDouble(r, c)).ToArray();
+					p.Close();
+				});
+				Ui.Click(screen, "buttonPrint");
+			}
+			Assert.Equal("2026 년  세 출 예 산 서", title);
+			Assert.Equal(new[] { 6000.0, 5000, 1000 }, amounts);
+			main.Close();
+		}
+
+		[Fact]
 		public void FeeLedgerSumsEachChildsMonthsOfTheAccountYearInTheClass() {
 			TestDb.Login();
 			TestDb.Exec("insert into classTable (noteid, classCode, className) values (?, '01', '햇님반'), (?, '02', '달님반')", TestDb.Id, TestDb.Id);
@@ -286,7 +311,6 @@ namespace zalveNix.Tests {
 			Code("2", "200", "210", "211", "수용비");
 			long no = Note("2", "211", "7", 1500000, "사무용품");
 			TestDb.Exec("update noteData set noteDateYear = '2025', noteDateMonth = '11' where noteNo = ?", no);
-			TestDb.Exec("insert into budgetOutputTable (noteid, budgetYear, sCode, budget) values (?, 2025, '211', 60000)", TestDb.Id);
 			var main = Ui.Main();
 			using (Ui ui = new Ui()) {
 				ui.When<FormBatchPrint>(d => {
