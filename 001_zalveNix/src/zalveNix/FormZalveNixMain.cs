@@ -132,6 +132,8 @@ namespace zalveNix {
 			this.menuItemStat.MenuItems.Add(new MenuItem("일괄 출력", delegate { batchPrint(); }));
 
 			// 은행
+			addMenu(this.menuItemCash, "은행 거래내역 가져오기", delegate { return new FormBankToNote(); });
+			addMenu(this.menuItemCash, "은행 엑셀 파일 가져오기", delegate { return new FormBankToNoteByExcel(); });
 
 			// 일반
 			addMenu(this.menuItemGeneral, "이지노트 환경설정", delegate { return new FormSetup(); });
