@@ -69,6 +69,8 @@ namespace zalveNix {
 			addMenu(this.menuItemCash, "총계정 원장", delegate { return new FormAllTreeList(isBudget1000(), 0); });
 			addMenu(this.menuItemCash, "총계정 원장", delegate { return new FormAllTreeListDetail(isBudget1000(), 0); });
 			addMenu(this.menuItemCash, "과목 전용 조서", delegate { return new FormSCodeChangeList(); });
+			this.menuItemCash.MenuItems.Add(new MenuItem("일괄 출력", delegate { batchPrint(); }));
+			addMenu(this.menuItemCash, "해야할 일 체크리스트", delegate { return new FormToDoCheck(); });
 
 			// 보육료
 			addMenu(this.menuItemCharge, "보육료 작성", delegate { return new FormChargeInput(); });
@@ -129,18 +131,16 @@ namespace zalveNix {
 			addMenu(this.menuItemStat, "지정 계정 월별 통계", delegate { return new FormCodeMonthStat(); });
 			addMenu(this.menuItemStat, "지정 계정 년도별 통계", delegate { return new FormCodeYearStat(); });
 			addMenu(this.menuItemStat, "합계 시산표", delegate { return new FormAllCodeMonthly(); });
-			this.menuItemStat.MenuItems.Add(new MenuItem("일괄 출력", delegate { batchPrint(); }));
 
 			// 은행
-			addMenu(this.menuItemCash, "은행 거래내역 가져오기", delegate { return new FormBankToNote(); });
-			addMenu(this.menuItemCash, "은행 엑셀 파일 가져오기", delegate { return new FormBankToNoteByExcel(); });
+			addMenu(this.menuItemBank, "은행 거래내역 가져오기", delegate { return new FormBankToNote(); });
+			addMenu(this.menuItemBank, "은행 엑셀 파일 가져오기", delegate { return new FormBankToNoteByExcel(); });
 
 			// 일반
 			addMenu(this.menuItemGeneral, "이지노트 환경설정", delegate { return new FormSetup(); });
 			addMenu(this.menuItemGeneral, "" + is_ezTitle + " 공지사항", delegate { return new FormNotice(); });
 			addMenu(this.menuItemGeneral, "보호자에게 문자 보내기", delegate { return new FormSendSMS(); });
 			addMenu(this.menuItemGeneral, "" + is_ezTitle + " 정품등록", delegate { return new FormRegister(); });
-			addMenu(this.menuItemCash, "해야할 일 체크리스트", delegate { return new FormToDoCheck(); });
 
 			this.ClientSize = new System.Drawing.Size(1024, 740);
 			this.IsMdiContainer = true;
