@@ -10,6 +10,8 @@ Registration is a licence check and always refuses ("NE"); topping up SMS points
 is always unpaid ("none")."""
 import json, os
 
+CHARSET = 'cp949'
+
 SMS_PRICE = 30
 
 
@@ -81,7 +83,7 @@ def test_ledger(req):
     if req.method == 'POST':
         state.update(json.loads(req.body.decode('utf-8')))
         save(req, state)
-    return json.dumps(state, ensure_ascii=False)
+    return json.dumps(state, ensure_ascii=False).encode('utf-8')
 
 
 ROUTES = {

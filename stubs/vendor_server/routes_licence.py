@@ -1,6 +1,8 @@
 """Licence and login answers of the ledger service. A licence server stand-in always refuses,
 in the form the program treats as refused ("none")."""
 
+CHARSET = 'cp949'
+
 
 def refuse(req):
     return 'none'

@@ -1,7 +1,7 @@
 """The update server of the updater (002_beldeLor): its web folder zalveNixWeb/ is the folder given
 by --updates DIR, laid out as on the vendor's server:
 
-  DIR/zalvenixUpdateNotice.htm    the notice the updater shows (UTF-8 text)
+  DIR/zalvenixUpdateNotice.htm    the notice the updater shows (text in code page 949, as it reads it)
   DIR/zalvenixUpdateFileList.htm  one line per file, `fileName:source=version;`, where fileName is
                                   the path in the program folder (sub-folder\\file), source the path
                                   under updateFile/, and version any text; the updater fetches a

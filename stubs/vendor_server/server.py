@@ -6,7 +6,9 @@ service's address is a setting pointed at this server directly.
 
 Each routes_*.py module beside this file adds its endpoints: ROUTES maps the last part of a URL
 path (e.g. "zalvenixWebLoginChkByEW2.php") to a function(request) returning the answer text; a key
-ending in "/" serves every path that begins with it. An answer of None is a 404.
+ending in "/" serves every path that begins with it. An answer of None is a 404. A module's CHARSET
+(UTF-8 unless set) is how its requests are read and its answers written: the accounting program
+speaks the Windows code page (Encoding.Default), so the ledger services use code page 949.
 
   python3 server.py [--port N] [--data DIR] [--updates DIR]
 --port 0 takes a free port; the server prints "listening on PORT" when it is ready.
@@ -16,10 +18,11 @@ from http.server import BaseHTTPRequestHandler, ThreadingHTTPServer
 from urllib.parse import urlsplit, parse_qs
 
 ROUTES = {}
+CHARSETS = {}
 
 
 class Request:
-    def __init__(self, handler, body):
+    def __init__(self, handler, body, charset):
         url = urlsplit(handler.path)
         self.method = handler.command
         self.host = url.hostname or handler.headers.get('Host', '')
@@ -27,8 +30,8 @@ class Request:
         self.headers = handler.headers
         self.body = body
         self.params = {}
-        for text in (url.query, body.decode('utf-8', 'replace') if body else ''):
-            for k, v in parse_qs(text, keep_blank_values=True).items():
+        for text in (url.query, body.decode(charset, 'replace') if body else ''):
+            for k, v in parse_qs(text, keep_blank_values=True, encoding=charset).items():
                 self.params[k] = v[0]
         self.server = handler.server
 
@@ -40,9 +43,11 @@ class Handler(BaseHTTPRequestHandler):
     def handle_any(self):
         length = int(self.headers.get('Content-Length') or 0)
         body = self.rfile.read(length) if length else b''
-        req = Request(self, body)
-        route = ROUTES.get(req.path.rsplit('/', 1)[-1]) or ROUTES.get(req.path) or next(
-            (f for k, f in ROUTES.items() if k.endswith('/') and req.path.startswith(k)), None)
+        path = urlsplit(self.path).path
+        route = ROUTES.get(path.rsplit('/', 1)[-1]) or ROUTES.get(path) or next(
+            (f for k, f in ROUTES.items() if k.endswith('/') and path.startswith(k)), None)
+        charset = CHARSETS.get(route, 'utf-8')
+        req = Request(self, body, charset)
         if route is None:
             self.send_error(404)
             return
@@ -51,9 +56,9 @@ class Handler(BaseHTTPRequestHandler):
         if answer is None:
             self.send_error(404)
             return
-        data = answer if isinstance(answer, bytes) else str(answer).encode('utf-8')
+        data = answer if isinstance(answer, bytes) else str(answer).encode(charset)
         self.send_response(200)
-        self.send_header('Content-Type', 'text/html; charset=utf-8')
+        self.send_header('Content-Type', 'text/html; charset=' + charset)
         self.send_header('Content-Length', str(len(data)))
         self.end_headers()
         self.wfile.write(data)
@@ -97,6 +102,7 @@ def load_routes():
         module = importlib.util.module_from_spec(spec)
         spec.loader.exec_module(module)
         ROUTES.update(module.ROUTES)
+        CHARSETS.update((f, getattr(module, 'CHARSET', 'utf-8')) for f in module.ROUTES.values())
 
 
 def main():

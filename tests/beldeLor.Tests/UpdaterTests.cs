@@ -34,7 +34,7 @@ namespace beldeLor.Tests {
 			zalveNix.Tests.TestHostLock.Take();
 			if (Directory.Exists(Updates)) Directory.Delete(Updates, true);
 			Directory.CreateDirectory(Path.Combine(Updates, "updateFile"));
-			File.WriteAllText(Path.Combine(Updates, "zalvenixUpdateNotice.htm"), "새 버전 안내\r\n장부 3.0");
+			File.WriteAllText(Path.Combine(Updates, "zalvenixUpdateNotice.htm"), "새 버전 안내\r\n장부 3.0", System.Text.Encoding.Default);	// the server's files are in the Windows code page
 			File.WriteAllText(Path.Combine(Updates, "zalvenixVersion.html"), "3.0");
 			StartServer();
 			// 메시지 상자는 타이머가 읽고 확인을 눌러 닫습니다.

@@ -133,8 +133,8 @@ namespace zalveNix.Tests {
 			return string.Concat(rows.Select(r => "<tr>" + string.Concat(r.Select(c => "<" + cell + ">" + c + "</" + cell + ">")) + "</tr>\n"));
 		}
 
-		static string Html(string name, string body) {
-			return File(name, "<html><head></head>\n<body>\n" + body + "</body></html>\n", Encoding.Default);
+		static string Html(string name, string body, Encoding enc = null) {
+			return File(name, "<html><head></head>\n<body>\n" + body + "</body></html>\n", enc);
 		}
 
 		/// <summary>A page's table before the statement (account number and balance).</summary>
@@ -202,13 +202,19 @@ namespace zalveNix.Tests {
 				("하나은행", () => Html("hana2.xls", Account() + "<table>" + Tr(hana) + "</table>\n")),
 				("기업은행", () => split("ibk.xls", Sheet(6, 1, 5, 3, 2))),
 				("국민은행", () => Html("kb.xls", Account("출금가능금액") + "<table>" + Tr(Sheet(7, 0, 3, 6, 5)) + "</table>\n")),
-				("국민은행", () => Html("kb2.xls", "<meta charset=\"UTF-8\">\n" + Account() + "<table>" + Tr(Sheet(6, 0, 2, 5, 4)) + "</table>\n")),
+				("국민은행", () => Html("kb2.xls", "<meta charset=\"UTF-8\">\n" + Account() + "<table>" + Tr(Sheet(6, 0, 2, 5, 4)) + "</table>\n", Encoding.UTF8)),
 				("국민은행", () => Html("kb3.xls", Account() + "<table>" + Tr(Sheet(8, 1, 7, 3, 2)) + "</table>\n")),
 				("외환은행", () => Html("keb.xls", Account() + "<table>" + Tr(Sheet(6, 0, 5, 3, 2, skip: 4, day: "2024.03.05 10:00")) + "</table>\n")),
 				("부산은행", () => Html("pusan.xls", "<table>\n<thead>" + Tr(pusan.Take(1), "th") + "</thead>\n" + Tr(pusan.Skip(1)) + "</table>\n")),
 				("신협", () => Html("cu.xls", "<table><tr><td>\n<table>\n" + Tr(Sheet(8, 1, 7, 3, 2, skip: 1)) + "</table>\n</td></tr></table>\n")),
 				("우리은행", () => Html("woori.xls", Account() + "<table>" + Tr(woori) + "</table>\n")),
 				("우리은행", () => Html("woori2.xls", Account() + "<table>" + Tr(Sheet(6, 1, 3, 5, 4, skip: 1)) + "</table>\n")));
+		}
+
+		[Fact]
+		public void DelimitedTextOfTheBankLoads() {
+			string csv = string.Join("\r\n", Sheet(6, 0, 5, 2, 1, skip: 1).Select(r => "\"" + string.Join("\",\"", r) + "\""));
+			LoadEach(("제일은행", () => File("sc.csv", csv)));
 		}
 
 		[Fact]

@@ -183,7 +183,7 @@ namespace zalveNix.Tests {
 			string ls_file = System.IO.Path.Combine(TestDb.Dir, "cash.xls");
 			Ui.Get<SaveFileDialog>(f, "saveFileDialog1").FileName = ls_file;
 			using (Ui ui = new Ui()) Ui.Click(f, "labelExcel");
-			string ls_text = System.IO.File.ReadAllText(ls_file);
+			string ls_text = System.IO.File.ReadAllText(ls_file, System.Text.Encoding.Default);
 			Assert.Contains("적요", ls_text);
 			Assert.Contains("교재 구입", ls_text);
 			Close();
@@ -528,7 +528,7 @@ namespace zalveNix.Tests {
 			// 기정 예산액, 2월 전까지의 합계, 그리고 기간 안의 그 계정 자료만
 			Assert.Equal(new[] { "기정 예산액|100000", "1 월까지의 합계금|80000", "2월 교재비|50000", "3월 교재비|45000" },
 				Enumerable.Range(1, dw.RowCount).Select(i => dw.GetItemString(i, "notememo") + "|" + dw.GetItemDouble(i, "remain")));
-			Assert.Contains("3월 교재비\t1", System.IO.File.ReadAllText(ls_file));
+			Assert.Contains("3월 교재비\t1", System.IO.File.ReadAllText(ls_file, System.Text.Encoding.Default));
 			Close();
 		}
 

@@ -58,7 +58,7 @@ namespace zalveNix.Tests {
 				Ui.Click(f, "buttonExcel");
 				Ui.Click(f, "buttonPrint");
 			}
-			Assert.Contains("김가람", File.ReadAllText(ls_file));
+			Assert.Contains("김가람", File.ReadAllText(ls_file, System.Text.Encoding.Default));
 			main.Close();
 		}
 
@@ -117,7 +117,7 @@ namespace zalveNix.Tests {
 				Ui.Click(f, "buttonPrint");
 				Assert.Equal(new[] { "엑셀 파일로 저장하였습니다." }, ui.Messages);
 			}
-			Assert.Contains("이나래", File.ReadAllText(ls_file));
+			Assert.Contains("이나래", File.ReadAllText(ls_file, System.Text.Encoding.Default));
 			main.Close();
 		}
 

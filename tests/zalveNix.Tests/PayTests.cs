@@ -144,7 +144,7 @@ namespace zalveNix.Tests {
 				SaveAs(ui, path);
 				Ui.Click(f, "buttonExcel");
 			}
-			Assert.Contains("김교사", System.IO.File.ReadAllText(path));
+			Assert.Contains("김교사", System.IO.File.ReadAllText(path, System.Text.Encoding.Default));
 			main.Close();
 		}
 

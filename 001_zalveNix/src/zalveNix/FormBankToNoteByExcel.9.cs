@@ -92,10 +92,9 @@ namespace zalveNix
 
             DataTable shems = oleDbConnection3.GetOleDbSchemaTable(System.Data.OleDb.OleDbSchemaGuid.Tables, new object[] {null, null, null, "TABLE"});
 
-            // Takes the third entry in the schema table. The text driver lists several files as
-            // tables, and this index is what selects the copied file. Fewer than three entries
-            // throws here.
-            ls_xls = shems.Rows[2]["Table_Name"].ToString();
+            // The text driver lists every text file of the folder as a table ("name#ext"); the
+            // copied file is the one named after it.
+            ls_xls = ls_htm.Replace(".", "#");
 
             ls_sql = " select * from " + "[" + ls_xls + "] ";
 
