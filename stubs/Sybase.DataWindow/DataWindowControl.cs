@@ -26,6 +26,11 @@ namespace Sybase.DataWindow
 		private bool ib_redraw = true;
 		private bool ib_syncing;
 		private bool ib_pushing;
+		private bool ib_editChanging;
+		// the row, column and value being pushed while ItemChanged runs
+		private int il_pushRow;
+		private string is_pushColumn;
+		private object io_pushValue;
 		private readonly Dictionary<string, string> props = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 		private readonly Dictionary<string, DataWindowChild> children = new Dictionary<string, DataWindowChild>(StringComparer.OrdinalIgnoreCase);
 		private DataWindowScrollBars ie_scrollBars = DataWindowScrollBars.Both;
@@ -53,6 +58,7 @@ namespace Sybase.DataWindow
 			grid.CellValuePushed += grid_CellValuePushed;
 			grid.CellFormatting += grid_CellFormatting;
 			grid.CurrentCellChanged += grid_CurrentCellChanged;
+			grid.CellMouseDown += grid_CellMouseDown;
 			grid.EditingControlShowing += grid_EditingControlShowing;
 			grid.KeyDown += grid_KeyDown;
 			// The grid fills the control: its mouse, click and drag events are the control's.
@@ -121,10 +127,9 @@ namespace Sybase.DataWindow
 				ie_scrollBars = value;
 				switch (value)
 				{
-					case DataWindowScrollBars.NoScrollBar: grid.ScrollBars = System.Windows.Forms.ScrollBars.None; break;
+					// a grid wider than its window can always be scrolled sideways
+					case DataWindowScrollBars.NoScrollBar:
 					case DataWindowScrollBars.Horizontal: grid.ScrollBars = System.Windows.Forms.ScrollBars.Horizontal; break;
-					case DataWindowScrollBars.Vertical:
-					case DataWindowScrollBars.VerticalScrollBar: grid.ScrollBars = System.Windows.Forms.ScrollBars.Vertical; break;
 					default: grid.ScrollBars = System.Windows.Forms.ScrollBars.Both; break;
 				}
 			}
@@ -226,10 +231,17 @@ namespace Sybase.DataWindow
 		#region Editing
 		public int CurrentRow { get { return il_row; } }
 
-		/// <summary>Commits the edit in progress; ItemChanged is raised for it once. -1 when the edit is rejected.</summary>
+		/// <summary>Commits the edit in progress; ItemChanged is raised for it once. -1 when the edit is rejected.
+		/// Inside ItemChanged it writes the value being pushed; inside EditChanged the edit goes on.</summary>
 		public int AcceptText()
 		{
-			if (!grid.IsCurrentCellInEditMode || ib_pushing) return 1;
+			if (ib_pushing)
+			{
+				buffer.SetValue(il_pushRow, is_pushColumn, io_pushValue);
+				return 1;
+			}
+			if (!grid.IsCurrentCellInEditMode) return 1;
+			if (ib_editChanging) return Push(grid.CurrentCell.RowIndex + 1, grid.Columns[grid.CurrentCell.ColumnIndex].Name, grid.EditingControl.Text) ? 1 : -1;
 			ib_rejected = false;
 			grid.EndEdit();
 			if (grid.IsCurrentCellInEditMode) grid.CancelEdit();
@@ -258,7 +270,7 @@ namespace Sybase.DataWindow
 			return SetColumn(buffer.ColumnName(column));
 		}
 
-		public string GetColumnName() { return is_column; }
+		public string GetColumnName() { return is_column.ToLowerInvariant(); }
 
 		/// <summary>Row 0 selects or deselects all rows.</summary>
 		public int SelectRow(int row, bool select)
@@ -299,7 +311,7 @@ namespace Sybase.DataWindow
 				DataGridView.HitTestInfo hit = grid.HitTest(grid.PointToClient(Control.MousePosition).X, grid.PointToClient(Control.MousePosition).Y);
 				DataWindowObjectUnderMouse lo = new DataWindowObjectUnderMouse();
 				if (hit.RowIndex >= 0) lo.RowNumber = hit.RowIndex + 1;
-				if (hit.ColumnIndex >= 0) lo.Gob.Name = grid.Columns[hit.ColumnIndex].Name;
+				if (hit.ColumnIndex >= 0) lo.Gob.Name = grid.Columns[hit.ColumnIndex].Name.ToLowerInvariant();
 				return lo;
 			}
 		}
@@ -508,13 +520,14 @@ namespace Sybase.DataWindow
 				{
 					string c = buffer.Columns[i];
 					if (grid.Columns.Contains(c)) continue;
-					DataGridViewTextBoxColumn col = new DataGridViewTextBoxColumn();
+					// a tick column is ticked by a click, not typed into
+					DataGridViewColumn col = buffer.Definition.Checkboxes.ContainsKey(c) ? (DataGridViewColumn)new DataGridViewCheckBoxColumn { ReadOnly = true } : new DataGridViewTextBoxColumn();
 					col.Name = c;
 					col.HeaderText = c;
 					col.SortMode = DataGridViewColumnSortMode.NotSortable;
 					grid.Columns.Add(col);
 				}
-				if (grid.IsCurrentCellInEditMode && !ib_pushing) grid.CancelEdit();
+				if (grid.IsCurrentCellInEditMode && !ib_pushing && !ib_editChanging) grid.CancelEdit();
 				int li_count = grid.Columns.Count > 0 ? buffer.RowCount : 0;
 				if (grid.RowCount != li_count)
 				{
@@ -560,7 +573,19 @@ namespace Sybase.DataWindow
 		private void grid_CellValueNeeded(object sender, DataGridViewCellValueEventArgs e)
 		{
 			if (e.RowIndex < 0 || e.RowIndex >= buffer.RowCount || e.ColumnIndex >= grid.Columns.Count) return;
-			e.Value = DwBuffer.Text(DisplayValue(e.RowIndex + 1, grid.Columns[e.ColumnIndex].Name));
+			string ls_col = grid.Columns[e.ColumnIndex].Name;
+			string[] la_check;
+			e.Value = DwBuffer.Text(DisplayValue(e.RowIndex + 1, ls_col));
+			if (buffer.Definition.Checkboxes.TryGetValue(ls_col, out la_check)) e.Value = (string)e.Value == la_check[0];
+		}
+
+		/// <summary>A click on a tick cell toggles it through ItemChanged.</summary>
+		private void grid_CellMouseDown(object sender, DataGridViewCellMouseEventArgs e)
+		{
+			string[] la_check;
+			if (e.Button != MouseButtons.Left || e.RowIndex < 0 || e.RowIndex >= buffer.RowCount || e.ColumnIndex < 0
+				|| !buffer.Definition.Checkboxes.TryGetValue(grid.Columns[e.ColumnIndex].Name, out la_check)) return;
+			Push(e.RowIndex + 1, grid.Columns[e.ColumnIndex].Name, buffer.GetString(e.RowIndex + 1, grid.Columns[e.ColumnIndex].Name) == la_check[0] ? la_check[1] : la_check[0]);
 		}
 
 		private void grid_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
@@ -576,11 +601,14 @@ namespace Sybase.DataWindow
 		private void grid_CellValuePushed(object sender, DataGridViewCellValueEventArgs e)
 		{
 			if (ib_syncing || ib_pushing || e.RowIndex < 0 || e.RowIndex >= buffer.RowCount) return;
-			int li_row = e.RowIndex + 1;
-			string ls_col = grid.Columns[e.ColumnIndex].Name;
-			string ls_data = e.Value == null ? "" : Convert.ToString(e.Value, CultureInfo.CurrentCulture);
+			if (!Push(e.RowIndex + 1, grid.Columns[e.ColumnIndex].Name, e.Value == null ? "" : Convert.ToString(e.Value, CultureInfo.CurrentCulture))) ib_rejected = true;
+		}
+
+		/// <summary>ItemChanged for a value the user gave a cell, then the value is kept unless rejected.</summary>
+		private bool Push(int li_row, string ls_col, string ls_data)
+		{
 			object lo_old = DisplayValue(li_row, ls_col);
-			if (ls_data == (DwBuffer.Text(lo_old) ?? "")) return;
+			if (ls_data == (DwBuffer.Text(lo_old) ?? "")) return true;
 			DataWindowChild lc;
 			object lo_new = ls_data;
 			if (children.TryGetValue(ls_col, out lc)) lo_new = lc.Data(ls_data);
@@ -591,20 +619,24 @@ namespace Sybase.DataWindow
 			}
 			ItemChangedEventArgs args = new ItemChangedEventArgs();
 			args.RowNumber = li_row;
-			args.ColumnName = ls_col;
+			args.ColumnName = ls_col.ToLowerInvariant();
 			args.Data = DwBuffer.Text(lo_new) ?? "";
+			il_pushRow = li_row;
+			is_pushColumn = ls_col;
+			io_pushValue = lo_new;
 			ib_pushing = true;
 			try
 			{
 				if (ItemChanged != null) ItemChanged(this, args);
 			}
 			finally { ib_pushing = false; }
-			if (args.Action == ItemChangedAction.Accept) buffer.SetValue(li_row, ls_col, lo_new);
-			else
+			if (args.Action == ItemChangedAction.Accept)
 			{
-				ib_rejected = true;
-				buffer.Refresh();
+				buffer.SetValue(li_row, ls_col, lo_new);
+				return true;
 			}
+			buffer.Refresh();
+			return false;
 		}
 
 		/// <summary>Only a user's click or key moves the current row and column; the grid's own moves are undone.</summary>
@@ -639,7 +671,7 @@ namespace Sybase.DataWindow
 				is_column = ls_col;
 				ItemFocusChangedEventArgs af = new ItemFocusChangedEventArgs();
 				af.RowNumber = il_row;
-				af.ColumnName = ls_col;
+				af.ColumnName = ls_col.ToLowerInvariant();
 				if (ItemFocusChanged != null) ItemFocusChanged(this, af);
 			}
 		}
@@ -663,9 +695,11 @@ namespace Sybase.DataWindow
 			if (ib_syncing || !grid.IsCurrentCellInEditMode || EditChanged == null) return;
 			EditChangedEventArgs args = new EditChangedEventArgs();
 			args.RowNumber = il_row;
-			args.ColumnName = is_column;
+			args.ColumnName = grid.Columns[grid.CurrentCell.ColumnIndex].Name.ToLowerInvariant();
 			args.Data = ((Control)sender).Text;
-			EditChanged(this, args);
+			ib_editChanging = true;
+			try { EditChanged(this, args); }
+			finally { ib_editChanging = false; }
 		}
 
 		private void grid_KeyDown(object sender, KeyEventArgs e)

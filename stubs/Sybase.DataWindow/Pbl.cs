@@ -10,6 +10,7 @@
 //                                      + - * / ( ), columns, numbers, if(c, a, b), sum(x for all)
 //   child <column> = <data>, <display> drop-down child of <column>: the child's data column and
 //                                      the column shown in its place
+//   checkbox <column> = <on>, <off>    tick column: a click toggles it between the two values
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -24,6 +25,7 @@ namespace Sybase.DataWindow
 		public readonly List<KeyValuePair<string, object>> Initial = new List<KeyValuePair<string, object>>();
 		public readonly Dictionary<string, string> Computes = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 		public readonly Dictionary<string, string[]> Children = new Dictionary<string, string[]>(StringComparer.OrdinalIgnoreCase);
+		public readonly Dictionary<string, string[]> Checkboxes = new Dictionary<string, string[]>(StringComparer.OrdinalIgnoreCase);
 
 		/// <summary>The object as_name from the library file as_file; an empty object when either is absent.</summary>
 		public static DwObject Load(string as_file, string as_name)
@@ -63,10 +65,10 @@ namespace Sybase.DataWindow
 					lo.Initial.Add(new KeyValuePair<string, object>(ls_name, lv));
 				}
 				else if (ls_kind == "compute") lo.Computes[ls_name] = ls_value;
-				else if (ls_kind == "child")
+				else if (ls_kind == "child" || ls_kind == "checkbox")
 				{
 					string[] la = ls_value.Split(',');
-					lo.Children[ls_name] = new string[] { la[0].Trim(), (la.Length > 1 ? la[1] : la[0]).Trim() };
+					(ls_kind == "child" ? lo.Children : lo.Checkboxes)[ls_name] = new string[] { la[0].Trim(), (la.Length > 1 ? la[1] : la[0]).Trim() };
 				}
 			}
 			return lo;

@@ -89,6 +89,107 @@ public class DataWindowTests
 		}
 	}
 
+	/// <summary>A shown grid with rows of name and noteMoney, the column spelled as the program first sets it.</summary>
+	static DataWindowControl Shown(Form f, string pbl = "")
+	{
+		string file = Path.GetTempFileName();
+		File.WriteAllText(file, "[dw_t]\n" + pbl);
+		DataWindowControl dw = new DataWindowControl { Dock = DockStyle.Fill };
+		dw.LibraryList = file;
+		dw.DataWindowObject = "dw_t";
+		f.Controls.Add(dw);
+		f.Show();
+		for (int i = 0; i < 2; i++) dw.SetItemString(dw.InsertRow(0), "name", "");
+		dw.SetItemDouble(1, "noteMoney", 0);
+		dw.SetItemDouble(2, "noteMoney", 0);
+		return dw;
+	}
+
+	static void Click(DataWindowControl dw, int row, string column)
+	{
+		System.Drawing.Rectangle r = dw.Grid.GetCellDisplayRectangle(dw.Grid.Columns.Cast<DataGridViewColumn>().First(c => c.Name.ToLower() == column).Index, row - 1, false);
+		MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, r.X + 2, r.Y + 2, 0);
+		foreach (string m in new[] { "OnMouseDown", "OnMouseUp" })
+			typeof(Control).GetMethod(m, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(dw.Grid, new object[] { e });
+	}
+
+	/// <summary>A click on the cell, the text typed key by key into its editor, Enter.</summary>
+	static void Type(DataWindowControl dw, int row, string column, string text)
+	{
+		Click(dw, row, column);
+		dw.Grid.BeginEdit(true);
+		for (int i = 1; i <= text.Length; i++) dw.Grid.EditingControl.Text = text.Substring(0, i);
+		dw.Grid.NotifyCurrentCellDirty(true);
+		dw.Grid.EndEdit();
+	}
+
+	[Fact]
+	public void AcceptTextInsideItemChangedReadsTheTypedValue()
+	{
+		using (Form f = new Form())
+		{
+			DataWindowControl dw = Shown(f);
+			string read = null;
+			dw.ItemChanged += (s, e) => { dw.AcceptText(); read = dw.GetItemString(e.RowNumber, "name") + "/" + dw.GetItemDouble(e.RowNumber, "notemoney"); };
+			Type(dw, 2, "name", "memo");
+			Assert.Equal("memo/0", read);
+			Type(dw, 2, "notemoney", "1500");
+			Assert.Equal("memo/1500", read);
+			Assert.Equal(1500, dw.GetItemDouble(2, "noteMoney"));
+		}
+	}
+
+	[Fact]
+	public void AcceptTextInsideEditChangedKeepsTheEditGoing()
+	{
+		using (Form f = new Form())
+		{
+			DataWindowControl dw = Shown(f);
+			var seen = new System.Collections.Generic.List<string>();
+			dw.EditChanged += (s, e) => { dw.AcceptText(); seen.Add(dw.GetItemString(e.RowNumber, "name")); };
+			int changed = 0;
+			dw.ItemChanged += (s, e) => changed++;
+			Type(dw, 2, "name", "abc");
+			Assert.Equal(new[] { "a", "ab", "abc" }, seen);
+			Assert.Equal("abc", dw.GetItemString(2, "name"));
+			Assert.Equal(3, changed);
+		}
+	}
+
+	[Fact]
+	public void EventsNameColumnsInLowerCase()
+	{
+		using (Form f = new Form())
+		{
+			DataWindowControl dw = Shown(f);
+			var names = new System.Collections.Generic.List<string>();
+			dw.ItemFocusChanged += (s, e) => names.Add("focus " + e.ColumnName);
+			dw.EditChanged += (s, e) => names.Add("edit " + e.ColumnName);
+			dw.ItemChanged += (s, e) => names.Add("changed " + e.ColumnName + " " + dw.GetColumnName());
+			Type(dw, 1, "notemoney", "7");
+			Assert.Equal(new[] { "focus notemoney", "edit notemoney", "changed notemoney notemoney" }, names);
+		}
+	}
+
+	[Fact]
+	public void ClickTogglesATickColumnThroughItemChanged()
+	{
+		using (Form f = new Form())
+		{
+			DataWindowControl dw = Shown(f, "initial chk = 'N'\ncheckbox chk = Y, N\n");
+			var names = new System.Collections.Generic.List<string>();
+			dw.EditChanged += (s, e) => names.Add("edit");
+			dw.ItemChanged += (s, e) => { names.Add(e.ColumnName + "=" + e.Data); if (e.RowNumber == 1 && e.Data == "N") e.Action = ItemChangedAction.Reject; };
+			Click(dw, 2, "chk");
+			Assert.Equal("Y", dw.GetItemString(2, "chk"));
+			Click(dw, 2, "chk");
+			Click(dw, 1, "chk");
+			Click(dw, 1, "chk");
+			Assert.Equal(new[] { "N", "Y" }, new[] { dw.GetItemString(2, "chk"), dw.GetItemString(1, "chk") });
+			Assert.Equal(new[] { "chk=Y", "chk=N", "chk=Y", "chk=N" }, names);
+		}
+	}
+
 	static int Edit(DataWindowControl dw, string text)
 	{
 		dw.Grid.BeginEdit(false);

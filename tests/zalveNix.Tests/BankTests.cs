@@ -78,16 +78,15 @@ namespace zalveNix.Tests {
 			Assert.Equal("2", dw.GetItemString(1, "datatype"));
 			Assert.Equal("411", dw.GetItemString(2, "scode"));		// 자동 계정
 			Assert.True(dw.IsItemNull(1, "scode"));
-			dw.SetItemString(1, "savechk", "Y");
+			Ui.ClickCell(dw, 1, "savechk");
 			Ui.Get<ComboBox>(f, "comboBoxSCodeName").SelectedIndex = 1;
 			Ui.Click(f, "buttonBatchApply");
 			Assert.Equal("211", dw.GetItemString(1, "scode"));
-			dw.SetItemString(1, "savechk", "N");
-			Drag(dw, 1, 2);		// 끌어 선택: 시작 행은 그대로, 나머지는 뒤집힌다
-			Assert.Equal("NY", dw.GetItemString(1, "savechk") + dw.GetItemString(2, "savechk"));
-			Drag(dw, 2, 1);
+			Assert.Equal("NN", dw.GetItemString(1, "savechk") + dw.GetItemString(2, "savechk"));
+			Drag(dw, 1, 2);		// 끌어 선택: 시작 행은 누른 클릭으로, 나머지는 놓을 때 뒤집힌다
 			Assert.Equal("YY", dw.GetItemString(1, "savechk") + dw.GetItemString(2, "savechk"));
-			dw.SetItemString(2, "savechk", "N");
+			Drag(dw, 2, 1);
+			Assert.Equal("NN", dw.GetItemString(1, "savechk") + dw.GetItemString(2, "savechk"));
 			Ui.Get<CheckBox>(f, "checkBoxSelectAll").Checked = true;
 			Assert.Equal("Y", dw.GetItemString(2, "savechk"));
 			var cash = Ui.Menu<FormCashManager>(main, "현금 출납부");

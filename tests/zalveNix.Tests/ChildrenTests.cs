@@ -9,23 +9,6 @@ using Xunit;
 namespace zalveNix.Tests {
 	/// <summary>The children and facility screens, opened from the main window's 아동 menu.</summary>
 	public class ChildrenTests {
-		/// <summary>Clicks a cell of the grid, as the user does.</summary>
-		static void ClickCell(DataWindowControl dw, int row, string column) {
-			Rectangle r = dw.Grid.GetCellDisplayRectangle(dw.Grid.Columns[column].Index, row - 1, false);
-			MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, r.X + 2, r.Y + 2, 0);
-			typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dw.Grid, new object[] { e });
-			typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dw.Grid, new object[] { e });
-		}
-
-		/// <summary>Types text into a cell of the grid and presses Enter, as the user does.</summary>
-		static void Type(DataWindowControl dw, int row, string column, string text) {
-			ClickCell(dw, row, column);
-			dw.Grid.BeginEdit(false);
-			dw.Grid.EditingControl.Text = text;
-			dw.Grid.NotifyCurrentCellDirty(true);
-			dw.Grid.EndEdit();
-		}
-
 		static Exception failed;
 
 		/// <summary>A dialog's steps; a failure closes the dialog and is thrown again by Check.</summary>
@@ -72,7 +55,7 @@ namespace zalveNix.Tests {
 			using (Ui ui = new Ui()) {
 				Ui.Click(f, "buttonAdd");
 				Assert.Equal("02", dw.GetItemString(2, "classcode"));
-				Type(dw, 2, "classname", "별님반");
+				Ui.Type(dw, 2, "classname", "별님반");
 				Ui.Click(f, "buttonSave");
 				Assert.Equal(new[] { "저장하였습니다." }, ui.Messages);
 			}
@@ -90,7 +73,7 @@ namespace zalveNix.Tests {
 			var f = Ui.Menu<FormChildClass>(main, "아동 반 관리");
 			var dw = Ui.Get<DataWindowControl>(f, "dw_list");
 			using (Ui ui = new Ui()) {
-				Type(dw, 2, "classname", "꽃님반");
+				Ui.Type(dw, 2, "classname", "꽃님반");
 				Ui.Click(f, "buttonSave");
 			}
 			Assert.Equal("꽃님반", ClassName("02"));
@@ -108,12 +91,12 @@ namespace zalveNix.Tests {
 			var f = Ui.Menu<FormChildClass>(main, "아동 반 관리");
 			var dw = Ui.Get<DataWindowControl>(f, "dw_list");
 			using (Ui ui = new Ui()) {
-				ClickCell(dw, 2, "classname");
+				Ui.ClickCell(dw, 2, "classname");
 				Ui.Click(f, "buttonDelete");   // 삭제? Yes; 반을 지우지 않겠습니까? Yes: kept
 				Assert.Equal(2, ui.Messages.Count);
 				Assert.Equal("햇님반", ClassName("02"));
 
-				ClickCell(dw, 1, "classname");
+				Ui.ClickCell(dw, 1, "classname");
 				Ui.Click(f, "buttonDelete");
 				Assert.Equal("삭제하였습니다.", ui.Messages[ui.Messages.Count - 1]);
 			}
@@ -131,10 +114,10 @@ namespace zalveNix.Tests {
 			var dw = Ui.Get<DataWindowControl>(f, "dw_list");
 			using (Ui ui = new Ui()) {
 				Ui.Click(f, "buttonAdd");
-				Type(dw, 2, "classname", "별님반");
-				Type(dw, 2, "classcode", "01");
+				Ui.Type(dw, 2, "classname", "별님반");
+				Ui.Type(dw, 2, "classcode", "01");
 				Ui.Click(f, "buttonSave");
-				Type(dw, 2, "classcode", "003");
+				Ui.Type(dw, 2, "classcode", "003");
 				Ui.Click(f, "buttonSave");
 				Assert.StartsWith("반 구분이 중복됩니다.", ui.Messages[0]);
 				Assert.StartsWith("반 구분 코드는 2 자리로", ui.Messages[1]);
@@ -177,7 +160,7 @@ namespace zalveNix.Tests {
 				cls = sheet.Grid["classNo", 0].FormattedValue.ToString();
 				Ui.Click(s, "buttonPrint");
 			}))) {
-				ClickCell(dw, 2, "chname");
+				Ui.ClickCell(dw, 2, "chname");
 				Ui.Click(f, "buttonStatus");
 				Check();
 				Assert.Empty(ui.Messages);
@@ -195,7 +178,7 @@ namespace zalveNix.Tests {
 				Ui.Get<ComboBox>(d, "comboBoxReason").Text = "이사";
 				Ui.Click(d, "buttonOK");
 			})) {
-				ClickCell(dw, 2, "chname");
+				Ui.ClickCell(dw, 2, "chname");
 				Ui.Click(f, "buttonOut");
 			}
 			Assert.Equal("2 " + DateTime.Today.ToString("yyyyMMdd") + " 이사", Child("chstatus", "홍길동") + " " + Child("choutdate", "홍길동") + " " + Child("choutmemo", "홍길동"));
@@ -210,17 +193,17 @@ namespace zalveNix.Tests {
 			using (Ui ui = new Ui().When(Steps<FormChildLivingRecord>(r => {
 				var rec = Ui.Get<DataWindowControl>(r, "dw_list");
 				Assert.Equal("홍길동", rec.GetItemString(1, "chname"));
-				Type(rec, 1, "fname", "홍아빠");
+				Ui.Type(rec, 1, "fname", "홍아빠");
 				Ui.Click(r, "buttonSave");
 				Ui.Click(r, "buttonPrint");
 				Ui.Get<RadioButton>(r, "radioButton2").Checked = true;
-				Type(rec, 1, "medical1", "수두");
+				Ui.Type(rec, 1, "medical1", "수두");
 				Ui.Click(r, "buttonSave");
 				Ui.Click(r, "buttonPrint");
 				Ui.Get<RadioButton>(r, "radioButton1").Checked = true;
 				Assert.Equal("홍아빠", rec.GetItemString(1, "fname"));
 			}))) {
-				ClickCell(dw, 2, "chname");
+				Ui.ClickCell(dw, 2, "chname");
 				Ui.Click(f, "buttonLivingRecord");
 				Check();
 				Assert.Equal(new[] { "저장하였습니다.", "저장하였습니다." }, ui.Messages);
@@ -239,9 +222,9 @@ namespace zalveNix.Tests {
 			var f = Ui.Menu<FormChildInRequest>(main, "입소 신청서");
 			var dw = Ui.Get<DataWindowControl>(f, "dw_list");
 			using (Ui ui = new Ui()) {
-				Type(dw, 1, "chname", "이민준");
-				Type(dw, 1, "chjumin", "2001011234567");
-				Type(dw, 1, "classNo", "달님반");
+				Ui.Type(dw, 1, "chname", "이민준");
+				Ui.Type(dw, 1, "chjumin", "2001011234567");
+				Ui.Type(dw, 1, "classNo", "달님반");
 				Ui.Click(f, "buttonSave");
 				Ui.Click(f, "buttonSave");
 				Assert.StartsWith("아동 정보를 생성하였습니다.", ui.Messages[0]);
@@ -291,7 +274,7 @@ namespace zalveNix.Tests {
 			var dw = Ui.Get<DataWindowControl>(f, "dw_list");
 			Assert.Equal("박철수", Names(dw));
 			using (Ui ui = new Ui()) {
-				Type(dw, 1, "choutmemo", "이사");
+				Ui.Type(dw, 1, "choutmemo", "이사");
 				Ui.Click(f, "buttonUpdate");
 				Ui.Click(f, "buttonPrint");
 				Assert.Equal(new[] { "저장하였습니다." }, ui.Messages);
@@ -311,7 +294,8 @@ namespace zalveNix.Tests {
 			var dw = Ui.Get<DataWindowControl>(f, "dw_list");
 			Assert.Equal(1, dw.RowCount);
 			Assert.Equal("홍길동 250000", dw.GetItemString(1, "cname") + " " + dw.GetItemDouble(1, "money"));
-			Type(dw, 1, "check", "Y");
+			Ui.ClickCell(dw, 1, "check");
+			Assert.Equal("Y", dw.GetItemString(1, "check"));
 			using (Ui ui = new Ui()) {
 				Ui.Click(f, "buttonPrepare");
 				Assert.Empty(ui.Messages);
@@ -353,11 +337,11 @@ namespace zalveNix.Tests {
 			using (Ui ui = new Ui()) {
 				Ui.Click(f, "buttonAdd");
 				Ui.Click(f, "buttonSave");      // a blank line is not saved
-				Type(dw, 1, "cname", "비누");
-				Type(dw, 1, "camount", "7");
-				Type(dw, 3, "camount", "4");
+				Ui.Type(dw, 1, "cname", "비누");
+				Ui.Type(dw, 1, "camount", "7");
+				Ui.Type(dw, 3, "camount", "4");
 				Ui.Click(f, "buttonSave");
-				ClickCell(dw, 1, "cname");
+				Ui.ClickCell(dw, 1, "cname");
 				Ui.Click(f, "buttonDelete");
 				Assert.StartsWith("소모품 이름이 입력되지 않은", ui.Messages[0]);
 				Assert.Equal("저장하였습니다.", ui.Messages[1]);
@@ -392,7 +376,7 @@ namespace zalveNix.Tests {
 			using (Ui ui = new Ui().When(Steps<FormFixtureGroup>(g => {
 				var gl = Ui.Get<DataWindowControl>(g, "dw_list");
 				Ui.Click(g, "buttonAdd");
-				Type(gl, 1, "gname", "사무실");
+				Ui.Type(gl, 1, "gname", "사무실");
 				Ui.Click(g, "buttonSave");
 			}))) {
 				group.SelectedIndex = group.Items.Count - 1;
@@ -411,11 +395,11 @@ namespace zalveNix.Tests {
 			var dw = Ui.Get<DataWindowControl>(f, "dw_list");
 			using (Ui ui = new Ui()) {
 				Ui.Click(f, "buttonAdd");
-				Type(dw, 1, "fixturename", "의자");
-				Type(dw, 3, "buymoney", "40000");   // 책상: the reason dialog is cancelled, the price goes back
+				Ui.Type(dw, 1, "fixturename", "의자");
+				Ui.Type(dw, 3, "buymoney", "40000");   // 책상: the reason dialog is cancelled, the price goes back
 				Assert.Equal(50000, dw.GetItemDouble(3, "buymoney"));
 				Reason(ui, "할인");
-				Type(dw, 3, "buymoney", "45000");
+				Ui.Type(dw, 3, "buymoney", "45000");
 				Ui.Click(f, "buttonUpdate");
 				Assert.Equal("정정된 내용을 저장하였습니다.", ui.Messages[ui.Messages.Count - 1]);
 			}
@@ -431,11 +415,11 @@ namespace zalveNix.Tests {
 			var dw = Ui.Get<DataWindowControl>(f, "dw_list");
 			using (Ui ui = new Ui()) {
 				Reason(ui, "파손");
-				ClickCell(dw, 2, "fixturename");
+				Ui.ClickCell(dw, 2, "fixturename");
 				Ui.Click(f, "buttonDelete");                // 책상: marked deleted with the reason, still listed
 				Assert.Equal("D", TestDb.Scalar("select dataStatus from fixtureTable where fixturename = '책상'"));
 				Assert.Equal(2, dw.RowCount);
-				ClickCell(dw, 1, "fixturename");
+				Ui.ClickCell(dw, 1, "fixturename");
 				Ui.Click(f, "button1");                     // 복사기: deleted for good
 				Ui.Click(f, "buttonPrint");
 			}
@@ -459,7 +443,7 @@ namespace zalveNix.Tests {
 			Assert.Equal("가 나", Column(dw, "bookname"));
 			using (Ui ui = new Ui().When(Steps<FormFixtureGroup>(d => {
 				Ui.Click(d, "buttonAdd");
-				Type(Ui.Get<DataWindowControl>(d, "dw_list"), 1, "gname", "유아");
+				Ui.Type(Ui.Get<DataWindowControl>(d, "dw_list"), 1, "gname", "유아");
 				Ui.Click(d, "buttonSave");
 			}))) {
 				group.SelectedIndex = group.Items.Count - 1;
@@ -467,14 +451,14 @@ namespace zalveNix.Tests {
 				group.SelectedItem = "영아";
 				Assert.Equal("가", Column(dw, "bookname"));
 				Ui.Click(f, "buttonAdd");
-				Type(dw, 1, "bookname", "다");
-				Type(dw, 2, "writer", "홍");
+				Ui.Type(dw, 1, "bookname", "다");
+				Ui.Type(dw, 2, "writer", "홍");
 				Ui.Click(f, "buttonUpdate");
 				Assert.Equal("가 다", Column(dw, "bookname"));
 				Reason(ui, "분실");
-				ClickCell(dw, 1, "bookname");
+				Ui.ClickCell(dw, 1, "bookname");
 				Ui.Click(f, "buttonDelete");
-				ClickCell(dw, 2, "bookname");
+				Ui.ClickCell(dw, 2, "bookname");
 				Ui.Click(f, "button1");
 				Ui.Click(f, "buttonPrint");
 			}

@@ -38,8 +38,9 @@ namespace zalveNix.Tests {
 				Ui.Get<CheckBox>(f, "checkBoxStamp").Checked = false;
 				Assert.Equal("0", dw.Describe("p_1.visible"));
 
-				dw.SetItemString(1, "a_name", "김철수");
-				dw.SetItemString(1, "year5", "20260310");
+				f.Show();
+				Ui.Type(dw, 1, "a_name", "김철수");
+				Ui.Type(dw, 1, "year5", "20260310");
 				Ui.Click(f, "buttonSave");
 				Assert.True(f.checkSaved());
 				Assert.Equal("김철수", TestDb.Scalar("select a_name from noteData where noteNo = ?", no));
@@ -65,7 +66,8 @@ namespace zalveNix.Tests {
 				DataWindowControl dw = Dw(f);
 				Assert.Equal("금   일억일만원 정", dw.GetItemString(1, "moneyKorean"));
 				Assert.Equal("대400", dw.GetItemString(1, "lcodetext"));
-				dw.SetItemString(1, "year4", "20260311");
+				f.Show();
+				Ui.Type(dw, 1, "year4", "20260311");
 				Ui.Click(f, "buttonSave");
 				Assert.Equal(2L, TestDb.Scalar("select count(*) from noteData where year4 = '20260311'"));
 				Assert.Equal("가", TestDb.Scalar("select noteMemo from noteData where noteNo = ?", a));

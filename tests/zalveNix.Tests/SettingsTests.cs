@@ -210,8 +210,7 @@ namespace zalveNix.Tests {
 					Ui.Get<TextBox>(d, "textBoxSearchData").Text = "나무";
 					Ui.Click(d, "buttonSearch");
 					Assert.Equal(2, dw.CurrentRow);
-					dw.SetItemString(2, "partermemo", "방문 예정");
-					Ui.Call(d, "dw_list_ItemChanged", dw, new Sybase.DataWindow.ItemChangedEventArgs { RowNumber = 2, ColumnName = "partermemo", Data = "방문 예정" });
+					Ui.Type(dw, 2, "partermemo", "방문 예정");
 					Ui.Click(d, "buttonSave");
 					Ui.Click(d, "buttonStart");
 				});

@@ -1,8 +1,10 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
+using Sybase.DataWindow;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -103,6 +105,26 @@ namespace zalveNix.Tests {
 		public static void Click(object owner, string name) {
 			Control c = Get<Control>(owner, name);
 			typeof(Control).GetMethod("OnClick", Any).Invoke(c, new object[] { EventArgs.Empty });
+		}
+
+		/// <summary>Clicks a cell of the grid, as the user does (mouse down and up, then the click).</summary>
+		public static void ClickCell(DataWindowControl dw, int row, string column) {
+			DataGridViewColumn col = null;
+			foreach (DataGridViewColumn c in dw.Grid.Columns) if (string.Equals(c.Name, column, StringComparison.OrdinalIgnoreCase)) col = c;
+			if (col == null) throw new ArgumentException("no grid column " + column);
+			Rectangle r = dw.Grid.GetCellDisplayRectangle(col.Index, row - 1, false);
+			MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, r.X + 2, r.Y + 2, 0);
+			foreach (string m in new[] { "OnMouseDown", "OnMouseUp", "OnClick" }) typeof(Control).GetMethod(m, Any).Invoke(dw.Grid, new object[] { e });
+		}
+
+		/// <summary>Types text into a cell of the grid key by key, as the user does, and presses Enter.</summary>
+		public static void Type(DataWindowControl dw, int row, string column, string text) {
+			ClickCell(dw, row, column);
+			dw.Grid.BeginEdit(true);
+			if (text.Length == 0) dw.Grid.EditingControl.Text = "";
+			for (int i = 1; i <= text.Length; i++) dw.Grid.EditingControl.Text = text.Substring(0, i);
+			dw.Grid.NotifyCurrentCellDirty(true);
+			dw.Grid.EndEdit();
 		}
 
 		/// <summary>Calls a method of the form (a handler the user's action would run), or a static one of a type.</summary>
