@@ -325,7 +325,10 @@ namespace beldeLor
 		[STAThread]
 		static void Main() 
 		{
-			Application.Run(new Form1());
+			Form1 form = new Form1();
+			// 서버 접속에 실패하면 생성자에서 닫힌(Dispose 된) 창은 띄우지 않습니다.
+			if(!form.IsDisposed)
+				Application.Run(form);
 		}
 
 		private void Form1_Activated(object sender, System.EventArgs e)
@@ -453,7 +456,7 @@ namespace beldeLor
 					,"알림",MessageBoxButtons.OK,MessageBoxIcon.Warning);
 
 				this.Close();
-
+				return;
 
 			}
 

@@ -40,7 +40,6 @@ namespace ZalveNixNotes.Tests {
 				}
 				return ab;
 			};
-			ZalveNix.CState.isDebug = false;
 			Directory.CreateDirectory(Dir);
 			Environment.CurrentDirectory = Dir;
 		}

@@ -1,5 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Threading;
 using System.Text.RegularExpressions;
 using Xunit;
 using ZalveNix;
@@ -34,6 +39,39 @@ namespace ZalveNixNotes.Tests {
 			Assert.True(net.Recover(id, "second", t, CState.dateNull));
 			Assert.True(net.GetListOne(id, out one));
 			Assert.Equal(0, one.state);
+		}
+
+		/// <summary>
+		/// The program's sync pass (frmMain.bw_DoWorkNew2 on its BackgroundWorker, as StartBwTodo runs it) with
+		/// the shipped CState.isDebug, on a frmMain made without its window (Mono has no WPF).
+		/// </summary>
+		[Fact]
+		public void TheSyncPassPushesLocalNotesAndDownloadsTheServersNotes() {
+			DateTime t = DateTime.Now;
+			CState.userShare = new UserOpenShare();	// signed out: the note waits to be adopted
+			Assert.True(new CDBNew().Create(new UserItem(t, t, "여기서 쓴 메모", CState.UidNull, CMethod.GetNewGuid(), "", "here1", CState.dateNull, 0)));
+			UserOpenShare user = CState.userShare = new UserOpenShare(true) { openid = "o2", unionid = "sync-pass", open_type = "PCSOFT", nickname = "me" };
+			CDBNet net = new CDBNet();
+			Assert.True(net.Login(user));
+			Assert.True(net.Create(user.myUid + "_phone1", "폰에서 쓴 메모", t, CState.dateNull));
+
+			BindingFlags any = BindingFlags.NonPublic | BindingFlags.Instance;
+			object main = FormatterServices.GetUninitializedObject(typeof(frmMain));
+			BackgroundWorker bw = new BackgroundWorker { WorkerReportsProgress = true };
+			typeof(frmMain).GetField("bwToDo", any).SetValue(main, bw);
+			typeof(frmMain).GetField("operateDBLoc", any).SetValue(main, new CDBNew());
+			typeof(frmMain).GetField("operateDBNet", any).SetValue(main, new CDBNet());
+			bw.DoWork += (DoWorkEventHandler)Delegate.CreateDelegate(typeof(DoWorkEventHandler), main, typeof(frmMain).GetMethod("bw_DoWorkNew2", any));
+			ManualResetEvent done = new ManualResetEvent(false);
+			bw.RunWorkerCompleted += delegate { done.Set(); };
+			bw.RunWorkerAsync();
+			Assert.True(done.WaitOne(30000));
+
+			CListOne one;
+			Assert.True(net.GetListOne(user.myUid + "_here1", out one));
+			Assert.Equal("여기서 쓴 메모", one.content);
+			Assert.Equal(new[] { "여기서 쓴 메모", "폰에서 쓴 메모" }, CDB.GetListAll(0, ESort.CreateTimeAsc).Values
+				.Where(x => x.listiduid.StartsWith(user.myUid + "_")).Select(x => x.content).OrderBy(x => x, StringComparer.Ordinal));
 		}
 
 		[Fact]

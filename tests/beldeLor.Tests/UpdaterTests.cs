@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
 using Mono.Data.Sqlite;
@@ -183,13 +185,78 @@ namespace beldeLor.Tests {
 			Assert.Equal("installer", File.ReadAllText(Path.Combine(dir, "ManualUpdate.exe")));
 		}
 
+		/// <summary>
+		/// The built beldeLor.exe started as the README's start does, with the stand-in server stopped: its message
+		/// (read from Mono's trace of MessageBox.Show), closed with Enter, and a clean end.
+		/// </summary>
 		[Fact]
-		public void NoServerGivesTheUpdatersMessage() {
+		public void NoServerEndsWithTheUpdatersMessage() {
 			server.Kill();
 			server.WaitForExit();
-			form = new Form1();
-			Assert.StartsWith(Failed, Assert.Single(messages));
-			Assert.True(form.IsDisposed);
+			ProcessStartInfo start = new ProcessStartInfo("mono", "--trace=T:System.Windows.Forms.MessageBox beldeLor.exe") {
+				WorkingDirectory = Path.Combine(Repo, "002_beldeLor/bin/Debug/net48"), UseShellExecute = false,
+				RedirectStandardOutput = true, StandardOutputEncoding = System.Text.Encoding.UTF8 };
+			start.EnvironmentVariables["http_proxy"] = "http://127.0.0.1:" + port;
+			using (Process updater = Process.Start(start)) {
+				for (int i = 0; i < 150 && !updater.WaitForExit(200); i++) X11.PressEnter("OK");
+				if (!updater.HasExited) updater.Kill();
+				Assert.Equal(0, updater.ExitCode);
+				MatchCollection shown = Regex.Matches(updater.StandardOutput.ReadToEnd(), @"ENTER: System\.Windows\.Forms\.MessageBox:Show \(.*?\)\(\[STRING:[^:]*:([^\]]*)");
+				Assert.StartsWith(Failed, ((Match)Assert.Single(shown)).Groups[1].Value);
+			}
+		}
+
+		/// <summary>Enter on a window of the X display named name (libX11's XSendEvent; Mono hands keys to its focused control).</summary>
+		static class X11 {
+			[DllImport("libX11.so.6")] static extern IntPtr XOpenDisplay(IntPtr name);
+			[DllImport("libX11.so.6")] static extern int XCloseDisplay(IntPtr display);
+			[DllImport("libX11.so.6")] static extern IntPtr XDefaultRootWindow(IntPtr display);
+			[DllImport("libX11.so.6")] static extern int XQueryTree(IntPtr display, IntPtr w, out IntPtr root, out IntPtr parent, out IntPtr children, out int n);
+			[DllImport("libX11.so.6")] static extern int XFetchName(IntPtr display, IntPtr w, out IntPtr name);
+			[DllImport("libX11.so.6")] static extern int XFree(IntPtr data);
+			[DllImport("libX11.so.6")] static extern byte XKeysymToKeycode(IntPtr display, IntPtr keysym);
+			[DllImport("libX11.so.6")] static extern int XSendEvent(IntPtr display, IntPtr w, bool propagate, IntPtr mask, IntPtr xevent);
+			[DllImport("libX11.so.6")] static extern int XFlush(IntPtr display);
+
+			static IntPtr Find(IntPtr display, IntPtr w, string name) {
+				IntPtr text, root, parent, children;
+				int n;
+				if (XFetchName(display, w, out text) != 0 && text != IntPtr.Zero) {
+					bool found = Marshal.PtrToStringAnsi(text) == name;
+					XFree(text);
+					if (found) return w;
+				}
+				if (XQueryTree(display, w, out root, out parent, out children, out n) == 0) return IntPtr.Zero;
+				try {
+					for (int i = 0; i < n; i++) {
+						IntPtr f = Find(display, Marshal.ReadIntPtr(children, i * IntPtr.Size), name);
+						if (f != IntPtr.Zero) return f;
+					}
+				} finally { if (children != IntPtr.Zero) XFree(children); }
+				return IntPtr.Zero;
+			}
+
+			public static void PressEnter(string name) {
+				IntPtr display = XOpenDisplay(IntPtr.Zero), xevent = Marshal.AllocHGlobal(192);
+				try {
+					IntPtr w = Find(display, XDefaultRootWindow(display), name);
+					if (w == IntPtr.Zero) return;
+					foreach (int type in new[] { 2, 3 }) {	// KeyPress, KeyRelease: an XKeyEvent (LP64 offsets)
+						for (int i = 0; i < 192; i += 4) Marshal.WriteInt32(xevent, i, 0);
+						Marshal.WriteInt32(xevent, 0, type);
+						Marshal.WriteIntPtr(xevent, 24, display);
+						Marshal.WriteIntPtr(xevent, 32, w);
+						Marshal.WriteIntPtr(xevent, 40, XDefaultRootWindow(display));
+						Marshal.WriteInt32(xevent, 84, XKeysymToKeycode(display, (IntPtr)0xff0d));	// Return
+						Marshal.WriteInt32(xevent, 88, 1);
+						XSendEvent(display, w, false, (IntPtr)(type == 2 ? 1 : 2), xevent);
+					}
+					XFlush(display);
+				} finally {
+					Marshal.FreeHGlobal(xevent);
+					XCloseDisplay(display);
+				}
+			}
 		}
 
 		public void Dispose() {

@@ -7,7 +7,7 @@ namespace ZalveNix
     partial class CState
     {
         public const int UidNull = -1;
-        public static bool isDebug = true;
+        public static bool isDebug = false;
         public static bool _isConnectDatabase = ConfigOperate.GetValueBool("配置", "数据库连接");
         public static UserOpenShare userShare = new UserOpenShare();
         public static int TaskListPre = 0; //0 本地数据进入任务管理列表

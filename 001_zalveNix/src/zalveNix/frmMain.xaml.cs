@@ -2071,7 +2071,7 @@ namespace ZalveNix
                             UserItem userItem = item.Content as UserItem;
                             if (userItem != null)
                             {
-                                if (userItem.content != txt)
+                                if (tbUsing.Text != txt)
                                 {
                                     int iOperate = 0;
                                     string strGuid = "";
