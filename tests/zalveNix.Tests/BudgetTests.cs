@@ -71,9 +71,9 @@ namespace zalveNix.Tests {
 			Assert.Equal(500, dw.GetItemDouble(r, "increase"));
 			Assert.Equal("별첨", dw.GetItemString(r, "budgetproof"));
 			Assert.Equal("정원 20명", dw.GetItemString(Row(dw, "112"), "budgetproof"));
-			dw.SetItemDouble(Row(dw, "112"), "budget", 700);
-			dw.SetItemString(Row(dw, "112"), "budgetproof", "부모");
-			dw.SetItemDouble(r, "budget", 1600);
+			Ui.Type(dw, Row(dw, "112"), "budget", "700");
+			Ui.Type(dw, Row(dw, "112"), "budgetproof", "부모");
+			Ui.Type(dw, r, "budget", "1600");
 			using (Ui ui = new Ui()) {
 				Ui.Click(f, "buttonSave");
 				Assert.Equal(new[] { "저장하였습니다." }, ui.Messages);
@@ -93,7 +93,7 @@ namespace zalveNix.Tests {
 			var dw = Dw(f);
 			Assert.Equal(2, dw.RowCount);
 			Assert.Equal(200, dw.GetItemDouble(Row(dw, "711"), "prevbudget"));
-			dw.SetItemDouble(Row(dw, "711"), "budget", 250);
+			Ui.Type(dw, Row(dw, "711"), "budget", "250");
 			using (Ui ui = new Ui()) Ui.Click(f, "buttonSave");
 			Assert.Equal(250L, TestDb.Scalar("select budget from budgetOutputTable where budgetYear = ? and sCode = '711'", DateTime.Now.Year));
 			Close();
@@ -172,7 +172,7 @@ namespace zalveNix.Tests {
 				ui.When<FormBudgetDetail>(d => {
 					var dw = Dw(d);
 					Assert.Equal("별첨 내용", dw.GetItemString(1, "datatext"));
-					dw.SetItemString(1, "datatext", "정원 30명 x 12달");
+					Ui.Type(dw, 1, "datatext", "정원 30명 x 12달");
 					Ui.Click(d, "buttonSave");
 					d.Close();
 				});
@@ -191,12 +191,14 @@ namespace zalveNix.Tests {
 			foreach (var c in new[] { new[] { "0201", "4" }, new[] { "0203", "3" }, new[] { "0203", "3" }, new[] { "0101", "7" } })
 				TestDb.Exec("insert into childTable (noteid, chName, chBirth, chcaregb, chstatus, chvisible, chobschk) values (?, '가', ?, ?, '1', 'Y', 'N')", TestDb.Id, (year - int.Parse(c[1])) + "0315", c[0]);
 			var f = Income(2024);
+			var b = Ui.Get<Button>(f, "buttonBudgetCalcul");
+			Assert.True(b.Visible && b.Parent.ClientRectangle.Contains(b.Bounds));
 			for (int n = 0; n < 2; n++)
 				using (Ui ui = new Ui()) {
 					ui.When<FormBudgetIncomeAuto>(d => {
 						var t = Dw(d, "dw_title");
-						t.SetItemDouble(1, "f13_1", 250000); t.SetItemDouble(1, "f22_1", 220000);
-						t.SetItemDouble(1, "s1_2", 400000); t.SetItemDouble(1, "s3_2", 100000); t.SetItemDouble(1, "s8_6", 150000);
+						foreach (var rate in new[] { new[] { "f13_1", "250000" }, new[] { "f22_1", "220000" }, new[] { "s1_2", "400000" }, new[] { "s3_2", "100000" }, new[] { "s8_6", "150000" } })
+							Ui.Type(t, 1, rate[0], rate[1]);
 						Ui.Click(d, "buttonCalcul");
 						Assert.Equal("25,560,000 원", Ui.Get<Label>(d, "labelBudget").Text);
 						Assert.Equal(new[] { "방과후6세", "영유아60%(2세)", "[보조금]영유아100%법정(3세)", "[보조금]영유아60%(2세)" },
@@ -224,12 +226,12 @@ namespace zalveNix.Tests {
 			using (Ui ui = new Ui()) {
 				Ui.Click(f, "buttonMemoFromBasicBudget");
 				Assert.Equal("기정", dw.GetItemString(Row(dw, "111"), "budgetproof"));
-				dw.SetItemDouble(Row(dw, "111"), "budget", 1200);
+				Ui.Type(dw, Row(dw, "111"), "budget", "1200");
 				Ui.Get<DateTimePicker>(f, "dateTimePicker1").Value = new DateTime(2024, 6, 15);
 				Ui.Click(f, "buttonSave");
 				Ui.Get<ComboBox>(f, "comboBoxBudgetStep").SelectedIndex = 1;
 				Assert.Equal(1200, dw.GetItemDouble(Row(dw, "111"), "prevbudget"));
-				dw.SetItemDouble(Row(dw, "111"), "budget", 1100);
+				Ui.Type(dw, Row(dw, "111"), "budget", "1100");
 				Ui.Click(f, "buttonSave");
 				Assert.Equal(100, dw.GetItemDouble(Row(dw, "111"), "increase"));
 				Assert.Equal(-100, dw.GetItemDouble(Row(dw, "111"), "realincrease"));
@@ -306,19 +308,21 @@ namespace zalveNix.Tests {
 			using (Ui ui = new Ui()) {
 				ui.When<FormAutoBudget>(d => {
 					var dw = Dw(d);
-					dw.SetItemString(1, "b_text", "예비비");
-					dw.SetItemDouble(1, "b_money1", 200);
-					dw.SetItemString(1, "b_cal1", "X");
-					dw.SetItemDouble(1, "b_money2", 2);
+					foreach (var c in new[] { new[] { "btitle", "예비비" }, new[] { "b_money1", "200" }, new[] { "b_gubun1", "원" }, new[] { "b_cal1", "X" }, new[] { "b_money2", "2" }, new[] { "b_gubun2", "회" } })
+						Ui.Type(dw, 1, c[0], c[1]);
+					Assert.EndsWith("예산 = 400 원", d.Text);
 					Ui.Click(d, "labelOK");
 				});
-				Ui.Get<CheckBox>(f, "checkBoxShowBudgetProof").Checked = true;
-				output.SetRow(r);
-				Ui.Call(f, "dw_output_ItemFocusChanged", output, new ItemFocusChangedEventArgs { RowNumber = r, ColumnName = "budget" });
+				Ui.ClickCell(output, r, "budget");
 				Assert.Equal(400, output.GetItemDouble(r, "budget"));
+				Assert.Equal(new[] { "1,000 원", "1,000 원" }, new[] { "labelTotalIncome", "labelTotalOutput" }.Select(l => Ui.Get<Label>(f, l).Text));
+				Ui.Get<CheckBox>(f, "checkBoxShowBudgetProof").Checked = false;
+				Ui.Type(income, Row(income, "111"), "budget", "1200");
+				Assert.Equal("1,200 원", Ui.Get<Label>(f, "labelTotalIncome").Text);
 				Ui.Click(f, "buttonSave");
 			}
-			Assert.Equal(400L, TestDb.Scalar("select budget from budgetOutputTable where budgetYear = 2024 and sCode = '711'"));
+			Assert.Equal("예비비 : 200 원 X 2 회 = 400 원", TestDb.Scalar("select budgetProof from budgetOutputTable where budgetYear = 2024 and sCode = '711' and budget = 400"));
+			Assert.Equal(1200L, TestDb.Scalar("select budget from budgetIncomeTable where budgetYear = 2024 and sCode = '111'"));
 			using (Ui ui = new Ui()) {
 				Ui.Click(f, "buttonReset");
 				Assert.Equal(0, income.GetItemDouble(Row(income, "111"), "budget"));
@@ -340,8 +344,8 @@ namespace zalveNix.Tests {
 			using (Ui ui = new Ui()) {
 				ui.When<FormAutoBudgetIncome>(d => {
 					Assert.Equal("1", Ui.Get<TextBox>(d, "textBoxTotalChild").Text);
-					Dw(d, "dw_title").SetItemDouble(1, "s0201_3", 200000);
-					Dw(d, "dw_income111").SetItemDouble(1, "bdata", 50000);
+					Ui.Type(Dw(d, "dw_title"), 1, "s0201_3", "200000");
+					Ui.Type(Dw(d, "dw_income111"), 1, "bdata", "50000");
 					Ui.Get<CheckBox>(d, "checkBoxAutoBudget").Checked = true;
 					Ui.Click(d, "buttonApply");
 				});
@@ -374,16 +378,13 @@ namespace zalveNix.Tests {
 			Assert.Equal(new[] { 70000.0, 50000, 40000 }, new[] { 1, 2, 3 }.Select(r => dw.GetItemDouble(r, "remain")));
 			using (Ui ui = new Ui()) {
 				ui.When<FormStatusText>(d => { Ui.Get<TextBox>(d, "textBoxReason").Text = "중복"; Ui.Click(d, "buttonOK"); });
-				dw.SetRow(2);
+				Ui.ClickCell(dw, 2, "usetext");
 				Ui.Click(f, "buttonDelete");
 				Assert.Equal(new[] { 70000.0, 70000, 60000 }, new[] { 1, 2, 3 }.Select(r => dw.GetItemDouble(r, "remain")));
 				ui.When<FormStatusText>(d => { Ui.Get<TextBox>(d, "textBoxReason").Text = "영수증 금액"; Ui.Click(d, "buttonOK"); });
-				dw.SetRow(1);
-				dw.SetItemDouble(1, "usemoney", 25000);
-				Ui.Call(f, "dw_list_ItemChanged", dw, new Sybase.DataWindow.ItemChangedEventArgs { RowNumber = 1, ColumnName = "usemoney", Data = "25000" });
+				Ui.Type(dw, 1, "usemoney", "25000");
 				ui.When<FormCodeTree>(d => { Ui.Get<TextBox>(d, "textBoxSCode").Text = "111"; Ui.Click(d, "buttonOK"); });
-				dw.SetRow(3);
-				Ui.Call(f, "dw_list_ItemFocusChanged", dw, new ItemFocusChangedEventArgs { RowNumber = 3, ColumnName = "scodetext" });
+				Ui.ClickCell(dw, 3, "scodetext");
 				Ui.Click(f, "buttonUpdate");
 				ui.When<FormPrint>(p => { Assert.Equal(2, Dw(p).RowCount); p.Close(); });
 				Ui.Click(f, "buttonPrint");
@@ -414,11 +415,9 @@ namespace zalveNix.Tests {
 			Assert.Equal(new[] { 1000.0, 250, 750 }, new[] { "budget", "prevbudget", "increase" }.Select(c => dw.GetItemDouble(r, c)));
 			string path = System.IO.Path.Combine(TestDb.Dir, "report.xls");
 			using (Ui ui = new Ui()) {
-				dw.SetItemString(r, "budgetproof", "보육료 감소");
+				Ui.Type(dw, r, "budgetproof", "보육료 감소");
 				Ui.Click(f, "buttonSave");
-				dw.SetRow(r);
-				dw.SetItemString(r, "budgetproof", "원아 감소");
-				Ui.Call(f, "dw_list_ItemChanged", dw, new Sybase.DataWindow.ItemChangedEventArgs { RowNumber = r, ColumnName = "budgetproof", Data = "원아 감소" });
+				Ui.Type(dw, r, "budgetproof", "원아 감소");
 				Ui.Click(f, "buttonSave");
 				Ui.Click(f, "buttonPrint");
 				FileAnswer(ui, Ui.Get<SaveFileDialog>(f, "saveFileDialog1"), path);
@@ -440,7 +439,7 @@ namespace zalveNix.Tests {
 			var dw = Dw(f);
 			int r = Row(dw, "711");
 			Assert.Equal(new[] { 500.0, 500, 120 }, new[] { "budget", "prevbudget", "increase" }.Select(c => dw.GetItemDouble(r, c)));
-			dw.SetItemString(r, "budgetproof", "예비비 사용");
+			Ui.Type(dw, r, "budgetproof", "예비비 사용");
 			using (Ui ui = new Ui()) Ui.Click(f, "buttonSave");
 			Assert.Equal("예비비 사용", TestDb.Scalar("select budgetproof from reportBudgetMemo where sCode = '711' and budgetType = 'O' and budgetYear = 2024"));
 			Close();

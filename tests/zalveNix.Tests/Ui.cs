@@ -113,6 +113,8 @@ namespace zalveNix.Tests {
 			foreach (DataGridViewColumn c in dw.Grid.Columns) if (string.Equals(c.Name, column, StringComparison.OrdinalIgnoreCase)) col = c;
 			if (col == null) throw new ArgumentException("no grid column " + column);
 			Rectangle r = dw.Grid.GetCellDisplayRectangle(col.Index, row - 1, false);
+			// a cell off screen is first scrolled to, as the user does with the scroll bar
+			if (r.Width == 0) { dw.Grid.FirstDisplayedScrollingColumnIndex = col.Index; r = dw.Grid.GetCellDisplayRectangle(col.Index, row - 1, false); }
 			MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, r.X + 2, r.Y + 2, 0);
 			foreach (string m in new[] { "OnMouseDown", "OnMouseUp", "OnClick" }) typeof(Control).GetMethod(m, Any).Invoke(dw.Grid, new object[] { e });
 		}

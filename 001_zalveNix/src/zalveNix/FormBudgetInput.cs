@@ -433,7 +433,7 @@ namespace zalveNix
 			// 
 			this.buttonBudgetCalcul.BackColor = System.Drawing.SystemColors.Control;
 			this.buttonBudgetCalcul.ForeColor = System.Drawing.Color.Black;
-			this.buttonBudgetCalcul.Location = new System.Drawing.Point(711, 108);
+			this.buttonBudgetCalcul.Location = new System.Drawing.Point(745, 8);
 			this.buttonBudgetCalcul.Name = "buttonBudgetCalcul";
 			this.buttonBudgetCalcul.Size = new System.Drawing.Size(105, 23);
 			this.buttonBudgetCalcul.TabIndex = 8;
