@@ -145,7 +145,25 @@ namespace zalveNix.Tests {
 			var f = OpenRegister(out var main);
 			var dw = Ui.Get<DataWindowControl>(f, "dw_list");
 			Assert.Equal(2, dw.RowCount);
-			Assert.Equal("김영희 달님반 홍길동", dw.GetItemString(1, "chname") + " " + dw.GetItemString(1, "classname") + " " + dw.GetItemString(2, "chname"));
+			Assert.Equal("김영희 달님반 홍길동", dw.GetItemString(1, "chname") + " " + dw.Grid["classno", 0].FormattedValue + " " + dw.GetItemString(2, "chname"));
+			main.Close();
+		}
+
+		[Fact]
+		public void RegisterMovesAChildToANewClassAndSaves() {
+			var f = OpenRegister(out var main);
+			var dw = Ui.Get<DataWindowControl>(f, "dw_list");
+			var classes = Ui.Menu<FormChildClass>(main, "아동 반 관리");
+			using (Ui ui = new Ui()) {
+				Ui.Click(classes, "buttonAdd");
+				Ui.Type(Ui.Get<DataWindowControl>(classes, "dw_list"), 2, "classname", "햇님반");
+				Ui.Click(classes, "buttonSave");
+				Ui.Type(dw, 2, "classno", "햇님반");   // 홍길동
+				Ui.Click(f, "buttonSave");
+				Assert.Equal(new[] { "저장하였습니다.", "저장하였습니다." }, ui.Messages);
+			}
+			Assert.Equal("02 01 20200105", Child("classNo", "홍길동") + " " + Child("classNo", "김영희") + " " + Child("chbirth", "홍길동"));
+			Assert.Equal("홍길동 햇님반", dw.GetItemString(2, "chname") + " " + dw.Grid["classno", 1].FormattedValue);
 			main.Close();
 		}
 
@@ -215,7 +233,7 @@ namespace zalveNix.Tests {
 		}
 
 		[Fact]
-		public void InRequestSavesANewChildOnceAndPrints() {
+		public void InRequestSavesANewChildOnceRefusesItsIdNumberAgainAndPrints() {
 			TestDb.Login();
 			AddClass("01", "달님반");
 			var main = Ui.Main();
@@ -230,10 +248,17 @@ namespace zalveNix.Tests {
 				Assert.StartsWith("아동 정보를 생성하였습니다.", ui.Messages[0]);
 				Assert.StartsWith("아동정보에 등록한 아동입니다.", ui.Messages[1]);
 				Ui.Click(f, "buttonPrint");
+				Assert.Equal("92", dw.Describe("datawindow.zoom"));
+				f.Close();
+				var second = Ui.Menu<FormChildInRequest>(main, "입소 신청서");
+				var dw2 = Ui.Get<DataWindowControl>(second, "dw_list");
+				Ui.Type(dw2, 1, "chname", "이민준");
+				Ui.Type(dw2, 1, "chjumin", "2001011234567");
+				Ui.Click(second, "buttonSave");
+				Assert.Equal("주민등록번호가 중복되는 아동이 있습니다.", ui.Messages[2]);
 			}
 			Assert.Equal("1 01 Y " + DateTime.Today.ToString("yyyyMMdd"), Child("chstatus", "이민준") + " " + Child("classNo", "이민준") + " " + Child("chvisible", "이민준") + " " + Child("chindate", "이민준"));
 			Assert.Equal(1L, TestDb.Scalar("select count(*) from childTable"));
-			Assert.Equal("92", dw.Describe("datawindow.zoom"));
 			main.Close();
 		}
 
@@ -368,24 +393,30 @@ namespace zalveNix.Tests {
 		}
 
 		[Fact]
-		public void FixturesManageGroupsAndFilterByGroup() {
-			var f = OpenFixtures(out var main);
+		public void FixturesMakeTheFirstGroupThenAnItemInItAndFilterByGroup() {
+			TestDb.Login();
+			TestDb.Exec("insert into fixtureTable (noteid, fixtureno, fixturename, buymoney, buyamount, gname) values (?, '2', '복사기', 900000, 1, '사무실')", TestDb.Id);
+			var main = Ui.Main();
+			var f = Ui.Menu<FormFixtureList>(main, "비품대장");
 			var dw = Ui.Get<DataWindowControl>(f, "dw_list");
 			var group = Ui.Get<ComboBox>(f, "comboBoxGroup");
-			Assert.Equal("복사기 책상", Column(dw, "fixturename"));
 			using (Ui ui = new Ui().When(Steps<FormFixtureGroup>(g => {
-				var gl = Ui.Get<DataWindowControl>(g, "dw_list");
 				Ui.Click(g, "buttonAdd");
-				Ui.Type(gl, 1, "gname", "사무실");
+				Ui.Type(Ui.Get<DataWindowControl>(g, "dw_list"), 1, "gname", "교실");
 				Ui.Click(g, "buttonSave");
 			}))) {
 				group.SelectedIndex = group.Items.Count - 1;
 				Check();
-				Assert.Equal(new[] { "저장하였습니다." }, ui.Messages);
+				Assert.Equal("모든 비품 출력|--------------|교실|--------------|비품 그룹 관리", string.Join("|", group.Items.Cast<object>()));
+				group.SelectedItem = "교실";
+				Assert.Equal(0, dw.RowCount);
+				Ui.Click(f, "buttonAdd");
+				Ui.Type(dw, 1, "fixturename", "책상");
+				Ui.Click(f, "buttonUpdate");
+				Assert.Equal(new[] { "저장하였습니다.", "정정된 내용을 저장하였습니다." }, ui.Messages);
 			}
-			Assert.Equal("모든 비품 출력|--------------|교실|사무실|--------------|비품 그룹 관리", string.Join("|", group.Items.Cast<object>()));
-			group.SelectedItem = "교실";
 			Assert.Equal("책상", Column(dw, "fixturename"));
+			Assert.Equal("교실", TestDb.Scalar("select gname from fixtureTable where fixturename = '책상'"));
 			main.Close();
 		}
 

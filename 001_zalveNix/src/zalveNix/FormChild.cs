@@ -7,7 +7,7 @@ namespace zalveNix
 	using System.Data.OleDb;
 
 	/// <summary>
-	/// 원아 관리: 현원 아동(chstatus '1') 목록. 아동 정보, 생활기록부, 퇴소 처리와 엑셀 불러오기를 엽니다.
+	/// 원아 관리: 현원 아동(chstatus '1') 목록. 반, 이름, 생년월일, 입소일을 고쳐 저장하고, 아동 정보, 생활기록부, 퇴소 처리와 엑셀 불러오기를 엽니다.
 	/// (첫 커밋에 없던 화면으로, 호출하는 곳 - 엑셀 불러오기의 reload/readDwList, 아동별 화면 - 에서 다시 씀)
 	/// </summary>
 	public class FormChild : System.Windows.Forms.Form
@@ -20,6 +20,7 @@ namespace zalveNix
 		private Button buttonOut;
 		private Button buttonExcel;
 		private Button buttonBHExcel;
+		private Button buttonSave;
 
 		private System.ComponentModel.Container components = null;
 
@@ -54,6 +55,7 @@ namespace zalveNix
 			this.buttonOut = new System.Windows.Forms.Button();
 			this.buttonExcel = new System.Windows.Forms.Button();
 			this.buttonBHExcel = new System.Windows.Forms.Button();
+			this.buttonSave = new System.Windows.Forms.Button();
 			this.panel1.SuspendLayout();
 			this.SuspendLayout();
 
@@ -87,11 +89,18 @@ namespace zalveNix
 			this.buttonBHExcel.Text = "보육통합 엑셀 불러오기";
 			this.buttonBHExcel.Click += new System.EventHandler(this.buttonBHExcel_Click);
 
+			this.buttonSave.Location = new System.Drawing.Point(579, 7);
+			this.buttonSave.Name = "buttonSave";
+			this.buttonSave.Size = new System.Drawing.Size(90, 24);
+			this.buttonSave.Text = "저장";
+			this.buttonSave.Click += new System.EventHandler(this.buttonSave_Click);
+
 			this.panel1.Controls.Add(this.buttonStatus);
 			this.panel1.Controls.Add(this.buttonLivingRecord);
 			this.panel1.Controls.Add(this.buttonOut);
 			this.panel1.Controls.Add(this.buttonExcel);
 			this.panel1.Controls.Add(this.buttonBHExcel);
+			this.panel1.Controls.Add(this.buttonSave);
 			this.panel1.Dock = System.Windows.Forms.DockStyle.Top;
 			this.panel1.Name = "panel1";
 			this.panel1.Size = new System.Drawing.Size(713, 38);
@@ -124,7 +133,7 @@ namespace zalveNix
 		}
 
 		/// <summary>
-		/// 현원 아동을 반 순서, 이름 순서로 읽습니다.
+		/// 현원 아동을 반 순서, 이름 순서로 읽습니다. 반은 반 목록(드롭다운)의 반 이름으로 보입니다.
 		/// </summary>
 		public void readDwList()
 		{
@@ -136,16 +145,17 @@ namespace zalveNix
 				oleDbConnection1.Open();
 			}
 
+			readChildClassDw();
+
 			ls_sql = " select ";
-			ls_sql += "		c.childNo, c.chname, c.chbirth, c.classNo, k.className, c.chindate ";
+			ls_sql += "		childNo, chname, chbirth, classNo, chindate ";
 			ls_sql += "	from ";
-			ls_sql += "		childTable" + FormZalveNixMain.is_postfix + " c ";
-			ls_sql += "		left join classTable" + FormZalveNixMain.is_postfix + " k on k.classCode = c.classNo and k.noteid = c.noteid ";
+			ls_sql += "		childTable" + FormZalveNixMain.is_postfix + " ";
 			ls_sql += "	where ";
-			ls_sql += "		c.chstatus = '1' ";
-			ls_sql += "		and c.noteid = ? ";
+			ls_sql += "		chstatus = '1' ";
+			ls_sql += "		and noteid = ? ";
 			ls_sql += " order by ";
-			ls_sql += "		c.classNo asc, c.chname asc ";
+			ls_sql += "		classNo asc, chname asc ";
 
 			OleDbCommand oleDbCommand1 = new OleDbCommand(ls_sql, oleDbConnection1);
 			oleDbCommand1.Parameters.AddWithValue("@noteid", FormZalveNixMain.is_password);
@@ -159,13 +169,78 @@ namespace zalveNix
 				dw_list.SetItemString(ll_row, "chname", oleDbDataReader1.GetString(1));
 				dw_list.SetItemString(ll_row, "chbirth", oleDbDataReader1.GetString(2));
 				dw_list.SetItemString(ll_row, "classno", oleDbDataReader1.GetString(3));
-				dw_list.SetItemString(ll_row, "classname", oleDbDataReader1.IsDBNull(4) ? "" : oleDbDataReader1.GetString(4));
-				dw_list.SetItemString(ll_row, "chindate", oleDbDataReader1.GetString(5));
+				dw_list.SetItemString(ll_row, "chindate", oleDbDataReader1.GetString(4));
 			}
 
 			oleDbDataReader1.Close();
 			oleDbCommand1.Dispose();
 			oleDbConnection1.Close();
+		}
+
+		/// <summary>
+		/// 반 칸의 드롭다운 목록: classTable 의 반 코드와 반 이름 (열린 연결을 씁니다).
+		/// </summary>
+		private void readChildClassDw()
+		{
+			Sybase.DataWindow.DataWindowChild dwc = dw_list.GetChild("classno");
+
+			OleDbCommand oleDbCommand1 = new OleDbCommand(" select classcode, classname from classTable" + FormZalveNixMain.is_postfix + " where noteid = ? order by classcode asc ", oleDbConnection1);
+			oleDbCommand1.Parameters.AddWithValue("@noteid", FormZalveNixMain.is_password);
+			OleDbDataReader oleDbDataReader1 = oleDbCommand1.ExecuteReader();
+
+			dwc.Reset();
+			while (oleDbDataReader1.Read())
+			{
+				int li_row = dwc.InsertRow(0);
+				dwc.SetItemString(li_row, "classno", oleDbDataReader1.GetString(0));
+				dwc.SetItemString(li_row, "classname", oleDbDataReader1.GetString(1));
+			}
+
+			oleDbDataReader1.Close();
+			oleDbCommand1.Dispose();
+		}
+
+		/// <summary>
+		/// 저장: 목록의 모든 아동의 반, 이름, 생년월일, 입소일을 아동 번호로 다시 씁니다.
+		/// </summary>
+		private void buttonSave_Click(object sender, System.EventArgs e)
+		{
+			string ls_sql;
+
+			dw_list.AcceptText();
+
+			if (oleDbConnection1.State == System.Data.ConnectionState.Closed)
+			{
+				oleDbConnection1.Open();
+			}
+
+			ls_sql = " update childTable" + FormZalveNixMain.is_postfix + " ";
+			ls_sql += "	set ";
+			ls_sql += "		classNo = ?, ";
+			ls_sql += "		chname = ?, ";
+			ls_sql += "		chbirth = ?, ";
+			ls_sql += "		chindate = ? ";
+			ls_sql += "	where ";
+			ls_sql += "		childNo = ? ";
+			ls_sql += "		and noteid = ? ";
+
+			for (int li_row = 1; li_row <= dw_list.RowCount; li_row++)
+			{
+				OleDbCommand oleDbCommand1 = new OleDbCommand(ls_sql, oleDbConnection1);
+				oleDbCommand1.Parameters.AddWithValue("@classNo", dw_list.GetItemString(li_row, "classno"));
+				oleDbCommand1.Parameters.AddWithValue("@chname", dw_list.GetItemString(li_row, "chname"));
+				oleDbCommand1.Parameters.AddWithValue("@chbirth", dw_list.GetItemString(li_row, "chbirth"));
+				oleDbCommand1.Parameters.AddWithValue("@chindate", dw_list.GetItemString(li_row, "chindate"));
+				oleDbCommand1.Parameters.AddWithValue("@childNo", (int) dw_list.GetItemDouble(li_row, "childno"));
+				oleDbCommand1.Parameters.AddWithValue("@noteid", FormZalveNixMain.is_password);
+				oleDbCommand1.ExecuteNonQuery();
+				oleDbCommand1.Dispose();
+			}
+
+			oleDbConnection1.Close();
+
+			MessageBox.Show("저장하였습니다.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			readDwList();
 		}
 
 		/// <summary>

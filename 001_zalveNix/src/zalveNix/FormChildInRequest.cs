@@ -233,8 +233,8 @@ namespace zalveNix {
         oleDbCommand1.Dispose();
 
         // When no row matches, ExecuteScalar returns null and the ToString call throws. The catch
-        // turns that into an empty string, so only a returned value of "0" stops the save here.
-        if( ls_chno == "0") {
+        // turns that into an empty string, so any returned child number stops the save here.
+        if( ls_chno != "") {
             oleDbConnection1.Close();
             MessageBox.Show("주민등록번호가 중복되는 아동이 있습니다.",
                                 FormZalveNixMain.is_ezTitle,
