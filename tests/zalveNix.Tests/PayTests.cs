@@ -11,17 +11,15 @@ namespace zalveNix.Tests {
 			return (long)TestDb.Scalar("select max(eNo) from employTable");
 		}
 
-		/// <summary>Enters one employee's pay through the cash book's [급여] button (behind the trial gate), and saves it.</summary>
-		static void EnterPay(FormZalveNixMain a_main, long al_eno, DateTime a_date) {
+		/// <summary>Enters one employee's pay through the cash book's [급여] button (behind the trial gate), the employee picked in the grid, and saves it.</summary>
+		static void EnterPay(FormZalveNixMain a_main, string as_name, DateTime a_date) {
 			FormCashManager cash = Ui.Menu<FormCashManager>(a_main, "현금 출납부");
 			FormZalveNixMain.is_versionType = "Register";
 			using (Ui ui = new Ui()) {
 				ui.When<FormPayInput>(f => {
 					Ui.Get<DateTimePicker>(f, "dateTimePicker1").Value = a_date;
 					Ui.Get<CheckBox>(f, "checkBoxWithCashManager").Checked = true;
-					DataWindowControl dw = Ui.Get<DataWindowControl>(f, "dw_list");
-					dw.SetItemDouble(1, "ename", al_eno);
-					Ui.Call(f, "dw_list_ItemChanged", dw, new Sybase.DataWindow.ItemChangedEventArgs { RowNumber = 1, ColumnName = "ename", Data = al_eno.ToString() });
+					Ui.Type(Ui.Get<DataWindowControl>(f, "dw_list"), 1, "ename", as_name);
 					Ui.Click(f, "buttonSave");
 					f.Close();
 				});
@@ -47,16 +45,35 @@ namespace zalveNix.Tests {
 		}
 
 		[Fact]
-		public void PayInputCalculatesAndSaves() {
+		public void StaffAddedThenPayWritten() {
 			TestDb.Login();
 			var main = Ui.Main();
-			long eno = AddEmployee("김교사", 2000000);
+			using (Ui ui = new Ui()) {
+				// 종사자 관리: two added and saved, a salary changed and saved, the second deleted
+				var staff = Ui.Menu<FormEmployee>(main, "종사자 관리");
+				DataWindowControl dw = Ui.Get<DataWindowControl>(staff, "dw_list");
+				Ui.Click(staff, "buttonAdd");
+				Ui.Type(dw, 1, "ename", "김교사");
+				Ui.Type(dw, 1, "emsalary", "1900000");
+				Ui.Type(dw, 1, "embirth", "19800101");
+				Ui.Click(staff, "buttonAdd");
+				Ui.Type(dw, 2, "ename", "이교사");
+				Ui.Click(staff, "buttonSave");
+				Ui.Type(dw, 1, "emsalary", "2000000");
+				Ui.Click(staff, "buttonSave");
+				Ui.ClickCell(dw, 2, "ename");
+				Ui.Click(staff, "buttonDelete");
+				Assert.Equal(1, dw.RowCount);
+				Assert.Equal("저장하였습니다.|저장하였습니다.|[이교사] 종사자를 삭제하시겠습니까 ?", string.Join("|", ui.Messages));
+			}
+			Assert.Equal("김교사|2000000|19800101|1|1", TestDb.Scalar("select group_concat(eName || '|' || emsalary || '|' || embirth || '|' || emstatus || '|' || emfamily) from employTable"));
+			long eno = (long)TestDb.Scalar("select eNo from employTable");
 			// the trial version stops at the cash book's gate
 			using (Ui ui = new Ui()) {
 				Ui.Click(Ui.Menu<FormCashManager>(main, "현금 출납부"), "buttonAddPay");
 				Assert.Contains("체험판", ui.Messages[0]);
 			}
-			EnterPay(main, eno, new DateTime(2012, 3, 25));
+			EnterPay(main, "김교사", new DateTime(2012, 3, 25));
 			// 2,000,000: pension 4.5%, health 2.9%, care 6.55% of health, employment 0.55%, tax1 of the 2000 bracket, local 10%
 			Assert.Equal("90000|58000|11000|35000|3790|3500|2000000", TestDb.Scalar("select minus1 || '|' || minus2 || '|' || minus3 || '|' || minus4 || '|' || minus6 || '|' || minus7 || '|' || pay from payTable where eName = ? and payDate = '20120325'", eno));
 			// the expense row in the cash book is the net pay, linked from the pay row
@@ -69,9 +86,9 @@ namespace zalveNix.Tests {
 			TestDb.Login();
 			var main = Ui.Main();
 			long e1 = AddEmployee("김교사", 2000000), e2 = AddEmployee("이교사", 1800000);
-			EnterPay(main, e1, new DateTime(2012, 2, 25));
-			EnterPay(main, e1, new DateTime(2012, 3, 25));
-			EnterPay(main, e2, new DateTime(2012, 3, 25));
+			EnterPay(main, "김교사", new DateTime(2012, 2, 25));
+			EnterPay(main, "김교사", new DateTime(2012, 3, 25));
+			EnterPay(main, "이교사", new DateTime(2012, 3, 25));
 			object note = TestDb.Scalar("select cashTableNoteNo from payTable where eName = ? and payDate = '20120325'", e2);
 			long net2 = (long)TestDb.Scalar("select noteMoney from noteData where noteNo = ?", note) - (long)TestDb.Scalar("select noteMoney from noteData where noteNo = (select cashTableNoteNo from payTable where payDate = '20120225')");
 			using (Ui ui = new Ui()) {
@@ -85,13 +102,11 @@ namespace zalveNix.Tests {
 				Ui.Get<ComboBox>(f, "comboBoxMonth").SelectedIndex = 3;
 
 				// sign: the March row of the first employee, not his February row
-				dw.SetRow(1);
-				Ui.Call(f, "dw_list_ItemFocusChanged", dw, new ItemFocusChangedEventArgs { RowNumber = 1, ColumnName = "paysign" });
+				Ui.ClickCell(dw, 1, "paysign");
 				Assert.Equal("미확인|확인", TestDb.Scalar("select group_concat(paySign, '|') from (select paySign from payTable where eName = ? order by payDate)", e1));
 
 				// correct (정정): 100,000 more base pay moves the linked cash-book entry by as much
-				dw.SetItemDouble(1, "pay", 2100000);
-				Ui.Call(f, "dw_list_ItemChanged", dw, new Sybase.DataWindow.ItemChangedEventArgs { RowNumber = 1, ColumnName = "pay", Data = "2100000" });
+				Ui.Type(dw, 1, "pay", "2100000");
 				Ui.Click(f, "buttonUpdate");
 				Assert.Equal(2100000L, TestDb.Scalar("select pay from payTable where eName = ? and payDate = '20120325'", e1));
 
@@ -109,9 +124,10 @@ namespace zalveNix.Tests {
 		public void PayListCopiesMonthWithCashBook() {
 			TestDb.Login();
 			var main = Ui.Main();
-			long e1 = AddEmployee("김교사", 2000000), e2 = AddEmployee("이교사", 1800000);
-			EnterPay(main, e1, new DateTime(2012, 3, 25));
-			EnterPay(main, e2, new DateTime(2012, 3, 25));
+			AddEmployee("김교사", 2000000);
+			AddEmployee("이교사", 1800000);
+			EnterPay(main, "김교사", new DateTime(2012, 3, 25));
+			EnterPay(main, "이교사", new DateTime(2012, 3, 25));
 			object march = TestDb.Scalar("select noteMoney from noteData where sCode = '111'");
 			using (Ui ui = new Ui()) {
 				var f = Ui.Menu<FormPayList>(main, "급여 대장");
@@ -130,7 +146,8 @@ namespace zalveNix.Tests {
 		public void PayListPrintAndExcel() {
 			TestDb.Login();
 			var main = Ui.Main();
-			EnterPay(main, AddEmployee("김교사", 2000000), new DateTime(2012, 3, 25));
+			AddEmployee("김교사", 2000000);
+			EnterPay(main, "김교사", new DateTime(2012, 3, 25));
 			string path = System.IO.Path.Combine(TestDb.Dir, "pay.xls");
 			using (Ui ui = new Ui()) {
 				var f = Ui.Menu<FormPayList>(main, "급여 대장");
@@ -153,7 +170,7 @@ namespace zalveNix.Tests {
 			TestDb.Login();
 			var main = Ui.Main();
 			long e1 = AddEmployee("김교사", 2000000), e2 = AddEmployee("이교사", 1800000);
-			foreach (object[] p in new[] { new object[] { e1, "20120125", 2000000 }, new object[] { e1, "20120325", 2100000 }, new object[] { e2, "20120325", 1800000 }, new object[] { e1, "20130125", 900000 } })
+			foreach (object[] p in new[] { new object[] { e1, "20120125", 2000000 }, new object[] { e1, "20120325", 2100000 }, new object[] { e2, "20120325", 1800000 }, new object[] { e2, "20121224", 1700000 }, new object[] { e1, "20130125", 900000 } })
 				TestDb.Exec("insert into payTable (noteid, eName, payDate, pay, minus1) values (?, ?, ?, ?, 1000)", TestDb.Id, p[0], p[1], p[2]);
 			string path = System.IO.Path.Combine(TestDb.Dir, "sum.xls");
 			using (Ui ui = new Ui()) {
@@ -179,6 +196,7 @@ namespace zalveNix.Tests {
 				row = dw.FindRow("ename = '김교사'", 1, dw.RowCount);
 				Assert.Equal(2000000, dw.GetItemDouble(row, "pay1"));
 				Assert.Equal(2100000, dw.GetItemDouble(row, "pay3"));
+				Assert.Equal(1700000, dw.GetItemDouble(dw.FindRow("ename = '이교사'", 1, dw.RowCount), "pay12"));
 
 				// 종사자별 월별 급여 대장 현황: one employee over a period
 				var year = Ui.Menu<FormPayYearDetail>(main, "종사자별 월별 급여 대장 현황");
@@ -228,11 +246,9 @@ namespace zalveNix.Tests {
 		static void Grade(Form f, string as_table, string as_value) {
 			DataWindowControl dw = Ui.Get<DataWindowControl>(f, "dw_list");
 			Ui.Click(f, "buttonAdd");
-			dw.SetItemDouble(1, as_value, 1000);
+			Ui.Type(dw, 1, as_value, "1000");
 			Ui.Click(f, "buttonSave");
-			dw.SetRow(1);
-			dw.SetItemDouble(1, as_value, 2000);
-			Ui.Call(f, "dw_list_ItemChanged", dw, new Sybase.DataWindow.ItemChangedEventArgs { RowNumber = 1, ColumnName = as_value, Data = "2000" });
+			Ui.Type(dw, 1, as_value, "2000");
 			Ui.Click(f, "buttonSave");
 			Assert.Equal(as_table + " 2000", as_table + " " + TestDb.Scalar("select group_concat(" + as_value + ") from " + as_table));
 		}

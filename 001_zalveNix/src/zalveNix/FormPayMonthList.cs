@@ -464,13 +464,13 @@ namespace zalveNix
 			string begin, end;
 			string sDate;
 			
-			// Index 0 is 2005, so index 3 gives 2008 and the range "200801" to "200812". payDate
-			// is compared as a string whose first six characters are YYYYMM.
+			// Index 0 is 2005, so index 3 gives 2008 and the range "200801" to "20081299". payDate
+			// is a YYYYMMDD string, so the end must sort after every December day.
 			li_year = 2005 + comboBoxYear.SelectedIndex;
 			begin = li_year.ToString();
 			end = begin;
 			begin += "01";
-			end += "12";
+			end += "1299";
 
 			DateTime thisDate = DateTime.Now;
 			sDate = thisDate.Year.ToString() + "0100";
