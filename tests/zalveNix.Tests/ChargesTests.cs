@@ -9,9 +9,12 @@ namespace zalveNix.Tests {
 	public class ChargesTests {
 		static void Children() {
 			TestDb.Exec("insert into classTable (noteid, classCode, className) values (?, '1', '햇님반')", TestDb.Id);
-			TestDb.Exec("insert into childTable (noteid, chstatus, classNo, chcaregb, chName, chpincome, chvisible, chsidate, chptel) values (?, '1', '1', '0101', '김가람', 150000, 'Y', '05', '010-1')", TestDb.Id);
-			TestDb.Exec("insert into childTable (noteid, chstatus, classNo, chcaregb, chName, chpincome, chvisible, chsidate, chptel) values (?, '1', '1', '0101', '이나래', 120000, 'Y', '10', '010-2')", TestDb.Id);
+			TestDb.Exec("insert into childTable (noteid, chstatus, classNo, chcaregb, chName, chpincome, chvisible, chsidate, chptel, chBirth) values (?, '1', '1', '0101', '김가람', 150000, 'Y', '05', '010-1', '20200505')", TestDb.Id);
+			TestDb.Exec("insert into childTable (noteid, chstatus, classNo, chcaregb, chName, chpincome, chvisible, chsidate, chptel, chBirth) values (?, '1', '1', '0101', '이나래', 120000, 'Y', '10', '010-2', '20210110')", TestDb.Id);
 		}
+
+		/// <summary>The children as the grids' child drop-down shows them.</summary>
+		const string Garam = "김가람     (2020/05/05)", Narae = "이나래     (2021/01/10)";
 
 		// 2024 년 3 월 보육료: 두 아동이 한 수입 결의서(noteNo 1)에 묶여 있습니다.
 		static void Charges(string money = "chargeMoney", string text = "chargeMoneyText", string noteNoColumn = "cashTableNoteNo", int gubun = 0) {
@@ -45,9 +48,7 @@ namespace zalveNix.Tests {
 			Assert.Equal("이나래", dw.GetItemString(2, "childname"));
 			string ls_file = Path.Combine(TestDb.Dir, "month.xls");
 			using (Ui ui = new Ui()) {
-				dw.SetRow(1);
-				dw.SetItemDouble(1, "chargemoney", 100000);
-				Ui.Call(f, "dw_list_ItemChanged", dw, new Sybase.DataWindow.ItemChangedEventArgs { RowNumber = 1 });
+				Ui.Type(dw, 1, "chargemoney", "100000");
 				Ui.Click(f, "buttonSave");
 				Assert.Equal(220000L, TestDb.Scalar("select noteMoney from noteData"));
 				dw.SetRow(2);
@@ -132,45 +133,19 @@ namespace zalveNix.Tests {
 			var dw = Ui.Get<DataWindowControl>(f, "dw_list");
 			Assert.Equal(2, dw.RowCount);
 			using (Ui ui = new Ui()) {
-				dw.SetRow(1);
-				dw.SetItemString(1, "chargedate", "20240320");
-				dw.SetItemDouble(1, "chargemoney", 394000);
-				Ui.Call(f, "dw_list_ItemChanged", dw, new Sybase.DataWindow.ItemChangedEventArgs { RowNumber = 1 });
+				Ui.Type(dw, 1, "chargedate", "20240320");
+				Ui.Type(dw, 1, "chargemoney", "394000");
 				Ui.Click(f, "buttonSave");
 				Assert.Equal("202403:394000:햇님반", TestDb.Scalar("select yearMonth||':'||chargeMoney||':'||classname from govMonth"));
 				int r = dw.FindRow("childno = 1", 1, dw.RowCount);
-				dw.SetRow(r);
 				Assert.Equal("N", dw.GetItemString(r, "row_status"));
-				dw.SetItemDouble(r, "chargemoney", 400000);
-				Ui.Call(f, "dw_list_ItemChanged", dw, new Sybase.DataWindow.ItemChangedEventArgs { RowNumber = r });
+				Ui.Type(dw, r, "chargemoney", "400000");
 				Ui.Click(f, "buttonSave");
 				Assert.Equal(400000L, TestDb.Scalar("select chargeMoney from govMonth"));
 				Ui.Click(f, "buttonPrint");
 				dw.SetRow(dw.FindRow("childno = 1", 1, dw.RowCount));
 				Ui.Click(f, "buttonDelete");
 				Assert.Equal(0L, TestDb.Scalar("select count(*) from govMonth"));
-			}
-			main.Close();
-		}
-
-		[Fact]
-		public void AutoChargeListsTheMonthsFeesAndSaves() {
-			TestDb.Login();
-			Children();
-			var main = Ui.Main();
-			var f = Ui.Menu<FormAutoCharge>(main, "월별 보육료 일괄 저장");
-			Month(f, 0);
-			var dw = Ui.Get<DataWindowControl>(f, "dw_list");
-			Assert.Equal(2, dw.RowCount);
-			Assert.Equal("20240305", dw.GetItemString(1, "chargedate"));
-			Assert.Equal(120000, dw.GetItemDouble(2, "chargemoney"));
-			using (Ui ui = new Ui()) {
-				dw.SetRow(2);
-				Ui.Click(f, "buttonDelete");
-				Assert.Equal(1, dw.RowCount);
-				// 저장 후 주 화면을 거쳐 현금 출납부를 다시 읽습니다.
-				Ui.Click(f, "buttonSave");
-				Assert.Equal(new[] { "정정하였습니다." }, ui.Messages);
 			}
 			main.Close();
 		}
@@ -192,11 +167,10 @@ namespace zalveNix.Tests {
 			Assert.Equal("보육료", dw.GetItemString(1, "gubun"));
 			Assert.Equal(150000, dw.GetItemDouble(1, "month03"));
 			using (Ui ui = new Ui()) {
-				dw.SetItemString(1, "chargememo", "3월 분납");
+				Ui.Type(dw, 1, "chargememo", "3월 분납");
 				Ui.Click(f, "buttonUpdate");
 				Assert.Equal("3월 분납", TestDb.Scalar("select cMemo from chargeMemoTable where childNo = 1 and cMemoYear = '2024'"));
-				dw.SetRow(1);
-				dw.SetColumn("month03");
+				Ui.ClickCell(dw, 1, "month03");
 				Ui.Click(f, "buttonDelete");
 				Ui.Click(f, "buttonPrint");
 			}
@@ -232,9 +206,8 @@ namespace zalveNix.Tests {
 						Assert.Same(main, d.Owner);
 						var dl = Ui.Get<DataWindowControl>(d, "dw_list");
 						Ui.Click(d, "buttonDetailAdd");
-						dl.SetItemString(1, "chname", "1");
-						Ui.Call(d, "dw_list_ItemChanged", dl, new Sybase.DataWindow.ItemChangedEventArgs { RowNumber = 1, ColumnName = "chname", Data = "1" });
-						dl.SetItemDouble(1, "chargegubun", 6);
+						Ui.Type(dl, 1, "chname", Garam);
+						Ui.Type(dl, 1, "chargegubun", "6");
 						Ui.Click(d, "buttonAddCash");
 					});
 					Ui.Click(f, "buttonAdd");
@@ -249,8 +222,9 @@ namespace zalveNix.Tests {
 			}
 		}
 
+		/// <summary>보육료 작성: typed rows are saved with their yyyyMMdd date, which 년간 보육료 대장 shows; a typed correction moves the voucher.</summary>
 		[Fact]
-		public void ChargeInputSavesNewAndEditedRows() {
+		public void ChargeInputSavesTypedRowsThatTheYearlyLedgerShows() {
 			TestDb.Login();
 			Children();
 			var main = Ui.Main();
@@ -259,22 +233,28 @@ namespace zalveNix.Tests {
 			Ui.Get<ComboBox>(f, "comboBoxMonth").SelectedIndex = 2;
 			var dw = Ui.Get<DataWindowControl>(f, "dw_list");
 			Assert.Equal(2, dw.RowCount);
-			for (int r = 1; r <= 2; r++) { dw.SetItemDouble(r, "chmoney", 100000 * r); dw.SetItemString(r, "chdate", "0305"); }
 			using (Ui ui = new Ui()) {
+				for (int r = 1; r <= 2; r++) { Ui.Type(dw, r, "chmoney", (100000 * r).ToString()); Ui.Type(dw, r, "chdate", "0305"); }
 				Ui.Click(f, "buttonSave");
 			}
-			Assert.Equal(300000L, TestDb.Scalar("select noteMoney from noteData"));
-			Assert.Equal("김가람 아동외 1 명 보육료 수입", TestDb.Scalar("select noteMemo from noteData"));
-			Assert.Equal(2L, TestDb.Scalar("select count(*) from chargeTable where cashTableNoteNo = 1 and chargeMonth = '03'"));
+			Assert.Equal("300000:김가람 아동외 1 명 보육료 수입", TestDb.Scalar("select noteMoney||':'||noteMemo from noteData"));
+			Assert.Equal("20240305|20240305", TestDb.Scalar("select group_concat(chargeMoneyText, '|') from chargeTable where cashTableNoteNo = 1 and chargeMonth = '03'"));
+			var list = Ui.Menu<FormChargeList>(main, "년간 보육료 대장");
+			Ui.Get<ComboBox>(list, "comboBoxYear").SelectedIndex = 2024 - 2006;
+			var dl = Ui.Get<DataWindowControl>(list, "dw_list");
+			int li_row = dl.FindRow("childno = 2", 1, dl.RowCount);
+			Assert.Equal("200000:0305", dl.GetItemDouble(li_row, "month03") + ":" + dl.GetItemString(li_row, "month03text"));
+			list.Close();
 			// 날짜를 바꾸면 전표가 새 날짜로 옮겨지고, 금액이 0 이 된 전표는 지워집니다.
 			dw = Ui.Get<DataWindowControl>(f, "dw_list");
-			Assert.Equal("N", dw.GetItemString(1, "row_status"));
-			dw.SetItemString(1, "chdate", "0307");
-			dw.SetItemDouble(2, "chmoney", 0);
-			for (int r = 1; r <= 2; r++) Ui.Call(f, "dw_list_ItemChanged", dw, new Sybase.DataWindow.ItemChangedEventArgs { RowNumber = r });
-			using (Ui ui = new Ui()) Ui.Click(f, "buttonSave");
+			Assert.Equal("N:0305", dw.GetItemString(1, "row_status") + ":" + dw.GetItemString(1, "chdate"));
+			using (Ui ui = new Ui()) {
+				Ui.Type(dw, 1, "chdate", "0307");
+				Ui.Type(dw, 2, "chmoney", "0");
+				Ui.Click(f, "buttonSave");
+			}
 			Assert.Equal("07:100000", TestDb.Scalar("select group_concat(noteDateDay||':'||noteMoney) from noteData"));
-			Assert.Equal(2L, TestDb.Scalar("select cashTableNoteNo from chargeTable where chargeDateDay = '07'"));
+			Assert.Equal("2:20240307", TestDb.Scalar("select cashTableNoteNo||':'||chargeMoneyText from chargeTable where chargeDateDay = '07'"));
 			main.Close();
 		}
 
@@ -297,14 +277,13 @@ namespace zalveNix.Tests {
 						Ui.Get<TextBox>(d, "textBoxDefaultDate").Text = "2024/03/05";
 						var dl = Ui.Get<DataWindowControl>(d, "dw_list");
 						// 이나래의 특별활동비(구분 4 번째), 두 아동의 보육료, 김가람의 반납
-						foreach (string child in new[] { "2", "1", "2", "1" }) {
+						foreach (string child in new[] { Narae, Garam, Narae, Garam }) {
 							Ui.Get<ComboBox>(d, "comboBoxDefaultType").SelectedIndex = dl.RowCount == 0 ? 4 : 0;
 							Ui.Click(d, "buttonDetailAdd");
-							dl.SetItemString(1, "chname", child);
-							Ui.Call(d, "dw_list_ItemChanged", dl, new Sybase.DataWindow.ItemChangedEventArgs { RowNumber = 1, ColumnName = "chname", Data = child });
+							Ui.Type(dl, 1, "chname", child);
 						}
-						dl.SetItemDouble(1, "chmoney", -50000);
-						dl.SetItemDouble(4, "chmoney", 30000);
+						Ui.Type(dl, 1, "chmoney", "-50000");
+						Ui.Type(dl, 4, "chmoney", "30000");
 						Ui.Click(d, "buttonAddCash");
 						d.Close();
 					});
@@ -340,23 +319,20 @@ namespace zalveNix.Tests {
 				Assert.Equal("A:900:511", dw.GetItemString(1, "row_status") + ":" + dw.GetItemDouble(1, "addmoney") + ":" + dw.GetItemDouble(1, "scode"));
 				Assert.StartsWith("생성하였습니다.", ui.Messages[1]);
 				Ui.Click(f, "button1");
-				dw.SetRow(1);
 				ui.When<FormCodeTree>(d => { Ui.Get<TextBox>(d, "textBoxSCode").Text = "211"; Ui.Click(d, "buttonOK"); });
-				Ui.Call(f, "dw_list_ItemFocusChanged", dw, new Sybase.DataWindow.ItemFocusChangedEventArgs { RowNumber = 1, ColumnName = "scodetext" });
+				Ui.ClickCell(dw, 1, "scodetext");
 				Assert.Equal(211, dw.GetItemDouble(1, "scode"));
-				dw.SetItemString(1, "adddate", "20240320");
-				dw.SetItemString(1, "addtext", "교재 구입 보조");
-				dw.SetItemDouble(1, "addmoney", 300);
-				for (int r = 1; r <= 2; r++) { dw.SetItemString(r, "addorg", "시청"); dw.SetItemString(r, "addreason", "월 지원"); }
+				Ui.Type(dw, 1, "adddate", "20240320");
+				Ui.Type(dw, 1, "addtext", "교재 구입 보조");
+				Ui.Type(dw, 1, "addmoney", "300");
+				for (int r = 1; r <= 2; r++) { Ui.Type(dw, r, "addorg", "시청"); Ui.Type(dw, r, "addreason", "월 지원"); }
 				Ui.Click(f, "buttonUpdate");
 				Assert.Equal("1:300:3|2:900:0", TestDb.Scalar("select group_concat(addGovIndex||':'||addMoney||':'||noteNo, '|') from (select * from addGovTable order by addGovIndex)"));
 				Assert.Equal("300000:211:11", TestDb.Scalar("select noteMoney||':'||sCode||':'||noteType from noteData where noteNo = 3"));
 				Assert.Equal(2, dw.RowCount);
 				// 정정하면 연결된 전표의 금액도 바뀝니다.
 				int row = dw.FindRow("noteno = '3'", 1, 2);
-				dw.SetRow(row);
-				dw.SetItemDouble(row, "addmoney", 350);
-				Ui.Call(f, "dw_list_ItemChanged", dw, new Sybase.DataWindow.ItemChangedEventArgs { RowNumber = row, ColumnName = "addmoney" });
+				Ui.Type(dw, row, "addmoney", "350");
 				Ui.Click(f, "buttonUpdate");
 				Assert.Equal(350000L, TestDb.Scalar("select noteMoney from noteData where noteNo = 3"));
 				ui.When<FormPrint>(p => { Assert.Equal(2, Ui.Get<DataWindowControl>(p, "dw_list").RowCount); p.Close(); });

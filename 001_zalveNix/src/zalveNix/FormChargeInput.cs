@@ -508,8 +508,10 @@ namespace zalveNix
 					dw_list.SetItemDouble( rowNumber, "chargeIndex", oleDbDataReader1.GetInt32(1));
 					dw_list.SetItemDouble( rowNumber, "chmoney", oleDbDataReader1.GetInt32(2));
 					dw_list.SetItemDouble( rowNumber, "o_chmoney", oleDbDataReader1.GetInt32(2));
-					dw_list.SetItemString( rowNumber, "chdate", oleDbDataReader1.GetString(3));
-					dw_list.SetItemString( rowNumber, "o_chdate", oleDbDataReader1.GetString(3));
+					string ls_chdate = oleDbDataReader1.GetString(3);
+					if(ls_chdate.Length == 8) ls_chdate = ls_chdate.Substring(4, 4);
+					dw_list.SetItemString( rowNumber, "chdate", ls_chdate);
+					dw_list.SetItemString( rowNumber, "o_chdate", ls_chdate);
 					dw_list.SetItemString( rowNumber, "row_status", "N");
 				}
 				catch(Exception e)
@@ -614,8 +616,10 @@ namespace zalveNix
 					dw_list.SetItemDouble( rowNumber, "chargeIndex", oleDbDataReader1.GetInt32(1));
 					dw_list.SetItemDouble( rowNumber, "chmoney", oleDbDataReader1.GetInt32(2));
 					dw_list.SetItemDouble( rowNumber, "o_chmoney", oleDbDataReader1.GetInt32(2));
-					dw_list.SetItemString( rowNumber, "chdate", oleDbDataReader1.GetString(3));
-					dw_list.SetItemString( rowNumber, "o_chdate", oleDbDataReader1.GetString(3));
+					string ls_chdate = oleDbDataReader1.GetString(3);
+					if(ls_chdate.Length == 8) ls_chdate = ls_chdate.Substring(4, 4);
+					dw_list.SetItemString( rowNumber, "chdate", ls_chdate);
+					dw_list.SetItemString( rowNumber, "o_chdate", ls_chdate);
 					dw_list.SetItemString( rowNumber, "row_status", "N");
 				}
 				catch(Exception e)
@@ -1121,9 +1125,8 @@ namespace zalveNix
 							oleDbCommand1.Parameters.Add("chargeDateMonth", noteDateYear.Substring(4, 2));
 							oleDbCommand1.Parameters.Add("chargeDateDay", noteDateYear.Substring(6, 2));
 							oleDbCommand1.Parameters.Add("chargeMoney", inputMoney);
-							// Substring(4, 4) of "20240322" is "0322". This MMDD text is what
-							// loadDw reads back into chdate and o_chdate.
-							oleDbCommand1.Parameters.Add("chargeMoneyText", noteDateYear.Substring(4, 4));
+							// The yyyyMMdd date, as the ledgers read it; loadDw shows its MMdd part.
+							oleDbCommand1.Parameters.Add("chargeMoneyText", noteDateYear);
 							oleDbCommand1.Parameters.Add("payClass", this.dw_list.GetItemString(i, "chcaregb"));
 							oleDbCommand1.Parameters.Add("cashTableNoteNo", Convert.ToInt32(fetchConNoteNo));
 							oleDbCommand1.Parameters.Add("noteid", FormZalveNixMain.is_password);
@@ -1160,7 +1163,7 @@ namespace zalveNix
 							oleDbCommand1.Parameters.Add("chargeDateMonth", noteDateYear.Substring(4, 2));
 							oleDbCommand1.Parameters.Add("chargeDateDay", noteDateYear.Substring(6, 2));
 							oleDbCommand1.Parameters.Add("chargeEtcMoney", inputMoney);
-							oleDbCommand1.Parameters.Add("chargeEtcMoneyText", noteDateYear.Substring(4, 4));
+							oleDbCommand1.Parameters.Add("chargeEtcMoneyText", noteDateYear);
 							oleDbCommand1.Parameters.Add("payClass", this.dw_list.GetItemString(i, "chcaregb"));
 							// This is bound by position to cashTableNoteNo2, the eighth column in
 							// the list above.
@@ -1304,7 +1307,7 @@ namespace zalveNix
 						oleDbCommand1.Parameters.Add("chargeDateMonth", this.dw_list.GetItemString(i, "chdate").Substring(0, 2));
 						oleDbCommand1.Parameters.Add("chargeDateDay", proofno_chioce);
 						oleDbCommand1.Parameters.Add("chargeEtcMoney", inputMoney_int);
-						oleDbCommand1.Parameters.Add("chargeEtcMoneyText", this.dw_list.GetItemString(i, "chdate"));
+						oleDbCommand1.Parameters.Add("chargeEtcMoneyText", yearSub);
 						oleDbCommand1.Parameters.Add("chargeMonth", monthSub);
 						oleDbCommand1.Parameters.Add("chargeIndex", Convert.ToInt32(charge_index));
 						oleDbCommand1.Parameters.Add("noteid", FormZalveNixMain.is_password);

@@ -80,9 +80,7 @@ namespace zalveNix {
 			addMenu(this.menuItemCharge, "월별 수입자 부담금 대장 (보육료 수납 일기장)", delegate { return new FormChargeMonthList2(); });
 			addMenu(this.menuItemCharge, "특별활동비대장", delegate { return new FormChargeMonthList3(); });
 			addMenu(this.menuItemCharge, "미수납 보육료", delegate { return new FormChargeNotAccept(); });
-			addMenu(this.menuItemCharge, "월별 보육료 일괄 저장", delegate { return new FormAutoCharge(); });
 			addMenu(this.menuItemCharge, "아동별 수납 현황", delegate { return new FormReportCharge(); });
-			addMenu(this.menuItemCharge, "미수납 보육료 아동 명단 출력", delegate { return new FormReportNotAcceptList(); });
 			addMenu(this.menuItemCharge, "정부 보조금 명세서", delegate { return new FormGovAddList(); });
 			addMenu(this.menuItemCharge, "정부 보조금 대장", delegate { return new FormGovMonthList(); });
 
