@@ -59,6 +59,11 @@ namespace zalveNix.Tests {
 			return File("jb.xls", Table("번호|거래일자|출금|입금|잔액|적요", "1|2024.03.05|0|150,000|150,000|3월 보육료", "2|2024.03.06|20,000|0|130,000|교재 구입"));
 		}
 
+		static string Kb() {
+			return File("kb.html", "<html><body><table><tr><th>거래일자</th><th>적요</th><th>x</th><th>출금</th><th>입금</th><th>잔액</th></tr>"
+				+ "<tr><td colspan=6>합계</td></tr><tr><td>2024.03.05</td><td></td><td></td><td>0</td><td>150,000</td><td>150,000</td></tr><tr><td>3월 보육료</td></tr></table></body></html>");
+		}
+
 		static void Code(string scode, string type, string text) {
 			TestDb.Exec("insert into codeTable (noteid, ACode, c_year, SCode, LCode, MCode, SCodeText, type, LCodeText, MCodeText) values (?, ?, '2012', ?, ?, ?, ?, ?, ' ', ' ')",
 				TestDb.Id, scode + "1", scode, scode.Substring(0, 2), scode, text, type);
@@ -216,25 +221,32 @@ namespace zalveNix.Tests {
 			LoadEach(("제일은행", () => File("sc.csv", csv)));
 		}
 
+		/// <summary>
+		/// On each bank screen a bank line divided into three: amounts typed into two parts give the third the rest;
+		/// a part ticked by a click and deleted leaves two that still add up to the bank amount.
+		/// </summary>
 		[Fact]
-		public void DeletingADividedRowRebalancesItsGroup() {
+		public void DividedLinesPartsAddUpToTheBankAmount() {
 			var f = Open<FormBankToNoteByExcel>("은행 엑셀 파일 가져오기");
+			using (Ui ui = new Ui()) Load(f, "전북은행", Jb(), ui);
+			Divide(f, Dw(f), 2);
+			var f2 = Ui.Menu<FormBankToNote>(main, "은행 거래내역 가져오기");
 			using (Ui ui = new Ui()) {
-				Load(f, "전북은행", Jb(), ui);
-				var dw = Dw(f);
-				for (int i = 0; i < 3; i++) { dw.SetRow(2); Ui.Click(f, "buttonDivide"); }
-				Assert.Equal(new[] { 1.0, 2, 2, 3 }, new[] { dw.GetItemDouble(2, "status"), dw.GetItemDouble(3, "status"), dw.GetItemDouble(4, "status"), dw.GetItemDouble(5, "status") });
-				dw.SetItemDouble(2, "notemoney", 100000);
-				dw.SetItemDouble(3, "notemoney", 30000);
-				dw.SetItemDouble(4, "notemoney", 15000);
-				dw.SetItemDouble(5, "notemoney", 5000);
-				dw.SetItemString(3, "savechk", "Y");
-				Ui.Click(f, "buttonDelete");
-				Assert.Equal(4, dw.RowCount);
-				Assert.Equal(100000, dw.GetItemDouble(2, "notemoney"));
-				Assert.Equal(35000, dw.GetItemDouble(4, "notemoney"));
+				Pick(ui, f2, Kb());
+				Ui.Click(f2, "buttonLoad");
 			}
+			Divide(f2, Dw(f2, "dw_bank"), 1);
 			main.Close();
+		}
+
+		static void Divide(Form f, DataWindowControl dw, int row) {
+			using (new Ui()) for (int i = 0; i < 2; i++) { Ui.ClickCell(dw, row, "notememo"); Ui.Click(f, "buttonDivide"); }
+			Ui.Type(dw, row, "notemoney", "100000");
+			Ui.Type(dw, row + 1, "notemoney", "30000");
+			Assert.Equal(new[] { 100000.0, 30000, 20000 }, Enumerable.Range(row, 3).Select(r => dw.GetItemDouble(r, "notemoney")));
+			Ui.ClickCell(dw, row + 1, "savechk");
+			Ui.Click(f, "buttonDelete");
+			Assert.Equal(new[] { 100000.0, 50000 }, Enumerable.Range(row, 2).Select(r => dw.GetItemDouble(r, "notemoney")));
 		}
 
 		[Fact]
@@ -242,8 +254,7 @@ namespace zalveNix.Tests {
 			VendorServer.Start();	// http_proxy as the README's start sets it, before the first web request (Mono keeps the proxy it first reads)
 			var f = Open<FormBankToNote>("은행 거래내역 가져오기");
 			var dw = Dw(f, "dw_bank");
-			string kb = File("kb.html", "<html><body><table><tr><th>거래일자</th><th>적요</th><th>x</th><th>출금</th><th>입금</th><th>잔액</th></tr>"
-				+ "<tr><td colspan=6>합계</td></tr><tr><td>2024.03.05</td><td></td><td></td><td>0</td><td>150,000</td><td>150,000</td></tr><tr><td>3월 보육료</td></tr></table></body></html>");
+			string kb = Kb();
 			string sh = File("sh.xml", "<?xml version=\"1.0\" encoding=\"utf-8\"?><r><R_RIBD1110_1><a value=\"2024-03-06\"/><b/><c/><d value=\"20,000\"/><e value=\"0\"/><f value=\"교재 구입\"/><g value=\"1\"/></R_RIBD1110_1></r>", Encoding.UTF8);
 			foreach (string[] a in new[] { new[] { "0", kb }, new[] { "2", sh } }) {
 				TestDb.Exec("update zalveNixInformation set bankType = ?", a[0]);

@@ -291,11 +291,14 @@ namespace zalveNix
 							// Sums every amount in the group except the row after the edited one.
 							// That row then absorbs the remainder. Example: bank amount 100000,
 							// with 30000 and 20000 in the other rows, gives the next row 50000.
+							// The edited row counts with the amount just typed (e.Data).
+							double dTyped_notemoney;
+							double.TryParse(e.Data, out dTyped_notemoney);
 							for (int i = iStart_Idx; i < iLast_Idx + 1; i++)
 							{
 								if (i != e.RowNumber + 1)
 								{
-									dSum_notemoney = dSum_notemoney + dw_bank.GetItemDouble(i, "notemoney");
+									dSum_notemoney = dSum_notemoney + (i == e.RowNumber ? dTyped_notemoney : dw_bank.GetItemDouble(i, "notemoney"));
 								}
 							}
 

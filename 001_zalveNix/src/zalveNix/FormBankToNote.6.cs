@@ -564,9 +564,9 @@ namespace zalveNix
 
                 double ld_money1 = 0;
                 double ld_cutResult = 0;
-                // A span of one row means the group has shrunk to a single row. That row becomes
-                // standalone again and gets its full bank amount back.
-                if (li_to - li_from == 1)
+                // A group shrunk to a single row becomes standalone again and gets its full bank
+                // amount back.
+                if (li_to == li_from)
                 {
                     if (li_from == li_to)
                     {

@@ -738,11 +738,7 @@ namespace zalveNix
 				
 				double items = 0;
 				
-				// A group with exactly one row between its bounds needs no rebalancing.
-				if ((endrow - startrow) == 1) 
-				{
-				}
-				else if (dw_list.GetItemDouble(divrow, "status") <= 3) 
+				if (dw_list.GetItemDouble(divrow, "status") <= 3) 
 				{
 					// The rows from startrow up to, but not including, endrow are summed. The last
 					// row then gets the bank amount minus that sum, so the group still adds up to

@@ -882,14 +882,17 @@ namespace zalveNix
 		
 					//상하단 합계 사이의 합계치가 바뀐 값에서 차감, 
 					double edited_sum = 0;
+					double typed_money;
+					double.TryParse(e.Data, out typed_money);
 					if (dw_list.GetItemDouble(min_row,"status") != 3)
 					{
 						// Adds up the group's amounts, skipping the row that receives the balance.
+						// The edited row counts with the amount just typed (e.Data).
 						for (int i= bottom_row; i < (top_row+1); i++)
 						{
 							if (i != min_row+1)
 							{
-								edited_sum += dw_list.GetItemDouble(i, "notemoney");
+								edited_sum += i == min_row ? typed_money : dw_list.GetItemDouble(i, "notemoney");
 							}
 						}
 						//합계 행에 오차를 반영하여 금액 수정
