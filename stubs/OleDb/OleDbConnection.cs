@@ -64,12 +64,13 @@ namespace System.Data.OleDb {
 				}
 				if (ls_schema == null) throw new InvalidOperationException("Could not find file '" + as_path + "'.");
 			}
-			SqliteConnection lsql = new SqliteConnection("Data Source=" + as_path);
+			// WAL: one connection's reads do not block another's writes. Mono's Open sets the journal
+			// mode itself from "Journal Mode" (default Delete): every open would take the file out of
+			// WAL again, and fail with "database is locked" while another connection has used it.
+			SqliteConnection lsql = new SqliteConnection("Data Source=" + as_path + ";Journal Mode=WAL");
 			lsql.Open();
 			try {
-				// WAL: a reader left open on one connection does not block another's writes.
 				Exec(lsql, "PRAGMA busy_timeout=10000");
-				Exec(lsql, "PRAGMA journal_mode=WAL");
 				if (ls_schema != null) {
 					using (SqliteTransaction ltr = lsql.BeginTransaction()) {
 						Exec(lsql, File.ReadAllText(ls_schema));

@@ -85,6 +85,24 @@ namespace OleDb.Tests {
 			Assert.True(File.Exists(Path.Combine(ls_dir, "elgd.dll")));
 		}
 
+		// A reader left open (a print preview, an exception in the middle of a read) locks nothing:
+		// other connections open and write, and its own connection writes after them and reads
+		// their rows, as with SQL Server.
+		[Fact]
+		public void OpenReaderLocksOutNoWrites_OtherConnectionsOrItsOwn() {
+			using (OleDbConnection lconn = MainDb()) {
+				OleDbDataReader lr = new OleDbCommand("select noteDateYear from noteData", lconn).ExecuteReader();
+				Assert.True(lr.Read());
+				using (OleDbConnection lconn2 = new OleDbConnection(lconn.ConnectionString)) {
+					lconn2.Open();
+					Assert.Equal(1, new OleDbCommand("insert into noteData (noteDateYear) values ('2011')", lconn2).ExecuteNonQuery());
+				}
+				Assert.Equal(1, new OleDbCommand("insert into noteData (noteDateYear) values ('2012')", lconn).ExecuteNonQuery());
+				Assert.Equal(3, new OleDbCommand("select count(*) from noteData", lconn).ExecuteScalar());
+				Assert.Equal("2010", lr.GetString(0));
+			}
+		}
+
 		static DataTable Select(string as_source, string as_ext, string as_sql, out DataTable adt_tables) {
 			using (OleDbConnection lconn = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;Data Source=\"" + as_source + "\";Extended Properties=\"" + as_ext + "\"")) {
 				lconn.Open();

@@ -98,7 +98,6 @@ namespace zalveNix.Tests {
 			var main = Ui.Main();
 			var f = Ui.Menu<FormAllCodeMonthly>(main, "합계 시산표");
 			DataWindowControl dw = Dw(f);
-			Ui.Call(f, "FormAllCodeMonthly_Activated", f, EventArgs.Empty);
 			int r = dw.FindRow("scode = '412'", 1, dw.RowCount);
 			Assert.Equal(65000, dw.GetItemDouble(r, "income"));
 			using (Ui ui = new Ui()) Ui.Click(f, "buttonPrint");

@@ -172,7 +172,11 @@ namespace zalveNix {
 				}
 			}
 			a_form.MdiParent = this;
+			// Mono 은 최대화로 여는 MDI 자식의 Activated 를 Load 보다 먼저 부른다: 보통 상태로 먼저 보여 Load 를 마친 뒤 상태를 준다.
+			FormWindowState l_state = a_form.WindowState;
+			a_form.WindowState = FormWindowState.Normal;
 			a_form.Show();
+			a_form.WindowState = l_state;
 			return a_form;
 		}
 
