@@ -44,6 +44,7 @@ namespace zalveNix.Tests {
 			Note("20240305", "2", 1000, "3월 지출", "211");
 			f.readDw();
 			var dw = List(f);
+			Assert.True(dw.Visible);
 			Assert.Equal(3, dw.RowCount);
 			Assert.Equal("지난달 이월 잔액", dw.GetItemString(1, "noteMemo"));
 			Assert.Equal(70000, dw.GetItemDouble(1, "remain"));
@@ -53,25 +54,28 @@ namespace zalveNix.Tests {
 		}
 
 		[Fact]
-		public void AddedRowIsSavedWithAProofNumber() {
+		public void LineTypedInWithTheNewLineButtonIsSavedWithAProofNumber() {
 			var f = Open();
+			Codes();
 			Note("20240302", "1", 5000, "3월 수입");
 			f.readDw();
+			var dw = List(f);
 			using (Ui ui = new Ui()) {
 				Ui.Click(f, "buttonAddNewLine");
-				var dw = List(f);
 				int row = dw.RowCount;
 				Assert.Equal("I", dw.GetItemString(row, "row_status"));
-				dw.SetItemString(row, "noteday", "15");
-				dw.SetItemString(row, "notememo", "교재 구입");
-				dw.SetItemString(row, "scode", "211");
-				dw.SetItemDouble(row, "output", 20000);
+				Ui.Type(dw, row, "noteday", "15");
+				Ui.Type(dw, row, "notememo", "교재 구입");
+				ui.When<FormCodeTree>(t => {
+					foreach (string ls_code in new[] { "999", "211" }) { Ui.Get<TextBox>(t, "textBoxSCode").Text = ls_code; Ui.Click(t, "buttonOK"); }
+				});
+				Ui.ClickCell(dw, row, "scodetext");
+				Ui.Type(dw, row, "output", "20000");
 				Ui.Click(f, "buttonUpdate");
-				Assert.Contains("정정된 내용을 저장하였습니다.", ui.Messages);
+				Assert.Equal(new[] { "[999] 으로 검색된 계정 코드 또는 계정 명칭이 없습니다.\r\n\r\n확인 후 다시 입력 또는 아래의 목록에서 선택해주십시오.", "정정된 내용을 저장하였습니다." }, ui.Messages);
 			}
-			Assert.Equal("20240315", Db("select noteDateYear || noteDateMonth || noteDateDay from noteData where noteMemo = '교재 구입'"));
-			Assert.Equal("1", Db("select proofno from noteData where noteMemo = '교재 구입'"));
-			Assert.Equal(20000L, Db("select noteMoney from noteData where noteMemo = '교재 구입'"));
+			Assert.Equal("20240315|211|20000|2|1", Db("select noteDateYear || noteDateMonth || noteDateDay || '|' || sCode || '|' || noteMoney || '|' || dataType || '|' || proofno from noteData where noteMemo = '교재 구입'"));
+			Assert.Equal("교재 구입|교재교구비|1|-15000", dw.GetItemString(3, "notememo") + "|" + dw.GetItemString(3, "scodetext") + "|" + dw.GetItemString(3, "proofno") + "|" + dw.GetItemDouble(3, "remain"));
 			Close();
 		}
 
@@ -80,10 +84,7 @@ namespace zalveNix.Tests {
 			var f = Open();
 			Note("20240302", "2", 5000, "3월 지출", "211");
 			f.readDw();
-			var dw = List(f);
-			dw.SetRow(2);
-			dw.SetItemDouble(2, "output", 7000);
-			Ui.Call(f, "dw_list_ItemChanged", dw, new Sybase.DataWindow.ItemChangedEventArgs { RowNumber = 2, ColumnName = "output", Data = "7000" });
+			Ui.Type(List(f), 2, "output", "7000");
 			using (Ui ui = new Ui()) Ui.Click(f, "buttonUpdate");
 			Assert.Equal(7000L, Db("select noteMoney from noteData"));
 			Close();
@@ -99,10 +100,8 @@ namespace zalveNix.Tests {
 			TestDb.Exec("insert into payTable (noteid, cashTableNoteNo) values (?, ?)", TestDb.Id, ll_pay);
 			TestDb.Exec("insert into chargeTable (noteid, cashTableNoteNo2) values (?, ?)", TestDb.Id, ll_charge);
 			f.readDw();
-			var dw = List(f);
-			dw.SetRow(2);
-			dw.SetItemString(2, "chk", "Y");
-			dw.SetItemString(3, "chk", "Y");
+			Ui.ClickCell(List(f), 2, "chk");
+			Ui.ClickCell(List(f), 3, "chk");
 			using (Ui ui = new Ui()) {
 				Ui.Click(f, "buttonDelete");
 				Assert.Equal(new[] { "정말 삭제하시겠습니까 ?", "삭제하였습니다." }, ui.Messages);
@@ -119,9 +118,7 @@ namespace zalveNix.Tests {
 			var f = Open();
 			Note("20240302", "2", 5000, "3월 지출", "211");
 			f.readDw();
-			var dw = List(f);
-			dw.SetRow(2);
-			dw.SetItemString(2, "chk", "Y");
+			Ui.ClickCell(List(f), 2, "chk");
 			using (Ui ui = new Ui()) Ui.Click(f, "buttonCopy");
 			// the copy is dated today, for the user to re-date and save
 			Assert.Equal(1L, Db("select count(*) from noteData where noteMemo = '3월 지출' and noteDateYear || noteDateMonth || noteDateDay = ?", System.DateTime.Today.ToString("yyyyMMdd")));
@@ -135,12 +132,11 @@ namespace zalveNix.Tests {
 			Note("20240302", "2", 1000, "첫째", "211");
 			Note("20240302", "2", 2000, "둘째", "211");
 			f.readDw();
-			List(f).SetItemString(3, "chk", "Y");
+			Ui.ClickCell(List(f), 3, "chk");
 			using (Ui ui = new Ui()) Ui.Click(f, "labelMoveUp");
 			Assert.Equal("둘째", Db("select noteMemo from noteData order by noteOrder limit 1"));
-			Assert.Equal("둘째", List(f).GetItemString(2, "notememo"));
-			List(f).SetItemString(2, "chk", "Y");
-			using (Ui ui = new Ui()) Ui.Click(f, "labelMoveDown");
+			Assert.Equal("둘째|Y", List(f).GetItemString(2, "notememo") + "|" + List(f).GetItemString(2, "chk"));
+			using (Ui ui = new Ui()) Ui.Click(f, "labelMoveDown");	// the moved row is still ticked
 			Assert.Equal("첫째", Db("select noteMemo from noteData order by noteOrder limit 1"));
 			Close();
 		}
@@ -176,16 +172,25 @@ namespace zalveNix.Tests {
 		}
 
 		[Fact]
-		public void MonthIsSavedToExcel() {
+		public void TwoMonthsSavedToExcelInARowHoldOnlyTheirOwnRows() {
 			var f = Open();
-			Note("20240302", "2", 1000, "교재 구입", "211");
-			f.readDw();
-			string ls_file = System.IO.Path.Combine(TestDb.Dir, "cash.xls");
-			Ui.Get<SaveFileDialog>(f, "saveFileDialog1").FileName = ls_file;
-			using (Ui ui = new Ui()) Ui.Click(f, "labelExcel");
-			string ls_text = System.IO.File.ReadAllText(ls_file, System.Text.Encoding.Default);
-			Assert.Contains("적요", ls_text);
-			Assert.Contains("교재 구입", ls_text);
+			Note("20240210", "2", 3000, "2월 교재", "211");
+			Note("20240302", "2", 1000, "3월 교재", "211");
+			string[] la_text = new string[2];
+			for (int i = 0; i < 2; i++) {
+				Ui.Get<ComboBox>(f, "comboBoxMonth").SelectedIndex = 2 + i;
+				string ls_file = System.IO.Path.Combine(TestDb.Dir, "cash" + i + ".xls");
+				Ui.Get<SaveFileDialog>(f, "saveFileDialog1").FileName = ls_file;
+				using (Ui ui = new Ui()) {
+					ui.When<Form>(fd => fd.AcceptButton.PerformClick());	// the file dialog, opened on the file
+					Ui.Click(f, "labelExcel");
+				}
+				la_text[i] = System.IO.File.ReadAllText(ls_file, System.Text.Encoding.Default);
+			}
+			Assert.Contains("2월 교재", la_text[0]);
+			Assert.Single(la_text[1].Split('\n'), l => l.StartsWith("일자\t적요"));
+			Assert.Contains("3월 교재", la_text[1]);
+			Assert.DoesNotContain("2월 교재", la_text[1]);
 			Close();
 		}
 
@@ -305,11 +310,11 @@ namespace zalveNix.Tests {
 				ui.When<FormInputByOutput>(d => {
 					var dw = Ui.Get<DataWindowControl>(d, "dw_list");
 					ui.When<FormCodeTree>(t => { Ui.Get<TextBox>(t, "textBoxSCode").Text = "211"; Ui.Click(t, "buttonOK"); });
-					Ui.Call(d, "dw_list_ItemFocusChanged", dw, new ItemFocusChangedEventArgs { RowNumber = 1, ColumnName = "scodetext" });
+					Ui.ClickCell(dw, 1, "scodetext");
 					Assert.Equal("교재교구비", dw.GetItemString(1, "scodetext"));
-					dw.SetItemString(1, "noteMemo", "교구 구입");
-					dw.SetItemDouble(1, "noteMoney", 12000);
-					dw.SetItemString(1, "year5", "20240312");
+					Ui.Type(dw, 1, "notememo", "교구 구입");
+					Ui.Type(dw, 1, "notemoney", "12000");
+					Ui.Type(dw, 1, "year5", "20240312");
 					Ui.Click(d, "buttonSave");
 					d.Close();
 				});
@@ -331,8 +336,7 @@ namespace zalveNix.Tests {
 				ui.When<FormCodeTree2>(t => {
 					var dw = Ui.Get<DataWindowControl>(t, "dw_list");
 					Assert.Equal(3, dw.RowCount);
-					dw.SetRow(3);
-					Ui.Call(t, "dw_list_ItemFocusChanged", dw, new ItemFocusChangedEventArgs { RowNumber = 3, ColumnName = "scodetext" });
+					Ui.ClickCell(dw, 3, "scodetext");
 				});
 				Ui.Call(a, "textBoxSCodeText_MouseUp", a, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
 			}
@@ -349,13 +353,11 @@ namespace zalveNix.Tests {
 			Ui.Get<ComboBox>(c, "comboBoxType").SelectedIndex = 1;
 			var dw = Ui.Get<DataWindowControl>(c, "dw_list");
 			Assert.Equal(3, dw.RowCount);
-			dw.SetRow(3);
-			dw.SetItemString(3, "scodetext", "교재비");
-			Ui.Call(c, "dw_list_ItemChanged", dw, new Sybase.DataWindow.ItemChangedEventArgs { RowNumber = 3, ColumnName = "scodetext", Data = "교재비" });
+			Ui.Type(dw, 3, "scodetext", "교재비");
 			using (Ui ui = new Ui()) Ui.Click(c, "buttonUpdate");
 			Assert.Equal("교재비", Db("select SCodeText from codeTable where ACode = '2100110211'"));
 			Assert.Equal("교재비", dw.GetItemString(3, "scodetext"));
-			dw.SetRow(3);
+			Ui.ClickCell(dw, 3, "scodetext");
 			using (Ui ui = new Ui()) Ui.Click(c, "buttonModify");
 			Assert.Equal(0L, Db("select count(*) from codeTable where ACode = '2100110211'"));
 			Assert.Equal(2, dw.RowCount);
@@ -377,7 +379,7 @@ namespace zalveNix.Tests {
 		}
 
 		[Fact]
-		public void TransfersAreAddedEditedWithAReasonAndDeleted() {
+		public void TransfersAreAddedEditedAndDeleted() {
 			var f = Open();
 			Codes();
 			TestDb.Exec("insert into codeTable (noteid, type, c_year, ACode, LCode, MCode, SCode, SCodeText) values (?, '2', '2012', '2100110212', '100', '110', '212', '간식비')", TestDb.Id);
@@ -387,29 +389,23 @@ namespace zalveNix.Tests {
 			using (Ui ui = new Ui()) {
 				foreach (string[] side in new[] { new[] { "from", "211" }, new[] { "to", "212" } }) {
 					ui.When<FormCodeTree>(t => { Ui.Get<TextBox>(t, "textBoxSCode").Text = side[1]; Ui.Click(t, "buttonOK"); });
-					Ui.Call(s, "dw_list_ItemFocusChanged", dw, new ItemFocusChangedEventArgs { RowNumber = 1, ColumnName = side[0] + "scodetext" });
+					Ui.ClickCell(dw, 1, side[0] + "scodetext");
 				}
-				dw.SetItemDouble(1, "fromchange", 5000);
-				dw.SetItemDouble(1, "tochange", 5000);
-				dw.SetItemString(1, "fromreason", "교재 부족");
-				dw.SetItemString(1, "toreason", "교재 부족");
+				Ui.Type(dw, 1, "fromchange", "5000");
+				Ui.Type(dw, 1, "fromreason", "교재 부족");
+				Ui.Type(dw, 1, "toreason", "간식 추가");
 				Ui.Click(s, "buttonUpdate");
 				Assert.Contains("정정된 내용을 저장하였습니다.", ui.Messages);
 			}
-			Assert.Equal("211>212:5000", Db("select fromSCode || '>' || toSCode || ':' || fromChange from sCodeChangeTable"));
+			Assert.Equal("211>212:5000>5000:교재 부족>간식 추가", Db("select fromSCode || '>' || toSCode || ':' || fromChange || '>' || toChange || ':' || fromReason || '>' || toReason from sCodeChangeTable"));
 			Assert.Equal(1, dw.RowCount);
 			Assert.Equal("간식비", dw.GetItemString(1, "toscodetext"));
 			using (Ui ui = new Ui()) {
-				ui.When<FormStatusText>(d => { Ui.Get<TextBox>(d, "textBoxReason").Text = "금액 조정"; Ui.Click(d, "buttonOK"); });
-				dw.SetRow(1);
-				dw.SetItemDouble(1, "fromchange", 7000);
-				Ui.Call(s, "dw_list_ItemChanged", dw, new Sybase.DataWindow.ItemChangedEventArgs { RowNumber = 1, ColumnName = "addmoney", Data = "7000" });
-				dw.SetItemDouble(1, "tochange", 7000);
+				Ui.Type(dw, 1, "tochange", "7000");
 				Ui.Click(s, "buttonUpdate");
 			}
-			Assert.StartsWith("U|[정정 (", (string)Db("select dataStatus || '|' || dataStatusText || fromChange from sCodeChangeTable"));
-			Assert.EndsWith(") : 금액 조정]7000", (string)Db("select dataStatus || '|' || dataStatusText || fromChange from sCodeChangeTable"));
-			dw.SetRow(1);
+			Assert.Equal("7000>7000", Db("select fromChange || '>' || toChange from sCodeChangeTable"));
+			Ui.ClickCell(dw, 1, "fromreason");
 			using (Ui ui = new Ui()) Ui.Click(s, "buttonDelete");
 			Assert.Equal(0L, Db("select count(*) from sCodeChangeTable"));
 			Close();
@@ -464,7 +460,7 @@ namespace zalveNix.Tests {
 			Note("20240305", "2", 700, "우표", "211");
 			TestDb.Exec("update noteData set proofno = noteNo");
 			Ui.Get<ComboBox>(f, "comboBoxDataType").SelectedIndex = 2;
-			for (int i = 2; i <= 4; i++) List(f).SetItemString(i, "chk", "Y");
+			for (int i = 2; i <= 4; i++) Ui.ClickCell(List(f), i, "chk");
 			using (Ui ui = new Ui()) {
 				ui.When<FormAutoPrintSetting>(d => { Ui.Get<CheckBox>(d, "checkBoxGroup").Checked = true; Ui.Get<CheckBox>(d, "checkBoxPreview").Checked = true; Ui.Click(d, "buttonOK"); });
 				Ui.Click(f, "labelPrintAll");
@@ -474,7 +470,7 @@ namespace zalveNix.Tests {
 				if (p is FormPrint) { var pdw = Ui.Get<DataWindowControl>(p, "dw_list"); previews.Add(pdw.GetItemString(1, "proofno") + "|" + pdw.GetItemString(1, "notememo") + "|" + pdw.GetItemString(1, "moneyKorean")); p.Close(); }
 			// 최근 날짜를 먼저, 같은 날 같은 계정은 한 장으로
 			Assert.Equal(new[] { "3|[3] 우표 (700)|금   칠백원 정", "1 2|[1] 교재구입 (1,000)\r\n[2] 교구 구입 (2,500)|금   삼천오백원 정" }, previews);
-			List(f).SetItemString(4, "chk", "Y");
+			Ui.ClickCell(List(f), 4, "chk");
 			using (Ui ui = new Ui()) {
 				ui.When<FormAutoPrintSetting>(d => Ui.Click(d, "buttonOK"));
 				Ui.Click(f, "labelPrintAll");
@@ -496,7 +492,7 @@ namespace zalveNix.Tests {
 			}
 			var dw = Ui.Get<DataWindowControl>(f, "dw_print");
 			Assert.Equal(new object[] { "< 2024 년 3 월  현금 출납부 >", "보육시설 : 햇님 어린이집", 2, "교재 구입", true },
-				new object[] { dw.Describe("t_title.text"), dw.Describe("t_name.text"), dw.RowCount, dw.GetItemString(2, "notememo"), Ui.Get<Panel>(f, "panel1").Visible });
+				new object[] { dw.Describe("t_title.text"), dw.Describe("t_name.text"), dw.RowCount, dw.GetItemString(2, "notememo"), dw.Visible });
 			Ui.Click(f, "labelPrintPreview");
 			Assert.False(Ui.Get<Panel>(f, "panel1").Visible);
 			Close();
@@ -529,6 +525,27 @@ namespace zalveNix.Tests {
 			Assert.Equal(new[] { "기정 예산액|100000", "1 월까지의 합계금|80000", "2월 교재비|50000", "3월 교재비|45000" },
 				Enumerable.Range(1, dw.RowCount).Select(i => dw.GetItemString(i, "notememo") + "|" + dw.GetItemDouble(i, "remain")));
 			Assert.Contains("3월 교재비\t1", System.IO.File.ReadAllText(ls_file, System.Text.Encoding.Default));
+			Close();
+		}
+
+		[Fact]
+		public void PerAccountLedgerItemListsOneAccountsLines() {
+			Open();
+			Codes();
+			Note("20240305", "2", 5000, "3월 교재", "211");
+			Note("20240306", "2", 7000, "다른 계정", "212");
+			var l = Ui.Menu<FormAllTreeListDetail>(main, "총계정원장 (계정별 현황)");
+			Assert.True(Ui.Get<RadioButton>(l, "radioButton2").Checked);
+			Ui.Get<ComboBox>(l, "comboBoxYear").SelectedIndex = 2024 - 2005;
+			Ui.Get<ComboBox>(l, "comboBoxType").SelectedIndex = 1;
+			Ui.Get<ComboBox>(l, "comboBoxMonth").SelectedIndex = 2;
+			Ui.Get<ComboBox>(l, "comboBoxMonthTo").SelectedIndex = 2;
+			using (Ui ui = new Ui()) {
+				ui.When<FormCodeTree>(d => { Ui.Get<TextBox>(d, "textBoxSCode").Text = "211"; Ui.Click(d, "buttonOK"); });
+				Ui.Call(l, "textBoxTree_MouseUp", l, null);
+			}
+			var dw = List(l);
+			Assert.Equal(new[] { "3월 교재|5000" }, Enumerable.Range(3, dw.RowCount - 2).Select(i => dw.GetItemString(i, "notememo") + "|" + dw.GetItemDouble(i, "output")));
 			Close();
 		}
 

@@ -210,16 +210,6 @@ namespace zalveNix.Tests {
 			main.Close();
 		}
 
-		/// <summary>Opens the n-th menu item of this title (the two general ledger screens share one).</summary>
-		static T MenuAt<T>(FormZalveNixMain main, string title, int n) where T : Form {
-			foreach (MenuItem group in main.Menu.MenuItems)
-				foreach (MenuItem m in group.MenuItems)
-					if (m.Text == title && n-- == 0) m.PerformClick();
-			Application.DoEvents();
-			foreach (Form f in main.MdiChildren) if (f is T) return (T)f;
-			throw new InvalidOperationException(title);
-		}
-
 		[Fact]
 		public void GeneralLedgerPrintsTheSummaryAndOneAccountFromTheLedgersPrintButtons() {
 			TestDb.Login();
@@ -227,7 +217,7 @@ namespace zalveNix.Tests {
 			Note("1", "412", "1", 30000, "교재비");
 			Note("1", "412", "2", 5000, "교재비 둘째");
 			var main = Ui.Main();
-			var all = MenuAt<FormAllTreeList>(main, "총계정 원장", 0);
+			var all = Ui.Menu<FormAllTreeList>(main, "총계정 원장");
 			Ui.Get<ComboBox>(all, "comboBoxYear").SelectedIndex = 2026 - 2005;
 			Ui.Get<ComboBox>(all, "comboBoxMonth").SelectedIndex = 2;
 			Ui.Get<ComboBox>(all, "comboBoxMonthTo").SelectedIndex = 2;
@@ -237,7 +227,7 @@ namespace zalveNix.Tests {
 			Assert.Equal(new object[] { "dw_printAllTreeList_with_budget", "총 계 정 원 장 (수 입)", "2026 년 3 월", 35000.0 },
 				new object[] { print.DataWindowObject, print.Describe("t_title.text"), print.Describe("t_month.text"), print.GetItemDouble(r, "income") });
 
-			var detail = MenuAt<FormAllTreeListDetail>(main, "총계정 원장", 1);
+			var detail = Ui.Menu<FormAllTreeListDetail>(main, "총계정원장 (계정별 현황)");
 			Ui.Get<ComboBox>(detail, "comboBoxYear").SelectedIndex = 2026 - 2005;
 			Ui.Get<ComboBox>(detail, "comboBoxMonth").SelectedIndex = 2;
 			Ui.Get<ComboBox>(detail, "comboBoxMonthTo").SelectedIndex = 2;

@@ -230,6 +230,7 @@ namespace zalveNix.Tests {
 			TestDb.Exec("insert into toDoCheckTable (noteid, cDate, cMemo) values (?, ?, '예산 마감')", TestDb.Id, ls_month + "01");
 			TestDb.Exec("insert into toDoCheckTable (noteid, cDate, cMemo) values (?, '20060105', '지난 일')", TestDb.Id);
 			var main = Ui.Main();
+			Assert.Empty(main.MdiChildren);
 			var f = Ui.Menu<FormToDoCheck>(main, "해야할 일 체크리스트");
 			var dw = Ui.Get<Sybase.DataWindow.DataWindowControl>(f, "dw_list");
 			Assert.Equal(1, dw.RowCount);
@@ -239,14 +240,12 @@ namespace zalveNix.Tests {
 			Ui.Get<ComboBox>(f, "comboBoxYear").SelectedIndex = System.DateTime.Now.Year - 2006;
 			using (Ui ui = new Ui()) {
 				Ui.Click(f, "buttonAdd");
-				dw.SetItemString(1, "cmemo", "보험 신청");
-				dw.SetRow(2);
-				dw.SetItemString(2, "cstatus", "Y");
-				Ui.Call(f, "dw_list_ItemChanged", dw, new Sybase.DataWindow.ItemChangedEventArgs { RowNumber = 2, ColumnName = "cstatus", Data = "Y" });
+				Ui.Type(dw, 1, "cmemo", "보험 신청");
+				Ui.ClickCell(dw, 2, "cstatus");
 				Ui.Click(f, "buttonSave");
 				Assert.Equal("Y", TestDb.Scalar("select cStatus from toDoCheckTable where cMemo = '예산 마감'"));
 				Assert.Equal(System.DateTime.Now.ToString("yyyyMMdd"), TestDb.Scalar("select cDate from toDoCheckTable where cMemo = '보험 신청'"));
-				dw.SetRow(1);
+				Ui.ClickCell(dw, 1, "cmemo");
 				Ui.Click(f, "buttonDelete");
 				Ui.Get<CheckBox>(f, "checkBoxAutoExecute").Checked = true;
 				Ui.Click(f, "buttonPrint");
@@ -256,6 +255,10 @@ namespace zalveNix.Tests {
 			Assert.Equal(1, dw.RowCount);
 			Assert.Equal("Y", TestDb.Scalar("select showToDoList from zalveNixInformation"));
 			Assert.Equal("보육시설 : 보육시설명 미설정", Ui.Get<Sybase.DataWindow.DataWindowControl>(f, "dw_print").Describe("t_name.text"));
+			main.Close();
+			// 다음 시작에는 주 화면과 함께 열린다
+			main = Ui.Main();
+			Assert.Single(main.MdiChildren.OfType<FormToDoCheck>());
 			main.Close();
 		}
 

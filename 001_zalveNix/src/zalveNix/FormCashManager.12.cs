@@ -443,6 +443,7 @@ namespace zalveNix
 				return;
 			}
 			/**Temp Excel 파일을 만든다(제목행 생성);  */
+			dw_excel.Reset();
 			dw_excel.InsertRow(1);
 			dw_excel.SetItemString(1, "일자", "일자");
 			dw_excel.SetItemString(1, "적요", "적요");

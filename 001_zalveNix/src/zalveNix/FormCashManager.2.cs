@@ -151,7 +151,6 @@ namespace zalveNix
             | Sybase.DataWindow.DataWindowScrollBars.UseThemes)));
             this.dw_list.Size = new System.Drawing.Size(1008, 502);
             this.dw_list.TabIndex = 2;
-            this.dw_list.Visible = false;
             this.dw_list.ItemFocusChanged += new Sybase.DataWindow.ItemFocusChangedEventHandler(this.dw_list_ItemFocusChanged);
             this.dw_list.RowFocusChanged += new Sybase.DataWindow.RowFocusChangedEventHandler(this.dw_list_RowFocusChanged);
             this.dw_list.DataWindowKeyDown += new Sybase.DataWindow.DataWindowKeyDownEventHandler(this.dw_list_DataWindowKeyDown);
@@ -689,7 +688,6 @@ namespace zalveNix
             | Sybase.DataWindow.DataWindowScrollBars.UseShowScrollBar)));
             this.dw_print.Size = new System.Drawing.Size(831, 435);
             this.dw_print.TabIndex = 33;
-            this.dw_print.Visible = false;
             // 
             // saveFileDialog1
             // 

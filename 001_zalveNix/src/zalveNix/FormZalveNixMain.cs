@@ -67,7 +67,7 @@ namespace zalveNix {
 			addMenu(this.menuItemCash, "MiniNote", delegate { return new FormMiniNote("", 11, DateTime.Now.ToString("yyyyMMdd"), DateTime.Now.ToString("yyyyMMdd")); });
 			addMenu(this.menuItemCash, "관항목 코드 관리", delegate { return new FormCodeManager(); });
 			addMenu(this.menuItemCash, "총계정 원장", delegate { return new FormAllTreeList(isBudget1000(), 0); });
-			addMenu(this.menuItemCash, "총계정 원장", delegate { return new FormAllTreeListDetail(isBudget1000(), 0); });
+			addMenu(this.menuItemCash, "총계정원장 (계정별 현황)", delegate { return new FormAllTreeListDetail(isBudget1000(), 1); });
 			addMenu(this.menuItemCash, "과목 전용 조서", delegate { return new FormSCodeChangeList(); });
 			this.menuItemCash.MenuItems.Add(new MenuItem("일괄 출력", delegate { batchPrint(); }));
 			addMenu(this.menuItemCash, "해야할 일 체크리스트", delegate { return new FormToDoCheck(); });
@@ -149,6 +149,19 @@ namespace zalveNix {
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = is_ezTitle;
 			this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
+			this.Load += new System.EventHandler(this.FormZalveNixMain_Load);
+		}
+
+		// 해야할 일 체크리스트의 "실행시 자동으로 나타내기" (zalveNixInformation.showToDoList) 가 'Y' 이면 시작할 때 엽니다.
+		private void FormZalveNixMain_Load(object sender, System.EventArgs e) {
+			System.Data.OleDb.OleDbConnection con = new System.Data.OleDb.OleDbConnection(is_cs);
+			con.Open();
+			System.Data.OleDb.OleDbCommand cmd = new System.Data.OleDb.OleDbCommand("select showToDoList from zalveNixInformation" + is_postfix + " where noteid = ?", con);
+			cmd.Parameters.AddWithValue("noteid", is_password);
+			object o = cmd.ExecuteScalar();
+			con.Close();
+			if (o != null && o.ToString() == "Y")
+				openChild(new FormToDoCheck());
 		}
 
 		/// <summary>
