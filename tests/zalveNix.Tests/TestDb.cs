@@ -38,7 +38,7 @@ namespace zalveNix.Tests {
 		}
 
 		public static SqliteConnection Open() {
-			SqliteConnection cn = new SqliteConnection("Data Source=" + Path.Combine(Dir, "zalveNixWebServerDB.db"));
+			SqliteConnection cn = new SqliteConnection("Data Source=" + Path.Combine(Dir, "zalveNixWebServerDB.db") + ";Journal Mode=WAL");	// as the program opens it
 			cn.Open();
 			return cn;
 		}

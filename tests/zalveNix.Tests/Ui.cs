@@ -112,6 +112,7 @@ namespace zalveNix.Tests {
 			DataGridViewColumn col = null;
 			foreach (DataGridViewColumn c in dw.Grid.Columns) if (string.Equals(c.Name, column, StringComparison.OrdinalIgnoreCase)) col = c;
 			if (col == null) throw new ArgumentException("no grid column " + column);
+			for (Control c = dw; c != null; c = c.Parent) if (!c.Visible) throw new InvalidOperationException(dw.Name + " is not shown: a user cannot click it");
 			Rectangle r = dw.Grid.GetCellDisplayRectangle(col.Index, row - 1, false);
 			// a cell off screen is first scrolled to, as the user does with the scroll bar
 			if (r.Width == 0) { dw.Grid.FirstDisplayedScrollingColumnIndex = col.Index; r = dw.Grid.GetCellDisplayRectangle(col.Index, row - 1, false); }
