@@ -152,12 +152,7 @@ namespace zalveNix {
 
 		// 해야할 일 체크리스트의 "실행시 자동으로 나타내기" (zalveNixInformation.showToDoList) 가 'Y' 이면 시작할 때 엽니다.
 		private void FormZalveNixMain_Load(object sender, System.EventArgs e) {
-			System.Data.OleDb.OleDbConnection con = new System.Data.OleDb.OleDbConnection(is_cs);
-			con.Open();
-			System.Data.OleDb.OleDbCommand cmd = new System.Data.OleDb.OleDbCommand("select showToDoList from zalveNixInformation" + is_postfix + " where noteid = ?", con);
-			cmd.Parameters.AddWithValue("noteid", is_password);
-			object o = cmd.ExecuteScalar();
-			con.Close();
+			object o = readInformation("showToDoList");
 			if (o != null && o.ToString() == "Y")
 				openChild(new FormToDoCheck());
 		}
@@ -394,13 +389,19 @@ namespace zalveNix {
 		/// 예산 단위가 천원인지(zalveNixInformation.budgetBaseMoney == 1000) 읽습니다. 값이 없으면 천원입니다.
 		/// </summary>
 		public static bool isBudget1000() {
+			object o = readInformation("budgetBaseMoney");
+			return o == null || o == DBNull.Value || Convert.ToInt32(o) == 1000;
+		}
+
+		// zalveNixInformation 의 한 칸 (행이 없으면 null)
+		static object readInformation(string as_column) {
 			System.Data.OleDb.OleDbConnection con = new System.Data.OleDb.OleDbConnection(is_cs);
 			con.Open();
-			System.Data.OleDb.OleDbCommand cmd = new System.Data.OleDb.OleDbCommand("select budgetBaseMoney from zalveNixInformation" + is_postfix + " where noteid = ?", con);
+			System.Data.OleDb.OleDbCommand cmd = new System.Data.OleDb.OleDbCommand("select " + as_column + " from zalveNixInformation" + is_postfix + " where noteid = ?", con);
 			cmd.Parameters.AddWithValue("noteid", is_password);
 			object o = cmd.ExecuteScalar();
 			con.Close();
-			return o == null || o == DBNull.Value || Convert.ToInt32(o) == 1000;
+			return o;
 		}
 
 		// 단위 금액이 바뀌면 열린 예산서를 다시 읽습니다.
