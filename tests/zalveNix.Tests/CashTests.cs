@@ -411,9 +411,9 @@ namespace zalveNix.Tests {
 			Close();
 		}
 
-		[Fact]
-		public void CashRowsAreImportedFromAnExcelSheet() {
-			var f = Open();
+		[Theory, InlineData(true), InlineData(false)]
+		public void CashRowsAreImportedFromAnExcelSheet(bool ab_register) {
+			var f = Open(ab_register);
 			string ls_file = Xls(new[] { "일자", "적요", "목", "수입", "지출" },
 				new[] { "2024.03.04", "교재 구입", "211", "", "12,000" },
 				new[] { "2024-03-05", "보조금", "111", "300000", "" },
@@ -430,10 +430,11 @@ namespace zalveNix.Tests {
 					d.Close();
 				});
 				Ui.Click(f, "labelFromExcel");
-				Assert.Equal(new[] { "[3] 날짜 입력 형식이 올바르지않아 건너뜁니다.\r\n\r\n20080120 등으로 년월일 형식으로 입력해주십시오.", "엑셀에서 2 건의 자료를 불러와서 현금 출납부에 저장하였습니다." }, ui.Messages);
+				Assert.Equal(ab_register ? new[] { "[3] 날짜 입력 형식이 올바르지않아 건너뜁니다.\r\n\r\n20080120 등으로 년월일 형식으로 입력해주십시오.", "엑셀에서 2 건의 자료를 불러와서 현금 출납부에 저장하였습니다." }
+					: new[] { FormZalveNixMain.is_ezTitle + " 체험판에서는 현금 출납부 작성은 제한됩니다.\r\n\r\n정품 구입은 고객센터로 (전화:" + FormZalveNixMain.is_ezTel + ") 문의주십시오." }, ui.Messages);
 			}
-			Assert.Equal("20240304|211|12000|2,20240305|111|300000|1", Db("select group_concat(noteDateYear || noteDateMonth || noteDateDay || '|' || sCode || '|' || noteMoney || '|' || dataType) from (select * from noteData order by noteNo)"));
-			Assert.Equal(3, List(f).RowCount);
+			Assert.Equal(ab_register ? "20240304|211|12000|2,20240305|111|300000|1" : "", Db("select ifnull(group_concat(noteDateYear || noteDateMonth || noteDateDay || '|' || sCode || '|' || noteMoney || '|' || dataType), '') from (select * from noteData order by noteNo)"));
+			Assert.Equal(ab_register ? 3 : 1, List(f).RowCount);
 			Close();
 		}
 

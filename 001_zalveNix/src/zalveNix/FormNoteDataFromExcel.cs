@@ -191,6 +191,13 @@ namespace zalveNix
 
 		private void buttonExcel_Click(object sender, System.EventArgs e)
 		{
+			if (FormZalveNixMain.is_versionType != "Register")
+			{
+				MessageBox.Show(FormZalveNixMain.is_ezTitle + " 체험판에서는 현금 출납부 작성은 제한됩니다." +
+					"\r\n\r\n정품 구입은 고객센터로 (전화:" + FormZalveNixMain.is_ezTel + ") 문의주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				return;
+			}
+
 			saveNote();
 		}
 
