@@ -575,6 +575,8 @@ namespace Sybase.DataWindow
 			if (e.RowIndex < 0 || e.RowIndex >= buffer.RowCount || e.ColumnIndex >= grid.Columns.Count) return;
 			string ls_col = grid.Columns[e.ColumnIndex].Name;
 			string[] la_check;
+			string ls_visible;
+			if (buffer.Definition.Visibles.TryGetValue(ls_col, out ls_visible) && Expr.Num(buffer.Eval(ls_visible, e.RowIndex + 1)) == 0) return;
 			e.Value = DwBuffer.Text(DisplayValue(e.RowIndex + 1, ls_col));
 			if (buffer.Definition.Checkboxes.TryGetValue(ls_col, out la_check)) e.Value = (string)e.Value == la_check[0];
 		}
@@ -650,7 +652,8 @@ namespace Sybase.DataWindow
 			}
 			int li_row = grid.CurrentCell.RowIndex + 1;
 			string ls_col = grid.Columns[grid.CurrentCell.ColumnIndex].Name;
-			if (li_row != il_row)
+			bool lb_rowChanged = li_row != il_row;
+			if (lb_rowChanged)
 			{
 				RowFocusChangingEventArgs ac = new RowFocusChangingEventArgs();
 				ac.CurrentRowNumber = il_row;
@@ -666,7 +669,7 @@ namespace Sybase.DataWindow
 				ar.RowNumber = li_row;
 				if (RowFocusChanged != null) RowFocusChanged(this, ar);
 			}
-			if (!string.Equals(ls_col, is_column, StringComparison.OrdinalIgnoreCase))
+			if (lb_rowChanged || !string.Equals(ls_col, is_column, StringComparison.OrdinalIgnoreCase))
 			{
 				is_column = ls_col;
 				ItemFocusChangedEventArgs af = new ItemFocusChangedEventArgs();

@@ -8,6 +8,8 @@
 //                                      a bare number is stored as a number, 'text' or text as text
 //   compute <name> = <expression>      computed field read by Describe("evaluate('<name>', row)"):
 //                                      + - * / ( ), columns, numbers, if(c, a, b), sum(x for all)
+//   visible <column> = <expression>    the column's visible expression: on a row where it gives 0
+//                                      (or false) the cell shows nothing
 //   child <column> = <data>, <display> drop-down child of <column>: the child's data column and
 //                                      the column shown in its place
 //   checkbox <column> = <on>, <off>    tick column: a click toggles it between the two values
@@ -24,6 +26,7 @@ namespace Sybase.DataWindow
 		public readonly List<string> Columns = new List<string>();
 		public readonly List<KeyValuePair<string, object>> Initial = new List<KeyValuePair<string, object>>();
 		public readonly Dictionary<string, string> Computes = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+		public readonly Dictionary<string, string> Visibles = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 		public readonly Dictionary<string, string[]> Children = new Dictionary<string, string[]>(StringComparer.OrdinalIgnoreCase);
 		public readonly Dictionary<string, string[]> Checkboxes = new Dictionary<string, string[]>(StringComparer.OrdinalIgnoreCase);
 
@@ -64,6 +67,7 @@ namespace Sybase.DataWindow
 					else lv = ls_value;
 					lo.Initial.Add(new KeyValuePair<string, object>(ls_name, lv));
 				}
+				else if (ls_kind == "visible") lo.Visibles[ls_name] = ls_value;
 				else if (ls_kind == "compute") lo.Computes[ls_name] = ls_value;
 				else if (ls_kind == "child" || ls_kind == "checkbox")
 				{

@@ -305,6 +305,9 @@ namespace zalveNix.Tests {
 			Assert.Equal(1000, income.GetItemDouble(Row(income, "111"), "budget"));
 			Assert.Equal(600, output.GetItemDouble(Row(output, "111"), "budget"));
 			int r = Row(output, "711");
+			Ui.Get<CheckBox>(f, "checkBoxShowBudgetProof").Checked = false;
+			Ui.ClickCell(output, Row(output, "111"), "budget");	// 111's 예산 without the builder, then 711's with it
+			Ui.Get<CheckBox>(f, "checkBoxShowBudgetProof").Checked = true;
 			using (Ui ui = new Ui()) {
 				ui.When<FormAutoBudget>(d => {
 					var dw = Dw(d);

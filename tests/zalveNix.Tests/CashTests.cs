@@ -50,6 +50,9 @@ namespace zalveNix.Tests {
 			Assert.Equal(70000, dw.GetItemDouble(1, "remain"));
 			Assert.Equal(75000, dw.GetItemDouble(2, "remain"));
 			Assert.Equal(74000, dw.GetItemDouble(3, "remain"));
+			Assert.Equal("74000", dw.Grid["remain", 2].FormattedValue);
+			Ui.Get<ComboBox>(f, "comboBoxDataType").SelectedIndex = 2;	// 지출 only: a one-sided balance is not shown
+			Assert.Equal("3월 지출|", dw.GetItemString(2, "notememo") + "|" + dw.Grid["remain", 1].FormattedValue);
 			Close();
 		}
 
@@ -66,6 +69,7 @@ namespace zalveNix.Tests {
 				Assert.Equal("I", dw.GetItemString(row, "row_status"));
 				Ui.Type(dw, row, "noteday", "15");
 				Ui.Type(dw, row, "notememo", "교재 구입");
+				Ui.ClickCell(dw, 2, "scodetext");	// another line's picker, closed without a choice
 				ui.When<FormCodeTree>(t => {
 					foreach (string ls_code in new[] { "999", "211" }) { Ui.Get<TextBox>(t, "textBoxSCode").Text = ls_code; Ui.Click(t, "buttonOK"); }
 				});
