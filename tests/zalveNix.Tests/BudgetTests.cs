@@ -299,6 +299,7 @@ namespace zalveNix.Tests {
 			Budget("budgetIncomeTable", 2024, "111", 1000);
 			Budget("budgetOutputTable", 2024, "111", 600);
 			Budget("budgetOutputTable", 2020, "711", 100, "2020년");
+			Budget("budgetIncomeTable", 2020, "111", 100);
 			var f = Ui.Menu<FormEasyBudget>(main, "세입/세출 예산서 간단하게 작성하기");
 			Ui.Get<ComboBox>(f, "comboBoxYear").SelectedIndex = 2024 - 2005;
 			DataWindowControl income = Dw(f, "dw_income"), output = Dw(f, "dw_output");
@@ -326,12 +327,14 @@ namespace zalveNix.Tests {
 			using (Ui ui = new Ui()) {
 				Ui.Click(f, "buttonReset");
 				Assert.Equal(0, income.GetItemDouble(Row(income, "111"), "budget"));
+				Assert.Equal(new[] { "0 원", "0 원" }, new[] { "labelTotalIncome", "labelTotalOutput" }.Select(l => Ui.Get<Label>(f, l).Text));
 				Ui.Click(f, "buttonCopyFromYear");
 				Ui.Get<ComboBox>(f, "comboBoxYearCopy").SelectedIndex = 2020 - 2005;
 				Ui.Click(f, "buttonCopyBudgetFromPrev");
 			}
 			Assert.Equal(100, output.GetItemDouble(r, "budget"));
 			Assert.Equal("2020년", output.GetItemString(r, "budgetproof"));
+			Assert.Equal(new[] { "100 원", "100 원" }, new[] { "labelTotalIncome", "labelTotalOutput" }.Select(l => Ui.Get<Label>(f, l).Text));
 			Close();
 		}
 
@@ -354,6 +357,7 @@ namespace zalveNix.Tests {
 			Assert.Equal(2400000L, TestDb.Scalar("select budget from budgetIncomeTable where sCode = '411' and budgetYear = ?", year));
 			var income = Dw(f, "dw_income");
 			Assert.Equal(50000, income.GetItemDouble(Row(income, "111"), "budget"));
+			Assert.Equal("50,000 원", Ui.Get<Label>(f, "labelTotalIncome").Text);
 			Ui.Click(f, "buttonGoToBudgetIncome");
 			Ui.Click(f, "buttonGoToBudgetOutput");
 			Assert.Equal(new[] { "세입 예산서", "세출 예산서" }, main.MdiChildren.Where(c => c is FormBudgetInput || c is FormBudgetOutput).Select(c => c.Text));

@@ -375,6 +375,14 @@ namespace zalveNix.Tests {
 			}
 			Assert.Equal("212", Db("select SCode from codeTable where ACode = '2100110212'"));
 			Assert.Equal("간식비", dw.GetItemString(3, "scodetext"));
+			Ui.ClickCell(dw, 1, "lcodetext");
+			using (Ui ui = new Ui()) {
+				Ui.Click(c, "buttonModify");
+				Ui.ClickCell(dw, 2, "scodetext");
+				Ui.Click(c, "buttonModify");
+				Assert.Equal("[내용없음 → 일반운영비 → 간식비] 코드를 정말로 삭제하시겠습니까 ?", ui.Messages[2]);
+			}
+			Assert.Equal(0L, Db("select count(*) from codeTable where ACode = '2100110212'"));
 			Close();
 		}
 

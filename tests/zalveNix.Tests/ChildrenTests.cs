@@ -256,9 +256,17 @@ namespace zalveNix.Tests {
 				Ui.Type(dw2, 1, "chjumin", "2001011234567");
 				Ui.Click(second, "buttonSave");
 				Assert.Equal("주민등록번호가 중복되는 아동이 있습니다.", ui.Messages[2]);
+				second.Close();
+				foreach (string name in new[] { "김하나", "박두리" }) {
+					var g = Ui.Menu<FormChildInRequest>(main, "입소 신청서");
+					Ui.Type(Ui.Get<DataWindowControl>(g, "dw_list"), 1, "chname", name);
+					Ui.Click(g, "buttonSave");
+					Assert.StartsWith("아동 정보를 생성하였습니다.", ui.Messages[ui.Messages.Count - 1]);
+					g.Close();
+				}
 			}
 			Assert.Equal("1 01 Y " + DateTime.Today.ToString("yyyyMMdd"), Child("chstatus", "이민준") + " " + Child("classNo", "이민준") + " " + Child("chvisible", "이민준") + " " + Child("chindate", "이민준"));
-			Assert.Equal(1L, TestDb.Scalar("select count(*) from childTable"));
+			Assert.Equal(3L, TestDb.Scalar("select count(*) from childTable"));
 			main.Close();
 		}
 

@@ -233,8 +233,9 @@ namespace zalveNix {
         oleDbCommand1.Dispose();
 
         // When no row matches, ExecuteScalar returns null and the ToString call throws. The catch
-        // turns that into an empty string, so any returned child number stops the save here.
-        if( ls_chno != "") {
+        // turns that into an empty string, so a returned child number stops the save here, but
+        // only when an ID was typed (an empty ID matches the children stored without one).
+        if( ls_chno != "" && dw_list.GetItemString(1, "chjumin").Trim() != "" ) {
             oleDbConnection1.Close();
             MessageBox.Show("주민등록번호가 중복되는 아동이 있습니다.",
                                 FormZalveNixMain.is_ezTitle,

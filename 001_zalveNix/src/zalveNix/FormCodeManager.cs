@@ -325,9 +325,14 @@ namespace zalveNix
 				this.dw_list.SetItemString(li_new_row, "o_lcode", lReader.GetString(1));
 				ls_code = lReader.GetString(1);
 				li_index = larrl_acode.IndexOf(ls_code);
-				// Every lcode read here must be in the first lookup. If not, IndexOf returns -1
-				// and the indexer throws, since there is no fallback here.
-				ls_temp = larrl_text[li_index].ToString();
+				// An lcode missing from the lookup (its 관 row deleted) gives IndexOf -1, and the
+				// throw is turned into the "내용없음" placeholder text, as for the mcode below.
+				try {
+					ls_temp = larrl_text[li_index].ToString();
+				} catch (Exception e) {
+					e.Message.ToString();
+					ls_temp = "내용없음";
+				}
 				this.dw_list.SetItemString(li_new_row, "lcodetext", ls_temp);
 				this.dw_list.SetItemString(li_new_row, "o_lcodetext", ls_temp);
 				// The ACode length gives the level. Revenue codes run 3, 5 and 8 digits (100,

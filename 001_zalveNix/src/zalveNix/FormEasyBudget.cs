@@ -1279,6 +1279,7 @@ namespace zalveNix
 				dw_output.SetItemDouble(i,"budget",0);
 				dw_output.SetItemString(i,"budgetproof","");
 			}
+			determineStatus();
 			
 System.Windows.Forms.MessageBox.Show("초기화하였습니다.\r\n\r\n화면상으로만 초기화하였으며 실제 자료까지 초기화되지는 않았습니다.\r\n\r\n"
 				+"저장을 클릭시 실제 자료에도 적용됩니다.",FormZalveNixMain.is_ezTitle,MessageBoxButtons.OK,MessageBoxIcon.Warning);
@@ -1337,6 +1338,7 @@ System.Windows.Forms.MessageBox.Show("초기화하였습니다.\r\n\r\n화면상
 				li_copystep = comboBoxStep.SelectedIndex+1;
 			}
 			loadDw2(li_copyyear, li_copystep);
+			determineStatus();
 			
 			// Copied values are only on screen. Nothing reaches the database until Save.
 			panelCopyBudget.Visible = false;
@@ -1820,6 +1822,7 @@ System.Windows.Forms.MessageBox.Show(li_copyyear.ToString()+" 년의 예산 금�
 			{
 				loadBudgetIncome(0);
 				loadBudgetOutput(0);
+				determineStatus();
 			}
 		}
 
