@@ -376,10 +376,26 @@ namespace Sybase.DataWindow
 			if (!children.TryGetValue(column, out lc))
 			{
 				string[] la;
+				List<KeyValuePair<object, string>> ll;
 				lc = buffer.Definition.Children.TryGetValue(column, out la) ? new DataWindowChild(la[0], la[1]) : new DataWindowChild(null, null);
+				// a value list from the library fills the child's rows
+				if (buffer.Definition.Values.TryGetValue(column, out ll))
+					foreach (KeyValuePair<object, string> kv in ll)
+					{
+						int li = lc.InsertRow(0);
+						if (kv.Key is double) lc.SetItemDouble(li, "data", (double)kv.Key); else lc.SetItemString(li, "data", (string)kv.Key);
+						lc.SetItemString(li, "display", kv.Value);
+					}
 				children[column] = lc;
 			}
 			return lc;
+		}
+
+		/// <summary>The drop-down child of column if it has one; a column with a value list has it from the start.</summary>
+		private bool TryChild(string column, out DataWindowChild child)
+		{
+			child = buffer.Definition.Values.ContainsKey(column) ? GetChild(column) : null;
+			return child != null || children.TryGetValue(column, out child);
 		}
 		#endregion
 
@@ -566,7 +582,7 @@ namespace Sybase.DataWindow
 		{
 			object lo = buffer.GetValue(ai_row, as_column);
 			DataWindowChild lc;
-			if (lo != null && children.TryGetValue(as_column, out lc)) return lc.Display(lo);
+			if (lo != null && TryChild(as_column, out lc)) return lc.Display(lo);
 			return lo;
 		}
 
@@ -611,7 +627,7 @@ namespace Sybase.DataWindow
 			if (ls_data == (DwBuffer.Text(lo_old) ?? "")) return true;
 			DataWindowChild lc;
 			object lo_new = ls_data;
-			if (children.TryGetValue(ls_col, out lc)) lo_new = lc.Data(ls_data);
+			if (TryChild(ls_col, out lc)) lo_new = lc.Data(ls_data);
 			else if (buffer.GetValue(li_row, ls_col) is double)
 			{
 				double ld;

@@ -11,6 +11,8 @@
 //   child <column> = <data>, <display> drop-down child of <column>: the child's data column and
 //                                      the column shown in its place
 //   checkbox <column> = <on>, <off>    tick column: a click toggles it between the two values
+//   values <column> = <data> <display>, ...  drop-down list of <column>: the display names are shown
+//                                      and typed, their data kept (a bare number as a number)
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -26,6 +28,7 @@ namespace Sybase.DataWindow
 		public readonly Dictionary<string, string> Computes = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 		public readonly Dictionary<string, string[]> Children = new Dictionary<string, string[]>(StringComparer.OrdinalIgnoreCase);
 		public readonly Dictionary<string, string[]> Checkboxes = new Dictionary<string, string[]>(StringComparer.OrdinalIgnoreCase);
+		public readonly Dictionary<string, List<KeyValuePair<object, string>>> Values = new Dictionary<string, List<KeyValuePair<object, string>>>(StringComparer.OrdinalIgnoreCase);
 
 		/// <summary>The object as_name from the library file as_file; an empty object when either is absent.</summary>
 		public static DwObject Load(string as_file, string as_name)
@@ -69,6 +72,16 @@ namespace Sybase.DataWindow
 				{
 					string[] la = ls_value.Split(',');
 					(ls_kind == "child" ? lo.Children : lo.Checkboxes)[ls_name] = new string[] { la[0].Trim(), (la.Length > 1 ? la[1] : la[0]).Trim() };
+				}
+				else if (ls_kind == "values")
+				{
+					List<KeyValuePair<object, string>> ll = lo.Values[ls_name] = new List<KeyValuePair<object, string>>();
+					foreach (string ls_item in ls_value.Split(','))
+					{
+						string[] la = ls_item.Trim().Split(new char[] { ' ', '\t' }, 2, StringSplitOptions.RemoveEmptyEntries);
+						double ld;
+						if (la.Length > 0) ll.Add(new KeyValuePair<object, string>(double.TryParse(la[0], NumberStyles.Float, CultureInfo.InvariantCulture, out ld) ? (object)ld : la[0], (la.Length > 1 ? la[1] : la[0]).Trim()));
+					}
 				}
 			}
 			return lo;

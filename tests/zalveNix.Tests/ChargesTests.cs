@@ -207,15 +207,21 @@ namespace zalveNix.Tests {
 						var dl = Ui.Get<DataWindowControl>(d, "dw_list");
 						Ui.Click(d, "buttonDetailAdd");
 						Ui.Type(dl, 1, "chname", Garam);
-						Ui.Type(dl, 1, "chargegubun", "6");
+						Ui.Type(dl, 1, "chargegubun", "보육료");
+						// 아동 이름과 구분을 키보드로 입력
+						Ui.Click(d, "buttonDetailAdd");
+						Ui.Type(dl, 1, "chname", "이나래");
+						Ui.Type(dl, 1, "chmoney", "120000");
+						Ui.Type(dl, 1, "chargegubun", "보육료");
 						Ui.Click(d, "buttonAddCash");
+						d.Close();
 					});
 					Ui.Click(f, "buttonAdd");
 					Assert.EndsWith("보육료 대장에만 기재를 하시겠습니까 ?", ui.Messages[0]);
 					Assert.Equal("저장하였습니다.", ui.Messages[1]);
 				}
-				Assert.Equal("150000:6:0", TestDb.Scalar("select chargeMoney||':'||chargeGubun||':'||cashTableNoteNo from chargeTable where childNo = 1"));
-				Assert.Equal(1, Ui.Get<DataWindowControl>(f, "dw_list").RowCount);
+				Assert.Equal("1:150000:6:0|2:120000:6:0", TestDb.Scalar("select group_concat(childNo||':'||chargeMoney||':'||chargeGubun||':'||cashTableNoteNo, '|') from (select * from chargeTable order by childNo)"));
+				Assert.Equal(2, Ui.Get<DataWindowControl>(f, "dw_list").RowCount);
 				main.Close();
 			} finally {
 				FormZalveNixMain.is_versionType = "Demo";
