@@ -116,6 +116,12 @@ namespace zalveNix.Tests {
 				Assert.Equal(0L, TestDb.Scalar("select count(*) from payTable where eName = ? and payDate = '20120325'", e1));
 				Assert.Equal(net2, TestDb.Scalar("select noteMoney from noteData where noteNo = ?", note));
 				Assert.True(main.isCashManagerToBeReload());
+
+				// another employee picked for the remaining row brings his grade with him
+				TestDb.Exec("update employTable set eClass = 5 where eNo = ?", e1);
+				Ui.Type(dw, 1, "ename", "김교사");
+				Ui.Click(f, "buttonUpdate");
+				Assert.Equal(5L, TestDb.Scalar("select eClass from payTable where payDate = '20120325'"));
 			}
 			main.Close();
 		}
