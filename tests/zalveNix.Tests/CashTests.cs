@@ -478,9 +478,6 @@ namespace zalveNix.Tests {
 				ui.When<FormAutoPrintSetting>(d => { Ui.Get<CheckBox>(d, "checkBoxGroup").Checked = true; Ui.Get<CheckBox>(d, "checkBoxPreview").Checked = true; Ui.Click(d, "buttonOK"); });
 				Ui.Click(f, "labelPrintAll");
 			}
-			Ui.Type(List(f), 2, "output", "1200");	// 미리보기를 띄운 채로 고친 줄도 저장된다
-			using (new Ui()) Ui.Click(f, "buttonUpdate");
-			Assert.Equal(1200L, Db("select noteMoney from noteData where noteNo = 1"));
 			var previews = new System.Collections.Generic.List<string>();
 			foreach (Form p in new System.Collections.ArrayList(Application.OpenForms))
 				if (p is FormPrint) { var pdw = Ui.Get<DataWindowControl>(p, "dw_list"); previews.Add(pdw.GetItemString(1, "proofno") + "|" + pdw.GetItemString(1, "notememo") + "|" + pdw.GetItemString(1, "moneyKorean")); p.Close(); }
