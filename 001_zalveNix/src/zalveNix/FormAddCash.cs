@@ -207,7 +207,7 @@ namespace zalveNix
 
         /// <summary>
         /// Deletes the focused dw_list row after confirmation. It first rewrites textBoxMoney with
-        /// the chmoney total over all rows, with thousands separators. Values that cannot be read
+        /// the chmoney total over the other rows, with thousands separators. Values that cannot be read
         /// are skipped.
         /// </summary>
         private void buttonDetailDelete_Click(object sender, EventArgs e)
@@ -221,6 +221,10 @@ namespace zalveNix
                 int num = 0;
                 for (int i = 1; i < (dw_list.RowCount + 1); i++)
                 {
+                    if (i == dw_list.CurrentRow)
+                    {
+                        continue;
+                    }
                     try
                     {
                         num += Convert.ToInt32(dw_list.GetItemDouble(i, "chmoney"));
@@ -1048,12 +1052,12 @@ namespace zalveNix
                             dw_detail.SetItemDouble(num4, "o_" + str2, (double)reader2.GetInt32(4));
                             if (reader2.IsDBNull(6) || (reader2.GetString(6).Trim() == ""))
                             {
-                                dw_detail.SetItemString(row, str3, reader2.GetString(2) + reader2.GetString(3));
-                                dw_detail.SetItemString(row, "o_" + str3, reader2.GetString(2) + reader2.GetString(3));
+                                dw_detail.SetItemString(num4, str3, reader2.GetString(2) + reader2.GetString(3));
+                                dw_detail.SetItemString(num4, "o_" + str3, reader2.GetString(2) + reader2.GetString(3));
                                 continue;
                             }
-                            dw_detail.SetItemString(row, str3, reader2.GetString(6).Substring(4, 4));
-                            dw_detail.SetItemString(row, "o_" + str3, reader2.GetString(6).Substring(4, 4));
+                            dw_detail.SetItemString(num4, str3, reader2.GetString(6).Substring(4, 4));
+                            dw_detail.SetItemString(num4, "o_" + str3, reader2.GetString(6).Substring(4, 4));
                             continue;
                         }
                         if ((dw_detail.GetItemDouble(row, str2) == 0.0) && (dw_detail.GetItemString(row, "gubun") == "수익자부담금"))
@@ -1081,13 +1085,13 @@ namespace zalveNix
                         dw_detail.SetItemDouble(num4, "o_" + str2, (double)reader2.GetInt32(5));
                         if (reader2.IsDBNull(7) || (reader2.GetString(7).Trim() == ""))
                         {
-                            dw_detail.SetItemString(row, str3, reader2.GetString(2) + reader2.GetString(3));
-                            dw_detail.SetItemString(row, "o_" + str3, reader2.GetString(2) + reader2.GetString(3));
+                            dw_detail.SetItemString(num4, str3, reader2.GetString(2) + reader2.GetString(3));
+                            dw_detail.SetItemString(num4, "o_" + str3, reader2.GetString(2) + reader2.GetString(3));
                         }
                         else
                         {
-                            dw_detail.SetItemString(row, str3, reader2.GetString(7).Substring(4, 4));
-                            dw_detail.SetItemString(row, "o_" + str3, reader2.GetString(7).Substring(4, 4));
+                            dw_detail.SetItemString(num4, str3, reader2.GetString(7).Substring(4, 4));
+                            dw_detail.SetItemString(num4, "o_" + str3, reader2.GetString(7).Substring(4, 4));
                         }
                     }
                     reader2.Close();
@@ -1387,8 +1391,8 @@ namespace zalveNix
             str3 = str3 + "\t\tcodeTable" + FormZalveNixMain.is_postfix + " ";
             str3 = str3 + "\twhere ";
             // Year groups: 0x7da is 2010 and 0x7dc is 2012. Years before 2010 use '2009'. 2010 and
-            // 2011 use '2010'. From 2012 on, January and February use '2010' and March onward uses
-            // '2012'. For example a February date in 2012 reads the 2010 codes. The same rule is
+            // 2011 use '2010'. In 2012, January and February use '2010'; March onward and
+            // later years use '2012'. For example a February date in 2012 reads the 2010 codes. The same rule is
             // repeated in getFullPath and must be kept in step with it.
             if (cyear < 0x7da)
             {
@@ -1398,7 +1402,7 @@ namespace zalveNix
             {
                 str3 = str3 + "\t\tc_year = '2010' and ";
             }
-            else if (cmonth < 3)
+            else if (cyear == 0x7dc && cmonth < 3)
             {
                 str3 = str3 + "\t\tc_year = '2010' and ";
             }
@@ -1525,7 +1529,7 @@ namespace zalveNix
             {
                 str = str + "\t\tc_year = '2010' and ";
             }
-            else if (num3 < 3)
+            else if (num2 == 0x7dc && num3 < 3)
             {
                 str = str + "\t\tc_year = '2010' and ";
             }
@@ -1568,7 +1572,7 @@ namespace zalveNix
             {
                 str = str + "\t\tc_year = '2010' and ";
             }
-            else if (num3 < 3)
+            else if (num2 == 0x7dc && num3 < 3)
             {
                 str = str + "\t\tc_year = '2010' and ";
             }
@@ -1609,7 +1613,7 @@ namespace zalveNix
             {
                 str = str + "\t\tc_year = '2010' and ";
             }
-            else if (num3 < 3)
+            else if (num2 == 0x7dc && num3 < 3)
             {
                 str = str + "\t\tc_year = '2010' and ";
             }
@@ -2228,7 +2232,7 @@ namespace zalveNix
                         }
                         catch (Exception)
                         {
-                            if (str4.CompareTo(str2) > 0)
+                            if ((str4.Length == str2.Length) && (str4.CompareTo(str2) > 0))
                             {
                                 str2 = str4;
                             }
@@ -2268,7 +2272,15 @@ namespace zalveNix
                 else
                 {
                     // Plain numeric proof numbers increase by 1, for example "41" becomes "42".
-                    num5 = Convert.ToInt32(str2) + 1;
+                    try
+                    {
+                        num5 = Convert.ToInt32(str2);
+                    }
+                    catch (Exception)
+                    {
+                        MessageBox.Show("표준 외의 방식으로 증빙서 번호를 관리하고 있어 자동으로 증빙서 번호가 생성되지 않았습니다.\r\n\r\n저장 후 현금 출납부에서 증빙서 번호를 편집해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    }
+                    num5++;
                     str3 = num5.ToString();
                 }
                 long num11 = Convert.ToInt64(textBoxMoney.Text.Replace(",", ""));
@@ -2457,7 +2469,7 @@ namespace zalveNix
                         {
                             str2 = str4;
                         }
-                        else if (str4.CompareTo(str2) > 0)
+                        else if ((str4.Length == str2.Length) && (str4.CompareTo(str2) > 0))
                         {
                             str2 = str4;
                         }
@@ -2468,7 +2480,14 @@ namespace zalveNix
                     {
                         num4 = str2.Length;
                         num3 = str2.IndexOf("-");
-                        num5 = Convert.ToInt32(str2.Substring(num3 + 1, (num4 - num3) - 1));
+                        try
+                        {
+                            num5 = Convert.ToInt32(str2.Substring(num3 + 1, (num4 - num3) - 1));
+                        }
+                        catch (Exception)
+                        {
+                            MessageBox.Show("표준 외의 방식으로 증빙서 번호를 관리하고 있어 자동으로 증빙서 번호가 생성되지 않았습니다.\r\n\r\n저장 후 현금 출납부에서 증빙서 번호를 편집해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        }
                         num5++;
                         // The yy comes from the entry date and the MM from the clock.
                         str3 = itemString.Substring(2, 2);
@@ -2484,7 +2503,15 @@ namespace zalveNix
                     }
                     else
                     {
-                        num5 = Convert.ToInt32(str2) + 1;
+                        try
+                        {
+                            num5 = Convert.ToInt32(str2);
+                        }
+                        catch (Exception)
+                        {
+                            MessageBox.Show("표준 외의 방식으로 증빙서 번호를 관리하고 있어 자동으로 증빙서 번호가 생성되지 않았습니다.\r\n\r\n저장 후 현금 출납부에서 증빙서 번호를 편집해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        }
+                        num5++;
                         str3 = num5.ToString();
                     }
                     string str36 = "";
@@ -2717,12 +2744,15 @@ namespace zalveNix
                         {
                             oleDbCommand1.ExecuteNonQuery();
                         }
-                        catch (Exception)
+                        catch (Exception exception6)
                         {
+                            MessageBox.Show(exception6.Message);
+                            oleDbCommand1.Dispose();
+                            continue;
                         }
                         oleDbCommand1.Dispose();
-                        // The flag is set and the owner's fee view reloads after each row. Insert
-                        // errors are swallowed, so the flag is set even when an insert fails.
+                        // The flag is set and the owner's fee view reloads after each row that
+                        // was inserted. A failed insert is reported and skipped.
                         ib_chargeSaved = true;
                         ((FormCashManager)base.Owner).reloadCharge();
                     }
