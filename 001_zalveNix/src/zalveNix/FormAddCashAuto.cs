@@ -600,8 +600,10 @@ namespace zalveNix
 					dw_classAndChild.SetItemString(ll_row, "classname", objResult.GetString(0));
 					dw_classAndChild.SetItemString(ll_row, "chname", objResult.GetString(1));
 					// The first six characters of chjumin are read as yyMMdd by the not-found
-					// message in getExcel. A shorter value throws and quietly ends the load.
-					dw_classAndChild.SetItemString(ll_row, "chjumin6", objResult.GetString(2).Substring(0,6));
+					// message in getExcel. A shorter value is stored as it is, and a null one as an
+					// empty string.
+					string ls_jumin = objResult.IsDBNull(2) ? "" : objResult.GetString(2);
+					dw_classAndChild.SetItemString(ll_row, "chjumin6", ls_jumin.Length > 6 ? ls_jumin.Substring(0,6) : ls_jumin);
 					dw_classAndChild.SetItemDouble(ll_row, "childno", objResult.GetInt32(3));
 					dw_classAndChild.SetItemString(ll_row, "classno", objResult.GetString(4));
 				}
@@ -682,6 +684,7 @@ namespace zalveNix
 		
 			dw_cashNote.Reset();
 			dw_chargeNote.Reset();
+			dw_chargeToCashNoteList.Reset();
 		
 			if ( getExcel() == true )
 			{
@@ -719,6 +722,8 @@ namespace zalveNix
 							}
 						}
 					
+						if ( ldb_income == 0 ) ll_masterRow = 0;
+
 						if ( ldb_income != 0 && ll_masterRow > 0 )
 						{
 							// Deleting row ll_masterRow ll_rowCount times removes rows
@@ -980,6 +985,8 @@ namespace zalveNix
 			catch(Exception e)
 			{
 				MessageBox.Show(e.Message);
+				oleDbConnection3.Close();
+				return false;
 			}
 			finally
 			{
@@ -1157,6 +1164,7 @@ namespace zalveNix
 			if ( dw_chargeToCashNoteList.RowCount > 0 )
 			{
 				dw_chargeToCashNoteList.RowsCopy(1, dw_chargeToCashNoteList.RowCount, Sybase.DataWindow.DataBuffer.Primary, dw_cashNote, 1, Sybase.DataWindow.DataBuffer.Primary);
+				dw_chargeToCashNoteList.Reset();
 			}
 			
 			// Date, then memo, so ledger rows and their fee records are written in date order.
@@ -1285,6 +1293,10 @@ namespace zalveNix
 				{
 					ls_code = "111";
 				}
+				else
+				{
+					ls_code = "411";
+				}
 
 				ls_sqlSentence = " select ";
 				ls_sqlSentence += "\t\tmax(noteNo) ";
@@ -1337,7 +1349,7 @@ namespace zalveNix
 			
 				// Picks the largest proof number of the row's year. A longer string wins outright;
 				// otherwise the two are compared as numbers, and text that is not a number falls
-				// back to string comparison.
+				// back to string comparison of equal lengths.
 				while(objResult.Read())
 				{
 					ls_temp = objResult.GetString(0);
@@ -1360,7 +1372,7 @@ namespace zalveNix
 						}
 						catch(Exception)
 						{
-							if ( ls_temp.CompareTo(ls_proof) > 0 ) 
+							if ( ls_temp.Length == ls_proof.Length && ls_temp.CompareTo(ls_proof) > 0 ) 
 								ls_proof = ls_temp;
 						}
 					}
@@ -1402,7 +1414,15 @@ namespace zalveNix
 				else
 				{
 					// A plain number is simply incremented: "41" becomes "42".
-					ll_nextRow = Convert.ToInt32(ls_proof) + 1;
+					try
+					{
+						ll_nextRow = Convert.ToInt32(ls_proof);
+					}
+					catch(Exception)
+					{
+						MessageBox.Show("표준 외의 방식으로 증빙서 번호를 관리하고 있어 자동으로 증빙서 번호가 생성되지 않았습니다.\r\n\r\n저장 후 현금 출납부에서 증빙서 번호를 편집해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					}
+					ll_nextRow = ll_nextRow + 1;
 					ls_proof = ll_nextRow.ToString();
 				}
 
@@ -1558,12 +1578,12 @@ namespace zalveNix
 							oleDbCommand1.Parameters.Add("chargegubun", ldb_chargemoney);
 							try 
 							{
-								// A failed fee insert is swallowed and the loop goes on.
+								// A failed fee insert is shown and the loop goes on.
 								oleDbCommand1.ExecuteNonQuery();
 							}
 							catch(Exception e)
 							{
-								string message = e.Message;
+								MessageBox.Show(e.Message);
 							}
 
 							this.oleDbCommand1.Dispose();
