@@ -701,9 +701,10 @@ namespace  zalveNix
 
 					this.dw_classAndChild.SetItemString(ll_row, "chname", sqlreader.GetString(1));
 
-					// A chjumin shorter than six characters throws; the catch ends loading and
-					// later children are missing from the lookup.
-					this.dw_classAndChild.SetItemString(ll_row, "chjumin6", sqlreader.GetString(2).Substring(0,6));
+					// A chjumin shorter than six characters is stored as it is, and a null one as
+					// an empty string.
+					string ls_jumin = sqlreader.IsDBNull(2) ? "" : sqlreader.GetString(2);
+					this.dw_classAndChild.SetItemString(ll_row, "chjumin6", ls_jumin.Length > 6 ? ls_jumin.Substring(0,6) : ls_jumin);
 
 					this.dw_classAndChild.SetItemDouble(ll_row, "childno", sqlreader.GetInt32(3));
 
@@ -1019,6 +1020,9 @@ namespace  zalveNix
 				adapter.Fill(dataset1);
 			} catch (Exception e1) {
 				MessageBox.Show(e1.Message);
+				oleDbCommand1.Dispose();
+				oleDbConnection3.Close();
+				return false;
 			} finally {
 				if (adapter != null)
 					((IDisposable)adapter).Dispose();
@@ -1641,9 +1645,9 @@ namespace  zalveNix
 					proofNo2_comp = sqlreader.GetString(0);
 
 					// A longer string wins outright ("10" beats "9"). Equal or shorter lengths
-					// compare as integers, falling back to string comparison when either side is
-					// not numeric. proofNo2 starts at "1", so a year with no proof numbers yields
-					// "2".
+					// compare as integers, falling back to string comparison of equal lengths
+					// when either side is not numeric. proofNo2 starts at "1", so a year with no
+					// proof numbers yields "2".
 					if(proofNo2_comp.Length > proofNo2.Length)	{
 						proofNo2 = proofNo2_comp;
 					} else {
@@ -1658,7 +1662,7 @@ namespace  zalveNix
 							String str = e1.Message;
 
 							// 더 큰 증빙서 번호가 아닐 경우 A(100) 이 더 크게됨
-							if(proofNo2_comp.CompareTo(proofNo2) > 0) {
+							if(proofNo2_comp.Length == proofNo2.Length && proofNo2_comp.CompareTo(proofNo2) > 0) {
 								proofNo2 = proofNo2_comp;
 							}
 						}
@@ -1712,9 +1716,24 @@ namespace  zalveNix
 					proofNo = proofNo + "-" + proofNo2_num.ToString();
 
 				} else {
-					// Without a dash, the whole number must parse as an integer; "12" becomes
+					// Without a dash, the whole number is parsed as an integer; "12" becomes
 					// "13".
-					proofNo2_num = System.Convert.ToInt32(proofNo2) + 1;
+					try {
+						proofNo2_num = System.Convert.ToInt32(proofNo2) + 1;
+					} catch(Exception e1) {
+
+						System.String str = e1.Message;
+
+						MessageBox.Show(
+							"표준 외의 방식으로 증빙서 번호를 관리하고 있어 자동으로 증빙서 번호가 생성되지 않았습니다."
+							+ "\r\n\r\n"
+							+ "저장 후 현금 출납부에서 증빙서 번호를 편집해주십시오.",
+							FormZalveNixMain.is_ezTitle,
+							MessageBoxButtons.OK,
+							MessageBoxIcon.Warning);
+
+						proofNo2_num++;
+					}
 
 					proofNo = proofNo2_num.ToString();
 
@@ -1874,13 +1893,14 @@ namespace  zalveNix
 
 						oleDbCommand1.Parameters.Add("chargeGubun", dw_chargeNote.GetItemDouble(j, "chargeGubun"));
 
-						// Insert errors are ignored, and the row is still removed from the grid.
+						// Insert errors are shown, and the row is still removed from the grid.
 						try
 						{
 							oleDbCommand1.ExecuteNonQuery();
 						}
-						catch (Exception)
+						catch (Exception e1)
 						{
+							MessageBox.Show(e1.Message);
 						}
 
 						oleDbCommand1.Dispose();
