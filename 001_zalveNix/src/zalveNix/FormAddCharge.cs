@@ -678,6 +678,7 @@ namespace zalveNix
             int li_childCount;
             string ls_childName;
             string tempRegistDate;
+            bool lb_chargeFailed = false;
 
             //각 행을 현금 출납부에 각각 등록
             if (radioButton2.Checked == true || checkBoxAutoWithCashManager.Checked == false)
@@ -781,7 +782,7 @@ namespace zalveNix
                                 }
                                 catch (System.Exception)
                                 {
-                                    if (ls_proofNo2.CompareTo(ls_proofNoMax) > 0)
+                                    if ((ls_proofNo2.Length == ls_proofNoMax.Length) && (ls_proofNo2.CompareTo(ls_proofNoMax) > 0))
                                     {
                                         ls_proofNoMax = ls_proofNo2;
                                     }
@@ -821,7 +822,15 @@ namespace zalveNix
                         else
                         {
                             //증빙서 번호에 - 가 없을 경우 전체 증빙서 번호에 1을 더해줌.
-                            li_proofnoMax = Convert.ToInt32(ls_proofNoMax) + 1;
+                            try
+                            {
+                                li_proofnoMax = Convert.ToInt32(ls_proofNoMax);
+                            }
+                            catch (System.Exception)
+                            {
+                                System.Windows.Forms.MessageBox.Show("표준 외의 방식으로 증빙서 번호를 관리하고 있어 자동으로 증빙서 번호가 생성되지 않았습니다.\r\n\r\n저장 후 현금 출납부에서 증빙서 번호를 편집해주십시오.", FormZalveNixMain.is_ezTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                            }
+                            li_proofnoMax = li_proofnoMax + 1;
                             ls_noteNo = li_proofnoMax.ToString();
                         }
 
@@ -955,12 +964,14 @@ namespace zalveNix
                     try
                     {
                         oleDbCommand1.ExecuteNonQuery();
+                        ib_chargeSaved = true;
                     }
-                    catch (System.Exception)
+                    catch (System.Exception err)
                     {
+                        lb_chargeFailed = true;
+                        System.Windows.Forms.MessageBox.Show(err.Message);
                     }
                     oleDbCommand1.Dispose();
-                    ib_chargeSaved = true;
                 }
             }
             else
@@ -1062,7 +1073,7 @@ namespace zalveNix
                                 }
                                 catch (System.Exception)
                                 {
-                                    if (ls_proofNo2.CompareTo(ls_proofNoMax) > 0)
+                                    if ((ls_proofNo2.Length == ls_proofNoMax.Length) && (ls_proofNo2.CompareTo(ls_proofNoMax) > 0))
                                     {
                                         ls_proofNoMax = ls_proofNo2;
                                     }
@@ -1097,7 +1108,15 @@ namespace zalveNix
                         }
                         else
                         {
-                            li_proofnoMax = Convert.ToInt32(ls_proofNoMax) + 1;
+                            try
+                            {
+                                li_proofnoMax = Convert.ToInt32(ls_proofNoMax);
+                            }
+                            catch (System.Exception)
+                            {
+                                System.Windows.Forms.MessageBox.Show("표준 외의 방식으로 증빙서 번호를 관리하고 있어 자동으로 증빙서 번호가 생성되지 않았습니다.\r\n\r\n저장 후 현금 출납부에서 증빙서 번호를 편집해주십시오.", FormZalveNixMain.is_ezTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                            }
+                            li_proofnoMax = li_proofnoMax + 1;
                             ls_noteNo = li_proofnoMax.ToString();
                         }
 
@@ -1226,8 +1245,10 @@ namespace zalveNix
                         {
                             oleDbCommand1.ExecuteNonQuery();
                         }
-                        catch (System.Exception)
+                        catch (System.Exception err)
                         {
+                            lb_chargeFailed = true;
+                            System.Windows.Forms.MessageBox.Show(err.Message);
                         }
                         oleDbCommand1.Dispose();
 
@@ -1315,7 +1336,7 @@ namespace zalveNix
                             }
                         }
                     }
-                    else if (ls_groupGubun != dw_list.GetItemString(i, "chargeGubun"))//구분이 다를 경우
+                    else if (ls_groupGubun != dw_list.GetItemDouble(i, "chargeGubun").ToString())//구분이 다를 경우
                     {
                         if (i == dw_list.RowCount)
                         {
@@ -1522,7 +1543,7 @@ namespace zalveNix
                                 }
                                 catch (System.Exception)
                                 {
-                                    if (ls_proofNo2.CompareTo(ls_proofNoMax) > 0)
+                                    if ((ls_proofNo2.Length == ls_proofNoMax.Length) && (ls_proofNo2.CompareTo(ls_proofNoMax) > 0))
                                     {
                                         ls_proofNoMax = ls_proofNo2;
                                     }
@@ -1559,7 +1580,15 @@ namespace zalveNix
                         }
                         else
                         {
-                            li_proofnoMax = Convert.ToInt32(ls_proofNoMax) + 1;
+                            try
+                            {
+                                li_proofnoMax = Convert.ToInt32(ls_proofNoMax);
+                            }
+                            catch (System.Exception)
+                            {
+                                System.Windows.Forms.MessageBox.Show("표준 외의 방식으로 증빙서 번호를 관리하고 있어 자동으로 증빙서 번호가 생성되지 않았습니다.\r\n\r\n저장 후 현금 출납부에서 증빙서 번호를 편집해주십시오.", FormZalveNixMain.is_ezTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                            }
+                            li_proofnoMax = li_proofnoMax + 1;
                             ls_noteNo = li_proofnoMax.ToString();
                         }
 
@@ -1700,8 +1729,10 @@ namespace zalveNix
                         {
                             oleDbCommand1.ExecuteNonQuery();
                         }
-                        catch (System.Exception)
+                        catch (System.Exception err)
                         {
+                            lb_chargeFailed = true;
+                            System.Windows.Forms.MessageBox.Show(err.Message);
                         }
                         oleDbCommand1.Dispose();
                     }
@@ -1732,7 +1763,10 @@ namespace zalveNix
             }
             oleDbConnection1.Close();
             ((FormCashManager)this.Owner).readDwMain(true);
-            System.Windows.Forms.MessageBox.Show("저장하였습니다.", FormZalveNixMain.is_ezTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+            if (!lb_chargeFailed)
+            {
+                System.Windows.Forms.MessageBox.Show("저장하였습니다.", FormZalveNixMain.is_ezTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+            }
             dw_list.Reset();
         }
         public bool checkChargeSaved()
@@ -1901,8 +1935,8 @@ namespace zalveNix
                             dw_detail.SetItemDouble(li_tempRow, "o_" + ls_month, myReader.GetInt32(4));
                             if (myReader.IsDBNull(6) || myReader.GetString(6).Trim() == "")
                             {
-                                dw_detail.SetItemString(li_detailRow, ls_monthSource, myReader.GetString(2) + myReader.GetString(3));
-                                dw_detail.SetItemString(li_detailRow, "o_" + ls_monthSource, myReader.GetString(2) + myReader.GetString(3));
+                                dw_detail.SetItemString(li_tempRow, ls_monthSource, myReader.GetString(2) + myReader.GetString(3));
+                                dw_detail.SetItemString(li_tempRow, "o_" + ls_monthSource, myReader.GetString(2) + myReader.GetString(3));
                             }
                             else
                             {
@@ -1945,8 +1979,8 @@ namespace zalveNix
                             dw_detail.SetItemDouble(li_tempRow, "o_" + ls_month, myReader.GetInt32(4));
                             if (myReader.IsDBNull(6) || myReader.GetString(6).Trim() == "")
                             {
-                                dw_detail.SetItemString(li_detailRow, ls_monthSource, myReader.GetString(2) + myReader.GetString(3));
-                                dw_detail.SetItemString(li_detailRow, "o_" + ls_monthSource, myReader.GetString(2) + myReader.GetString(3));
+                                dw_detail.SetItemString(li_tempRow, ls_monthSource, myReader.GetString(2) + myReader.GetString(3));
+                                dw_detail.SetItemString(li_tempRow, "o_" + ls_monthSource, myReader.GetString(2) + myReader.GetString(3));
                             }
                             else
                             {
@@ -2548,7 +2582,7 @@ namespace zalveNix
                     ls_sql = ls_sql + "	from ";
                     ls_sql = ls_sql + "		childTable" + FormZalveNixMain.is_postfix + " ";
                     ls_sql = ls_sql + "	where ";
-                    ls_sql = ls_sql + "		childno =  " + dw_list.GetItemString(dw_list.CurrentRow, "childno").ToString();
+                    ls_sql = ls_sql + "		childno =  " + dw_list.GetItemDouble(dw_list.CurrentRow, "childno").ToString();
                     ls_sql = ls_sql + "		and chvisible = 'Y' ";
                     ls_sql = ls_sql + "		and noteid = '" + FormZalveNixMain.is_password + "'";
                     oleDbCommand1 = new OleDbCommand(ls_sql, oleDbConnection1);
@@ -2649,6 +2683,10 @@ namespace zalveNix
         {
             string ls_year = "";
             string ls = textBoxDefaultDate.Text.Replace("/", "");
+            if (ls.Length < 6)
+            {
+                ls = System.DateTime.Now.ToString("yyyyMM");
+            }
             ls_year = ls.Replace("/", "").Substring(0, 6);
             FormCalendar fc = new FormCalendar(ls_year);
             fc.ShowDialog();
