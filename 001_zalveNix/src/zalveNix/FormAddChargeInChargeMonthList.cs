@@ -1345,6 +1345,7 @@ namespace zalveNix
 			if(this.oleDbConnection1.State == ConnectionState.Closed) this.oleDbConnection1.Open();
 
 			string zeroCheck="0";
+			bool lb_failed = false;
 			for (couplecheck = 1; couplecheck < this.dw_list.RowCount + 1; couplecheck++)
 			{
 				string ls_date = this.dw_list.GetItemString(couplecheck,"chdate");
@@ -1409,12 +1410,14 @@ namespace zalveNix
 				catch(Exception exc3)
 				{
 					String ss = exc3.Message;
+					lb_failed = true;
+					MessageBox.Show(ss,FormZalveNixMain.is_ezTitle,MessageBoxButtons.OK,MessageBoxIcon.Warning);
 				}
 				this.oleDbCommand1.Dispose();
 			}
 			oleDbConnection1.Close();
 			ib_saved = true;
-			MessageBox.Show("저장하였습니다.",FormZalveNixMain.is_ezTitle,MessageBoxButtons.OK,MessageBoxIcon.Warning);
+			if(!lb_failed) MessageBox.Show("저장하였습니다.",FormZalveNixMain.is_ezTitle,MessageBoxButtons.OK,MessageBoxIcon.Warning);
 
 			this.Close();
 
@@ -1676,13 +1679,13 @@ namespace zalveNix
 						this.dw_detail.SetItemDouble(ll_find,"o_" + ls_col,oledbreader1.GetInt32(4));
 						if(oledbreader1.IsDBNull(6) || oledbreader1.GetString(6).Trim() == "")
 						{
-							this.dw_detail.SetItemString(ll_row,ls_text,oledbreader1.GetString(2) + oledbreader1.GetString(3));
-							this.dw_detail.SetItemString(ll_row,"o_" + ls_text,oledbreader1.GetString(2) + oledbreader1.GetString(3));
+							this.dw_detail.SetItemString(ll_find,ls_text,oledbreader1.GetString(2) + oledbreader1.GetString(3));
+							this.dw_detail.SetItemString(ll_find,"o_" + ls_text,oledbreader1.GetString(2) + oledbreader1.GetString(3));
 						}
 						else
 						{
-							this.dw_detail.SetItemString(ll_row,ls_text,oledbreader1.GetString(6).Substring(4,4));
-							this.dw_detail.SetItemString(ll_row,"o_" + ls_text,oledbreader1.GetString(6).Substring(4,4));
+							this.dw_detail.SetItemString(ll_find,ls_text,oledbreader1.GetString(6).Substring(4,4));
+							this.dw_detail.SetItemString(ll_find,"o_" + ls_text,oledbreader1.GetString(6).Substring(4,4));
 						}
 					}
 				}
@@ -1716,13 +1719,13 @@ namespace zalveNix
 						this.dw_detail.SetItemDouble(ll_find,"o_" + ls_col,oledbreader1.GetInt32(5));
 						if(oledbreader1.IsDBNull(7) || oledbreader1.GetString(7).Trim() == "")
 						{
-							this.dw_detail.SetItemString(ll_row,ls_text,oledbreader1.GetString(2) + oledbreader1.GetString(3));
-							this.dw_detail.SetItemString(ll_row,"o_" + ls_text,oledbreader1.GetString(2) + oledbreader1.GetString(3));
+							this.dw_detail.SetItemString(ll_find,ls_text,oledbreader1.GetString(2) + oledbreader1.GetString(3));
+							this.dw_detail.SetItemString(ll_find,"o_" + ls_text,oledbreader1.GetString(2) + oledbreader1.GetString(3));
 						}
 						else
 						{
-							this.dw_detail.SetItemString(ll_row,ls_text,oledbreader1.GetString(7).Substring(4,4));
-							this.dw_detail.SetItemString(ll_row,"o_" + ls_text,oledbreader1.GetString(7).Substring(4,4));
+							this.dw_detail.SetItemString(ll_find,ls_text,oledbreader1.GetString(7).Substring(4,4));
+							this.dw_detail.SetItemString(ll_find,"o_" + ls_text,oledbreader1.GetString(7).Substring(4,4));
 						}
 					}
 				}
@@ -2400,12 +2403,12 @@ namespace zalveNix
 					sql = sql + "	from ";
 					sql = sql + "		childTable" + FormZalveNixMain.is_postfix + " ";
 					sql = sql + "	where ";
-					sql = sql + "		childno =  " + this.dw_list.GetItemString(this.dw_list.CurrentRow,"childno").ToString();
+					sql = sql + "		childno =  " + this.dw_list.GetItemDouble(this.dw_list.CurrentRow,"childno").ToString();
 					sql = sql + "		and chvisible = 'Y' ";
 					sql = sql + "		and noteid = ?";
 					this.oleDbCommand1= new System.Data.OleDb.OleDbCommand(sql,this.oleDbConnection1);
 					this.oleDbCommand1.Parameters.AddWithValue("noteid",FormZalveNixMain.is_password);
-					sql = this.oleDbCommand1.ExecuteScalar().ToString();
+					sql = System.Convert.ToString(this.oleDbCommand1.ExecuteScalar());
 					this.oleDbCommand1.Dispose();
 					this.oleDbConnection1.Close();
 					this.groupBoxChildCharge.Text = " " + sql + " 아동의 " + li_year.ToString() + " 년 보육료/수익자 부담금 납입 현황 ";
