@@ -624,7 +624,9 @@ namespace zalveNix
 			}
 			catch(Exception dbex)
 			{
+				this.oleDbConnection1.Close();
 				MessageBox.Show(dbex.Message);
+				return;
 			}
 			this.oleDbConnection1.Close();
 
