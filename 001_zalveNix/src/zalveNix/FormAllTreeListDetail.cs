@@ -573,8 +573,8 @@ namespace zalveNix
             ls_sql = ls_sql + "		noteid = " + this.sqlParam( FormZalveNixMain.is_password ) + " and ";
 			
 			// Rule for choosing the code set by period. Years before 2010 use the 2009 set and
-			// 2010–2011 use the 2010 set. From 2012 on, a range ending in January or February
-			// still uses the 2010 set; any later end month uses the 2012 set. Every code-table
+			// 2010–2011 use the 2010 set. In 2012, a range ending in January or February
+			// still uses the 2010 set; any later end month or year uses the 2012 set. Every code-table
 			// query in this form repeats this rule and must keep it identical, or sub-codes would
 			// be looked up in a different set than the one they were picked from.
 			if( li_year < 2010 )
@@ -585,7 +585,7 @@ namespace zalveNix
 			{
 				ls_sql = ls_sql + "		c_year = '2010' and ";
 			}
-			else if( li_monthTo < 3 )
+			else if( li_year == 2012 && li_monthTo < 3 )
 			{
 				ls_sql = ls_sql + "		c_year = '2010' and ";
 			}
@@ -713,7 +713,7 @@ namespace zalveNix
 			{
 				ls_sql = ls_sql + "		c_year = '2010' and ";
 			}
-			else if( li_monthTo < 3 )
+			else if( li_year == 2012 && li_monthTo < 3 )
 			{
 				ls_sql = ls_sql + "		c_year = '2010' and ";
 			}
@@ -759,7 +759,7 @@ namespace zalveNix
 			{
 				ls_sql = ls_sql + "		c_year = '2010' and ";
 			}
-			else if( li_monthTo < 3 )
+			else if( li_year == 2012 && li_monthTo < 3 )
 			{
 				ls_sql = ls_sql + "		c_year = '2010' and ";
 			}
@@ -796,7 +796,7 @@ namespace zalveNix
 			{
 				ls_sql = ls_sql + "		c_year = '2010' and ";
 			}
-			else if( li_monthTo < 3 )
+			else if( li_year == 2012 && li_monthTo < 3 )
 			{
 				ls_sql = ls_sql + "		c_year = '2010' and ";
 			}
@@ -1018,7 +1018,7 @@ namespace zalveNix
 						{
 							ls_sql = ls_sql + "		c_year = '2010' and ";
 						}
-						else if( li_monthTo < 3 )
+						else if( li_year == 2012 && li_monthTo < 3 )
 						{
 							ls_sql = ls_sql + "		c_year = '2010' and ";
 						}
@@ -1673,7 +1673,7 @@ namespace zalveNix
 			{
 				ls_sql = ls_sql + "		c_year = '2010' and ";
 			}
-			else if( li_monthTo < 3 )
+			else if( li_year == 2012 && li_monthTo < 3 )
 			{
 				ls_sql = ls_sql + "		c_year = '2010' and ";
 			}
@@ -1730,7 +1730,7 @@ namespace zalveNix
 			{
 				ls_sql = ls_sql + "		c_year = '2010' and ";
 			}
-			else if( li_monthTo < 3 )
+			else if( li_year == 2012 && li_monthTo < 3 )
 			{
 				ls_sql = ls_sql + "		c_year = '2010' and ";
 			}
@@ -1786,7 +1786,7 @@ namespace zalveNix
 			{
 				ls_sql = ls_sql + "		c_year = '2010' and ";
 			}
-			else if( li_monthTo < 3 )
+			else if( li_year == 2012 && li_monthTo < 3 )
 			{
 				ls_sql = ls_sql + "		c_year = '2010' and ";
 			}
@@ -1826,7 +1826,7 @@ namespace zalveNix
 				// L-codes and M-codes share one lookup list, and IndexOf returns the first match.
 				li_index = lc_code.IndexOf( ls_code );
 
-				ls_codeText = lc_codeText[li_index].ToString();
+				ls_codeText = ( li_index >= 0 ) ? lc_codeText[li_index].ToString() : "내용없음";
 
 				this.dw_list.SetItemString( li_node, "lcodetext", odr.GetString(1) + " " + ls_codeText );
 
@@ -2098,7 +2098,7 @@ namespace zalveNix
 				{
 					ls_sql = ls_sql + "		c_year = '2010' and ";
 				}
-				else if( li_monthTo < 3 )
+				else if( li_year == 2012 && li_monthTo < 3 )
 				{
 					ls_sql = ls_sql + "		c_year = '2010' and ";
 				}
@@ -2482,7 +2482,12 @@ namespace zalveNix
 			{
 				li_month = this.comboBoxMonth.SelectedIndex;
 				ls_startDate = li_year.ToString() + "00";
-				ls_endDate = li_year.ToString() + "02";
+
+				// A start in January or February keeps the end month set above, before the start.
+				if( li_month > 2 )
+				{
+					ls_endDate = li_year.ToString() + "02";
+				}
 
 				ls_sql = " select ";
 				ls_sql = ls_sql + "		sum (noteMoney) ";
@@ -2538,7 +2543,26 @@ namespace zalveNix
 				ls_sql = ls_sql + "		noteDateYear + noteDateMonth between '" + ls_startDate + "' and '" + ls_endDate + "' ";
 				ls_sql = ls_sql + "		and dataType = '" + li_type.ToString() + "' ";
 
-				ls_sql = ls_sql + "		and sCode = " + this.sqlParam( ls_scode ) + " ";
+				if( ls_scode == "132" )
+				{
+					ls_sql = ls_sql + "		and (sCode = '132' or sCode = '133' or sCode = '134') ";
+				}
+				else if( ls_scode == "133" )
+				{
+					ls_sql = ls_sql + "		and sCode = '135' ";
+				}
+				else if( ls_scode == "134" )
+				{
+					ls_sql = ls_sql + "		and sCode = '136' ";
+				}
+				else if( ls_scode == "135" )
+				{
+					ls_sql = ls_sql + "		and sCode = '137' ";
+				}
+				else
+				{
+					ls_sql = ls_sql + "		and sCode = " + this.sqlParam( ls_scode );
+				}
 
 				ls_sql = ls_sql + "		and noteid = " + this.sqlParam( FormZalveNixMain.is_password );
 				ls_sql = ls_sql + "		and minus = 'Y' ";
@@ -2589,12 +2613,12 @@ namespace zalveNix
 
 				try
 				{
-					li_amt = Convert.ToInt32( this.oleDbCommand1.ExecuteScalar().ToString() );
+					li_amt = li_amt + Convert.ToInt32( this.oleDbCommand1.ExecuteScalar().ToString() );
 				}
 				catch(Exception e)
 				{
 					e.Message.ToString();
-					li_amt = 0;
+					li_amt = li_amt;
 				}
 
 				this.oleDbCommand1.Dispose();
@@ -3200,8 +3224,6 @@ namespace zalveNix
 				{
 					lb_sumAdded = true;
 				}
-
-				li_readCount = 0;
 
 				while ( odr.Read() )
 				{
@@ -4272,8 +4294,9 @@ namespace zalveNix
 				this.ib_budget1000 = false;
 			}
 
-			// With ii_type 1 the per-account view is set up again on each activation.
-			if( this.ii_type == 1 )
+			// With ii_type 1 the per-account view is set up again on activation when it is not
+			// already shown.
+			if( this.ii_type == 1 && ! this.radioButton2.Checked )
 			{
 				this.setTreeDetail();
 			}
