@@ -596,14 +596,14 @@ namespace zalveNix
 						ls_money = ls_money.Substring(0,ls_money.Length-3);
 						ls_subText = ls_subText +" "+ dw_list.GetItemString(i,"b_cal1")+" " + ls_money + " " + dw_list.GetItemString(i,"b_gubun2");
 					}
-					if(dw_list.GetItemDouble(i,"b_money3") != 0)
+					if(dw_list.GetItemDouble(i,"b_money2") != 0 && dw_list.GetItemDouble(i,"b_money3") != 0)
 					{
 						li_money = Convert.ToInt32(dw_list.GetItemDouble(i,"b_money3"));
 						ls_money = li_money.ToString("n");
 						ls_money = ls_money.Substring(0,ls_money.Length-3);
 						ls_subText = ls_subText +" "+ dw_list.GetItemString(i,"b_cal2")+" " + ls_money + " " + dw_list.GetItemString(i,"b_gubun3");
 					}
-					if(dw_list.GetItemDouble(i,"b_money4") != 0)
+					if(dw_list.GetItemDouble(i,"b_money2") != 0 && dw_list.GetItemDouble(i,"b_money3") != 0 && dw_list.GetItemDouble(i,"b_money4") != 0)
 					{
 						li_money = Convert.ToInt32(dw_list.GetItemDouble(i,"b_money4"));
 						ls_money = li_money.ToString("n");
