@@ -19,10 +19,10 @@ namespace zalveNix
 		private System.Windows.Forms.CheckBox checkBoxEnterToSpace;
 
 		/// <summary>
-		/// Starts true and only the Cancel button clears it, so any other way of closing the
-		/// dialog, including the title-bar close box, reads as a request to print.
+		/// Starts false and only the OK button sets it, so any other way of closing the
+		/// dialog, including the title-bar close box, reads as not printing.
 		/// </summary>
-		bool ib_print=true;
+		bool ib_print=false;
 		private System.ComponentModel.Container components = null;
 
 		public FormAutoPrintSetting(string as_dataType)
@@ -195,11 +195,12 @@ namespace zalveNix
 		}
 
 		/// <summary>
-		/// Leaves ib_print true. The caller reads the choices from the check boxes after the dialog
+		/// Sets ib_print true. The caller reads the choices from the check boxes after the dialog
 		/// closes.
 		/// </summary>
 		private void buttonOK_Click(object sender, System.EventArgs e)
 		{
+			this.ib_print = true;
 			this.Close();
 		}
 
@@ -221,7 +222,7 @@ namespace zalveNix
 		 }
 
 		 /// <summary>
-		 /// False only after Cancel was clicked.
+		 /// True only after OK was clicked.
 		 /// </summary>
 		 public bool checkPrint()
 		 {
