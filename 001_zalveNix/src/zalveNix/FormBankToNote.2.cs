@@ -261,6 +261,10 @@ namespace zalveNix
 				mshtml.HTMLImgClass imgTop;
 				imgTop= Htmlhandle.GetImg(hd,"btn_continue.gif");
 				imgTop.click();
+				Htmlhandle.WaitFor(100);
+				status = Htmlhandle.WaitTillLoaded((mshtml.IHTMLDocument2)axWebBrowser1.Document,null,"QSR0101030_i.aspx",10000);
+				Htmlhandle.WaitFor(300);
+				hd = (mshtml.IHTMLDocument2)axWebBrowser1.Document;
 
 				js = "{var str='<table>';  for(nr=0;nr<XGridObj.RecordCount;nr++){ str+='<tr>'; for(nc=0;nc<XGridObj.ItemCount;nc++){str+='<td>';str += XGridObj.GetValue(nr,nc); str+='</td>';} str+='</tr>';} str+='</table>'; document.write(str);  }";
 				hd.parentWindow.execScript(js,"javascript");
@@ -311,10 +315,11 @@ namespace zalveNix
 					{
 						nmoney = 0;
 					}
-					// This second pass writes the amounts but never sets datatype on these rows.
+					// This second pass applies the same deposit and withdrawal rules as the first.
 					if (nmoney > 0)
 					{
 						dw_bank.SetItemDouble(Row,"noteMoney",Convert.ToInt32(strnote));
+						dw_bank.SetItemString(Row,"datatype","1");
 						dw_bank.SetItemDouble(Row,"o_bankmoney",Convert.ToInt32(strnote));
 					}
 
@@ -340,6 +345,7 @@ namespace zalveNix
 					if (nmoney>0)
 					{
 						dw_bank.SetItemDouble(Row,"noteMoney",Convert.ToInt32(strnote));
+						dw_bank.SetItemString(Row,"datatype","2");
 						dw_bank.SetItemDouble(Row,"o_bankmoney",Convert.ToInt32(strnote));
 					}
 					tabletd = Htmlhandle.GetTableCellElement((mshtml.HTMLTableClass)htmltable, nr, 8);  // 메모
@@ -561,6 +567,14 @@ namespace zalveNix
 
 		// 가져오는 과정
 		dat = oleDbConnection2.GetOleDbSchemaTable(OleDbSchemaGuid.Tables,new object[] { null, null, null,"TABLE" });
+		if (dat == null || dat.Rows.Count < 1)
+		{
+			oleDbConnection2.Close();
+			File.Delete(inputFile);
+			File.Delete(outputFile);
+			MessageBox.Show("농협 거래 내역을 가져오는데 원활하지 않습니다.\r\n\r\n고객센터로 문의주십시오.","알림",MessageBoxButtons.OK,MessageBoxIcon.Warning);
+			return -1;
+		}
 		// The first table reported by the provider is assumed to hold the transactions.
 		tablename = dat.Rows[0]["Table_Name"].ToString();
 		strcommand = " select * from [" + tablename + "] ";
@@ -688,6 +702,7 @@ namespace zalveNix
 			// kept.
 			dw_bank.DeleteRow(nrow);
 		}
+		dw_bank.SetRedrawOn();
 
 		// Both temporary files are deleted on success as well as on every failure path, so no
 		// statement data stays beside the program.
@@ -765,7 +780,7 @@ namespace zalveNix
 			mshtml.HTMLAnchorElement anchorTop;
 
 			// The account is chosen by clicking the link whose text equals the account number; if
-			// none matches, the error is shown and the flow continues.
+			// none matches, the error is shown and the import stops with -2.
 			anchorTop= Htmlhandle.GetAnchorByIText(hd,strbankno);
 
 			try
@@ -776,6 +791,11 @@ namespace zalveNix
 			catch(Exception eee)
 			{
 				MessageBox.Show(eee.Message);
+				ib_retrieve = false;
+
+				listBoxStatus.Items.Add("통장 가져오기 중단 (계좌 정보 문제)");
+				listBoxStatus.SelectedIndex = listBoxStatus.Items.Count-1 ;
+				return -2;
 			}
 			
 			Htmlhandle.WaitFor(200);
