@@ -270,8 +270,8 @@ namespace zalveNix
 							{
 								iRow +=1;
 
-								// If no status-3 row follows, iLast_Idx stays 0. The sum loop then
-								// covers no rows, and the next row receives the whole bank amount.
+								// If no status-3 row follows, iLast_Idx stays 0 and no amount is
+								// passed on to the next row.
 								if (iRow > dw_bank.RowCount)
 								{
 									break;
@@ -286,7 +286,7 @@ namespace zalveNix
 
 						dSum_notemoney = 0;
 						//분리되지 않은 자료라면 거래금액에오버됐는지 확인해 줌
-						if (dw_bank.GetItemDouble(e.RowNumber, "status") !=3)
+						if (dw_bank.GetItemDouble(e.RowNumber, "status") !=3 && iLast_Idx > 0)
 						{
 							// Sums every amount in the group except the row after the edited one.
 							// That row then absorbs the remainder. Example: bank amount 100000,
@@ -817,6 +817,8 @@ namespace zalveNix
 							sRemain = "0";
 						}
 					}
+
+					dw_bank.SetItemDouble(i_cnt, "bankremain", Convert.ToInt32(sRemain));
 
 					dw_bank.SetItemString(i_cnt, "notememo", sNotememo);  //기재내용
 					dw_bank.SetItemString(i_cnt, "o_bankmemo", sNotememo);  //은행거래 내역
