@@ -138,13 +138,23 @@ namespace zalveNix
                 cell = Htmlhandle.GetTableCellElement((mshtml.HTMLTableClass)table, i, 4);
                 str = str + " " + cell.innerText + ")";
                 cell = Htmlhandle.GetTableCellElement((mshtml.HTMLTableClass)table, i, 5);
-                // The memo text is built from the type, amount and balance columns, but this
-                // method never stores it in the DataWindow.
+                // The memo text is built from the type, amount and balance columns, and is
+                // stored in the DataWindow together with the amount and type.
                 strMemo = strMemo + " 구분 : " + cell.innerText;
+                dw_bank.SetItemString(ll_row, "datatype", cell.innerText.Contains("입금") ? "1" : "2");
                 cell = Htmlhandle.GetTableCellElement((mshtml.HTMLTableClass)table, i, 6);
                 strMemo = strMemo + "거래금액 : " + cell.innerText;
+                try
+                {
+                    int li_amount = Convert.ToInt32(cell.innerText.Replace(",", "").Replace(" ", "").Replace("원", ""));
+                    dw_bank.SetItemDouble(ll_row, "noteMoney", li_amount);
+                    dw_bank.SetItemDouble(ll_row, "o_bankmoney", li_amount);
+                }
+                catch (Exception) { }
                 cell = Htmlhandle.GetTableCellElement((mshtml.HTMLTableClass)table, i, 7);
                 strMemo = strMemo + " 통장잔액 : " + cell.innerText;
+                dw_bank.SetItemString(ll_row, "notememo", str + strMemo);
+                dw_bank.SetItemString(ll_row, "o_bankmemo", str + strMemo);
             }
             // The return value is the number of rows inserted, 0 when no table is found, and
             // negative on a load failure.
@@ -317,12 +327,13 @@ namespace zalveNix
                     strMemo = cell.innerText.Replace(",", "");
                     strMemo = strMemo.Replace(" ", "");
                     strMemo = strMemo.Replace("원", "");
-                    // An empty balance cell is read as "0". The value is then not stored in this
-                    // method.
+                    // An empty balance cell is read as "0"; a balance that does not parse is not
+                    // stored.
                     if (strMemo.Trim() == "")
                     {
                         strMemo = "0";
                     }
+                    dw_bank.SetItemDouble(ll_Row, "bankremain", System.Convert.ToInt32(strMemo));
                 }
                 catch (Exception) { strMemo = "0"; }
                 cell = Htmlhandle.GetTableCellElement((mshtml.HTMLTableClass)table, i, 7);
