@@ -75,9 +75,18 @@ namespace zalveNix
 			
 			DataTable dt = oleDbConnection3.GetOleDbSchemaTable(System.Data.OleDb.OleDbSchemaGuid.Tables, new object[] {null,null,null,"TABLE"});
 			
+			if (dt == null || dt.Rows.Count < 2)
+			{
+				this.oleDbConnection3.Close();
+				System.IO.File.Delete(tmpHtmFile);
+				MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다1.\r\n\r\n[" + is_bankName +  "] 의 엑셀 파일이 맞는지 확인해주십시오." + 
+							"\r\n\r\n또는 해당 파일이 엑셀에서 열려있다면 엑셀을 닫아주십시오." + 
+							"\r\n\r\n엑셀 파일 읽는 것이 원활하지 않다면 고객센터로 문의해주십시오.", "알림", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				return false;
+			}
+			
 			// The table at index 1 is used, which assumes the statement data is the second table
-			// in the file. If there are fewer than two tables, this line throws outside any
-			// handler.
+			// in the file. If there are fewer than two tables, the import stops with a message.
 			tableName = dt.Rows[1]["Table_Name"].ToString();
 
 			// Any ] in the table name is doubled so that the bracketed identifier stays intact.
@@ -95,6 +104,8 @@ namespace zalveNix
 			catch (System.Exception e1) 
 			{
 				MessageBox.Show(e1.Message);
+				this.oleDbConnection3.Close();
+				return false;
 			} 
 			finally 
 			{
@@ -199,6 +210,8 @@ namespace zalveNix
 				// Only the row being filled when the error hit is removed. Rows imported before it
 				// stay in the grid.
 				dw_list.DeleteRow(newRow);
+				ib_retrieve = false;
+				dw_list.SetRedrawOn();
 				System.IO.File.Delete(tmpHtmFile);
 				
 				MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다2.\r\n\r\n[" + is_bankName +  "] 의 엑셀 파일이 맞는지 확인해주십시오." + 
@@ -293,6 +306,16 @@ namespace zalveNix
 			
 			DataTable dt = oleDbConnection3.GetOleDbSchemaTable(System.Data.OleDb.OleDbSchemaGuid.Tables, new object[] {null,null,null,"TABLE"});
 			
+			if (dt == null || dt.Rows.Count < 2)
+			{
+				this.oleDbConnection3.Close();
+				System.IO.File.Delete(tmpHtmFile);
+				MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다1.\r\n\r\n[" + is_bankName +  "] 의 엑셀 파일이 맞는지 확인해주십시오." + 
+							"\r\n\r\n또는 해당 파일이 엑셀에서 열려있다면 엑셀을 닫아주십시오." + 
+							"\r\n\r\n엑셀 파일 읽는 것이 원활하지 않다면 고객센터로 문의해주십시오.", "알림", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				return false;
+			}
+			
 			tableName = dt.Rows[1]["Table_Name"].ToString();
 
 			sSQL = " select * from [" + tableName.Replace("]", "]]") + "] ";
@@ -309,6 +332,8 @@ namespace zalveNix
 			catch (System.Exception e1) 
 			{
 				MessageBox.Show(e1.Message);
+				this.oleDbConnection3.Close();
+				return false;
 			} 
 			finally 
 			{
@@ -400,6 +425,8 @@ namespace zalveNix
 			{
 				string err = ex.Message;
 				dw_list.DeleteRow(newRow);
+				ib_retrieve = false;
+				dw_list.SetRedrawOn();
 				System.IO.File.Delete(tmpHtmFile);
 				
 				MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다2.\r\n\r\n[" + is_bankName +  "] 의 엑셀 파일이 맞는지 확인해주십시오." + 
@@ -668,6 +695,7 @@ namespace zalveNix
 					}
 					divrow--;
 				}
+				double deletedStatus = dw_list.GetItemDouble(dragrow, "status");
 				dw_list.DeleteRow(dragrow);
 				
 				if (divrow > dw_list.RowCount) 
@@ -682,18 +710,18 @@ namespace zalveNix
 				
 				
 				int startrow = 0;
-				int searcdrow = divrow;
+				int searcdrow = divrow + 1;
 
 				//원본일때! 원행부터 검색
-				if (dw_list.GetItemDouble(dragrow, "status") == 1) 
+				if (deletedStatus == 1) 
 				{
 					startrow = divrow;
 				}
 				else 
 				{
 					// Walks upward until a row with status below 2 is found, which is taken as the
-					// start of the split group. This loop only ends if such a row exists above
-					// divrow.
+					// start of the split group. This loop only ends if such a row exists at or
+					// above divrow.
 					while (startrow == 0) 
 					{
 						searcdrow--;
@@ -708,7 +736,7 @@ namespace zalveNix
 				int endrow = 0;
 				
 				searcdrow = divrow;	
-				if (dw_list.GetItemDouble(dragrow, "status") == 3) 
+				if (deletedStatus == 3 || dw_list.GetItemDouble(divrow, "status") == 3) 
 				{
 					endrow = divrow;
 				}
