@@ -165,6 +165,7 @@ namespace zalveNix
 
 			for (int i=1; i < dw_list.RowCount + 1; i++)
 			{
+				bool noteSaved = false;
 				try
 				{
 					//은행 데이터 등록
@@ -394,6 +395,7 @@ namespace zalveNix
 					try
 					{
 						oleDbCommand1.ExecuteNonQuery();
+						noteSaved = true;
 					}
 					catch(Exception w)
 					{
@@ -408,7 +410,7 @@ namespace zalveNix
 				}
 
 				// 보육료 데이터 처리(아동이 선택된 경우 보육료 입력)
-				if (!dw_list.IsItemNull( i, "childno" ) && dw_list.GetItemDouble( i, "childno") > 0)
+				if (noteSaved && !dw_list.IsItemNull( i, "childno" ) && dw_list.GetItemDouble( i, "childno") > 0)
 				{
 					//아동이름 찾기
 					lsSQL = " select ";
@@ -418,7 +420,7 @@ namespace zalveNix
 					lsSQL += "	where ";
 					lsSQL += "		childNo = " + dw_list.GetItemDouble( i, "childno").ToString();
 					oleDbCommand1 = new OleDbCommand(lsSQL, oleDbConnection1);
-					oleDbCommand1.ExecuteScalar().ToString();
+					Convert.ToString(oleDbCommand1.ExecuteScalar());
 					oleDbCommand1.Dispose();
 
 
@@ -884,7 +886,7 @@ namespace zalveNix
 					double edited_sum = 0;
 					double typed_money;
 					double.TryParse(e.Data, out typed_money);
-					if (dw_list.GetItemDouble(min_row,"status") != 3)
+					if (dw_list.GetItemDouble(min_row,"status") != 3 && top_row > 0)
 					{
 						// Adds up the group's amounts, skipping the row that receives the balance.
 						// The edited row counts with the amount just typed (e.Data).
