@@ -219,11 +219,16 @@ namespace zalveNix
 			myds = new DataSet();
 			da = new OleDbDataAdapter(is_sql, oleDbConnection3);
 			try {
-				// A failed Fill only shows the message and goes on; Tables[0] below then throws
-				// because the DataSet stays empty.
+				// A failed Fill shows the message, closes the connection, removes the temporary
+				// files and returns false.
 				da.Fill(myds);
 			} catch (Exception e) {
 				MessageBox.Show(e.Message);
+				oleDbCommand1.Dispose();
+				oleDbConnection3.Close();
+				System.IO.File.Delete(is_inputFile);
+				System.IO.File.Delete(is_outputFile);
+				return false;
 			} finally {
 				if (da != null) {
 					da.Dispose();
@@ -270,14 +275,14 @@ namespace zalveNix
 						temp = is_1;
 						li_pos = is_1.IndexOf(" ");
 						// A space after position 7 means the date is followed by a time, so the
-						// first 8 digits are taken. Otherwise a value starting with "2" is treated
-						// as a full year, and anything else as a two-digit year: "12.03.05"
-						// becomes "120305", then "20120305". Fewer than 6 digits throw and abort
+						// first 8 digits are taken. Otherwise a value of 8 or more digits starting with "2"
+						// is treated as a full year, and anything else as a two-digit year: "24.03.05"
+						// becomes "240305", then "20240305". Fewer than 6 digits throw and abort
 						// the whole import.
 						if (li_pos > 7) {
 							temp = is_1.Substring(0, 8);
 						} else  {
-							if (is_1.StartsWith("2")) {
+							if (is_1.StartsWith("2") && is_1.Length >= 8) {
 								temp = is_1.Substring(0, 8);
 							} else {
 								temp = "20" + is_1.Substring(0, 6);
@@ -342,9 +347,9 @@ namespace zalveNix
 			} catch (Exception) {
 				System.IO.File.Delete(is_inputFile);
 				System.IO.File.Delete(is_outputFile);
-				// Only the row that failed is removed; rows already inserted stay in the list, and
-				// redraw is left off because SetRedrawOn is never reached on this path.
+				// Only the row that failed is removed; rows already inserted stay in the list.
 				dw_list.DeleteRow(row);
+				dw_list.SetRedrawOn();
 
 				MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다2.\r\n\r\n" +
 					"[" + this.is_bankName + "] 의 엑셀 파일이 맞는지 확인해주십시오.\r\n\r\n" +
@@ -454,6 +459,9 @@ namespace zalveNix
 				da.Fill(myds);
 			} catch (Exception e) {
 				MessageBox.Show(e.Message);
+				oleDbCommand1.Dispose();
+				oleDbConnection3.Close();
+				return false;
 			} finally {
 				if (da != null) {
 					da.Dispose();
@@ -541,6 +549,7 @@ namespace zalveNix
 				}
 			} catch (Exception) {
 				dw_list.DeleteRow(row);
+				dw_list.SetRedrawOn();
 
 				MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다2.\r\n\r\n" +
 					"[" + this.is_bankName + "] 의 엑셀 파일이 맞는지 확인해주십시오.\r\n\r\n" +
@@ -585,8 +594,16 @@ namespace zalveNix
 			}
 
 			DataTable myTable = oleDbConnection3.GetOleDbSchemaTable(System.Data.OleDb.OleDbSchemaGuid.Tables, new object[] {null, null, null, "TABLE"});
-			// The personal layout reads the second listed table, so a file with only one table
-			// throws here, outside any handler.
+			// The personal layout reads the second listed table; a file with only one table stops
+			// the import with a message.
+			if (myTable.Rows.Count < 2) {
+				oleDbConnection3.Close();
+				MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다1.\r\n\r\n" +
+					"[" + this.is_bankName + "] 의 엑셀 파일이 맞는지 확인해주십시오.\r\n\r\n" +
+					"또는 해당 파일이 엑셀에서 열려있다면 엑셀을 닫아주십시오.\r\n\r\n" + 
+					"엑셀 파일 읽는 것이 원활하지 않다면 고객센터로 문의해주십시오.", "알림", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				return false;
+			}
 			is_tableName = myTable.Rows[1]["Table_Name"].ToString();
 		
 			is_sql = " select * from [" + is_tableName + "] ";
@@ -599,6 +616,9 @@ namespace zalveNix
 				da.Fill(myds);
 			} catch (Exception e) {
 				MessageBox.Show(e.Message);
+				oleDbCommand1.Dispose();
+				oleDbConnection3.Close();
+				return false;
 			} finally {
 				if (da != null) {
 					da.Dispose();
@@ -676,6 +696,7 @@ namespace zalveNix
 				}
 			} catch (Exception) {
 				dw_list.DeleteRow(row);
+				dw_list.SetRedrawOn();
 
 				MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다2.\r\n\r\n" +
 					"[" + this.is_bankName + "] 의 엑셀 파일이 맞는지 확인해주십시오.\r\n\r\n" +
