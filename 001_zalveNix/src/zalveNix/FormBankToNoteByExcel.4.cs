@@ -68,6 +68,9 @@ namespace zalveNix
                 catch (Exception ex2)
                 {
                     MessageBox.Show(ex2.Message);
+                    oleDbCommand1.Dispose();
+                    oleDbConnection3.Close();
+                    return false;
                 }
             }
 
@@ -205,6 +208,7 @@ namespace zalveNix
                 // h_insert_row is the row being filled when the exception hit. Only that row is
                 // removed; rows loaded before it stay in the grid.
                 dw_list.DeleteRow(h_insert_row);
+                dw_list.SetRedrawOn();
                 MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다2.\r\n\r\n[" + is_bankName + "] 의 엑셀 파일이 맞는지 확인해주십시오.\r\n\r\n또는 해당 파일이 엑셀에서 열려있다면 엑셀을 닫아주십시오.\r\n\r\n엑셀 파일 읽는 것이 원활하지 않다면 고객센터로 문의해주십시오.", "알림", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
             }
@@ -272,6 +276,9 @@ namespace zalveNix
                 catch (Exception ex2)
                 {
                     MessageBox.Show(ex2.Message);
+                    oleDbCommand1.Dispose();
+                    oleDbConnection3.Close();
+                    return false;
                 }
             }
 
@@ -381,6 +388,7 @@ namespace zalveNix
             catch (Exception ex3)
             {
                 dw_list.DeleteRow(h_insert_row);
+                dw_list.SetRedrawOn();
                 MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다2.\r\n\r\n[" + is_bankName + "] 의 엑셀 파일이 맞는지 확인해주십시오.\r\n\r\n또는 해당 파일이 엑셀에서 열려있다면 엑셀을 닫아주십시오.\r\n\r\n엑셀 파일 읽는 것이 원활하지 않다면 고객센터로 문의해주십시오.", "알림", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
             }
@@ -460,6 +468,10 @@ namespace zalveNix
                     catch (Exception ex2)
                     {
                         MessageBox.Show(ex2.Message);
+                        oleDbCommand1.Dispose();
+                        oleDbConnection3.Close();
+                        dw_list.SetRedrawOn();
+                        return false;
                     }
                 }
 
@@ -578,8 +590,10 @@ namespace zalveNix
                 catch (Exception ex1)
                 {
                     // Only the row in progress is removed. Rows from earlier sheets and earlier
-                    // rows stay, and the connection is left as it is.
+                    // rows stay, and the connection is closed.
                     dw_list.DeleteRow(h_insert_row);
+                    oleDbConnection3.Close();
+                    dw_list.SetRedrawOn();
 
                     MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다2.\r\n\r\n[" + is_bankName + "] 의 엑셀 파일이 맞는지 확인해주십시오.\r\n\r\n또는 해당 파일이 엑셀에서 열려있다면 엑셀을 닫아주십시오.\r\n\r\n엑셀 파일 읽는 것이 원활하지 않다면 고객센터로 문의해주십시오.", "알림", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return false;
@@ -691,6 +705,13 @@ namespace zalveNix
             DataTable schemaTable = oleDbConnection3.GetOleDbSchemaTable(
                 System.Data.OleDb.OleDbSchemaGuid.Tables,
                 new object[] { null, null, null, "TABLE" });
+            if (schemaTable.Rows.Count == 0)
+            {
+                oleDbConnection3.Close();
+                File.Delete(h_template_file);
+                MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다1.\r\n\r\n[" + is_bankName + "] 의 엑셀 파일이 맞는지 확인해주십시오.\r\n\r\n또는 해당 파일이 엑셀에서 열려있다면 엑셀을 닫아주십시오.\r\n\r\n엑셀 파일 읽는 것이 원활하지 않다면 고객센터로 문의해주십시오.", "알림", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return false;
+            }
 
             
             h_temp = schemaTable.Rows[0]["Table_Name"].ToString();
@@ -707,6 +728,10 @@ namespace zalveNix
                 catch (Exception ex2)
                 {
                     MessageBox.Show(ex2.Message);
+                    oleDbCommand1.Dispose();
+                    oleDbConnection3.Close();
+                    File.Delete(h_template_file);
+                    return false;
                 }
             }
 
@@ -761,7 +786,7 @@ namespace zalveNix
 						{
 							h_date=h_temp.Substring(0,8);
 						}
-						else if(h_temp.StartsWith("2"))
+						else if(h_temp.StartsWith("2") && h_temp.Length >= 8)
 						{
 							h_date=h_temp.Substring(0,8);
 						}
@@ -847,6 +872,7 @@ namespace zalveNix
                 // The temporary file is removed on this failure path as well as on success.
                 File.Delete(h_template_file);
                 dw_list.DeleteRow(h_insert_row);
+                dw_list.SetRedrawOn();
                 MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다2.\r\n\r\n[" + is_bankName + "] 의 엑셀 파일이 맞는지 확인해주십시오.\r\n\r\n또는 해당 파일이 엑셀에서 열려있다면 엑셀을 닫아주십시오.\r\n\r\n엑셀 파일 읽는 것이 원활하지 않다면 고객센터로 문의해주십시오.", "알림", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
             }
