@@ -56,13 +56,17 @@ namespace zalveNix
 					{
 						try
 						{
-							// A Fill error is only shown to the user, and execution continues with
-							// whatever the DataSet holds.
+							// A Fill error is shown to the user, and the import stops with the
+							// connection closed.
 							oleDbDataAdapter.Fill(dataSet);
 						}
 						catch (Exception ex)
 						{
 							MessageBox.Show(ex.Message);
+							this.oleDbCommand1.Dispose();
+							this.oleDbConnection3.Close();
+							result = false;
+							return result;
 						}
 					}
 					DataTable dataTable = dataSet.Tables[0];
@@ -166,6 +170,8 @@ namespace zalveNix
 						// Only the row being filled when the exception hit is removed. Rows
 						// inserted before it stay in the grid.
 						this.dw_list.DeleteRow(num2);
+						this.ib_retrieve = false;
+						this.dw_list.SetRedrawOn();
 						MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다2.\r\n\r\n[" + this.is_bankName + "] 의 엑셀 파일이 맞는지 확인해주십시오.\r\n\r\n또는 해당 파일이 엑셀에서 열려있다면 엑셀을 닫아주십시오.\r\n\r\n엑셀 파일 읽는 것이 원활하지 않다면 고객센터로 문의해주십시오.", "알림", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						result = false;
 						return result;
@@ -270,6 +276,11 @@ namespace zalveNix
 						catch (Exception ex)
 						{
 							MessageBox.Show(ex.Message);
+							this.oleDbCommand1.Dispose();
+							this.oleDbConnection3.Close();
+							File.Delete(path);
+							result = false;
+							return result;
 						}
 					}
 					DataTable dataTable = dataSet.Tables[0];
@@ -307,10 +318,10 @@ namespace zalveNix
 									text4 = text3;
 									// A space after position 7 means an 8-digit date followed by a
 									// time, so only the first 8 characters are kept. Otherwise,
-									// text starting with "2" is taken as a full year-first date.
-									// Anything else is treated as a 6-digit short year and
-									// prefixed with "20". Text shorter than the length taken
-									// throws, and the outer handler reports it.
+									// text of 8 or more characters starting with "2" is taken as a
+									// full year-first date. Anything else is treated as a 6-digit
+									// short year and prefixed with "20". Text shorter than the
+									// length taken throws, and the outer handler reports it.
 									num4 = text3.IndexOf(" ");
 									bool flag6 = num4 > 7;
 									if (flag6)
@@ -319,7 +330,7 @@ namespace zalveNix
 									}
 									else
 									{
-										bool flag7 = text3.StartsWith("2");
+										bool flag7 = text3.StartsWith("2") && text3.Length >= 8;
 										if (flag7)
 										{
 											text4 = text3.Substring(0, 8);
@@ -395,6 +406,7 @@ namespace zalveNix
 					{
 						File.Delete(path);
 						this.dw_list.DeleteRow(num2);
+						this.dw_list.SetRedrawOn();
 						MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다2.\r\n\r\n[" + this.is_bankName + "] 의 엑셀 파일이 맞는지 확인해주십시오.\r\n\r\n또는 해당 파일이 엑셀에서 열려있다면 엑셀을 닫아주십시오.\r\n\r\n엑셀 파일 읽는 것이 원활하지 않다면 고객센터로 문의해주십시오.", "알림", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 						result = false;
 						return result;
@@ -509,6 +521,10 @@ namespace zalveNix
 					catch (Exception ex)
 					{
 						MessageBox.Show(ex.Message);
+						this.oleDbCommand1.Dispose();
+						this.oleDbConnection3.Close();
+						bool result = false;
+						return result;
 					}
 				}
 				DataTable dataTable = dataSet.Tables[0];
@@ -602,6 +618,7 @@ namespace zalveNix
 				catch (Exception)
 				{
 					this.dw_list.DeleteRow(num2);
+					this.dw_list.SetRedrawOn();
 					MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다2.\r\n\r\n[" + this.is_bankName + "] 의 엑셀 파일이 맞는지 확인해주십시오.\r\n\r\n또는 해당 파일이 엑셀에서 열려있다면 엑셀을 닫아주십시오.\r\n\r\n엑셀 파일 읽는 것이 원활하지 않다면 고객센터로 문의해주십시오.", "알림", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					bool result = false;
 					return result;
@@ -640,7 +657,14 @@ namespace zalveNix
 					"TABLE"
 				});
 				// The company export's transactions are in the second table Jet finds in the page,
-				// so Rows[1] is used. A page with a single table throws here.
+				// so Rows[1] is used. A page with fewer tables stops the import with a message.
+				if (oleDbSchemaTable.Rows.Count < 2)
+				{
+					this.oleDbConnection3.Close();
+					MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다1.\r\n\r\n[" + this.is_bankName + "] 의 엑셀 파일이 맞는지 확인해주십시오.\r\n\r\n또는 해당 파일이 엑셀에서 열려있다면 엑셀을 닫아주십시오.\r\n\r\n엑셀 파일 읽는 것이 원활하지 않다면 고객센터로 문의해주십시오.", "알림", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+					bool result = false;
+					return result;
+				}
 				text2 = oleDbSchemaTable.Rows[1]["Table_Name"].ToString();
 				text = " select * from [" + text2 + "] ";
 				this.oleDbCommand1 = new OleDbCommand(text, this.oleDbConnection3);
@@ -654,6 +678,10 @@ namespace zalveNix
 					catch (Exception ex)
 					{
 						MessageBox.Show(ex.Message);
+						this.oleDbCommand1.Dispose();
+						this.oleDbConnection3.Close();
+						bool result = false;
+						return result;
 					}
 				}
 				DataTable dataTable = dataSet.Tables[0];
@@ -739,6 +767,7 @@ namespace zalveNix
 				catch (Exception)
 				{
 					this.dw_list.DeleteRow(num2);
+					this.dw_list.SetRedrawOn();
 					MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다2.\r\n\r\n[" + this.is_bankName + "] 의 엑셀 파일이 맞는지 확인해주십시오.\r\n\r\n또는 해당 파일이 엑셀에서 열려있다면 엑셀을 닫아주십시오.\r\n\r\n엑셀 파일 읽는 것이 원활하지 않다면 고객센터로 문의해주십시오.", "알림", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					bool result = false;
 					return result;
