@@ -106,7 +106,16 @@ namespace zalveNix
 
             DataTable schemaTable = oleDbConnection3.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, new object[] { null, null, null, "TABLE" });
 
-            // Only the first table found in the converted HTML is read.
+            // Only the first table found in the converted HTML is read. A file without the header
+            // line leaves no table, and the import stops with a message.
+            if (schemaTable.Rows.Count == 0)
+            {
+                oleDbConnection3.Close();
+                System.IO.File.Delete(tmpfile);
+                MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다1.\r\n\r\n[" + is_bankName + "] 의 엑셀 파일이 맞는지 확인해주십시오.\r\n\r\n" +
+                "또는 해당 파일이 엑셀에서 열려있다면 엑셀을 닫아주십시오.\r\n\r\n엑셀 파일 읽는 것이 원활하지 않다면 고객센터로 문의해주십시오.", "알림", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return false;
+            }
             Sheetname = schemaTable.Rows[0]["Table_Name"].ToString();
             sql       = " select * from [" + Sheetname + "] ";
 
@@ -118,13 +127,17 @@ namespace zalveNix
             OleDbDataAdapter da = new OleDbDataAdapter(sql, oleDbConnection3);
             try
             {
-                // A failed fill is only shown to the user. If no table was produced, ds.Tables[0]
-                // below throws outside any catch.
+                // A failed fill is shown to the user and ends the import with the connection
+                // closed.
                 da.Fill(ds);
             }
             catch (Exception e)
             {
                 MessageBox.Show(e.Message);
+                oleDbCommand1.Dispose();
+                oleDbConnection3.Close();
+                System.IO.File.Delete(tmpfile);
+                return false;
             }
             finally
             {
@@ -188,10 +201,11 @@ namespace zalveNix
                     {
                         ls_date = line.Substring(0, 8);
                     }
-                    else if (line.StartsWith("2"))
+                    else if (line.StartsWith("2") && line.Length >= 8)
                     {
-                        // With no time part, a value starting with "2" is taken as a four-digit
-                        // year, so the first eight characters form yyyyMMdd.
+                        // With no time part, a value of eight or more characters starting with "2"
+                        // is taken as a four-digit year, so the first eight characters form
+                        // yyyyMMdd.
                         ls_date = line.Substring(0, 8);
                     }
                     else
@@ -276,8 +290,9 @@ namespace zalveNix
             catch (Exception e)
             {
                 // Only the row being filled when the exception hit is removed. Rows inserted
-                // earlier stay in the grid, and redraw stays off on this path.
+                // earlier stay in the grid, and redraw is turned back on.
                 dw_list.DeleteRow(li_insert_row);
+                dw_list.SetRedrawOn();
                 System.IO.File.Delete(tmpfile);
                 MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다2.\r\n\r\n[" + is_bankName + "] 의 엑셀 파일이 맞는지 확인해주십시오.\r\n\r\n" +
                 "또는 해당 파일이 엑셀에서 열려있다면 엑셀을 닫아주십시오.\r\n\r\n엑셀 파일 읽는 것이 원활하지 않다면 고객센터로 문의해주십시오.", "알림", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -431,7 +446,15 @@ namespace zalveNix
             DataTable schemaTable = oleDbConnection3.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, new object[] { null, null, null, "TABLE" });
 
             // This layout's transactions are in the second table of the HTML. If the file has
-            // fewer than two tables, Rows[1] throws and is not caught here.
+            // fewer than two tables, the import stops with a message.
+            if (schemaTable.Rows.Count < 2)
+            {
+                oleDbConnection3.Close();
+                System.IO.File.Delete(tmpfile);
+                MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다1.\r\n\r\n[" + is_bankName + "] 의 엑셀 파일이 맞는지 확인해주십시오.\r\n\r\n" +
+                "또는 해당 파일이 엑셀에서 열려있다면 엑셀을 닫아주십시오.\r\n\r\n엑셀 파일 읽는 것이 원활하지 않다면 고객센터로 문의해주십시오.", "알림", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return false;
+            }
             Sheetname = schemaTable.Rows[1]["Table_Name"].ToString();
             sql       = " select * from [" + Sheetname + "] ";
 
@@ -448,6 +471,10 @@ namespace zalveNix
             catch (Exception e)
             {
                 MessageBox.Show(e.Message);
+                oleDbCommand1.Dispose();
+                oleDbConnection3.Close();
+                System.IO.File.Delete(tmpfile);
+                return false;
             }
             finally
             {
@@ -564,6 +591,7 @@ namespace zalveNix
             catch (Exception e)
             {
                 dw_list.DeleteRow(li_insert_row);
+                dw_list.SetRedrawOn();
                 System.IO.File.Delete(tmpfile);
                 MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다2.\r\n\r\n[" + is_bankName + "] 의 엑셀 파일이 맞는지 확인해주십시오.\r\n\r\n" +
                 "또는 해당 파일이 엑셀에서 열려있다면 엑셀을 닫아주십시오.\r\n\r\n엑셀 파일 읽는 것이 원활하지 않다면 고객센터로 문의해주십시오.", "알림", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -610,6 +638,13 @@ namespace zalveNix
             DataTable schemaTable = oleDbConnection3.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, new object[] { null, null, null, "TABLE" });
 
             // As in the open-banking layout, the second table holds the rows.
+            if (schemaTable.Rows.Count < 2)
+            {
+                oleDbConnection3.Close();
+                MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다1.\r\n\r\n[" + is_bankName + "] 의 엑셀 파일이 맞는지 확인해주십시오.\r\n\r\n" +
+                "또는 해당 파일이 엑셀에서 열려있다면 엑셀을 닫아주십시오.\r\n\r\n엑셀 파일 읽는 것이 원활하지 않다면 고객센터로 문의해주십시오.", "알림", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return false;
+            }
             Sheetname = schemaTable.Rows[1]["Table_Name"].ToString();
             sql = " select * from [" + Sheetname + "] ";
 
@@ -626,6 +661,10 @@ namespace zalveNix
             catch (Exception e)
             {
                 MessageBox.Show(e.Message);
+                oleDbCommand1.Dispose();
+                oleDbConnection3.Close();
+                System.IO.File.Delete(tmpfile);
+                return false;
             }
             finally
             {
@@ -754,6 +793,7 @@ namespace zalveNix
             catch (Exception e)
             {
                 dw_list.DeleteRow(li_insert_row);
+                dw_list.SetRedrawOn();
                 System.IO.File.Delete(tmpfile);
                 MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다2.\r\n\r\n[" + is_bankName + "] 의 엑셀 파일이 맞는지 확인해주십시오.\r\n\r\n" +
                 "또는 해당 파일이 엑셀에서 열려있다면 엑셀을 닫아주십시오.\r\n\r\n엑셀 파일 읽는 것이 원활하지 않다면 고객센터로 문의해주십시오.", "알림", MessageBoxButtons.OK, MessageBoxIcon.Warning);
