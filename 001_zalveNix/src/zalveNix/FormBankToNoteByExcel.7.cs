@@ -83,8 +83,15 @@ namespace zalveNix
 			System.Data.DataTable dt = oleDbConnection3.GetOleDbSchemaTable(System.Data.OleDb.OleDbSchemaGuid.Tables, new object[] { null, null, null, "TABLE" });
 			
 			// Jet's HTML Import lists the tables it finds in the page. This reads the second
-			// entry, so the converted file must expose at least two tables, or Rows[1] throws
-			// before the try block below.
+			// entry, so a converted file with fewer than two tables stops the import with a
+			// message.
+			if (dt.Rows.Count < 2)
+			{
+				oleDbConnection3.Close();
+				System.IO.File.Delete(ls_tmpFile);
+				MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다1.\r\n\r\n["+is_bankName+"] 의 엑셀 파일이 맞는지 확인해주십시오."+"\r\n\r\n또는 해당 파일이 엑셀에서 열려있다면 엑셀을 닫아주십시오."+"\r\n\r\n엑셀 파일 읽는 것이 원활하지 않다면 고객센터로 문의해주십시오.", "알림", MessageBoxButtons.OK, MessageBoxIcon.Exclamation );
+				return false;
+			}
 			sheetName = dt.Rows[1]["Table_Name"].ToString();
 
 			strSheet=" select * from [" + sheetName + "] ";
@@ -93,14 +100,18 @@ namespace zalveNix
 			DataSet ds = new DataSet();
 			OleDbDataAdapter myDataAdapter = new OleDbDataAdapter (strSheet, oleDbConnection3);
 
-			// A fill failure only shows the message. Execution goes on, and ds.Tables[0] then
-			// throws outside any handler.
+			// A fill failure shows the message, closes the connection, removes the temporary
+			// file and returns false.
 			try
 			{
 				myDataAdapter.Fill(ds); 
 			}
 			catch(Exception ex){
 				MessageBox.Show(ex.Message);
+				oleDbCommand1.Dispose();
+				oleDbConnection3.Close();
+				System.IO.File.Delete(ls_tmpFile);
+				return false;
 			}finally
 			{
 				myDataAdapter.Dispose();
@@ -147,10 +158,10 @@ namespace zalveNix
 
 					ls_date="";
 					ll_position=0;
-					// ll_pos2 only chooses a branch, and both branches are the same. Either way, a
-					// value starting with "2" keeps eight digits, e.g. "20240105" from
-					// "2024-01-05", and any other value gets "20" plus six digits, e.g. "240105"
-					// becomes "20240105".
+					// ll_pos2 holds the position of "오". A value starting with "2" keeps eight
+					// digits when "오" comes after them, or when there is no "오" and at least
+					// eight characters remain, e.g. "20240105" from "2024-01-05". Any other value
+					// gets "20" plus six digits, e.g. "240105" becomes "20240105".
 					ll_pos2=rData.IndexOf("오");
 					if(ll_pos2 > 7)
 					{
@@ -161,7 +172,7 @@ namespace zalveNix
 					}
 					else
 					{
-						if (rData.StartsWith("2"))
+						if (rData.StartsWith("2") && ll_pos2 < 0 && rData.Length >= 8)
 							ls_date =rData.Substring(0,8);
 						else
 							ls_date="20"+rData.Substring(0,6);
@@ -244,8 +255,9 @@ namespace zalveNix
 			catch(Exception error)
 			{
 				// Only the row inserted last is removed. Rows added before the failure stay in
-				// dw_list, and redraw remains off on this path.
+				// dw_list, and redraw is turned back on.
 				dw_list.DeleteRow(nrow);
+				dw_list.SetRedrawOn();
 				System.IO.File.Delete(ls_tmpFile);
 				MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다2.\r\n\r\n["+is_bankName+"] 의 엑셀 파일이 맞는지 확인해주십시오."+"\r\n\r\n또는 해당 파일이 엑셀에서 열려있다면 엑셀을 닫아주십시오."+"\r\n\r\n엑셀 파일 읽는 것이 원활하지 않다면 고객센터로 문의해주십시오.", "알림", MessageBoxButtons.OK, MessageBoxIcon.Exclamation );
 				return false;
@@ -344,6 +356,12 @@ namespace zalveNix
 
 			System.Data.DataTable dt = oleDbConnection3.GetOleDbSchemaTable(System.Data.OleDb.OleDbSchemaGuid.Tables, new object[] { null, null, null, "TABLE" });
 			
+			if (dt.Rows.Count < 2)
+			{
+				oleDbConnection3.Close();
+				MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다1.\r\n\r\n["+is_bankName+"] 의 엑셀 파일이 맞는지 확인해주십시오."+"\r\n\r\n또는 해당 파일이 엑셀에서 열려있다면 엑셀을 닫아주십시오."+"\r\n\r\n엑셀 파일 읽는 것이 원활하지 않다면 고객센터로 문의해주십시오.", "알림", MessageBoxButtons.OK, MessageBoxIcon.Exclamation );
+				return false;
+			}
 			sheetName = dt.Rows[1]["Table_Name"].ToString();
 
 			strSheet=" select * from [" + sheetName + "] ";
@@ -358,6 +376,9 @@ namespace zalveNix
 			}
 			catch(Exception ex){
 				MessageBox.Show(ex.Message);
+				oleDbCommand1.Dispose();
+				oleDbConnection3.Close();
+				return false;
 			}finally
 			{
 				myDataAdapter.Dispose();
@@ -485,6 +506,7 @@ namespace zalveNix
 			}
 			catch(Exception error)
 			{
+				dw_list.SetRedrawOn();
 				MessageBox.Show(error.Message);
 				MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다2.\r\n\r\n["+is_bankName+"] 의 엑셀 파일이 맞는지 확인해주십시오."+"\r\n\r\n또는 해당 파일이 엑셀에서 열려있다면 엑셀을 닫아주십시오."+"\r\n\r\n엑셀 파일 읽는 것이 원활하지 않다면 고객센터로 문의해주십시오.", "알림", MessageBoxButtons.OK, MessageBoxIcon.Exclamation );				
 				return false;
@@ -608,7 +630,16 @@ namespace zalveNix
 
 			System.Data.DataTable dt = oleDbConnection3.GetOleDbSchemaTable(System.Data.OleDb.OleDbSchemaGuid.Tables, new object[] { null, null, null, "TABLE" });
 			
-			// Unlike the other two readers, this one takes the first listed table.
+			// Unlike the other two readers, this one takes the first listed table. A file without
+			// "<thead>" leaves no table, and the import stops with a message.
+			if (dt.Rows.Count == 0)
+			{
+				oleDbConnection3.Close();
+				System.IO.File.Delete(ls_tmpFile);
+				System.IO.File.Delete(ls_tmpFile2);
+				MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다1.\r\n\r\n["+is_bankName+"] 의 엑셀 파일이 맞는지 확인해주십시오."+"\r\n\r\n또는 해당 파일이 엑셀에서 열려있다면 엑셀을 닫아주십시오."+"\r\n\r\n엑셀 파일 읽는 것이 원활하지 않다면 고객센터로 문의해주십시오.", "알림", MessageBoxButtons.OK, MessageBoxIcon.Exclamation );
+				return false;
+			}
 			sheetName = dt.Rows[0]["Table_Name"].ToString();
 
 			strSheet=" select * from [" + sheetName + "] ";
@@ -623,6 +654,11 @@ namespace zalveNix
 			}
 			catch(Exception ex){
 				MessageBox.Show(ex.Message);
+				oleDbCommand1.Dispose();
+				oleDbConnection3.Close();
+				System.IO.File.Delete(ls_tmpFile);
+				System.IO.File.Delete(ls_tmpFile2);
+				return false;
 			}finally
 			{
 				myDataAdapter.Dispose();
@@ -741,6 +777,7 @@ namespace zalveNix
 			catch(Exception error)
 			{
 				dw_list.DeleteRow(nrow);
+				dw_list.SetRedrawOn();
 				System.IO.File.Delete(ls_tmpFile);
 				System.IO.File.Delete(ls_tmpFile2);
 				MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다2.\r\n\r\n["+is_bankName+"] 의 엑셀 파일이 맞는지 확인해주십시오."+"\r\n\r\n또는 해당 파일이 엑셀에서 열려있다면 엑셀을 닫아주십시오."+"\r\n\r\n엑셀 파일 읽는 것이 원활하지 않다면 고객센터로 문의해주십시오.", "알림", MessageBoxButtons.OK, MessageBoxIcon.Exclamation );
