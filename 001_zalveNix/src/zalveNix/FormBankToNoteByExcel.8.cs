@@ -56,6 +56,9 @@ namespace zalveNix
 					oda.Fill(ds);
 				} catch(Exception e) {
 					System.Windows.Forms.MessageBox.Show(e.Message);
+					oleDbCommand1.Dispose();
+					oleDbConnection3.Close();
+					return false;
 				}
 			}
 			System.Data.DataTable table = ds.Tables[0];
@@ -161,6 +164,7 @@ namespace zalveNix
 				// Only the row being filled when the error happened is removed. Rows inserted
 				// before it remain in the grid.
 				dw_list.DeleteRow(li_getRow);
+				dw_list.SetRedrawOn();
 				System.Windows.Forms.MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다2.\r\n\r\n[" + is_bankName + "] 의 엑셀 파일이 맞는지 확인해주십시오.\r\n\r\n또는 해당 파일이 엑셀에서 열려있다면 엑셀을 닫아주십시오.\r\n\r\n엑셀 파일 읽는 것이 원활하지 않다면 고객센터로 문의해주십시오.","알림", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 				return false;
 			}
@@ -221,6 +225,9 @@ namespace zalveNix
 					oda.Fill(ds);
 				} catch(Exception e) {
 					System.Windows.Forms.MessageBox.Show(e.Message);
+					oleDbCommand1.Dispose();
+					oleDbConnection3.Close();
+					return false;
 				}
 			}
 			System.Data.DataTable table = ds.Tables[0];
@@ -325,6 +332,7 @@ namespace zalveNix
 				}
 			} catch (Exception e) {
 				dw_list.DeleteRow(li_getRow);
+				dw_list.SetRedrawOn();
 				System.Windows.Forms.MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다2.\r\n\r\n[" + is_bankName + "] 의 엑셀 파일이 맞는지 확인해주십시오.\r\n\r\n또는 해당 파일이 엑셀에서 열려있다면 엑셀을 닫아주십시오.\r\n\r\n엑셀 파일 읽는 것이 원활하지 않다면 고객센터로 문의해주십시오.","알림", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 				return false;
 			}
@@ -386,6 +394,9 @@ namespace zalveNix
 					oda.Fill(ds);
 				} catch(Exception e) {
 					System.Windows.Forms.MessageBox.Show(e.Message);
+					oleDbCommand1.Dispose();
+					oleDbConnection3.Close();
+					return false;
 				}
 			}
 			System.Data.DataTable table = ds.Tables[0];
@@ -474,6 +485,7 @@ namespace zalveNix
 				}
 			} catch (Exception e) {
 				dw_list.DeleteRow(li_getRow);
+				dw_list.SetRedrawOn();
 				System.Windows.Forms.MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다2.\r\n\r\n[" + is_bankName + "] 의 엑셀 파일이 맞는지 확인해주십시오.\r\n\r\n또는 해당 파일이 엑셀에서 열려있다면 엑셀을 닫아주십시오.\r\n\r\n엑셀 파일 읽는 것이 원활하지 않다면 고객센터로 문의해주십시오.","알림", 
 					System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 				return false;
@@ -534,6 +546,9 @@ namespace zalveNix
 					oda.Fill(ds);
 				} catch(Exception e) {
 					System.Windows.Forms.MessageBox.Show(e.Message);
+					oleDbCommand1.Dispose();
+					oleDbConnection3.Close();
+					return false;
 				}
 			}
 			System.Data.DataTable table = ds.Tables[0];
@@ -627,6 +642,7 @@ namespace zalveNix
 				}
 			} catch (Exception e) {
 				dw_list.DeleteRow(li_getRow);
+				dw_list.SetRedrawOn();
 				System.Windows.Forms.MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다2.\r\n\r\n[" + is_bankName + "] 의 엑셀 파일이 맞는지 확인해주십시오.\r\n\r\n또는 해당 파일이 엑셀에서 열려있다면 엑셀을 닫아주십시오.\r\n\r\n엑셀 파일 읽는 것이 원활하지 않다면 고객센터로 문의해주십시오.","알림", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
 				return false;
 			}
