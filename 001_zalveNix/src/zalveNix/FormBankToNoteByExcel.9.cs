@@ -109,14 +109,18 @@ namespace zalveNix
             catch (Exception ola)
             {
                 MessageBox.Show(ola.Message);
+                oleDbCommand1.Dispose();
+                oleDbConnection3.Close();
+                File.Delete(ls_htm);
+                return false;
             }
             finally
             {
                 dapter.Dispose();
             }
 
-            // Fill errors are only shown in a message box, so this line assumes Fill produced at
-            // least one table.
+            // Fill errors are shown in a message box and end the load, so this line assumes Fill
+            // produced at least one table.
             DataTable dtable = dset.Tables[0];
 
             dw_list.Reset();
@@ -162,7 +166,7 @@ namespace zalveNix
                         {
                             ls_date = ls_not.Substring(0, 8);
                         }
-                        else if (ls_not.StartsWith("2"))
+                        else if (ls_not.StartsWith("2") && ls_not.Length >= 8)
                         {
                             ls_date = ls_not.Substring(0, 8);
                         }
@@ -255,6 +259,7 @@ namespace zalveNix
                 // Removes the last inserted row, which may be only partly filled when the
                 // exception hit. Rows loaded before it stay in the list.
                 dw_list.DeleteRow(row);
+                dw_list.SetRedrawOn();
                 MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다2.\r\n\r\n[" + is_bankName + "] 의 엑셀 파일이 맞는지 확인해주십시오.\r\n\r\n또는 해당 파일이 엑셀에서 열려있다면 엑셀을 닫아주십시오.\r\n\r\n엑셀 파일 읽는 것이 원활하지 않다면 고객센터로 문의해주십시오.", "알림", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return false;
             }
@@ -379,6 +384,9 @@ namespace zalveNix
             catch (Exception ola)
             {
                 MessageBox.Show(ola.Message);
+                oleDbCommand1.Dispose();
+                oleDbConnection3.Close();
+                return false;
             }
             finally
             {
@@ -584,6 +592,7 @@ namespace zalveNix
             catch (Exception me)
             {
                 dw_list.DeleteRow(row);
+                dw_list.SetRedrawOn();
                 MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다2.\r\n\r\n[" + is_bankName + "] 의 엑셀 파일이 맞는지 확인해주십시오.\r\n\r\n또는 해당 파일이 엑셀에서 열려있다면 엑셀을 닫아주십시오.\r\n\r\n엑셀 파일 읽는 것이 원활하지 않다면 고객센터로 문의해주십시오.", "알림", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return false;
             }
@@ -646,6 +655,9 @@ namespace zalveNix
             catch (Exception ola)
             {
                 MessageBox.Show(ola.Message);
+                oleDbCommand1.Dispose();
+                oleDbConnection3.Close();
+                return false;
             }
             finally
             {
@@ -764,6 +776,7 @@ namespace zalveNix
             catch (Exception me)
             {
                 dw_list.DeleteRow(row);
+                dw_list.SetRedrawOn();
                 MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다2.\r\n\r\n[" + is_bankName + "] 의 엑셀 파일이 맞는지 확인해주십시오.\r\n\r\n또는 해당 파일이 엑셀에서 열려있다면 엑셀을 닫아주십시오.\r\n\r\n엑셀 파일 읽는 것이 원활하지 않다면 고객센터로 문의해주십시오.", "알림", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return false;
             }
