@@ -314,9 +314,11 @@ namespace zalveNix
 				ls_sql	=	ls_sql + "\t\tbookGroup" + FormZalveNixMain.is_postfix + " ";
 				ls_sql	=	ls_sql + "\twhere ";
 				ls_sql	=	ls_sql + "\t\tgname = ?";
+				ls_sql	=	ls_sql + "\t\tand noteid = ?";
 
 				oleDbCommand1	=	new	System.Data.OleDb.OleDbCommand( ls_sql, oleDbConnection1);
 				oleDbCommand1.Parameters.Add("gname", comboBoxGroup.SelectedItem.ToString());
+				oleDbCommand1.Parameters.Add("noteid", FormZalveNixMain.is_password);
 				try
 				{
 					li_gindex		=	Convert.ToInt32(oleDbCommand1.ExecuteScalar().ToString());
@@ -481,10 +483,9 @@ namespace zalveNix
 				if ( MessageBox.Show("현재 작성중인 도서를 장부에 삭제하시겠습니까 ?", FormZalveNixMain.is_ezTitle,
 				MessageBoxButtons.YesNo, MessageBoxIcon.Question ) == DialogResult.Yes )
 				{
-					// DeleteRow only drops the unsaved row from the control. readDw then reloads
-					// from the database, so other unsaved rows are also discarded.
+					// DeleteRow only drops the unsaved row from the control. Other unsaved rows
+					// and edits are kept.
 					dw_list.DeleteRow(dw_list.CurrentRow);
-					readDw();
 					MessageBox.Show("삭제하였습니다.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				}
 				return;
@@ -655,9 +656,11 @@ namespace zalveNix
 				ls_sql	=	ls_sql + "\t\tbookGroup" + FormZalveNixMain.is_postfix + " ";
 				ls_sql	=	ls_sql + "\twhere ";
 				ls_sql	=	ls_sql + "\t\tgname = ?";
+				ls_sql	=	ls_sql + "\t\tand noteid = ?";
 
 				oleDbCommand1	=	new	System.Data.OleDb.OleDbCommand( ls_sql, oleDbConnection1);
 				oleDbCommand1.Parameters.Add("gname", comboBoxGroup.SelectedItem.ToString());
+				oleDbCommand1.Parameters.Add("noteid", FormZalveNixMain.is_password);
 				try
 				{
 					li_gindex		=	Convert.ToInt32(oleDbCommand1.ExecuteScalar().ToString());
@@ -865,7 +868,6 @@ namespace zalveNix
 				MessageBoxButtons.YesNo, MessageBoxIcon.Question ) == DialogResult.Yes )
 				{
 					dw_list.DeleteRow(dw_list.CurrentRow);
-					readDw();
 					MessageBox.Show("삭제하였습니다.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				}
 				return;
