@@ -871,10 +871,9 @@ namespace zalveNix
                 dw_list.SetItemString( li_insertRow , "acode" , dataReader.GetString(0));
                 dw_list.SetItemString( li_insertRow , "lcode" , dataReader.GetString(1));
                 ls_LCode =dataReader.GetString(1);
-                // The row's LCode must be among the large codes read above. Otherwise IndexOf
-                // returns -1 and the indexer throws ArgumentOutOfRangeException.
+                // A large code without text gives IndexOf -1 and the label "내용없음".
                 li_index = codeArray.IndexOf( ls_LCode);
-                ls_codeText = codeTextArray[li_index].ToString();
+                ls_codeText = li_index >= 0 ? codeTextArray[li_index].ToString() : "내용없음";
                 dw_list.SetItemString( li_insertRow , "lcodetext" , dataReader.GetString(1) + " " + ls_codeText );
 
                 ls_LCode = dataReader.GetString(3);
@@ -1221,6 +1220,8 @@ namespace zalveNix
             while( dataReader.Read())
             {
                 li_row = dw_list.FindRow("scode = '" + dataReader.GetString(1) + "'" , 0 , dw_list.RowCount + 1);
+                if( li_row < 1)
+                    continue;
                 dw_list.SetItemString( li_row , "budgetProof" , dataReader.GetString(0));
                 dw_list.SetItemDouble( li_row , "budget" , dataReader.GetInt32(2));
             }
@@ -1466,8 +1467,8 @@ namespace zalveNix
         }
 
         /// <summary>
-        /// Runs whenever the form gains focus and rebuilds dw_list from the database. Edits not
-        /// saved when FormBudgetAddInput_Deactivate asked are dropped on return.
+        /// Runs whenever the form gains focus and, when no rows are modified, rebuilds dw_list
+        /// from the database. Edits not saved when FormBudgetAddInput_Deactivate asked are kept.
         /// </summary>
         private void FormBudgetAddInput_Activated(object sender, System.EventArgs e)
         {
@@ -1492,8 +1493,11 @@ namespace zalveNix
             else
                 labelBudgetBase.Text = "(단위 금액 : 원)";
 
-            readCode( ii_dataType );
-            loadDw();
+            if( dw_list.ModifiedCount == 0)
+            {
+                readCode( ii_dataType );
+                loadDw();
+            }
         }
 
         /// <summary>
