@@ -960,7 +960,7 @@ namespace zalveNix
 				// match among them.
 				li_searchRow = codeList.IndexOf(ls_code);
 
-				ls_codetext=(string)codeNameList[li_searchRow];				
+				ls_codetext = li_searchRow >= 0 ? (string)codeNameList[li_searchRow] : "내용없음";
 				dw_list.SetItemString(li_row,"lcodetext",oleDbDataReader1.GetString(1)+ " " +ls_codetext);
 
 				ls_code=oleDbDataReader1.GetString(3);
@@ -1274,8 +1274,11 @@ namespace zalveNix
 				// A row of the original budget tables is matched to the grid row with the same
 				// scode.
 				li_row = dw_list.FindRow("scode = '" + oleDbDataReader1.GetString(1) + "'", 0, dw_list.RowCount+1);
-				dw_list.SetItemString(li_row,"budgetProof",oleDbDataReader1.GetString(0));
-				dw_list.SetItemDouble(li_row,"budget",oleDbDataReader1.GetInt32(2));
+				if(li_row > 0)
+				{
+					dw_list.SetItemString(li_row,"budgetProof",oleDbDataReader1.GetString(0));
+					dw_list.SetItemDouble(li_row,"budget",oleDbDataReader1.GetInt32(2));
+				}
 			}
 			oleDbDataReader1.Close();
 			oleDbCommand1.Dispose();
@@ -1494,7 +1497,8 @@ namespace zalveNix
 
 
 		/// <summary>
-		/// Every activation re-reads the unit setting and rebuilds the grid from the database.
+		/// Every activation re-reads the unit setting and, when no rows are modified, rebuilds
+		/// the grid from the database.
 		/// Deactivate offers to save modified rows before focus leaves.
 		/// </summary>
 		private void FormBudgetAddOutput_Activated(object sender, System.EventArgs e)
@@ -1525,8 +1529,11 @@ namespace zalveNix
 				labelBudgetBase.Text="(단위 금액 : 원)";
 			}
 
-			readCode(ii_dataType);
-			loadDw();
+			if(dw_list.ModifiedCount == 0)
+			{
+				readCode(ii_dataType);
+				loadDw();
+			}
 		}
 
 		/// <summary>
