@@ -436,7 +436,7 @@ namespace zalveNix
 						num2 = Convert.ToInt32(s);
 					}
 					empty = " select ";
-					empty += "		fromChange ";
+					empty += "		sum(fromChange) ";
 					empty += "	from ";
 					empty = empty + "		sCodeChangeTable" + FormZalveNixMain.is_postfix + " ";
 					empty += "	where ";
@@ -459,11 +459,11 @@ namespace zalveNix
 					}
 					this.oleDbCommand1.Dispose();
 					// Transfers out of this code are subtracted and transfers into it are added.
-					// For example, 650 - 100 + 30 = 580. ExecuteScalar reads only the first
-					// matching row of each query.
-					num2 -= Convert.ToInt32(s);
+					// For example, 650 - 100 + 30 = 580. Each query sums all matching rows of
+					// the year.
+					num2 -= (s.Trim() == "") ? 0 : Convert.ToInt64(Convert.ToDouble(s));
 					empty = " select ";
-					empty += "		toChange ";
+					empty += "		sum(toChange) ";
 					empty += "	from ";
 					empty = empty + "		sCodeChangeTable" + FormZalveNixMain.is_postfix + " ";
 					empty += "	where ";
@@ -483,7 +483,7 @@ namespace zalveNix
 						s = "0";
 					}
 					this.oleDbCommand1.Dispose();
-					num2 += Convert.ToInt32(s);
+					num2 += (s.Trim() == "") ? 0 : Convert.ToInt64(Convert.ToDouble(s));
 					// Scaling comes after the transfers, so they are multiplied too. 580 becomes
 					// 580000.
 					if (this.ib_budget1000)
@@ -605,13 +605,13 @@ namespace zalveNix
 		/// </summary>
 		private void CalculTotal()
 		{
-			int num = 0;
-			int num2 = 0;
+			long num = 0;
+			long num2 = 0;
 			// The grand total is summed before any subtotal is written into a heading row, so it
 			// counts only the small-code amounts.
 			for (int i = 1; i < this.dw_list.RowCount + 1; i++)
 			{
-				num += Convert.ToInt32(this.dw_list.GetItemDouble(i, "budget_i"));
+				num += Convert.ToInt64(this.dw_list.GetItemDouble(i, "budget_i"));
 			}
 			for (int j = 1; j < this.dw_list.RowCount + 1; j++)
 			{
@@ -631,7 +631,7 @@ namespace zalveNix
 					num3 = k;
 					num2 = 0;
 				}
-				num2 += Convert.ToInt32(this.dw_list.GetItemDouble(k, "budget_i"));
+				num2 += Convert.ToInt64(this.dw_list.GetItemDouble(k, "budget_i"));
 				if (k == this.dw_list.RowCount && num3 > 0)
 				{
 					this.dw_list.SetItemDouble(num3, "budget_i", num2);
@@ -654,7 +654,7 @@ namespace zalveNix
 				// one large heading give 300.
 				if (this.dw_list.GetItemString(l, "scodetext_i").Trim() != "")
 				{
-					num2 += Convert.ToInt32(this.dw_list.GetItemDouble(l, "budget_i"));
+					num2 += Convert.ToInt64(this.dw_list.GetItemDouble(l, "budget_i"));
 				}
 				if (l == this.dw_list.RowCount && num3 > 0)
 				{
@@ -665,7 +665,7 @@ namespace zalveNix
 			num2 = 0;
 			for (int m = 1; m < this.dw_list.RowCount + 1; m++)
 			{
-				num += Convert.ToInt32(this.dw_list.GetItemDouble(m, "budget_o"));
+				num += Convert.ToInt64(this.dw_list.GetItemDouble(m, "budget_o"));
 			}
 			for (int n = 1; n < this.dw_list.RowCount + 1; n++)
 			{
@@ -683,7 +683,7 @@ namespace zalveNix
 					num3 = num4;
 					num2 = 0;
 				}
-				num2 += Convert.ToInt32(this.dw_list.GetItemDouble(num4, "budget_o"));
+				num2 += Convert.ToInt64(this.dw_list.GetItemDouble(num4, "budget_o"));
 				if (num4 == this.dw_list.RowCount && num3 > 0)
 				{
 					this.dw_list.SetItemDouble(num3, "budget_o", num2);
@@ -703,7 +703,7 @@ namespace zalveNix
 				}
 				if (this.dw_list.GetItemString(num5, "scodetext_o").Trim() != "")
 				{
-					num2 += Convert.ToInt32(this.dw_list.GetItemDouble(num5, "budget_o"));
+					num2 += Convert.ToInt64(this.dw_list.GetItemDouble(num5, "budget_o"));
 				}
 				if (num5 == this.dw_list.RowCount && num3 > 0)
 				{
