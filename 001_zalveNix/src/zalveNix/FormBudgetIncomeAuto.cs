@@ -526,7 +526,10 @@ namespace zalveNix
 			this.dw_list.Focus();
 			this.dw_title.AcceptText();
 			
-			calculChargeIncome();
+			if(ii_dataType == 1)
+				calculPayOutput();
+			else
+				calculChargeIncome();
 
 			this.dw_list.CalculateGroups();
 		}
