@@ -1547,7 +1547,7 @@ namespace zalveNix
 				ls_lcode = odr.GetString(1);
 				li_pos = codeaCode.IndexOf(ls_lcode);
 
-				ls_lcodeText		= codesCode[li_pos].ToString();
+				ls_lcodeText		= li_pos >= 0 ? codesCode[li_pos].ToString() : "내용없음";
 				dw_list.SetItemString(li_idx, "lcodetext", odr.GetString(1) + " " + ls_lcodeText);
 				ls_lcode = odr.GetString(3);
 				li_pos = codeaCode.IndexOf(ls_lcode);
@@ -2434,8 +2434,8 @@ namespace zalveNix
 		}
 
 		/// <summary>
-		/// Every activation rereads the unit and reloads codes and amounts, so the grid shows
-		/// stored data again after another form has been used.
+		/// Every activation rereads the unit and, when no rows are modified, reloads codes and
+		/// amounts, so the grid shows stored data again after another form has been used.
 		/// </summary>
 		private void FormBudgetInput_Activated(object sender, System.EventArgs e)
 		{
@@ -2464,8 +2464,11 @@ namespace zalveNix
 			{
 				labelBudgetBase.Text = "(단위 금액 : 1 원)";
 			}
-			readCode(ii_dataType);
-			loadDw(0);
+			if ( dw_list.ModifiedCount == 0 )
+			{
+				readCode(ii_dataType);
+				loadDw(0);
+			}
 		}
 
 		// 변경되는 계정과목 코드에 대하여 텍스트 전환
@@ -2595,7 +2598,14 @@ namespace zalveNix
 						ls_temp	= "0";
 					}
 
-					li_money	= System.Convert.ToInt32(ls_temp);
+					try
+					{
+						li_money	= System.Convert.ToInt32(System.Convert.ToDecimal(ls_temp));
+					}
+					catch ( Exception )
+					{
+						continue;
+					}
 
 					// Converts from the sheet's unit to the screen unit. The division is integer
 					// division, so 1,234,567 won becomes 1,234 thousand.
