@@ -19,7 +19,8 @@ namespace zalveNix
 			int ll_proofNoOutput = 0;
 
 			dw_list.AcceptText();
-			// Starts at row 2, so the first grid row is never checked for unsaved data.
+			// Starts at row 2: row 1 is the carried-over balance row the list computes, not a
+			// stored entry.
 			for (int i = 2; i < dw_list.RowCount + 1; i++)
 			{
 				// Inserted or updated rows block renumbering unless they are unchecked, because
@@ -220,8 +221,9 @@ namespace zalveNix
 				oleDbCommand1 = new OleDbCommand(ls_sqlCommand, oleDbConnection1);
 				oleDbCommand1.Parameters.AddWithValue("?", FormZalveNixMain.is_password ?? "");
 				oleDbCommand1.Parameters.AddWithValue("?", ls_dateFrom);
-				// The year start comes from the income branch; when only expense is chosen it is
-				// still empty, and every concatenated date sorts after an empty string.
+				// The year start is taken from the start date as in the income branch, so it is
+				// set even when only expense is chosen.
+				ls_yearStart = System.Convert.ToInt32(ls_dateFrom.Substring(0, 4)).ToString() + "0000";
 				oleDbCommand1.Parameters.AddWithValue("?", ls_yearStart);
 				oleDataReader = oleDbCommand1.ExecuteReader();
 
