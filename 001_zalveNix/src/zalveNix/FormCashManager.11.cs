@@ -399,7 +399,7 @@ namespace zalveNix
                         // The year comes from the year combo position offset by 2005 and is passed
                         // with the amount inside the third argument.
                         int selectedYear = comboBoxYear.SelectedIndex + 2005;
-                        ll_income = Convert.ToInt32(dw_list.GetItemDouble(li_second, "realincome"));
+                        ll_income = Convert.ToInt32(dw_group.GetItemDouble(li_second, "income"));
                         window_print = new FormPrint("수입", "dw_printIncome", "전년도이월금" + selectedYear.ToString() + ll_income.ToString(), "수입 결의서 출력");
                     }
                     else
