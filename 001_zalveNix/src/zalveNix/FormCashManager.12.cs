@@ -81,10 +81,9 @@ namespace zalveNix
 			int len = 0;
 			int idx = 0;
 
-			// Only rows whose chk is not "N" are copied; a null chk also counts as checked in this
-			// pass.
+			// Only saved rows whose chk is "Y" are copied.
 			for(int i = 1; i < dw_list.RowCount + 1; i++) {
-				if (dw_list.GetItemString(i, "chk") == "N") {
+				if (dw_list.GetItemString(i, "chk") != "Y" || dw_list.GetItemString(i, "row_status") == "I") {
 				} else {
 					//현금 출납부의 INSERT 문 작성
 					sqlStatement = " insert into noteData" + FormZalveNixMain.is_postfix + " ";
@@ -103,6 +102,7 @@ namespace zalveNix
 						oleDbCommand1.ExecuteNonQuery();
 					} catch (Exception ex) {
 						MessageBox.Show(ex.Message);
+						continue;
 					} finally {
 						oleDbCommand1.Dispose();
 					}
@@ -132,9 +132,8 @@ namespace zalveNix
 						"		and noteid = ? ";
 
 					oleDbCommand1 = new OleDbCommand(sqlStatement, oleDbConnection1);
-					// The year filter takes the first four characters of notedate, so notedate is
-					// expected to start with a four-digit year; a shorter or null value throws.
-					oleDbCommand1.Parameters.Add("noteDateYear", dw_list.GetItemString(i, "notedate").Substring(0,4));
+					// The year filter uses the current year, the year the copy is dated with.
+					oleDbCommand1.Parameters.Add("noteDateYear", System.DateTime.Now.Year.ToString());
 					oleDbCommand1.Parameters.Add("noteid", FormZalveNixMain.is_password ?? "");
 					OleDbDataReader r_proof = oleDbCommand1.ExecuteReader();
 				
@@ -202,10 +201,17 @@ namespace zalveNix
 					}
 					else //수입 결의서
 					{
-						// Throws if the highest proof number has no dash but is not an integer, or
-						// if it starts with a dash, since IndexOf then returns 0 and this branch
-						// is taken.
-						iTotalInteger = Convert.ToInt32(oldProofNo);
+						// A highest proof number that is not an integer warns the user, and the
+						// copy is numbered "1".
+						try
+						{
+							iTotalInteger = Convert.ToInt32(oldProofNo);
+						}
+						catch (Exception)
+						{
+							iTotalInteger = 0;
+							MessageBox.Show("표준 외의 방식으로 증빙서 번호를 관리하고 있어 자동으로 증빙서 번호가 생성되지 않았습니다.\r\n\r\n저장 후 현금 출납부에서 증빙서 번호를 편집해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						}
 						iTotalInteger = iTotalInteger + 1;
 						newProofNo = iTotalInteger.ToString();
 					}
@@ -437,7 +443,7 @@ namespace zalveNix
 				}
 			}
 
-			saveFileDialog1.ShowDialog();
+			if (saveFileDialog1.ShowDialog() != DialogResult.OK) return;
 			excelFileName = saveFileDialog1.FileName;
 			if (excelFileName.Trim() == "") {
 				return;
