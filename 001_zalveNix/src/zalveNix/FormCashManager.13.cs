@@ -124,7 +124,7 @@ namespace zalveNix {
                             ls_maxProofNo = ls_compareString;
                         }
                     } catch (Exception e1) {
-                        if (ls_compareString.CompareTo(ls_maxProofNo) > 0) {
+                        if (ls_compareString.Length == ls_maxProofNo.Length && ls_compareString.CompareTo(ls_maxProofNo) > 0) {
                             ls_maxProofNo = ls_compareString;
                         }
                     }
@@ -145,6 +145,10 @@ namespace zalveNix {
 
                 ls_compareString = this.dw_list.GetItemString(i, "proofNo");
 
+                if (ls_compareString == null) {
+                    continue;
+                }
+
                 if (ls_compareString.Length > ls_maxProofNo.Length) {
                     ls_maxProofNo = ls_compareString;
                 } else {
@@ -155,7 +159,7 @@ namespace zalveNix {
                             ls_maxProofNo = ls_compareString;
                         }
                     } catch (Exception e1) {
-                        if (ls_compareString.CompareTo(ls_maxProofNo) > 0) {
+                        if (ls_compareString.Length == ls_maxProofNo.Length && ls_compareString.CompareTo(ls_maxProofNo) > 0) {
                             ls_maxProofNo = ls_compareString;
                         }
                     }
@@ -194,12 +198,18 @@ namespace zalveNix {
 
                 ls_proofNo = ls_proofNo + "-" + li_num2.ToString();
             } else {
-                // Plain numeric form. A non-numeric maximum without a dash throws here, because
-                // this conversion is not guarded.
-                li_num2 = Convert.ToInt32(ls_maxProofNo);
+                // Plain numeric form. A non-numeric maximum without a dash warns the user and
+                // li_num2 stays 0, so the result is "1".
+                try {
+                    li_num2 = Convert.ToInt32(ls_maxProofNo);
+                } catch (Exception e1) {
+                    MessageBox.Show("표준 외의 방식으로 증빙서 번호를 관리하고 있어 자동으로 증빙서 번호가 생성되지 않았습니다.\r\n\r\n저장 후 현금 출납부에서 증빙서 번호를 편집해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                }
                 li_num2++;
                 ls_proofNo = li_num2.ToString();
             }
+
+            this.dw_list.SetItemString(li_find, "proofno", ls_proofNo);
 
             // Income lines start with realincome set to 1.
             if (li_dataType == 1) {
