@@ -904,6 +904,7 @@ namespace zalveNix
             this.labelPrint.Left = this.Width - 332; 
             //취합 출납부 출력 시에 필요한 대이터를 읽어들여 놓는다.
 	        dw_report_data.SetTransObject(A200DBConnect.oleDBTrans);
+	        dw_report_data.Retrieve();
             // Copies every row of dw_report_data into dw_listCopy; when dw_report_data holds no
             // rows, the range is 1..0 and nothing is copied. This runs before any later step reads
             // dw_listCopy.
