@@ -308,8 +308,8 @@ namespace zalveNix
 				left_uniqueCode = left_uniqueCode + "	where ";
 
 				// The code set depends on the year: before 2010 it uses the 2009 codes, 2010–2011
-				// the 2010 codes, and from 2012 on the 2012 codes, except that months 1–2 still
-				// use the 2010 codes.
+				// the 2010 codes, and from 2012 on the 2012 codes, except that months 1–2 of 2012
+				// still use the 2010 codes.
 				if (year < 2010)
 				{
 					left_uniqueCode = left_uniqueCode + "		c_year = '2009' and ";
@@ -327,7 +327,7 @@ namespace zalveNix
 					}
 					else
 					{
-						if (month < 3)
+						if (year == 2012 && month < 3)
 						{
 							left_uniqueCode = left_uniqueCode + "		c_year = '2010' and ";
 						}
@@ -713,19 +713,25 @@ namespace zalveNix
 									sql = sql + " where ";
 
 									// For scodes 411 and 112 the fee records are matched on
-									// cashTableNoteNo, and for 111 on cashTableNoteNo2. Swapping
-									// these would delete fee records linked to a different cash
-									// entry.
+									// cashTableNoteNo. A 111 entry's fee records may be linked
+									// through either column (the fee input screen uses
+									// cashTableNoteNo, the other writers cashTableNoteNo2), so both
+									// are matched.
 									if (dw_list.GetItemString(i,"scode") == "411" || dw_list.GetItemString(i,"scode") == "112")
 									{	
 										sql = sql + "		cashTableNoteNo = " + dw_list.GetItemDouble(i,"noteNo").ToString();
 									}
 									else
 									{
-										sql = sql + "		cashTableNoteNo2 = " + dw_list.GetItemDouble(i,"noteNo").ToString();
+										sql = sql + "		(cashTableNoteNo = ? or cashTableNoteNo2 = ?)";
 									}
 									sql = sql + "		and noteid = ?";
 									oleDbCommand1  = new OleDbCommand(sql,oleDbConnection1);
+									if (dw_list.GetItemString(i,"scode") == "111")
+									{
+										oleDbCommand1.Parameters.AddWithValue("@noteNo", dw_list.GetItemDouble(i,"noteNo"));
+										oleDbCommand1.Parameters.AddWithValue("@noteNo2", dw_list.GetItemDouble(i,"noteNo"));
+									}
 									oleDbCommand1.Parameters.AddWithValue("@noteid", FormZalveNixMain.is_password ?? "");
 									oleDbCommand1.ExecuteNonQuery();
 									oleDbCommand1.Dispose();
