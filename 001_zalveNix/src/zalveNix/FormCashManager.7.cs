@@ -72,14 +72,16 @@ namespace zalveNix
 				if(re < 1) return;
 
 				// Takes the previous row's balance and adds or subtracts the typed amount. For
-				// example, 50000 with an expense of 12000 gives 38000. Convert.ToInt64 throws if
-				// the entered text isn't a whole number.
+				// example, 50000 with an expense of 12000 gives 38000. Entered text that isn't a
+				// number counts as zero.
 				double remain = dw_list.GetItemDouble(re,"remain");
+				double amount;
+				if(!double.TryParse(e.Data, out amount)) amount = 0;
 			
 				if(dw_list.GetItemString(e.RowNumber,"datatype") == "1")
-					remain = remain + Convert.ToInt64(e.Data);
+					remain = remain + amount;
 				else
-					remain = remain - Convert.ToInt64(e.Data);
+					remain = remain - amount;
 				
 				dw_list.SetItemDouble(e.RowNumber,"remain",remain);
 
@@ -165,9 +167,9 @@ namespace zalveNix
 			{
 				// 보육료 대장
 				FormChargeList f = new FormChargeList();
-				// Show returns immediately, so getSaveCheck runs before the user can save in this
-				// window.
-				f.Show();
+				// ShowDialog waits until the window closes, so getSaveCheck sees any save made in
+				// this window.
+				f.ShowDialog();
 				if(f.getSaveCheck()) readDw();
 			}
 			if(e.Button.Text == "원아 관리")
@@ -241,7 +243,7 @@ namespace zalveNix
 		{
 			// 보육료 대장
 			FormChargeList f = new FormChargeList();
-			f.Show();
+			f.ShowDialog();
 			if(f.getSaveCheck())
 				readDw();
 		}
