@@ -58,9 +58,9 @@ namespace zalveNix
 				dw_listCopy.Reset();
 				dw_list.RowsCopy(1, dw_list.RowCount, Sybase.DataWindow.DataBuffer.Primary, dw_listCopy, 1, Sybase.DataWindow.DataBuffer.Primary);
 				// Row 1 is dropped unless its memo contains the carry-over text, so only a
-				// carry-over first row survives into the copy. This line reads row 1 before the
-				// empty check below, so it needs at least one row in dw_list.
-				if(dw_listCopy.GetItemString(1, "noteMemo").IndexOf("전년도 이월금") < 0)
+				// carry-over first row survives into the copy. Row 1 is read only when the copy
+				// has at least one row.
+				if(dw_listCopy.RowCount > 0 && dw_listCopy.GetItemString(1, "noteMemo").IndexOf("전년도 이월금") < 0)
 					dw_listCopy.DeleteRow(1);
 
 
@@ -377,9 +377,7 @@ namespace zalveNix
 					{
 						//수입인 경우
 						int lv_year = comboBoxYear.SelectedIndex + 2005;
-						// This reads dw_list at a dw_group row index. The two row sets differ
-						// after filtering and merging.
-						int lv_realMoney = Convert.ToInt32(dw_list.GetItemDouble(groupIndex, "realincome"));
+						int lv_realMoney = Convert.ToInt32(dw_group.GetItemDouble(groupIndex, "income"));
 						print = new FormPrint("수입", "dw_printIncome", "전년도이월금"+lv_year.ToString()+lv_realMoney.ToString(), "수입 결의서 출력");
 					}
 					else
