@@ -281,19 +281,34 @@ namespace zalveNix
 
 			oleDbCommand1 = new OleDbCommand( ls_sql,oleDbConnection1);
 			oleDbCommand1.Parameters.AddWithValue("@noteid", FormZalveNixMain.is_password ?? "");
-			rd = oleDbCommand1.ExecuteReader();
-			// Class rows are read while the writer is still open. If this query throws, the file
-			// is left open and incomplete.
-			dw_report_data.Reset();
-			while(rd.Read())
+			try
 			{
-				li_rowBack = dw_report_data.InsertRow(0);
-				dw_report_data.SetItemDouble( li_rowBack,"classIndex",rd.GetInt32(0));
-				dw_report_data.SetItemString( li_rowBack,"classCode",rd.GetString(1));
-				dw_report_data.SetItemString( li_rowBack,"className",rd.GetString(2));
+				rd = oleDbCommand1.ExecuteReader();
+				// Class rows are read while the writer is still open. If this query throws, the
+				// file is closed and deleted.
+				dw_report_data.Reset();
+				while(rd.Read())
+				{
+					li_rowBack = dw_report_data.InsertRow(0);
+					dw_report_data.SetItemDouble( li_rowBack,"classIndex",rd.GetInt32(0));
+					dw_report_data.SetItemString( li_rowBack,"classCode",rd.GetString(1));
+					dw_report_data.SetItemString( li_rowBack,"className",rd.GetString(2));
+				}
+				rd.Close();
+				oleDbCommand1.Dispose();
 			}
-			rd.Close();
-			oleDbCommand1.Dispose();
+			catch(Exception exc)
+			{
+				rd.Close();
+				oleDbCommand1.Dispose();
+				sw.Close();
+				ifsNewFile.Close();
+				File.Delete("c:\\ZalveNix_ChildData.xml");
+				oleDbConnection1.Close();
+
+				MessageBox.Show(exc.Message);
+				return;
+			}
 
 
 			
