@@ -659,10 +659,14 @@ namespace zalveNix
 			sqlSelect += "		chname ";
 			sqlSelect += " from ";
 			sqlSelect += "		childTable" + FormZalveNixMain.is_postfix + " ";
+			sqlSelect += "	where ";
+			sqlSelect += "		chname <> ' '";
+			sqlSelect += "		and noteid = ?";
 			sqlSelect += "	order by chname asc ";
 			///////////////////////////////////////////////////////////////////////
 
 			oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sqlSelect, this.oleDbConnection1);
+			oleDbCommand1.Parameters.Add("noteid", FormZalveNixMain.is_password);
 
 			System.Data.OleDb.OleDbDataReader oleDbDataReader1 = oleDbCommand1.ExecuteReader();
 			
@@ -670,7 +674,9 @@ namespace zalveNix
 			comboBoxFirstName.Items.Add("전체 아동");
 			while(oleDbDataReader1.Read())
 			{
-				strFirstName = oleDbDataReader1.GetString(0).Trim().Substring(0, 1) + "**";
+				strFirstName = oleDbDataReader1.GetString(0).Trim();
+				if(strFirstName == "") continue;
+				strFirstName = strFirstName.Substring(0, 1) + "**";
 				// IndexOf keeps each initial only once, even when several children share it.
 				if(comboBoxFirstName.Items.IndexOf(strFirstName) == -1)
 				{
@@ -716,8 +722,7 @@ namespace zalveNix
 					return;
 				}
 				// chdate must be exactly four characters, MMDD; for example, 22 March is "0322".
-				// An empty string passes this check.
-				if(this.dw_list.GetItemString(i, "chdate").Length != 4 && this.dw_list.GetItemString(i, "chdate").Length != 0)
+				if(this.dw_list.GetItemString(i, "chdate").Length != 4)
 				{
 					MessageBox.Show("수납 일자 입력이 올바르지 않은 아동이 있습니다.\r\n\r\n입력예) 3 월 22 일 : 03/02\r\n입력예) 10 월 2 일 : 10/02\r\n\r\n확인후 다시 저장해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					return;
@@ -865,7 +870,7 @@ namespace zalveNix
 								{
 									proofno = temp;
 								}
-								else if(temp.CompareTo(proofno) > 0)
+								else if(temp.Length == proofno.Length && temp.CompareTo(proofno) > 0)
 								{
 									proofno = temp;
 								}
@@ -1529,7 +1534,7 @@ namespace zalveNix
 								{
 									proofno = temp;
 								}
-								else if(temp.CompareTo(proofno) > 0)
+								else if(temp.Length == proofno.Length && temp.CompareTo(proofno) > 0)
 								{
 									proofno = temp;
 								}
