@@ -786,8 +786,8 @@ namespace zalveNix
 									dw_list.SetItemDouble(li_select_row, ls_month, Convert.ToDouble(oleDbDataReader1.GetInt32(4)));
 									dw_list.SetItemDouble(li_select_row, "o_" + ls_month, Convert.ToDouble(oleDbDataReader1.GetInt32(4)));
 									if(oleDbDataReader1.IsDBNull(6) == true || oleDbDataReader1.GetString(6).Trim() == "") {
-										dw_list.SetItemString(li_cnt, ls_monthtext, oleDbDataReader1.GetString(2) + oleDbDataReader1.GetString(3));
-										dw_list.SetItemString(li_cnt, "o_" + ls_monthtext, oleDbDataReader1.GetString(2) + oleDbDataReader1.GetString(3));
+										dw_list.SetItemString(li_select_row, ls_monthtext, oleDbDataReader1.GetString(2) + oleDbDataReader1.GetString(3));
+										dw_list.SetItemString(li_select_row, "o_" + ls_monthtext, oleDbDataReader1.GetString(2) + oleDbDataReader1.GetString(3));
 									} else {
 										dw_list.SetItemString(li_select_row, ls_monthtext, oleDbDataReader1.GetString(6).Substring(4, 4));
 										dw_list.SetItemString(li_select_row, "o_" + ls_monthtext, oleDbDataReader1.GetString(6).Substring(4, 4));
@@ -1443,10 +1443,10 @@ namespace zalveNix
 			int li_return = 1;
 
 			int li_year = comboBoxYear.SelectedIndex + 2006;
-			int ll_childNo = Convert.ToInt32(dw_list.GetItemDouble(dw_list.CurrentRow, "childNo"));
 			if(dw_list.RowCount == 0) {
 				return;
 			}
+			int ll_childNo = Convert.ToInt32(dw_list.GetItemDouble(dw_list.CurrentRow, "childNo"));
 			// Commits the cell being edited so its memo takes part in the comparison.
 			dw_list.AcceptText();
 
