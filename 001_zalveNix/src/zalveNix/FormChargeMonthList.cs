@@ -1180,6 +1180,7 @@ namespace zalveNix
 
 			// Row 1 holds the column headings and row 2 is left blank. Data rows are appended
 			// after them.
+			dw_excel.Reset();
 			dw_excel.InsertRow(1);
 
 			dw_excel.SetItemString(1, "chargeno", "번호");
@@ -1197,7 +1198,7 @@ namespace zalveNix
 
 				// A failed cell copy leaves the rest of that row blank, and the export continues.
 				try {
-					dw_excel.SetItemString(li_row, "chargeno", dw_list.GetItemString(i, "chargeno"));
+					dw_excel.SetItemString(li_row, "chargeno", dw_list.GetItemDouble(i, "chargeno").ToString());
 					dw_excel.SetItemString(li_row, "chargedate", dw_list.GetItemString(i, "chargedate"));
 					dw_excel.SetItemString(li_row, "classname", dw_list.GetItemString(i, "classname"));
 					dw_excel.SetItemString(li_row, "childname", dw_list.GetItemString(i, "childname"));
