@@ -1412,7 +1412,7 @@ namespace zalveNix
 				// next one.
 				try
 				{
-					this.dw_excel.SetItemString(li_row, "chargeno", this.dw_list.GetItemString(i, "chargeno"));
+					this.dw_excel.SetItemString(li_row, "chargeno", this.dw_list.GetItemDouble(i, "chargeno").ToString());
 					this.dw_excel.SetItemString(li_row, "chargedate", this.dw_list.GetItemString(i, "chargedate"));
 					this.dw_excel.SetItemString(li_row, "classname", this.dw_list.GetItemString(i, "classname"));
 					this.dw_excel.SetItemString(li_row, "childname", this.dw_list.GetItemString(i, "childname"));
