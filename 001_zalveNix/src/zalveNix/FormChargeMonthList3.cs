@@ -1213,7 +1213,7 @@ namespace zalveNix
 				// filled.
 				try
 				{
-					dw_excel.SetItemString(li_row, "chargeno", dw_list.GetItemString(i, "chargeno"));
+					dw_excel.SetItemString(li_row, "chargeno", dw_list.GetItemDouble(i, "chargeno").ToString());
 					dw_excel.SetItemString(li_row, "chargedate", dw_list.GetItemString(i, "chargedate"));
 					dw_excel.SetItemString(li_row, "classname", dw_list.GetItemString(i, "classname"));
 					dw_excel.SetItemString(li_row, "childname", dw_list.GetItemString(i, "childname"));
