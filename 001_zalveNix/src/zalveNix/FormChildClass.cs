@@ -165,9 +165,18 @@ namespace zalveNix
 
             // The next code is the last row's code plus one, padded to two digits: "07" gives
             // "08", "09" gives "10", and an empty list starts from "0" and gives "01". A code that
-            // is not a number throws here, and "99" gives "100", which saveDw rejects for not
-            // having two digits.
-            ll_temp = System.Convert.ToInt32(is_class) + 1;
+            // is not a number gives a new row with no code, for the user to type, and "99" gives
+            // "100", which saveDw rejects for not having two digits.
+            try
+            {
+                ll_temp = System.Convert.ToInt32(is_class) + 1;
+            }
+            catch (System.Exception)
+            {
+                ll_row = dw_list.InsertRow(0);
+                dw_list.SetItemString(ll_row, "row_status", "I");
+                return;
+            }
             if (ll_temp < 10)
             {
                 is_class = "0" + ll_temp.ToString();
@@ -473,8 +482,14 @@ namespace zalveNix
 
         private void FormChildClass_Activated(object sender, System.EventArgs e)
         {
-            // The list is reloaded on every activation, which also drops unsaved rows and edits
-            // when the form regains focus.
+            // The list is reloaded on activation only when no row holds unsaved inserts or edits.
+            for (int i = 1; i < dw_list.RowCount + 1; i++)
+            {
+                if (dw_list.GetItemString(i, "row_status") == "I" || dw_list.GetItemString(i, "row_status") == "U")
+                {
+                    return;
+                }
+            }
             readDw();
         }
 
