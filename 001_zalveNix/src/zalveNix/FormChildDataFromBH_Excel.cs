@@ -239,6 +239,7 @@ namespace zalveNix
 					{
 						// For a mixed class the name is cut before "혼합반(" and "반" is appended, so
 						// "햇살혼합반(1,2세)" gives "햇살반". That shortened name is checked next.
+						ls_className	= "";
 						li_iplace	= reader1[12].ToString().IndexOf( "혼합반(" );
 
 						if( li_iplace > -1 )
@@ -355,6 +356,10 @@ namespace zalveNix
 				{
 					ls_jumin	= ls_jumin.Substring( 0, 13 );
 				}
+				if( ls_jumin.Length < 6 )
+				{
+					continue;
+				}
 
 				sql					= " select " ;
 				sql					+= "		childNo " ;
@@ -439,8 +444,8 @@ namespace zalveNix
 					this.oleDbCommand2.Parameters.Add("chjumin", ls_jumin);
 
 					// The birth date is "20" plus the first six digits, so "150304…" gives
-					// "20150304". A value shorter than six characters throws here, and this loop
-					// has no surrounding catch.
+					// "20150304". Rows with a value shorter than six characters are skipped
+					// earlier in the loop.
 					ls_chJuminBirth	= "20" + ls_jumin.Substring( 0, 6 );
 					this.oleDbCommand2.Parameters.Add("chbirth", ls_chJuminBirth );
 
@@ -466,8 +471,8 @@ namespace zalveNix
 					this.oleDbCommand2.Parameters.Add("chaddr", reader1[3].ToString() );
 					this.oleDbCommand2.Parameters.Add("zipcode", " " );
 					// "현원" in column 18 means currently enrolled: status "1" with a blank out
-					// date. Any other value means status "2" with column 17 as the out date, which
-					// is not clipped.
+					// date. Any other value means status "2" with column 17 as the out date, clipped
+					// to eight digits like the in date.
 					if( reader1[18].ToString() == "현원" )
 					{
 						this.oleDbCommand2.Parameters.Add("choutdate", " ");
@@ -475,7 +480,8 @@ namespace zalveNix
 					}
 					else
 					{
-						this.oleDbCommand2.Parameters.Add("choutdate", reader1[17].ToString().Replace("-","").Replace(".","") );
+						string ls_choutdate = reader1[17].ToString().Replace( ".", "" ).Replace( "-", "" ).Replace( "/", "" ).Replace( " ", "" );
+						this.oleDbCommand2.Parameters.Add("choutdate", ls_choutdate.Length > 8 ? ls_choutdate.Substring( 0, 8 ) : ls_choutdate );
 						this.oleDbCommand2.Parameters.Add("chstatus", "2");
 					}
 					
@@ -532,7 +538,8 @@ namespace zalveNix
 					}
 					else
 					{
-						this.oleDbCommand2.Parameters.Add("choutdate", reader1[17].ToString().Replace("-","").Replace(".","") );
+						string ls_choutdate = reader1[17].ToString().Replace( ".", "" ).Replace( "-", "" ).Replace( "/", "" ).Replace( " ", "" );
+						this.oleDbCommand2.Parameters.Add("choutdate", ls_choutdate.Length > 8 ? ls_choutdate.Substring( 0, 8 ) : ls_choutdate );
 						this.oleDbCommand2.Parameters.Add("chstatus", "2");
 					}
 					this.oleDbCommand2.Parameters.Add("chptel", reader1[23].ToString().Replace( "-", "" ).Replace( ".", "" ));
@@ -614,7 +621,7 @@ namespace zalveNix
 			{
 				return "0401";
 			}
-			else if( as_data == "영유아(만5세아))" )
+			else if( as_data == "영유아(만5세아)" )
 			{
 				return "0402";
 			}
