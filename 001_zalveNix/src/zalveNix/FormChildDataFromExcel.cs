@@ -499,8 +499,9 @@ namespace zalveNix
 			this.textBoxTotalCount.Text = li_count.ToString();
 		}
 		/// <summary>
-		/// Maps a fee-category display name to its 4-digit code. Matching is exact and
-		/// case-sensitive, and the caller trims the text first. Any unknown text, including empty,
+		/// Maps a fee-category display name, or a 3- or 4-digit code from the code table, to its
+		/// 4-digit code. Matching is exact and case-sensitive, and the caller trims the text
+		/// first. Any unknown text, including empty,
 		/// gives "0101".
 		/// </summary>
 		private string checkChCareGb(string as_data) {
@@ -529,7 +530,7 @@ namespace zalveNix
 			if (as_data == "두자녀(직장보육)") return "0303";
 
 			// 영유아(만5세아법정기존) 0401
-			if (as_data == "영유아(만5세아법정") return "0401";
+			if (as_data == "영유아(만5세아법정기존)") return "0401";
 
 			// 영유아(신만5세아) 0402
 			if (as_data == "영유아(신만5세아)") return "0402";
@@ -542,6 +543,12 @@ namespace zalveNix
 
 			// 장애아동 0501
 			if (as_data == "장애아동") return "0501";
+
+			// 3 또는 4 자리 코드
+			string[] codes = {"0101", "0201", "0202", "0203", "0204", "0301", "0302", "0303", "0401", "0402", "0403", "0404", "0501"};
+			foreach (string code in codes) {
+				if (as_data == code || as_data == code.Substring(1)) return code;
+			}
 
 			return "0101";
 		}
@@ -736,9 +743,9 @@ namespace zalveNix
 					if (li_baseCount < 0) {
 						this.oleDbCommand2.Parameters.Add("chcaregb", "0101");
 					} else {
-						// On insert the fee-category cell is read as a display name and mapped by
-						// checkChCareGb. The update branch instead reads it as a 3- or 4-digit
-						// code.
+						// On insert the fee-category cell is read as a display name or a code and
+						// mapped by checkChCareGb. The update branch reads it only as a 3- or
+						// 4-digit code.
 						ls_chcaregb = checkChCareGb(dr[li_baseCount].ToString().Trim());
 						this.oleDbCommand2.Parameters.Add("chcaregb", ls_chcaregb);
 					}
@@ -781,7 +788,8 @@ namespace zalveNix
 					if (li_zipCount < 0) {
 						this.oleDbCommand2.Parameters.Add("choutdate", " ");
 					} else {
-						this.oleDbCommand2.Parameters.Add("choutdate", dr[li_zipCount].ToString().Replace("-", "").Replace(".", ""));
+						string ls_choutdate = dr[li_zipCount].ToString().Replace(".", "").Replace("-", "").Replace("/", "").Replace(" ", "");
+						this.oleDbCommand2.Parameters.Add("choutdate", ls_choutdate.Length > 8 ? ls_choutdate.Substring(0, 8) : ls_choutdate);
 					}
 					if (li_chpnameCount < 0) {
 						this.oleDbCommand2.Parameters.Add("chpname", " ");
@@ -847,7 +855,8 @@ namespace zalveNix
 					if (li_zipCount < 0) {
 						this.oleDbCommand2.Parameters.Add("choutdate", " ");
 					} else {
-						this.oleDbCommand2.Parameters.Add("choutdate", dr[li_zipCount].ToString().Replace("-", ""));
+						string ls_choutdate = dr[li_zipCount].ToString().Replace(".", "").Replace("-", "").Replace("/", "").Replace(" ", "");
+						this.oleDbCommand2.Parameters.Add("choutdate", ls_choutdate.Length > 8 ? ls_choutdate.Substring(0, 8) : ls_choutdate);
 					}
 					if (li_chpnameCount < 0) {
 						this.oleDbCommand2.Parameters.Add("chpname", " ");
