@@ -276,7 +276,7 @@ namespace zalveNix
 
 					if (oleDbDataReader1.GetString(12).Trim() != "" )
 					{
-						dw_list.SetItemString( ii_row, "chindate"	,	oleDbDataReader1.GetString(12) );
+						dw_list.SetItemString( ii_row, "choutdate"	,	oleDbDataReader1.GetString(12) );
 					}
 
 					dw_list.SetItemString( ii_row, "chaddr"		,	oleDbDataReader1.GetString(14) );
