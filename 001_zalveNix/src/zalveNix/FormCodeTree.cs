@@ -243,7 +243,7 @@ namespace zalveNix
 			{
 				text += "\t\tc_year = '2010' and ";
 			}
-			else if (this.ii_month < 3)
+			else if (num3 == 2012 && this.ii_month < 3)
 			{
 				text += "\t\tc_year = '2010' and ";
 			}
@@ -292,7 +292,7 @@ namespace zalveNix
 			{
 				text += "\t\tc_year = '2010' and ";
 			}
-			else if (this.ii_month < 3)
+			else if (num3 == 2012 && this.ii_month < 3)
 			{
 				text += "\t\tc_year = '2010' and ";
 			}
@@ -345,7 +345,7 @@ namespace zalveNix
 			{
 				text += "\t\tc_year = '2010' and ";
 			}
-			else if (this.ii_month < 3)
+			else if (num3 == 2012 && this.ii_month < 3)
 			{
 				text += "\t\tc_year = '2010' and ";
 			}
@@ -381,7 +381,7 @@ namespace zalveNix
 				// Top and middle codes share one lookup list. IndexOf therefore returns the first
 				// entry whose code text matches.
 				num2 = arrayList.IndexOf(text2);
-				text3 = arrayList2[num2].ToString();
+				text3 = (num2 >= 0) ? arrayList2[num2].ToString() : "내용없음";
 				this.dw_list.SetItemString(num, "lcodetext", text3);
 				this.dw_list.SetItemString(num, "o_lcodetext", text3);
 				// Lengths 5 and 7 are middle-level codes of the two types, matching the
