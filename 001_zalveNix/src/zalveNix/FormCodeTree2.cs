@@ -119,7 +119,7 @@ namespace zalveNix
 			{
 				text += "\t\tc_year = '2010' and ";
 			}
-			else if (this.ii_month < 3)
+			else if (this.ii_year == 2012 && this.ii_month < 3)
 			{
 				text += "\t\tc_year = '2010' and ";
 			}
@@ -165,7 +165,7 @@ namespace zalveNix
 			{
 				text += "\t\tc_year = '2010' and ";
 			}
-			else if (this.ii_month < 3)
+			else if (this.ii_year == 2012 && this.ii_month < 3)
 			{
 				text += "\t\tc_year = '2010' and ";
 			}
@@ -209,7 +209,7 @@ namespace zalveNix
 			{
 				text += "\t\tc_year = '2010' and ";
 			}
-			else if (this.ii_month < 3)
+			else if (this.ii_year == 2012 && this.ii_month < 3)
 			{
 				text += "\t\tc_year = '2010' and ";
 			}
@@ -245,7 +245,7 @@ namespace zalveNix
 				// Top and middle codes share one lookup list, so the first matching code text
 				// supplies the name.
 				num2 = arrayList.IndexOf(text2);
-				text3 = arrayList2[num2].ToString();
+				text3 = num2 >= 0 ? arrayList2[num2].ToString() : "내용없음";
 				this.dw_list.SetItemString(num, "lcodetext", text3);
 				this.dw_list.SetItemString(num, "o_lcodetext", text3);
 				if (oleDbDataReader.GetString(0).Length == 7 || oleDbDataReader.GetString(0).Length == 5)
