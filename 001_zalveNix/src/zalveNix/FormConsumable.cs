@@ -476,6 +476,7 @@ namespace zalveNix
 
 		private void buttonPrint_Click(object sender, System.EventArgs e)
 		{
+			this.dw_print.ShareDataOff();
 			this.dw_print.Reset();
 			// dw_print shows dw_list's current rows, including unsaved ones.
 			this.dw_list.ShareData(this.dw_print);
