@@ -203,6 +203,10 @@ namespace zalveNix {
 				{
 					ls_jumin = ls_jumin.Substring(0, 13);
 				}
+				if (ls_jumin.Length < 6)
+				{
+					continue;
+				}
 
 				// 이름과 주민번호로 기존 종사자를 찾는다
 				ls_sql2 = " select ";
@@ -327,7 +331,12 @@ namespace zalveNix {
 					}
 					else
 					{
-						this.oleDbCommand2.Parameters.Add("emoutdate", od[19].ToString().Replace("-", "").Replace(".", ""));
+						string ls_outdate = od[19].ToString().Replace(".", "").Replace("-", "").Replace("/", "").Replace(" ", "");
+						if (ls_outdate.Length > 8)
+						{
+							ls_outdate = ls_outdate.Substring(0, 8);
+						}
+						this.oleDbCommand2.Parameters.Add("emoutdate", ls_outdate);
 						this.oleDbCommand2.Parameters.Add("emstatus", "2");
 					}
 
@@ -436,7 +445,12 @@ namespace zalveNix {
 					}
 					else
 					{
-						this.oleDbCommand2.Parameters.Add("emoutdate", od[19].ToString().Replace("-", "").Replace(".", ""));
+						string ls_outdate = od[19].ToString().Replace(".", "").Replace("-", "").Replace("/", "").Replace(" ", "");
+						if (ls_outdate.Length > 8)
+						{
+							ls_outdate = ls_outdate.Substring(0, 8);
+						}
+						this.oleDbCommand2.Parameters.Add("emoutdate", ls_outdate);
 						this.oleDbCommand2.Parameters.Add("emstatus", "2");
 					}
 
