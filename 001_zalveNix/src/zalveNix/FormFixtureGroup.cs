@@ -217,15 +217,9 @@ namespace zalveNix
 				return ;
 			}
 			// Status "I" marks a row added in this dialog and never saved, so it is only dropped
-			// from the list. Reloading from the database also discards every other unsaved
-			// addition and edit.
+			// from the list.
 			if(dw_list.GetItemString(dw_list.CurrentRow, "row_status") == "I") {
 				dw_list.DeleteRow(dw_list.CurrentRow) ;
-
-				// loadGroup opens the connection only when it is closed.
-				oleDbConnection1.Close();
-
-				loadGroup() ;
 
 				return ;
 			}
@@ -358,6 +352,7 @@ namespace zalveNix
 				}
 			}
 			oleDbConnection1.Close();
+			loadGroup() ;
 			if(this.ib_saved) {
 				MessageBox.Show("저장하였습니다.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			} else {
