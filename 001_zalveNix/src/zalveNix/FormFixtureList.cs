@@ -474,7 +474,6 @@ namespace zalveNix
 				if (MessageBox.Show("현재 작성중인 비품을 삭제하시겠습니까 ?", FormZalveNixMain.is_ezTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 				{
 					dw_list.DeleteRow(dw_list.CurrentRow);
-					readDw();
 					MessageBox.Show("삭제하였습니다.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				}
 				return;
@@ -709,7 +708,7 @@ namespace zalveNix
 				{
 					// fixtureIndex and dataStatus are left out of the insert. The readDw after the
 					// save is what brings the new row's index into the list. The group is taken
-					// from the combo's selected text.
+					// from the combo's selected text when it names a group.
 					sql = " insert into fixtureTable" + FormZalveNixMain.is_postfix + " ";
 					sql +=  "		(fixtureno, fixturename, fixturemodelno, buydate, buyfrom, buymoney, ";
 					sql +=  "		buyamount, usespot, repairdate, nowamount, manager, noteid, gname) ";
@@ -730,7 +729,7 @@ namespace zalveNix
 					oleDbCommand1.Parameters.Add("nowamount", dw_list.GetItemDouble(iRow, "nowamount"));
 					oleDbCommand1.Parameters.Add("manager", dw_list.GetItemString(iRow, "manager"));
 					oleDbCommand1.Parameters.Add("noteid", FormZalveNixMain.is_password);
-					oleDbCommand1.Parameters.Add("gname", comboBoxGroup.SelectedItem.ToString());
+					oleDbCommand1.Parameters.Add("gname", (comboBoxGroup.SelectedIndex > 1 && comboBoxGroup.SelectedIndex < comboBoxGroup.Items.Count - 1 && !comboBoxGroup.SelectedItem.ToString().StartsWith("-----")) ? comboBoxGroup.SelectedItem.ToString() : "");
 					oleDbCommand1.ExecuteNonQuery();
 					oleDbCommand1.Dispose();
 				}
@@ -897,7 +896,6 @@ namespace zalveNix
 				if (MessageBox.Show("현재 작성중인 비품을 삭제하시겠습니까 ?", FormZalveNixMain.is_ezTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 				{
 					dw_list.DeleteRow(dw_list.CurrentRow);
-					readDw();
 					MessageBox.Show("삭제하였습니다.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				}
 				return;
