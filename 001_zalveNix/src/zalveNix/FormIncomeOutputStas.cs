@@ -61,6 +61,7 @@ namespace zalveNix
         private bool ib_budget1000 = false;
         private int ii_lineType = 0;
         private int ii_type = 0;
+        private bool ib_warnShown = false;
 		/// <summary>
 		/// 필수적인 디자이너 변수입니다.
 		/// </summary>
@@ -681,6 +682,7 @@ namespace zalveNix
             }
             catch(Exception)
             {
+                ib_warnShown = true;
                 MessageBox.Show("[아동 1 명당 급간식비] 는 숫자로만 입력해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
@@ -692,6 +694,7 @@ namespace zalveNix
 			}
 			catch(Exception)
 			{
+				ib_warnShown = true;
 				MessageBox.Show("[월 평균 일] 은 숫자로만 입력해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				return;
 			}
@@ -701,6 +704,7 @@ namespace zalveNix
 			}
 			catch(Exception)
 			{
+				ib_warnShown = true;
 				MessageBox.Show("[현원] 은 숫자로만 입력해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				return;
 			}
@@ -717,8 +721,8 @@ namespace zalveNix
             }
 
 			int ii_year = comboBoxYear.SelectedIndex + 2005;
-            int ii_month = comboBoxMonth.SelectedIndex + 1;
-			int ii_monthTo = comboBoxMonthTo.SelectedIndex + 1;
+            int ii_month = Math.Min(comboBoxMonth.SelectedIndex, comboBoxMonthTo.SelectedIndex) + 1;
+			int ii_monthTo = Math.Max(comboBoxMonth.SelectedIndex, comboBoxMonthTo.SelectedIndex) + 1;
             string is_sql = "";
 
             if (oleDbConnection1.State == System.Data.ConnectionState.Closed) oleDbConnection1.Open();
@@ -1386,6 +1390,12 @@ namespace zalveNix
 		/// </summary>
 		private void FormIncomeOutputStas_Activated(object sender, System.EventArgs e)
 		{
+			// Focus returning from an input warning does not trigger another load.
+			if (ib_warnShown)
+			{
+				ib_warnShown = false;
+				return;
+			}
 			getChildCount();
 			readDw();
 		}
