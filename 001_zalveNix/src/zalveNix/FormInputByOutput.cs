@@ -600,6 +600,9 @@ namespace zalveNix
             catch (Exception e1)
             {
                 MessageBox.Show(e1.Message);
+                oleDbCommand1.Dispose();
+                oleDbConnection1.Close();
+                return;
             }
 
             oleDbCommand1.Dispose();
@@ -696,6 +699,12 @@ namespace zalveNix
                     }
                     // fullPath has the form "large>middle>small", so "A>B>C" splits into "A", "B"
                     // and "C".
+                    if (fullPath == "")
+                    {
+                        is_sCode = tempSCode;
+                        dw_list.SetColumn("noteMoney");
+                        return;
+                    }
                     int intToken1 = fullPath.IndexOf(">", 0);
                     String lcode = fullPath.Substring(0, intToken1);
 
