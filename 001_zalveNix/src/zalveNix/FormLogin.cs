@@ -370,6 +370,10 @@ namespace zalveNix {
 				oleDbConnection1.ConnectionString = "Provider=sqloledb;Data Source=" + is_v + ",2907;Initial Catalog=zalveNixWebServerDB;Persist Security Info=True;User ID=" + is_d + ";Password=" + is_w;
 
 				string ls_resultSerialData = requestLogin( textBoxID.Text.Trim());
+				if ( ls_resultSerialData.Length == 0) {
+					MessageBox.Show( "아이디를 확인 후 다시 로그인을 해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning); 
+					return; 
+				}
 
 				i					= ls_resultSerialData.IndexOf("~");
 				j					= ls_resultSerialData.IndexOf("#");
