@@ -309,8 +309,9 @@ namespace zalveNix
 				}
 			}
 
-			catch (Exception)
+			catch (Exception e)
 			{
+				System.Windows.Forms.MessageBox.Show(e.Message);
 			}
 			finally
 			{
@@ -356,6 +357,7 @@ namespace zalveNix
 				string ls_siteName;
 
 				ls_siteName = requestLogin(textBoxID.Text.Trim());
+				if (ls_siteName.Length == 0) return;
 
 				li_f = ls_siteName.IndexOf("~");
 				int li_f1 = ls_siteName.IndexOf("#");
