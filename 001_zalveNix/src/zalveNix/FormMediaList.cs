@@ -297,9 +297,11 @@ namespace zalveNix {
 				ls_query += "		movieGroup" + FormZalveNixMain.is_postfix + " ";
 				ls_query += "	where ";
 				ls_query += "		gname = ?";
+				ls_query += "		and noteid = ?";
 
 				this.oleDbCommand1 = new OleDbCommand(ls_query, this.oleDbConnection1);
 				this.oleDbCommand1.Parameters.Add("gname", this.comboBoxGroup.SelectedItem.ToString());
+				this.oleDbCommand1.Parameters.Add("noteid", FormZalveNixMain.is_password);
 				try {
 					// If no group has this name, ExecuteScalar returns null and ToString throws.
 					// The catch then falls back to 0, which means no group filter.
@@ -437,14 +439,13 @@ namespace zalveNix {
 			}
 
 			// A row that was added but not saved exists only in the grid. It is dropped there, and
-			// readDw reloads from the database, which also discards any other unsaved edits.
+			// other unsaved rows and edits are kept.
 			if (this.dw_list.GetItemString(this.dw_list.CurrentRow, "row_status") == "I") {
 				if (MessageBox.Show("현재 작성중인 미디어를 장부에 삭제하시겠습니까 ?",
 					FormZalveNixMain.is_ezTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No) {
 					return;
 				}
 				this.dw_list.DeleteRow(this.dw_list.CurrentRow);
-				this.readDw();
 				MessageBox.Show("삭제하였습니다.",
 					FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				return;
@@ -595,9 +596,11 @@ namespace zalveNix {
 				ls_query += "		movieGroup" + FormZalveNixMain.is_postfix + " ";
 				ls_query += "	where ";
 				ls_query += "		gname = ?";
+				ls_query += "		and noteid = ?";
 
 				this.oleDbCommand1 = new OleDbCommand(ls_query, this.oleDbConnection1);
 				this.oleDbCommand1.Parameters.Add("gname", this.comboBoxGroup.SelectedItem.ToString());
+				this.oleDbCommand1.Parameters.Add("noteid", FormZalveNixMain.is_password);
 				try {
 					ii_gindex = Convert.ToInt32(this.oleDbCommand1.ExecuteScalar().ToString());
 				}
@@ -769,7 +772,6 @@ namespace zalveNix {
 					return;
 				}
 				this.dw_list.DeleteRow(this.dw_list.CurrentRow);
-				this.readDw();
 				MessageBox.Show("삭제하였습니다.",
 					FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				return;
