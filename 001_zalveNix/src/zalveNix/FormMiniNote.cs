@@ -383,9 +383,9 @@ namespace zalveNix
 
 			// Type 5 runs no query, so the list stays empty and the "nothing found" notice is
 			// shown.
-			if(ii_type != 5)
+			if(ii_type == 1 || ii_type == 10 || ii_type == 11 || ii_type == 12 || ii_type == 31 || ii_type == 32)
 			{
-				if(ii_type == 11)
+				if(ii_type == 11 || ii_type == 1)
 				{
 					ls_selectString  = " select ";
 					ls_selectString += "		 noteDateYear + noteDateMonth, noteDateDay, noteMemo, noteMoney ";
@@ -399,7 +399,7 @@ namespace zalveNix
 					ls_selectString += "		and dataType = '1' ";
 					ls_selectString += "		and noteid = ?";
 				}
-				else if(ii_type == 12)
+				else if(ii_type == 12 || ii_type == 10)
 				{
 					ls_selectString  = " select ";
 					ls_selectString += "		 noteDateYear + noteDateMonth, noteDateDay, noteMemo, noteMoney ";
