@@ -556,7 +556,7 @@ namespace zalveNix
 			ls_sql += "		noteid = '" + toSqlText( FormZalveNixMain.is_password ) + "' and ";
 			
 			// This picks the code table edition. Years before 2010 use '2009' and 2010–2011 use
-			// '2010'. A range ending in January or February of 2012 or later uses '2010'; anything
+			// '2010'. A range ending in January or February of 2012 uses '2010'; anything
 			// else uses '2012'. The same ladder is repeated in every code-table query in this form
 			// and must stay identical everywhere, or codes from different editions get mixed.
 			if( li_year < 2010 )
@@ -567,7 +567,7 @@ namespace zalveNix
 			{
 				ls_sql += "		c_year = '2010' and ";
 			}
-			else if( li_year >= 2012 && li_tomonth < 3 )
+			else if( li_year == 2012 && li_tomonth < 3 )
 			{
 				ls_sql += "		c_year = '2010' and ";
 			}
@@ -654,7 +654,7 @@ namespace zalveNix
 			{
 				ls_sql += "		c_year = '2010' and ";
 			}
-			else if( li_year >= 2012 && li_tomonth < 3 )
+			else if( li_year == 2012 && li_tomonth < 3 )
 			{
 				ls_sql += "		c_year = '2010' and ";
 			}
@@ -693,7 +693,7 @@ namespace zalveNix
 			{
 				ls_sql += "		c_year = '2010' and ";
 			}
-			else if( li_year >= 2012 && li_tomonth < 3 )
+			else if( li_year == 2012 && li_tomonth < 3 )
 			{
 				ls_sql += "		c_year = '2010' and ";
 			}
@@ -725,7 +725,7 @@ namespace zalveNix
 			{
 				ls_sql += "		c_year = '2010' and ";
 			}
-			else if( li_year >= 2012 && li_tomonth < 3 )
+			else if( li_year == 2012 && li_tomonth < 3 )
 			{
 				ls_sql += "		c_year = '2010' and ";
 			}
@@ -947,7 +947,7 @@ namespace zalveNix
 					ls_sql += "		max(budgetStep)";
 					ls_sql += "	from ";
 
-					if( li_datatype == 1 )
+					if( dw_list.GetItemString( ll_row, "datatype" ) == "1" )
 					{
 						ls_sql += "		budgetAddIncomeTable" + FormZalveNixMain.is_postfix + " ";
 					} 
@@ -1006,7 +1006,7 @@ namespace zalveNix
 						{
 							ls_sql += "		c_year = '2010' and ";
 						}
-						else if( li_year >= 2012 && li_tomonth < 3 )
+						else if( li_year == 2012 && li_tomonth < 3 )
 						{
 							ls_sql += "		c_year = '2010' and ";
 						}
@@ -1347,11 +1347,11 @@ namespace zalveNix
 			ls_sql += "		and noteid = '" + toSqlText( FormZalveNixMain.is_password ) + "'";
 			oleDbCommand1 = new System.Data.OleDb.OleDbCommand(ls_sql , oleDbConnection1); 			
 
-			// An empty sum comes back as DBNull, which Convert.ToInt32 rejects. The catch then
+			// An empty sum comes back as DBNull, which Convert.ToInt64 rejects. The catch then
 			// leaves the total unchanged, so a missing part counts as zero.
 			try
 			{
-				ll_remain = ll_remain + Convert.ToInt32(oleDbCommand1.ExecuteScalar());
+				ll_remain = ll_remain + Convert.ToInt64(oleDbCommand1.ExecuteScalar());
 			}
 			catch( Exception Ex )
 			{
@@ -1372,7 +1372,7 @@ namespace zalveNix
 
 			try
 			{
-				ll_remain = ll_remain - Convert.ToInt32(oleDbCommand1.ExecuteScalar());
+				ll_remain = ll_remain - Convert.ToInt64(oleDbCommand1.ExecuteScalar());
 			}
 			catch( Exception Ex )
 			{
@@ -1394,7 +1394,7 @@ namespace zalveNix
 
 			try
 			{
-				ll_remain = ll_remain - Convert.ToInt32(oleDbCommand1.ExecuteScalar());
+				ll_remain = ll_remain - Convert.ToInt64(oleDbCommand1.ExecuteScalar());
 			}
 			catch( Exception Ex )
 			{
@@ -1416,7 +1416,7 @@ namespace zalveNix
 
 			try
 			{
-				ll_remain = ll_remain + Convert.ToInt32(oleDbCommand1.ExecuteScalar());
+				ll_remain = ll_remain + Convert.ToInt64(oleDbCommand1.ExecuteScalar());
 			}
 			catch( Exception Ex )
 			{
@@ -1459,7 +1459,7 @@ namespace zalveNix
 
 			try
 			{
-				ll_remain = ll_remain + Convert.ToInt32(oleDbCommand1.ExecuteScalar());
+				ll_remain = ll_remain + Convert.ToInt64(oleDbCommand1.ExecuteScalar());
 			}
 			catch( Exception Ex )
 			{
@@ -1482,7 +1482,7 @@ namespace zalveNix
 
 			try
 			{
-				ll_remain = ll_remain - Convert.ToInt32(oleDbCommand1.ExecuteScalar());
+				ll_remain = ll_remain - Convert.ToInt64(oleDbCommand1.ExecuteScalar());
 			}
 			catch( Exception Ex )
 			{
@@ -1559,7 +1559,7 @@ namespace zalveNix
 			{
 				ls_sql += "		c_year = '2010' and ";
 			}
-			else if( li_year >= 2012 && li_month < 3 )
+			else if( li_year == 2012 && li_month < 3 )
 			{
 				ls_sql += "		c_year = '2010' and ";
 			}
@@ -1615,7 +1615,7 @@ namespace zalveNix
 			{
 				ls_sql += "		c_year = '2010' and ";
 			}
-			else if( li_year >= 2012 && li_month < 3 )
+			else if( li_year == 2012 && li_month < 3 )
 			{
 				ls_sql += "		c_year = '2010' and ";
 			}
@@ -1669,7 +1669,7 @@ namespace zalveNix
 			{
 				ls_sql += "		c_year = '2010' and ";
 			}
-			else if( li_year >= 2012 && li_month < 3 )
+			else if( li_year == 2012 && li_month < 3 )
 			{
 				ls_sql += "		c_year = '2010' and ";
 			}
@@ -1705,7 +1705,7 @@ namespace zalveNix
 				dw_list.SetItemString( li_index, "lcode", myReader.GetString(1) );
 				ls_code = myReader.GetString(1);
 				li_Row = arraysCode.IndexOf( ls_code );
-				ls_lcodeText = arraysText[li_Row].ToString();
+				ls_lcodeText = li_Row >= 0 ? arraysText[li_Row].ToString() : "내용없음";
 				dw_list.SetItemString( li_index, "lcodetext", myReader.GetString(1) + " " + ls_lcodeText );
 				
 				dw_list.SetItemString( li_index, "datatype", myReader.GetString(8) );
@@ -1881,7 +1881,7 @@ namespace zalveNix
 			{
 				ls_sql += "		ct.c_year = '2010' and ";
 			}
-			else if( li_year >= 2012 && li_tomonth < 3 )
+			else if( li_year == 2012 && li_tomonth < 3 )
 			{
 				ls_sql += "		ct.c_year = '2010' and ";
 			}
@@ -2553,7 +2553,7 @@ namespace zalveNix
 
 				try
 				{
-					li_remain = li_remain + Convert.ToInt32(oleDbCommand1.ExecuteScalar());
+					li_remain = li_remain + Convert.ToInt64(oleDbCommand1.ExecuteScalar());
 				}
 				catch( Exception Ex )
 				{
@@ -2574,7 +2574,7 @@ namespace zalveNix
 
 				try
 				{
-					li_remain = li_remain - Convert.ToInt32(oleDbCommand1.ExecuteScalar());
+					li_remain = li_remain - Convert.ToInt64(oleDbCommand1.ExecuteScalar());
 				}
 				catch( Exception Ex )
 				{
@@ -2596,7 +2596,7 @@ namespace zalveNix
 
 				try
 				{
-					li_remain = li_remain - Convert.ToInt32(oleDbCommand1.ExecuteScalar());
+					li_remain = li_remain - Convert.ToInt64(oleDbCommand1.ExecuteScalar());
 				}
 				catch( Exception Ex )
 				{
@@ -2618,7 +2618,7 @@ namespace zalveNix
 
 				try
 				{
-					li_remain = li_remain + Convert.ToInt32(oleDbCommand1.ExecuteScalar());
+					li_remain = li_remain + Convert.ToInt64(oleDbCommand1.ExecuteScalar());
 				}
 				catch( Exception Ex )
 				{
