@@ -843,6 +843,8 @@ namespace zalveNix
 			}
 			catch (System.Exception e1) {
 				System.Windows.Forms.MessageBox.Show(e1.Message);
+				oleDbConnection1.Close();
+				return;
 			}
 
 			oleDbConnection1.Close();		
