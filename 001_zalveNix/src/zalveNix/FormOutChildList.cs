@@ -26,6 +26,7 @@ namespace zalveNix
 		/// 필수 디자이너 변수입니다.
 		/// </summary>
 		private System.ComponentModel.Container components = null;
+		private string is_loaded = "";
 
 		public FormOutChildList()
 		{
@@ -386,6 +387,7 @@ namespace zalveNix
 			}
 			reader.Close();
 			oleDbCommand1.Dispose();
+			is_loaded = listSnapshot();
 
 			oleDbConnection1.Close();
 		}
@@ -441,6 +443,7 @@ namespace zalveNix
 			}
 
 			oleDbConnection1.Close();
+			is_loaded = listSnapshot();
 
 			MessageBox.Show("저장하였습니다.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 		}
@@ -453,9 +456,26 @@ namespace zalveNix
 		// 24-11-29 새로고침(이기능은 solution을 타입으로 넣었을 때는 해당이 되지 않기 때문에 새로 만듦)
 		private void FormOutChildList_Activated(object sender, System.EventArgs e)
 		{
-			// Reloading on every activation discards unsaved edits whenever the window loses and
-			// regains focus.
+			// Reloads on activation only while the list holds no unsaved edits.
+			dw_list.AcceptText();
+			if(listSnapshot() != is_loaded)
+			{
+				return;
+			}
 			loadList();
+		}
+
+		private string listSnapshot()
+		{
+			System.Text.StringBuilder sb = new System.Text.StringBuilder();
+			for(int li_row = 1; li_row < dw_list.RowCount + 1; li_row++)
+			{
+				sb.Append(dw_list.GetItemString(li_row, "chbirth")).Append('\u0001');
+				sb.Append(dw_list.GetItemString(li_row, "chindate")).Append('\u0001');
+				sb.Append(dw_list.GetItemString(li_row, "choutdate")).Append('\u0001');
+				sb.Append(dw_list.GetItemString(li_row, "choutmemo")).Append('\u0002');
+			}
+			return sb.ToString();
 		}
 	}
 }
