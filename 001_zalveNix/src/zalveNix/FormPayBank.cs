@@ -35,6 +35,11 @@ namespace zalveNix
 		/// </summary>
 		private bool ib_chk = true; // initialize Activated Process
 		/// <summary>
+		/// True while Activated is running loadList, so a reactivation raised by a message box
+		/// inside loadList does not start another load.
+		/// </summary>
+		private bool ib_loading = false;
+		/// <summary>
 		/// 필수 디자이너 변수입니다.
 		/// </summary>
 		private System.ComponentModel.Container components = null;
@@ -473,8 +478,8 @@ namespace zalveNix
 					// the sum as Int32 or GetInt32 throws.
 					dw_list.SetItemDouble(li_totcnt, "emsalary", ldataReader.GetInt32(4));
 					dw_list.SetItemDouble(li_totcnt, "emretire", ldataReader.GetInt32(5));
-					dw_list.SetItemString(li_totcnt, "retbank", ldataReader.GetString(6));
-					dw_list.SetItemString(li_totcnt, "retbacnkaccount", ldataReader.GetString(7));
+					if (!ldataReader.IsDBNull(6)) { dw_list.SetItemString(li_totcnt, "retbank", ldataReader.GetString(6)); }
+					if (!ldataReader.IsDBNull(7)) { dw_list.SetItemString(li_totcnt, "retbacnkaccount", ldataReader.GetString(7)); }
 
 				}
 
@@ -597,7 +602,10 @@ namespace zalveNix
 		{
 			// Runs on every activation, so returning to this form re-queries and rebuilds all
 			// rows.
-			loadList();
+			if (ib_loading) { return; }
+			ib_loading = true;
+			try { loadList(); }
+			finally { ib_loading = false; }
 		}
 
 		private void textBoxBank_TextChanged(object sender, System.EventArgs e)
