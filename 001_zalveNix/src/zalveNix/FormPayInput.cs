@@ -533,6 +533,7 @@ namespace zalveNix
 			dw_list.Reset();
 			// Gives the grid the row 1 that all later handlers address.
 			dw_list.InsertRow(1);
+			checkBoxBaseToPay_CheckedChanged(this, EventArgs.Empty);
 
 			ib_retreive = false;
 		}
@@ -707,15 +708,15 @@ namespace zalveNix
 						}
 
 						// Starts from the difference in calendar years and lowers it by one when
-						// the birth month is earlier than this month, or is this month with an
-						// earlier day. calculPay drops pension from 60 and the other age-limited
+						// the birth month is later than this month, or is this month with a
+						// later day. calculPay drops pension from 60 and the other age-limited
 						// items from 63.
 						ii_age = DateTime.Now.Year - li_birthyear;
 
-						if(li_birthmonth < DateTime.Now.Month) ii_age--;
+						if(li_birthmonth > DateTime.Now.Month) ii_age--;
 						else if(li_birthmonth == DateTime.Now.Month)
 						{
-							if(li_birthday < DateTime.Now.Day) ii_age--;
+							if(li_birthday > DateTime.Now.Day) ii_age--;
 						}
 					}
 				}
@@ -1143,7 +1144,7 @@ namespace zalveNix
 							}
 							catch(Exception)
 							{
-								if(ls_proofNoFull.CompareTo(ls_maxNum) > 0) ls_maxNum = ls_proofNoFull;
+								if(ls_proofNoFull.Length == ls_maxNum.Length && ls_proofNoFull.CompareTo(ls_maxNum) > 0) ls_maxNum = ls_proofNoFull;
 							}
 						}
 					}
@@ -1401,7 +1402,7 @@ namespace zalveNix
 							}
 							catch(Exception)
 							{
-								if(ls_proofNoFull.CompareTo(ls_maxNum) > 0) ls_maxNum = ls_proofNoFull;
+								if(ls_proofNoFull.Length == ls_maxNum.Length && ls_proofNoFull.CompareTo(ls_maxNum) > 0) ls_maxNum = ls_proofNoFull;
 							}
 						}
 					}
@@ -1598,7 +1599,7 @@ namespace zalveNix
 							}
 							catch(Exception)
 							{
-								if(ls_proofNoFull.CompareTo(ls_maxNum) > 0) ls_maxNum = ls_proofNoFull;
+								if(ls_proofNoFull.Length == ls_maxNum.Length && ls_proofNoFull.CompareTo(ls_maxNum) > 0) ls_maxNum = ls_proofNoFull;
 							}
 						}
 					}
@@ -1796,7 +1797,7 @@ namespace zalveNix
 							}
 							catch(Exception)
 							{
-								if(ls_proofNoFull.CompareTo(ls_maxNum) > 0) ls_maxNum = ls_proofNoFull;
+								if(ls_proofNoFull.Length == ls_maxNum.Length && ls_proofNoFull.CompareTo(ls_maxNum) > 0) ls_maxNum = ls_proofNoFull;
 							}
 						}
 					}
@@ -1981,6 +1982,7 @@ namespace zalveNix
 			// one record was saved.
 			dw_list.Reset();
 			dw_list.InsertRow(1);
+			checkBoxBaseToPay_CheckedChanged(this, EventArgs.Empty);
 			ib_saveChk = true;
 			MessageBox.Show("저장하였습니다.", FormZalveNixMain.is_ezTitle, 
 				MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -2153,6 +2155,7 @@ namespace zalveNix
 		{
 			// The grid keeps its own copy of this choice in baseToPay. buttonSave_Click reads the
 			// checkbox itself.
+			if(dw_list.RowCount < 1) return;
 			if(checkBoxBaseToPay.Checked)
 				dw_list.SetItemString(1, "baseToPay", "Y");
 			else
