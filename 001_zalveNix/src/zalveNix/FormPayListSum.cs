@@ -48,6 +48,7 @@ namespace zalveNix
 		// variable 
 		private bool ib_retrieve = false;
 		private bool ib_save = false;
+		private bool ib_dw_error = false;
 
 		public FormPayListSum()
 		{
@@ -724,6 +725,7 @@ namespace zalveNix
 			}
 			catch(Exception x)
 			{
+				ib_dw_error = true;
 				MessageBox.Show(x.Message);
 			}
 
@@ -863,17 +865,17 @@ namespace zalveNix
 		// 일괄 출력을 위한 날자 설정
 		public void batchData(int ai_year, int ai_month) {
 			// Each assignment raises SelectedIndexChanged and reloads the list. ai_month is stored
-			// as the index itself, and batchPrint and getPrintPages read the index back as the
-			// month.
+			// as index ai_month - 1, and batchPrint and getPrintPages add 1 to read the month
+			// back.
 			comboBoxYear.SelectedIndex = ai_year - 2005;
-			comboBoxMonth.SelectedIndex = ai_month;
+			comboBoxMonth.SelectedIndex = ai_month - 1;
 		}
 
 		// 급여 대장 일괄 출력
 		public void batchPrint() {
 			int ii_year, ii_month;
 			ii_year = comboBoxYear.SelectedIndex + 2005;
-			ii_month = comboBoxMonth.SelectedIndex;
+			ii_month = comboBoxMonth.SelectedIndex + 1;
 			string is_paydate = ii_year.ToString();
 
 			// Month 0 leaves the year alone as paydate, for example "2024". Month 3 gives
@@ -899,7 +901,7 @@ namespace zalveNix
 		public int getPrintPages() {
 			int ii_year, ii_month;
 			ii_year = comboBoxYear.SelectedIndex + 2005;
-			ii_month = comboBoxMonth.SelectedIndex;
+			ii_month = comboBoxMonth.SelectedIndex + 1;
 			string is_paydate = ii_year.ToString();
 
 			// Builds paydate the same way as batchPrint, so the page count matches the batch print
@@ -964,7 +966,7 @@ namespace zalveNix
 					}
 			}
 			// File 이름 지정
-			saveFileDialog1.ShowDialog();
+			if (saveFileDialog1.ShowDialog() != DialogResult.OK) return;
 			filepath = saveFileDialog1.FileName;
 			int i; int li_rtn = 0;
 
@@ -1081,10 +1083,15 @@ namespace zalveNix
 
 		private void FormPayListSum_Activated(object sender, System.EventArgs e)
 		{
-			// Titles and sums are reread each time the form is activated, so the list matches the
-			// database whenever the form comes to the front.
+			// Titles and sums are reread each time the form is activated, except the activation
+			// that follows a load error message, so the list matches the database whenever the
+			// form comes to the front.
 			loadPayTitle();
-			readDw();
+			if (ib_dw_error) {
+				ib_dw_error = false;
+			} else {
+				readDw();
+			}
 		
 
 		}
