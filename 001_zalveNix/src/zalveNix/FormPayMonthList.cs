@@ -473,7 +473,7 @@ namespace zalveNix
 			end += "1299";
 
 			DateTime thisDate = DateTime.Now;
-			sDate = thisDate.Year.ToString() + "0100";
+			sDate = li_year.ToString() + "0100";
 
 			if (oleDbConnection1.State == ConnectionState.Closed) oleDbConnection1.Open();
 			
@@ -526,8 +526,8 @@ namespace zalveNix
 			ls_sql += 
 @"		and p.noteid = ?";
 
-			// sDate is the current year plus "0100", so 2024 gives "20240100". Staff with a blank
-			// out-date, or any out-date in or after the current year, are included.
+			// sDate is the selected year plus "0100", so 2024 gives "20240100". Staff with a blank
+			// out-date, or any out-date in or after the selected year, are included.
 			ls_sql += 
 				@"		and (e.emoutdate = '' or 	e.emoutdate = ' ' or e.emoutdate > '" + sDate + @"') ";
 
