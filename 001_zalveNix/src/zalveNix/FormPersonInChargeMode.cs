@@ -537,7 +537,15 @@ namespace zalveNix
 			{
 				if (dw_list.GetItemString(i, "row_status") != "N")
 				{
-					updateData(i);
+					try
+					{
+						updateData(i);
+					}
+					catch(System.Exception ex)
+					{
+						MessageBox.Show(ex.Message, FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						return;
+					}
 				}
 			}
 
@@ -640,6 +648,7 @@ namespace zalveNix
 			}
 			catch(System.Exception)
 			{
+				throw;
 			}
 			finally
 			{
