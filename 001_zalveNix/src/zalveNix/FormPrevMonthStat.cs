@@ -332,7 +332,7 @@ namespace zalveNix
 					ls_sql = ls_sql + "		c_year = '2010' and ";
 				}
 				// 2012년 03월 까지
-				else if (li_month < 3)
+				else if (li_year == 2012 && li_month < 3)
 				{
 					ls_sql = ls_sql + "		c_year = '2010' and ";
 
@@ -880,7 +880,7 @@ namespace zalveNix
 				ls_sql = ls_sql + "		c_year = '2010'  ";
 			}
 			// 2012년 03월 까지
-			else if (li_month < 3)
+			else if (li_year == 2012 && li_month < 3)
 			{
 				ls_sql = ls_sql + "		c_year = '2010'  ";
 
