@@ -72,7 +72,7 @@ namespace zalveNix
 					// The split point i - 1 is where the 36th counted line break sits. The first
 					// page keeps the text before it, and the next page gets the text from that
 					// break onward.
-					notememo = no_memo.Substring(i - 1, no_memo.Length - i - 2);
+					notememo = no_memo.Substring(i - 1);
 					no_memo = no_memo.Substring(0, i - 1);
 					proofno = dw_list.GetItemString(1, "proofno");
 
@@ -593,13 +593,13 @@ namespace zalveNix
 					{
 						dw_list.SetItemDouble(li_findrow, "income", dw_list.GetItemDouble(li_findrow, "income") - dr.GetDouble(2));
 						if (li_month == 0)
-							dw_list.SetItemDouble(li_findrow, "monthincome", dw_list.GetItemDouble(li_findrow, "income") - dr.GetDouble(2));
+							dw_list.SetItemDouble(li_findrow, "monthincome", dw_list.GetItemDouble(li_findrow, "income"));
 					}
 					else
 					{
 						dw_list.SetItemDouble(li_findrow, "output", dw_list.GetItemDouble(li_findrow, "output") - dr.GetDouble(2));
 						if (li_month == 0)
-							dw_list.SetItemDouble(li_findrow, "monthoutput", dw_list.GetItemDouble(li_findrow, "output") - dr.GetDouble(2));
+							dw_list.SetItemDouble(li_findrow, "monthoutput", dw_list.GetItemDouble(li_findrow, "output"));
 					} 
 				}
 			}
@@ -699,10 +699,10 @@ namespace zalveNix
 			oleDbCommand1.Parameters.AddWithValue("?", FormZalveNixMain.is_password ?? "");
 			try
 			{
-				// A query with no matching rows returns DBNull, and Convert.ToInt32 then throws.
+				// A query with no matching rows returns DBNull, and Convert.ToInt64 then throws.
 				// The exception is swallowed, so that term is left out and the balance is built
 				// from whichever sums succeeded.
-				ll_prevyearremain = ll_prevyearremain + Convert.ToInt32(oleDbCommand1.ExecuteScalar());
+				ll_prevyearremain = ll_prevyearremain + Convert.ToInt64(oleDbCommand1.ExecuteScalar());
 			}
 			catch(Exception ex)
 			{
@@ -725,7 +725,7 @@ namespace zalveNix
 			oleDbCommand1.Parameters.AddWithValue("?", FormZalveNixMain.is_password ?? "");
 			try
 			{
-				ll_prevyearremain = ll_prevyearremain - Convert.ToInt32(oleDbCommand1.ExecuteScalar());
+				ll_prevyearremain = ll_prevyearremain - Convert.ToInt64(oleDbCommand1.ExecuteScalar());
 			}
 			catch(Exception ex)
 			{
@@ -748,7 +748,7 @@ namespace zalveNix
 			oleDbCommand1.Parameters.AddWithValue("?", FormZalveNixMain.is_password ?? "");
 			try
 			{
-				ll_prevyearremain = ll_prevyearremain - Convert.ToInt32(oleDbCommand1.ExecuteScalar());
+				ll_prevyearremain = ll_prevyearremain - Convert.ToInt64(oleDbCommand1.ExecuteScalar());
 			}
 			catch(Exception ex)
 			{
@@ -771,7 +771,7 @@ namespace zalveNix
 			oleDbCommand1.Parameters.AddWithValue("?", FormZalveNixMain.is_password ?? "");
 			try
 			{
-				ll_prevyearremain = ll_prevyearremain + Convert.ToInt32(oleDbCommand1.ExecuteScalar());
+				ll_prevyearremain = ll_prevyearremain + Convert.ToInt64(oleDbCommand1.ExecuteScalar());
 			}
 			catch(Exception ex)
 			{
