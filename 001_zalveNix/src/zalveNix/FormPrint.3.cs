@@ -53,8 +53,8 @@ namespace zalveNix
             ls_scode += "\t\tcodeTable" + FormZalveNixMain.is_postfix + " ";
 			ls_scode += "\twhere ";
 			// Picks the code set by date. Years before 2010 use '2009'. Years 2010 and 2011 use
-			// '2010'. For 2012 and later, January and February still use '2010' and March onward
-			// uses '2012'. For example, 2013 month 2 gives '2010'.
+			// '2010'. In 2012, January and February still use '2010' and March onward
+			// uses '2012'. Later years use '2012'. For example, 2013 month 2 gives '2012'.
 			if ( li_year < 2010 )
 			{
                 ls_scode += "\t\tc_year = '2009' and ";
@@ -63,7 +63,7 @@ namespace zalveNix
 			{
                 ls_scode += "\t\tc_year = '2010' and ";
 			}
-            else if (li_month < 3)
+            else if (li_year == 2012 && li_month < 3)
             {
                 ls_scode += "\t\tc_year = '2010' and ";
             }
@@ -115,7 +115,7 @@ namespace zalveNix
 			{
                 ls_scode += "\t\tc_year = '2010' and ";
 			}
-            else if (li_month < 3)
+            else if (li_year == 2012 && li_month < 3)
             {
                 ls_scode += "\t\tc_year = '2010' and ";
             }
@@ -165,7 +165,7 @@ namespace zalveNix
 			{
                 ls_scode += "\t\tc_year = '2010' and ";
 			}
-            else if (li_month < 3)
+            else if (li_year == 2012 && li_month < 3)
             {
                 ls_scode += "\t\tc_year = '2010' and ";
             }
@@ -198,9 +198,8 @@ namespace zalveNix
 				dw_list.SetItemString ( li_row, "lcode", icode.GetString(1) );
 				ls_scode = icode.GetString(1);
 				li_find = arcode.IndexOf ( ls_scode );
-				// No try block here. An L code that has no non-blank text row makes artext[-1]
-				// throw, and that ends the load.
-				ls_detail = artext[li_find].ToString();
+				// An L code that has no non-blank text row falls back to the text "내용없음".
+				ls_detail = li_find >= 0 ? artext[li_find].ToString() : "내용없음";
 				dw_list.SetItemString ( li_row, "lcodetext", icode.GetString(1) + " " + ls_detail );
 				dw_list.SetItemString ( li_row, "datatype", icode.GetString(8) );
 				ls_scode = icode.GetString(3);
@@ -401,9 +400,9 @@ namespace zalveNix
 			}
 			oleDbCommand1.Dispose();
 			
-			// The sum is only read when at least one supplementary row exists. It then replaces
-			// the base budget rather than adding to it. For example, 1800 becomes 1,800,000 no
-			// matter what the original budget was.
+			// The code's budget at its latest supplementary step is only read when at least one
+			// supplementary row exists. It then replaces the base budget rather than adding to it.
+			// For example, 1800 becomes 1,800,000 no matter what the original budget was.
 			if ( li_addBudget > 0 )
 			{
 				ls_scode = " select ";
@@ -423,13 +422,17 @@ namespace zalveNix
                 ls_scode += "\t\tand noteid = ?";
 
 				ls_scode += "\t\tand sCode = ? ";
+				ls_scode += "\t\tand budgetStep = (select max(budgetStep) from " + ( li_type == 1 ? "budgetAddIncomeTable" : "budgetAddOutputTable" ) + FormZalveNixMain.is_postfix + " where budgetYear = ? and noteid = ? and sCode = ?) ";
 
 				oleDbCommand1 = new System.Data.OleDb.OleDbCommand ( ls_scode, this.oleDbConnection1 );
 				oleDbCommand1.Parameters.AddWithValue ( "?", FormZalveNixMain.is_password );
 				oleDbCommand1.Parameters.AddWithValue ( "?", ls_sCode );
+				oleDbCommand1.Parameters.AddWithValue ( "?", li_yearCopy );
+				oleDbCommand1.Parameters.AddWithValue ( "?", FormZalveNixMain.is_password );
+				oleDbCommand1.Parameters.AddWithValue ( "?", ls_sCode );
 				try 
 				{
-					ll_addBudget = Convert.ToInt32 ( oleDbCommand1.ExecuteScalar().ToString() );
+					ll_addBudget = Convert.ToInt64 ( oleDbCommand1.ExecuteScalar().ToString() );
 				}
 				catch ( Exception e )
 				{ 
@@ -437,7 +440,7 @@ namespace zalveNix
 					ll_addBudget = 0;
 				}
 				oleDbCommand1.Dispose();
-				ll_budget = Convert.ToInt32 ( ll_addBudget ) * 1000;
+				ll_budget = Convert.ToInt64 ( ll_addBudget ) * 1000;
 			}
 			
 
@@ -843,7 +846,7 @@ namespace zalveNix
 				{
 					// A group with no rows gives DBNull, and Convert throws. The catch then leaves
 					// that term out of the carry-over.
-					ll_remain += Convert.ToInt32 ( oleDbCommand1.ExecuteScalar() );
+					ll_remain += Convert.ToInt64 ( oleDbCommand1.ExecuteScalar() );
 				}
 				catch ( Exception e )
 				{
@@ -865,7 +868,7 @@ namespace zalveNix
 				
 				try 
 				{
-					ll_remain -= Convert.ToInt32 ( oleDbCommand1.ExecuteScalar() );
+					ll_remain -= Convert.ToInt64 ( oleDbCommand1.ExecuteScalar() );
 				}
 				catch ( Exception e )
 				{
@@ -887,7 +890,7 @@ namespace zalveNix
 				
 				try 
 				{
-					ll_remain -= Convert.ToInt32 ( oleDbCommand1.ExecuteScalar() );
+					ll_remain -= Convert.ToInt64 ( oleDbCommand1.ExecuteScalar() );
 				}
 				catch ( Exception e )
 				{
@@ -909,7 +912,7 @@ namespace zalveNix
 				
 				try 
 				{
-					ll_remain += Convert.ToInt32 ( oleDbCommand1.ExecuteScalar() );
+					ll_remain += Convert.ToInt64 ( oleDbCommand1.ExecuteScalar() );
 				}
 				catch ( Exception e )
 				{
