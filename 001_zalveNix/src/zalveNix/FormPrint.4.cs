@@ -292,7 +292,7 @@ namespace zalveNix
             oleDbCommand1.CommandText += "      codeTable" + FormZalveNixMain.is_postfix + " ";
             oleDbCommand1.CommandText += " where ";
             // Picks the code table edition from the entry date: before 2010 uses 2009, 2010 to
-            // 2011 and January to February of later years use 2010, and from March 2012 on use
+            // 2011 and January to February of 2012 use 2010, and from March 2012 on use
             // 2012. The same choice is repeated in the next two queries and must stay in step with
             // this one.
             if (li_year < 2010)
@@ -303,7 +303,7 @@ namespace zalveNix
             {
                 oleDbCommand1.CommandText += "      c_year = '2010' and ";
             }
-            else if( li_month < 3 )
+            else if( li_year == 2012 && li_month < 3 )
             {
                 oleDbCommand1.CommandText += "      c_year = '2010' and ";
             }
@@ -341,7 +341,7 @@ namespace zalveNix
                 oleDbCommand1.CommandText += "      c_year = '2009' and ";
             else if (li_year < 2012)
                 oleDbCommand1.CommandText += "      c_year = '2010' and ";
-            else if( li_month < 3 )
+            else if( li_year == 2012 && li_month < 3 )
                 oleDbCommand1.CommandText += "      c_year = '2010' and ";
             else
                 oleDbCommand1.CommandText += "      c_year = '2012' and ";
@@ -378,7 +378,7 @@ namespace zalveNix
                 oleDbCommand1.CommandText += "      c_year = '2009' and ";
             else if (li_year < 2012)
                 oleDbCommand1.CommandText += "      c_year = '2010' and ";
-            else if( li_month < 3 )
+            else if( li_year == 2012 && li_month < 3 )
                 oleDbCommand1.CommandText += "      c_year = '2010' and ";
             else
                 oleDbCommand1.CommandText += "      c_year = '2012' and ";
@@ -392,9 +392,16 @@ namespace zalveNix
 
             oleDbCommand1.Connection = oleDbConnection1;
 
-            // Unlike the lookup above, this one is not caught, so a missing medium category aborts
-            // the method with the connection left open.
-            dw_list.SetItemString(1, "mcodetext", oleDbCommand1.ExecuteScalar().ToString());
+            try
+            {
+                // As with the lookup above, a missing row makes ExecuteScalar return null; the
+                // error is shown and filling continues.
+                dw_list.SetItemString(1, "mcodetext", oleDbCommand1.ExecuteScalar().ToString());
+            }
+            catch( Exception e1 )
+            {
+                MessageBox.Show(e1.Message);
+            }
             oleDbCommand1.Dispose();
 
             string ls_temp = "(\\  ";
