@@ -354,6 +354,7 @@ namespace zalveNix
                 if (li_year < 2010)
                 {
                     codeTableYear121 = "112";
+                    codeTableYear122 = "111";
                     codeTableYear221 = "111";
                 }
 
@@ -364,10 +365,10 @@ namespace zalveNix
                 ls_sql += "		codeTable" + FormZalveNixMain.is_postfix + " ";
                 ls_sql += " where ";
                 // Picks which code-table generation labels the entry. Years before 2010 use
-                // '2009', and 2010 and 2011 use '2010'. In any year from 2012 on, January and
-                // February still use '2010', and only from March is '2012' used. The same
-                // three-way rule is repeated in the next two queries and must stay identical, or
-                // the lcode and mcode found here will be looked up under another generation.
+                // '2009', and 2010 and 2011 use '2010'. In 2012, January and February still use
+                // '2010', and from March 2012 on '2012' is used. The same three-way rule is
+                // repeated in the next two queries and must stay identical, or the lcode and
+                // mcode found here will be looked up under another generation.
                 if (li_year < 2010)
                 {
                     ls_sql += "		c_year = '2009' and ";
@@ -376,7 +377,7 @@ namespace zalveNix
                 {
                     ls_sql += "		c_year = '2010' and ";
                 }
-                else if (li_month < 3)
+                else if (li_year == 2012 && li_month < 3)
                 {
                     ls_sql += "		c_year = '2010' and ";
                 }
@@ -416,7 +417,7 @@ namespace zalveNix
                 {
                     ls_sql += "		c_year = '2010' and ";
                 }
-                else if (li_month < 3)
+                else if (li_year == 2012 && li_month < 3)
                 {
                     ls_sql += "		c_year = '2010' and ";
                 }
@@ -434,11 +435,11 @@ namespace zalveNix
                 oleDbCommand1.Parameters.AddWithValue("@lcode", ls_lcode);
                 oleDbCommand1.Parameters.AddWithValue("@type", li_type.ToString ());
 
-                // ExecuteScalar returns null when no row matches, and ToString on null throws a
-                // NullReferenceException. Nothing here catches it, so the connection stays open.
+                // ExecuteScalar returns null when no row matches, and Convert.ToString turns that
+                // into an empty label.
                 // The filter lcodetext <> ' ' skips rows holding a blank label, so the first row
                 // that does have a label is the one returned.
-                dw_list.SetItemString(1, "lcodetext", oleDbCommand1.ExecuteScalar().ToString());
+                dw_list.SetItemString(1, "lcodetext", System.Convert.ToString(oleDbCommand1.ExecuteScalar()));
                 oleDbCommand1.Dispose();
 
                 ls_sql = " select ";
@@ -454,7 +455,7 @@ namespace zalveNix
                 {
                     ls_sql += "		c_year = '2010' and ";
                 }
-                else if (li_month < 3)
+                else if (li_year == 2012 && li_month < 3)
                 {
                     ls_sql += "		c_year = '2010' and ";
                 }
@@ -472,7 +473,7 @@ namespace zalveNix
                 oleDbCommand1.Parameters.AddWithValue("@mcode", ls_mcode);
                 oleDbCommand1.Parameters.AddWithValue("@type", li_type.ToString ());
 
-                dw_list.SetItemString(1, "mcodetext", oleDbCommand1.ExecuteScalar().ToString());
+                dw_list.SetItemString(1, "mcodetext", System.Convert.ToString(oleDbCommand1.ExecuteScalar()));
                 oleDbCommand1.Dispose();
 
                 string ls_money = "(\\  ";
