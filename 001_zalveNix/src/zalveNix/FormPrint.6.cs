@@ -35,7 +35,7 @@ namespace zalveNix
             {
                 // SUM over no matching rows returns DBNull. Convert then throws, so the catch is
                 // what turns "no rows" into 0.
-                ll_remain = System.Convert.ToInt32(oleDbCommand1.ExecuteScalar());
+                ll_remain = System.Convert.ToInt64(oleDbCommand1.ExecuteScalar());
             }
             catch(System.Exception err)
             {
@@ -63,7 +63,7 @@ namespace zalveNix
                 // If this query fails or has no rows, the catch leaves the running total as it
                 // was, which is the same as subtracting 0. Only the first query resets the total
                 // to 0.
-                ll_remain = ll_remain - System.Convert.ToInt32(oleDbCommand1.ExecuteScalar());
+                ll_remain = ll_remain - System.Convert.ToInt64(oleDbCommand1.ExecuteScalar());
             }
             catch(System.Exception erro1)
             {
@@ -85,7 +85,7 @@ namespace zalveNix
             this.oleDbCommand1.Parameters.AddWithValue("@noteid", zalveNix.FormZalveNixMain.is_password ?? "");
             try
             {
-                ll_remain = ll_remain - System.Convert.ToInt32(oleDbCommand1.ExecuteScalar());
+                ll_remain = ll_remain - System.Convert.ToInt64(oleDbCommand1.ExecuteScalar());
             }
             catch(System.Exception err2)
             {
@@ -107,7 +107,7 @@ namespace zalveNix
             this.oleDbCommand1.Parameters.AddWithValue("@noteid", zalveNix.FormZalveNixMain.is_password ?? "");
             try
             {
-                ll_remain = ll_remain + System.Convert.ToInt32(oleDbCommand1.ExecuteScalar());
+                ll_remain = ll_remain + System.Convert.ToInt64(oleDbCommand1.ExecuteScalar());
             }
             catch(System.Exception err3)
             {
@@ -786,15 +786,17 @@ namespace zalveNix
             sql = " select ";
             sql = sql + "		sum (budget) ";
             sql = sql + "	from ";
-            // This query has no budgetStep filter, so it sums every supplementary row for last
-            // year across all steps.
+            // This query sums only the supplementary rows of last year's highest budgetStep.
             sql = sql + "		budgetAddIncomeTable" + zalveNix.FormZalveNixMain.is_postfix + " ";
             sql = sql + " where ";
             sql = sql + "		budgetYear = " + ll_year.ToString();
             sql = sql + "		and noteid = ?";
+            sql = sql + "		and budgetStep = (select max(budgetStep) from budgetAddIncomeTable" + zalveNix.FormZalveNixMain.is_postfix + " where budgetYear = ? and noteid = ?)";
 
             this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, this.oleDbConnection1);
             this.oleDbCommand1.Parameters.AddWithValue("@noteid", zalveNix.FormZalveNixMain.is_password ?? "");
+            this.oleDbCommand1.Parameters.AddWithValue("@budgetYear", ll_year);
+            this.oleDbCommand1.Parameters.AddWithValue("@noteid2", zalveNix.FormZalveNixMain.is_password ?? "");
             try
             {
                 ll_increase_income = System.Convert.ToInt64(this.oleDbCommand1.ExecuteScalar());
@@ -846,9 +848,12 @@ namespace zalveNix
             sql = sql + " where ";
             sql = sql + "		budgetYear = " + ll_year.ToString();
             sql = sql + "		and noteid = ?";
+            sql = sql + "		and budgetStep = (select max(budgetStep) from budgetAddOutputTable" + zalveNix.FormZalveNixMain.is_postfix + " where budgetYear = ? and noteid = ?)";
 
             this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, this.oleDbConnection1);
             this.oleDbCommand1.Parameters.AddWithValue("@noteid", zalveNix.FormZalveNixMain.is_password ?? "");
+            this.oleDbCommand1.Parameters.AddWithValue("@budgetYear", ll_year);
+            this.oleDbCommand1.Parameters.AddWithValue("@noteid2", zalveNix.FormZalveNixMain.is_password ?? "");
             try
             {
                 ll_increase_output = System.Convert.ToInt64(this.oleDbCommand1.ExecuteScalar());
