@@ -36,7 +36,7 @@ namespace zalveNix
 
             this.oleDbCommand1 = new OleDbCommand(ls_sql, this.oleDbConnection1);
             //리턴한다.
-            string ls_nuseryName = this.oleDbCommand1.ExecuteScalar().ToString();
+            string ls_nuseryName = Convert.ToString(this.oleDbCommand1.ExecuteScalar());
             this.oleDbCommand1.Dispose();
             // The connection is closed here because each loader below opens it again if needed.
             this.oleDbConnection1.Close();
@@ -506,11 +506,10 @@ namespace zalveNix
                 
                 //대과목
                 ls_temp = reader1.GetString(1);
-                // IndexOf returns -1 for a large-category code that is not in the list, and
-                // indexing with -1 throws. Unlike the middle-category lookup below, this one has
-                // no fallback.
+                // IndexOf returns -1 for a large-category code that is not in the list; like the
+                // middle-category lookup below, the name then shows as "내용없음".
                 li_index = codes.IndexOf(ls_temp);
-                ls_mCodeText = codeText[li_index].ToString();
+                ls_mCodeText = li_index >= 0 ? codeText[li_index].ToString() : "내용없음";
                 
                 this.dw_list.SetItemString(li_row, "lcodetext", ls_mCodeText);
 
@@ -546,8 +545,8 @@ namespace zalveNix
         
         /// <summary>
         /// Same as readCode, but each of the three queries is limited to one code-table year: data
-        /// before 2010 uses c_year 2009, 2010–2011 uses 2010, and from 2012 months 1–2 still use
-        /// 2010 while March onward uses 2012.
+        /// before 2010 uses c_year 2009, 2010–2011 uses 2010, and in 2012 months 1–2 still use
+        /// 2010 while March onward and later years use 2012.
         /// </summary>
         public void readCode3(int ai_dataType, int ai_year, int li_month)
         {
@@ -581,7 +580,7 @@ namespace zalveNix
             }
             else
             {
-                if( li_month < 3) 
+                if( ai_year == 2012 && li_month < 3) 
                 {
                     ls_sql += "		c_year = '2010' and ";
                 }
@@ -629,7 +628,7 @@ namespace zalveNix
             }
             else
             {
-                if( li_month < 3) 
+                if( ai_year == 2012 && li_month < 3) 
                 {
                     ls_sql += "		c_year = '2010' and ";
                 }
@@ -679,7 +678,7 @@ namespace zalveNix
             }
             else
             {
-                if( li_month < 3) 
+                if( ai_year == 2012 && li_month < 3) 
                 {
                     ls_sql += "		c_year = '2010' and ";
                 }
@@ -711,7 +710,7 @@ namespace zalveNix
                 //대과목
                 ls_temp = reader1.GetString(1);
                 li_index = codes.IndexOf(ls_temp);
-                ls_mCodeText = codeText[li_index].ToString();
+                ls_mCodeText = li_index >= 0 ? codeText[li_index].ToString() : "내용없음";
                 
                 this.dw_list.SetItemString(li_row, "lcodetext", ls_mCodeText);
 
