@@ -103,7 +103,7 @@ namespace zalveNix
 
 			// Only the first column of the first row is read. Only "Y" picks the "_w" data window;
 			// any other value picks the plain one.
-			if(oleDbCommand1.ExecuteScalar().ToString().Trim() == "Y" )
+			if(Convert.ToString(oleDbCommand1.ExecuteScalar()).Trim() == "Y" )
 				this.ib_wongamStamp = true;
 			else
 				this.ib_wongamStamp = false;
@@ -290,7 +290,7 @@ namespace zalveNix
 
 			oleDbCommand1 = new OleDbCommand(ls_sql, oleDbConnection1);
 
-			if(oleDbCommand1.ExecuteScalar().ToString().Trim() == "Y" )
+			if(Convert.ToString(oleDbCommand1.ExecuteScalar()).Trim() == "Y" )
 				this.ib_wongamStamp = true;
 			else
 				this.ib_wongamStamp = false;
