@@ -545,7 +545,7 @@ public class FormReadyBudgetList : Form
 				oleDbCommand1.Parameters.Add("noteDateDay", dw_list.GetItemString(j, "usedate").Substring(2, 2));
 				oleDbCommand1.Parameters.Add("noteMemo", dw_list.GetItemString(j, "usetext"));
 				oleDbCommand1.Parameters.Add("sCode", dw_list.GetItemString(j, "scode"));
-				oleDbCommand1.Parameters.Add("noteMoney", dw_list.GetItemString(j, "usemoney"));
+				oleDbCommand1.Parameters.Add("noteMoney", dw_list.GetItemDouble(j, "usemoney"));
 				oleDbCommand1.Parameters.Add("dataStatus", dw_list.GetItemString(j, "dataStatus"));
 				oleDbCommand1.Parameters.Add("dataStatusText", dw_list.GetItemString(j, "dataStatusText"));
 				// This must stay eighth, matching the position of noteNo in the where clause.
@@ -584,7 +584,12 @@ public class FormReadyBudgetList : Form
 
 	private void FormReadyBudgetList_Activated(object sender, EventArgs e)
 	{
-		// Every activation reloads from the database, and Reset replaces whatever the grid held.
+		// Activation reloads from the database unless the grid holds unsaved edits, since Reset
+		// replaces whatever the grid held.
+		if (dw_list.ModifiedCount > 0)
+		{
+			return;
+		}
 		readDw();
 	}
 }
