@@ -556,15 +556,15 @@ namespace zalveNix
                     // throws. The catch stores a single space, which the Trim check below treats
                     // as empty.
                     this.dw_list.SetItemString(i, "budgetproof", this.oleDbCommand1.ExecuteScalar().ToString());
+                    this.dw_list.SetItemString(i, "row_status", "N");
                 }
                 catch (Exception)
                 {
                     this.dw_list.SetItemString(i, "budgetproof", " ");
                 }
                 this.oleDbCommand1.Dispose();
-                // Rows with a non-blank stored remark are marked "N", so buttonSave updates them
-                // instead of inserting. In loadIncome any existing remark row, even a blank one,
-                // sets "N".
+                // Rows with an existing remark row, even a blank one, are marked "N", so
+                // buttonSave updates them instead of inserting, as in loadIncome.
                 if (this.dw_list.GetItemString(i, "budgetproof").Trim() != "")
                 {
                     this.dw_list.SetItemString(i, "row_status", "N");
@@ -626,8 +626,8 @@ namespace zalveNix
                 this.oleDbCommand1.Dispose();
 
                 // The step is the highest one of the year across all codes, not just this row's
-                // code. If this code has no row at that step, ExecuteScalar returns null,
-                // Convert.ToInt32 turns it into 0, and the current budget becomes 0.
+                // code. If this code has no row at that step, ExecuteScalar returns null and the
+                // current budget keeps the base budget.
                 if (budgetStep > 0)
                 {
                     selectStatement = " select ";
@@ -644,7 +644,11 @@ namespace zalveNix
                     this.oleDbCommand1.Parameters.Add("sCode", this.dw_list.GetItemString(i, "sCode") ?? "");
                     try
                     {
-                        currentBudget = Convert.ToInt32(this.oleDbCommand1.ExecuteScalar());
+                        object stepBudget = this.oleDbCommand1.ExecuteScalar();
+                        if (stepBudget != null)
+                        {
+                            currentBudget = Convert.ToInt32(stepBudget);
+                        }
                     }
                     catch (Exception)
                     {
@@ -990,7 +994,11 @@ namespace zalveNix
                     this.oleDbCommand1.Parameters.Add("sCode", this.dw_list.GetItemString(i, "sCode") ?? "");
                     try
                     {
-                        budget = Convert.ToInt32(this.oleDbCommand1.ExecuteScalar());
+                        object stepBudget = this.oleDbCommand1.ExecuteScalar();
+                        if (stepBudget != null)
+                        {
+                            budget = Convert.ToInt32(stepBudget);
+                        }
                     }
                     catch (Exception)
                     {
@@ -1093,7 +1101,7 @@ namespace zalveNix
             selectStatement = selectStatement + "\twhere ";
             selectStatement = selectStatement + "\t\tnoteid = ? and ";
             // The code set depends on the report end month as well as the year. Before 2010 it is
-            // '2009'; 2010 and 2011 use '2010'; from 2012 a range ending in January or February
+            // '2009'; 2010 and 2011 use '2010'; in 2012 a range ending in January or February
             // still uses '2010', otherwise '2012'. The same ladder appears in all three queries
             // and they must stay identical.
             if (year < 2010)
@@ -1104,7 +1112,7 @@ namespace zalveNix
             {
                 selectStatement = selectStatement + "\t\tc_year = '2010' and ";
             }
-            else if (monthTo < 3)
+            else if (year == 2012 && monthTo < 3)
             {
                 selectStatement = selectStatement + "\t\tc_year = '2010' and ";
             }
@@ -1148,7 +1156,7 @@ namespace zalveNix
             {
                 selectStatement = selectStatement + "\t\tc_year = '2010' and ";
             }
-            else if (monthTo < 3)
+            else if (year == 2012 && monthTo < 3)
             {
                 selectStatement = selectStatement + "\t\tc_year = '2010' and ";
             }
@@ -1193,7 +1201,7 @@ namespace zalveNix
             {
                 selectStatement = selectStatement + "\t\tc_year = '2010' and ";
             }
-            else if (monthTo < 3)
+            else if (year == 2012 && monthTo < 3)
             {
                 selectStatement = selectStatement + "\t\tc_year = '2010' and ";
             }
@@ -1225,11 +1233,17 @@ namespace zalveNix
                 this.dw_list.SetItemString(row, "acode", reader.GetString(0));
                 this.dw_list.SetItemString(row, "lcode", reader.GetString(1));
                 code = reader.GetString(1);
-                // IndexOf returns -1 when a row's LCode has no named group entry, and
-                // codeTexts[-1] then throws with no catch in this method. MCode misses are caught
-                // below and shown with a fixed fallback text.
+                // IndexOf returns -1 when a row's LCode or MCode has no named group entry. Both
+                // misses are caught and shown with a fixed fallback text.
                 index = codes.IndexOf(code);
-                codeText = codeTexts[index].ToString();
+                try
+                {
+                    codeText = codeTexts[index].ToString();
+                }
+                catch (Exception)
+                {
+                    codeText = "내용없음";
+                }
                 this.dw_list.SetItemString(row, "lcodetext", reader.GetString(1) + " " + codeText);
                 code = reader.GetString(3);
                 index = codes.IndexOf(code);
