@@ -645,9 +645,9 @@ namespace zalveNix
                     {
                         // The latest supplementary amount goes into prevbudget, while the budget
                         // column keeps the base budget. With no entry for this code ExecuteScalar
-                        // returns null and Convert.ToInt32 gives 0. A DBNull amount throws
-                        // instead, and the base budget is kept.
-                        li_prevBudget = Convert.ToInt32(oleDbCommand1.ExecuteScalar());
+                        // returns null, and a DBNull amount throws; both keep the base budget.
+                        object lo_budget = oleDbCommand1.ExecuteScalar();
+                        if (lo_budget != null) li_prevBudget = Convert.ToInt32(lo_budget);
                     }
                     catch (Exception e)
                     {
@@ -1078,13 +1078,14 @@ namespace zalveNix
                 try
                 {
                     this.dw_list.SetItemString(i, "budgetproof", oleDbCommand1.ExecuteScalar().ToString());
+                    this.dw_list.SetItemString(i, "row_status", "N");
                 }
                 catch (Exception e)
                 {
                     this.dw_list.SetItemString(i, "budgetproof", " ");
                 }
-                // Here a row is marked "N" only when its memo is not blank. The single-space
-                // fallback trims to empty, so it never counts.
+                // A row with an existing memo row, even a blank one, is marked "N", as in the
+                // spending load.
                 if (this.dw_list.GetItemString(i, "budgetproof").Trim() != "")
                     this.dw_list.SetItemString(i, "row_status", "N");
                 oleDbCommand1.Dispose();
@@ -1151,8 +1152,9 @@ namespace zalveNix
                     try
                     {
                         // For income the latest supplementary budget replaces the budget column
-                        // itself. A failed read keeps the base budget.
-                        li_budget = Convert.ToInt32(oleDbCommand1.ExecuteScalar());
+                        // itself. A missing row or a failed read keeps the base budget.
+                        object lo_budget = oleDbCommand1.ExecuteScalar();
+                        if (lo_budget != null) li_budget = Convert.ToInt32(lo_budget);
                     }
                     catch (Exception e)
                     {
@@ -1263,15 +1265,15 @@ namespace zalveNix
             ls_sql += "\twhere ";
             ls_sql += "\t\tnoteid = ? and ";
 			// The code set depends on the period. Before 2010 it uses '2009', and 2010 and 2011
-			// use '2010'. From 2012 on, an end month of January or February still uses '2010';
-			// later months use '2012'. For example, 2012 ending in month 2 reads '2010', and 2012
-			// ending in month 3 reads '2012'. The two queries below repeat this choice, and all
-			// three must stay equal.
+			// use '2010'. In 2012, an end month of January or February still uses '2010';
+			// later months use '2012', as do later years. For example, 2012 ending in month 2
+			// reads '2010', and 2012 ending in month 3 reads '2012'. The two queries below
+			// repeat this choice, and all three must stay equal.
 			if ( ii_year < 2010 )
 				ls_sql += "\t\tc_year = '2009' and ";
 			else if ( ii_year < 2012 )
 				ls_sql += "\t\tc_year = '2010' and ";
-			else if ( ii_month < 3 )
+			else if ( ii_year == 2012 && ii_month < 3 )
 				ls_sql += "\t\tc_year = '2010' and ";
 			else
 				ls_sql += "\t\tc_year = '2012' and ";
@@ -1307,7 +1309,7 @@ namespace zalveNix
 				ls_sql += "\t\tc_year = '2009' and ";
 			else if ( ii_year < 2012 )
 				ls_sql += "\t\tc_year = '2010' and ";
-			else if ( ii_month < 3 )
+			else if ( ii_year == 2012 && ii_month < 3 )
 				ls_sql += "\t\tc_year = '2010' and ";
 			else
 				ls_sql += "\t\tc_year = '2012' and ";
@@ -1340,7 +1342,7 @@ namespace zalveNix
 				ls_sql += "\t\tc_year = '2009' and ";
 			else if ( ii_year < 2012 )
 				ls_sql += "\t\tc_year = '2010' and ";
-			else if ( ii_month < 3 )
+			else if ( ii_year == 2012 && ii_month < 3 )
 				ls_sql += "\t\tc_year = '2010' and ";
 			else
 				ls_sql += "\t\tc_year = '2012' and ";
@@ -1363,11 +1365,10 @@ namespace zalveNix
                 this.dw_list.SetItemString(li_row, "acode", dr.GetString(0));
                 this.dw_list.SetItemString(li_row, "lcode", dr.GetString(1));
                 ls_code = dr.GetString(1);
-                // IndexOf gives -1 for a missing LCode, and the indexer then throws. Unlike the
-                // MCode lookup below, this one has no fallback, so every LCode needs a non-blank
-                // name from the first query.
+                // IndexOf gives -1 for a missing LCode; like the MCode lookup below, the name
+                // then shows as "내용없음".
                 li_index = al_code.IndexOf(ls_code);
-                ls_text = al_codeText[li_index].ToString();
+                ls_text = li_index >= 0 ? al_codeText[li_index].ToString() : "내용없음";
                 this.dw_list.SetItemString(li_row, "lcodetext", dr.GetString(1) + " " + ls_text);
                 ls_code = dr.GetString(3);
                 li_index = al_code.IndexOf(ls_code);
@@ -1609,9 +1610,9 @@ namespace zalveNix
                     this.oleDbCommand1 = new OleDbCommand(ls_sql, this.oleDbConnection1);
                     this.oleDbCommand1.Parameters.Add("budgetYear", ii_year);
                     this.oleDbCommand1.Parameters.Add("sCode", this.dw_list.GetItemString(i, "sCode"));
-                    // budgetType comes from comboBoxDataType here, so it must agree with
-                    // ii_dataType, which chose the rows that loadDw read.
-                    if ( this.comboBoxDataType.SelectedIndex == 0 )
+                    // budgetType comes from ii_dataType here, the same value that chose the rows
+                    // that loadDw read.
+                    if ( this.ii_dataType == 0 )
                         ls_dataType = "I";
                     else
                         ls_dataType = "O";
@@ -1628,7 +1629,7 @@ namespace zalveNix
                     ls_sql += "\twhere ";
                     ls_sql += "\t\tsCode = ? ";
                     ls_sql += "\t\tand budgetYear = " + ii_year.ToString();
-                    if ( this.comboBoxDataType.SelectedIndex == 0 )
+                    if ( this.ii_dataType == 0 )
                         ls_sql += "\t\tand budgetType = 'I' ";
                     else
                         ls_sql += "\t\tand budgetType = 'O' ";
