@@ -640,7 +640,7 @@ namespace zalveNix
 				if(dr_list.GetInt32(5) != 0 ) {
 					li_cnt = this.dw_list.InsertRow(0);
 					this.dw_list.SetItemDouble(li_cnt, "chargeno", li_cnt);
-					this.dw_list.SetItemString(li_cnt, "chargedate", dr_list.GetString(1)+dr_list.GetString(2));
+					this.dw_list.SetItemString(li_cnt, "chargedate", dr_list.GetString(1)+(dr_list.IsDBNull(2) ? "" : dr_list.GetString(2)));
 					this.dw_list.SetItemString(li_cnt, "classname", dr_list.GetString(0));
 					this.dw_list.SetItemString(li_cnt, "childname", dr_list.GetString(3));
 					if(dr_list.GetString(4).Trim() == "") this.dw_list.SetItemString(li_cnt, "childadd", dr_list.GetString(7));
@@ -686,7 +686,7 @@ namespace zalveNix
 				if(dr_list.GetInt32(5) != 0 ) {
 					li_cnt = this.dw_list.InsertRow(0);
 					this.dw_list.SetItemDouble(li_cnt, "chargeno", li_cnt);
-					this.dw_list.SetItemString(li_cnt, "chargedate", dr_list.GetString(2));
+					this.dw_list.SetItemString(li_cnt, "chargedate", dr_list.IsDBNull(2) ? "" : dr_list.GetString(2));
 					this.dw_list.SetItemString(li_cnt, "classname", dr_list.GetString(0));
 					this.dw_list.SetItemString(li_cnt, "childname", dr_list.GetString(3));
 					if(dr_list.GetString(4).Trim() == "") this.dw_list.SetItemString(li_cnt, "childadd", dr_list.GetString(7));
