@@ -302,6 +302,8 @@ namespace zalveNix
             // below therefore do not open the code picker or ask for a correction reason.
             ib_retrieve = true;
 
+            try
+            {
             dw_list.Reset();
 
             while(reader.Read())
@@ -366,12 +368,16 @@ namespace zalveNix
                 dw_list.SetItemString(li_row, "toscodetext", ls_name);
             }
 
+            }
+            finally
+            {
            reader.Close();
             this.oleDbCommand1.Dispose();
 
             ib_retrieve = false;
 
             oleDbConnection1.Close();
+            }
 
             // Clears the modified flags that the SetItem calls above raised. This lets
             // ModifiedCount in buttonPrint_Click count only edits made after loading.
@@ -1009,7 +1015,10 @@ namespace zalveNix
             if (ib_retrieve) return;
 
             // 정정 사유를 입력해준다.
-            if (dw_list.GetItemString(e.RowNumber, "row_status") != "I" && e.ColumnName == "addmoney")
+            // dw_list_EditChanged commits every keystroke, so the reason is asked once: while the
+            // row is unchanged, or until a reason is given.
+            if (dw_list.GetItemString(e.RowNumber, "row_status") != "I" && (e.ColumnName == "fromchange" || e.ColumnName == "tochange")
+                && (dw_list.GetItemString(e.RowNumber, "row_status") == "N" || dw_list.GetItemString(e.RowNumber, "dataStatus") != "U"))
             {
                 MessageBox.Show("금액을 정정시 정정 사유를 입력해주십시오.\r\n\r\n확인을 클릭하시면 정정 사유를 입력하는 메뉴가 나옵니다.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
@@ -1307,7 +1316,7 @@ namespace zalveNix
 
         /// <summary>
         /// Runs every time the form becomes active, not only once. Each run reloads the list
-        /// through readDw, which resets the grid.
+        /// through readDw, which resets the grid, unless the grid holds unsaved changes.
         /// </summary>
         private void FormSCodeChangeList_Activated(object sender, System.EventArgs e)
         {
@@ -1337,7 +1346,8 @@ namespace zalveNix
             else
                 dw_list.Modify("t_base.text = '(단위 : 원)'");
 
-            readDw();
+            if (dw_list.ModifiedCount == 0)
+                readDw();
         }
     }
 }
