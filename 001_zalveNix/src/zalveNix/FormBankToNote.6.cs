@@ -494,6 +494,7 @@ namespace zalveNix
                     li_parentRow -= 1;
                 }
 
+                double ld_status = dw_bank.GetItemDouble(li_checkRow, "status");
                 dw_bank.DeleteRow(li_checkRow);
                 // Deletion can leave li_parentRow past the end. It is clamped to RowCount.
                 if (li_parentRow > dw_bank.RowCount)
@@ -503,17 +504,16 @@ namespace zalveNix
                 
                 //전달속의 통장 적요를 조절합니다.
                 int li_from = 0;
-                int li_cnt = li_parentRow;
-                // li_checkRow now refers to whatever row moved into the deleted position. The
-                // status checks below read that row.
-                if (dw_bank.GetItemDouble(li_checkRow, "status") == 1)
+                int li_cnt = li_parentRow + 1;
+                // ld_status is the deleted row's status, read before the delete.
+                if (ld_status == 1)
                 {
                     li_from = li_parentRow;
                 }
                 else
                 {
-                    // Walks upward until a row with status below 2 is found, which is the group's
-                    // head or a standalone row.
+                    // Walks upward from li_parentRow until a row with status below 2 is found,
+                    // which is the group's head or a standalone row.
                     while (li_from == 0)
                     {
                         li_cnt--;
@@ -528,7 +528,7 @@ namespace zalveNix
                 int li_to = 0;
                 li_cnt = li_parentRow;
 
-                if (dw_bank.GetItemDouble(li_checkRow, "status") == 3)
+                if (ld_status == 3 || dw_bank.GetItemDouble(li_parentRow, "status") == 3)
                 {
                     li_to = li_parentRow;
                 }
