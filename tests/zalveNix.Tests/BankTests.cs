@@ -206,6 +206,7 @@ namespace zalveNix.Tests {
 				("하나은행", () => Html("hana2.xls", Account() + "<table>" + Tr(hana) + "</table>\n")),
 				("기업은행", () => split("ibk.xls", Sheet(6, 1, 5, 3, 2))),
 				("국민은행", () => Html("kb.xls", Account("출금가능금액") + "<table>" + Tr(Sheet(7, 0, 3, 6, 5)) + "</table>\n")),
+				("국민은행", () => Html("kb4.xls", Account("출금가능금액") + "<table>" + Tr(Sheet(7, 0, 3, 6, 5, day: "24.03.05")) + "</table>\n")),
 				("국민은행", () => Html("kb2.xls", "<meta charset=\"UTF-8\">\n" + Account() + "<table>" + Tr(Sheet(6, 0, 2, 5, 4)) + "</table>\n", Encoding.UTF8)),
 				("국민은행", () => Html("kb3.xls", Account() + "<table>" + Tr(Sheet(8, 1, 7, 3, 2)) + "</table>\n")),
 				("외환은행", () => Html("keb.xls", Account() + "<table>" + Tr(Sheet(6, 0, 5, 3, 2, skip: 4, day: "2024.03.05 10:00")) + "</table>\n")),
@@ -230,6 +231,16 @@ namespace zalveNix.Tests {
 			var f = Open<FormBankToNoteByExcel>("은행 엑셀 파일 가져오기");
 			using (Ui ui = new Ui()) Load(f, "전북은행", Jb(), ui);
 			Divide(f, Dw(f), 2);
+			// 아래에 다른 줄이 있는 나눈 줄: 가운데 부분을, 다음에 마지막 부분을 지워도 은행 금액이 맞는다
+			var dw = Dw(f);
+			using (new Ui()) for (int i = 0; i < 2; i++) { Ui.ClickCell(dw, 1, "notememo"); Ui.Click(f, "buttonDivide"); }
+			Ui.Type(dw, 1, "notemoney", "5000");
+			Ui.Type(dw, 2, "notemoney", "6000");
+			foreach (double[] l in new[] { new[] { 5000.0, 15000, 150000 }, new[] { 20000.0, 150000 } }) {
+				Ui.ClickCell(dw, 2, "savechk");
+				Ui.Click(f, "buttonDelete");
+				Assert.Equal(l, Enumerable.Range(1, dw.RowCount).Select(r => dw.GetItemDouble(r, "notemoney")));
+			}
 			var f2 = Ui.Menu<FormBankToNote>(main, "은행 거래내역 가져오기");
 			using (Ui ui = new Ui()) {
 				Pick(ui, f2, Kb());
@@ -247,6 +258,9 @@ namespace zalveNix.Tests {
 			Ui.ClickCell(dw, row + 1, "savechk");
 			Ui.Click(f, "buttonDelete");
 			Assert.Equal(new[] { 100000.0, 50000 }, Enumerable.Range(row, 2).Select(r => dw.GetItemDouble(r, "notemoney")));
+			Ui.ClickCell(dw, row + 1, "savechk");	// 마지막 부분을 지우면 남은 줄이 은행 금액을 다 갖는다
+			Ui.Click(f, "buttonDelete");
+			Assert.Equal(150000.0, dw.GetItemDouble(row, "notemoney"));
 		}
 
 		[Fact]
