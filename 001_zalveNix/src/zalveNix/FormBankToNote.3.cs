@@ -55,7 +55,7 @@ namespace zalveNix
 			ret=Htmlhandle.WaitTillLoaded((IHTMLDocument2)axWebBrowser1.Document,"main","login/O_RIBA0010.jsp",10000);
             frame = (IHTMLDocument2)Htmlhandle.GetFrame("main", (IHTMLDocument2)axWebBrowser1.Document);
             // The account is chosen by clicking the link whose text matches strbankno. If the
-            // click fails, the message is shown and the steps continue.
+            // click fails, the message is shown and the import stops with -2.
             HTMLAnchorElement an = Htmlhandle.GetAnchorByIText(frame,strbankno);
 			try
 			{
@@ -64,6 +64,10 @@ namespace zalveNix
 			catch(Exception e)
 			{
 				MessageBox.Show(e.Message);
+				ib_retrieve = false;
+				listBoxStatus.Items.Add("통장 가져오기 중단 (계좌 정보 문제)");
+				listBoxStatus.SelectedIndex = listBoxStatus.Items.Count - 1;
+				return -2;
 			}
 			Htmlhandle.WaitFor(200);
 
@@ -395,7 +399,7 @@ namespace zalveNix
 				string strNoteNo ;
 				string strBeforeMaxNoteNo ;
 				int nSaBuYear ;
-				int nBuBackslash;
+				int nBuBackslash=0;
 				int nBackslash;
 				string strSaBuYear;
 				string tmpNoteMemo = "";
@@ -418,6 +422,7 @@ namespace zalveNix
 
 				for (int nn = 1; nn < (dw_bank.RowCount + 1); nn++)
 				{
+					bool noteSaved = false;
 					try
 					{
 
@@ -498,8 +503,8 @@ namespace zalveNix
 							tmpNoteMemo=oleDbAdpater1.GetString(0);
 							// A longer proof number is treated as larger. For equal or shorter
 							// lengths the values are compared as numbers, and if they are not
-							// numeric they are compared as strings. For example, "10" beats "9" on
-							// length alone.
+							// numeric equal lengths are compared as strings. For example, "10"
+							// beats "9" on length alone.
 							if (tmpNoteMemo.Length > strBeforeMaxNoteNo.Length)
 								strBeforeMaxNoteNo = tmpNoteMemo;
 							else
@@ -515,7 +520,7 @@ namespace zalveNix
 						
 								catch(Exception e)
 								{
-									if (tmpNoteMemo.CompareTo(strBeforeMaxNoteNo)>0)
+									if (tmpNoteMemo.Length==strBeforeMaxNoteNo.Length && tmpNoteMemo.CompareTo(strBeforeMaxNoteNo)>0)
 										strBeforeMaxNoteNo=tmpNoteMemo;
 								}
 							}
@@ -531,7 +536,14 @@ namespace zalveNix
 							nSaBuYear=strBeforeMaxNoteNo.Length;
 							nBackslash=strBeforeMaxNoteNo.IndexOf("-");
 
-							nBuBackslash=Convert.ToInt32(strBeforeMaxNoteNo.Substring(nBackslash+1,nSaBuYear-nBackslash-1));
+							try
+							{
+								nBuBackslash=Convert.ToInt32(strBeforeMaxNoteNo.Substring(nBackslash+1,nSaBuYear-nBackslash-1));
+							}
+							catch(Exception)
+							{
+								MessageBox.Show("표준 외의 방식으로 증빙서 번호를 관리하고 있어 자동으로 증빙서 번호가 생성되지 않았습니다.\r\n\r\n저장 후 현금 출납부에서 증빙서 번호를 편집해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							}
 							nBuBackslash++;
 							strSaBuYear=System.DateTime.Now.Year.ToString().Substring(2,2);
 							// The month is zero-padded, so April becomes "04" and the prefix is
@@ -550,7 +562,15 @@ namespace zalveNix
 						{
 							// A plain numeric proof number is increased by 1. The first income
 							// voucher of the year starts at 2 rather than 1.
-							intNoteOrder = Convert.ToInt32(strBeforeMaxNoteNo) + 1;
+							try
+							{
+								intNoteOrder = Convert.ToInt32(strBeforeMaxNoteNo);
+							}
+							catch(Exception)
+							{
+								MessageBox.Show("표준 외의 방식으로 증빙서 번호를 관리하고 있어 자동으로 증빙서 번호가 생성되지 않았습니다.\r\n\r\n저장 후 현금 출납부에서 증빙서 번호를 편집해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							}
+							intNoteOrder++;
 							if (dw_bank.GetItemString(nn,"datatype")=="1" && intNoteOrder==1)
 								intNoteOrder=2;
 								strNoteNo=intNoteOrder.ToString();
@@ -622,6 +642,7 @@ namespace zalveNix
 						try
 						{
 							oleDbCommand1.ExecuteNonQuery();
+							noteSaved = true;
 						}
 						catch (Exception ne)
 						{
@@ -638,9 +659,8 @@ namespace zalveNix
 
 
 
-					// The fee record is written even if the voucher insert above failed, because
-					// that insert is inside its own try block.
-					if (!dw_bank.IsItemNull(nn,"childno") && dw_bank.GetItemDouble(nn,"childno")>0)
+					// The fee record is written only when the voucher insert above succeeded.
+					if (noteSaved && !dw_bank.IsItemNull(nn,"childno") && dw_bank.GetItemDouble(nn,"childno")>0)
 					{	//아동이 선택되었을 때
 
 						//아동이름 얻기
@@ -652,7 +672,7 @@ namespace zalveNix
 						sql+="\t\tchildNo = ?";
 						oleDbCommand1=new System.Data.OleDb.OleDbCommand( sql, this.oleDbConnection1);
 						oleDbCommand1.Parameters.Add("childNo", dw_bank.GetItemDouble(nn,"childno"));
-						string saeinggi_name=oleDbCommand1.ExecuteScalar().ToString();
+						string saeinggi_name=Convert.ToString(oleDbCommand1.ExecuteScalar());
 						oleDbCommand1.Dispose();
 						chargeDate=dw_bank.GetItemString(nn,"notedate");
 
