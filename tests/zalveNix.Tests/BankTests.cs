@@ -105,6 +105,41 @@ namespace zalveNix.Tests {
 			main.Close();
 		}
 
+		/// <summary>A row given a child number that matches no child is saved, and so are the rows after it.</summary>
+		[Fact]
+		public void ARowWithAnUnknownChildNumberDoesNotStopTheSave() {
+			var f = Open<FormBankToNoteByExcel>("은행 엑셀 파일 가져오기");
+			using (Ui ui = new Ui()) Load(f, "전북은행", Jb(), ui);
+			var dw = Dw(f);
+			Ui.Type(dw, 1, "chname", "9");		// 없는 아동 번호
+			Ui.Type(dw, 1, "chargegubun", "7");
+			Ui.Get<CheckBox>(f, "checkBoxWithoutSCode").Checked = true;
+			Ui.Get<CheckBox>(f, "checkBoxSelectAll").Checked = true;
+			using (Ui ui = new Ui()) {
+				Ui.Click(f, "buttonSave");
+				Assert.Equal("현금 출납부에 저장하였습니다.", ui.Messages.Last());
+			}
+			Assert.Equal(2L, TestDb.Scalar("select count(*) from noteData"));
+			main.Close();
+		}
+
+		/// <summary>A file whose last line is no transaction (a total) stops the load; the rows read before it are shown.</summary>
+		[Fact]
+		public void RowsReadBeforeAFailedLineAreShown() {
+			var f = Open<FormBankToNoteByExcel>("은행 엑셀 파일 가져오기");
+			var rows = Sheet(7, 1, 6, 4, 3);
+			rows.Add(new[] { "", "합계", "", "20,000", "150,000", "", "" });
+			string file = Html("dgb.xls", "<table><tr><td>번호</td>\n<td>거래일시</td>" + string.Concat(rows[0].Skip(2).Select(c => "<td>" + c + "</td>")) + "</tr>\n" + Tr(rows.Skip(1)) + "</table>\n");
+			using (Ui ui = new Ui()) {
+				Load(f, "대구은행", file, ui);
+				Assert.StartsWith("지정하신 엑셀 파일을 여는데 문제가 있습니다2.", ui.Messages.Last());
+			}
+			var dw = Dw(f);
+			Assert.Equal(2, dw.RowCount);
+			Assert.Equal(2, dw.Grid.RowCount);
+			main.Close();
+		}
+
 		/// <summary>Presses the mouse on the tick of one row and releases it on another's, as a user drags.</summary>
 		static void Drag(DataWindowControl dw, int from, int to) {
 			foreach (int r in new[] { from, to }) {
