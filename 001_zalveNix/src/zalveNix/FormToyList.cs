@@ -314,9 +314,11 @@ namespace zalveNix
              sql += "		toyGroup" + FormZalveNixMain.is_postfix + " ";
              sql += "	where ";
              sql += "		gname = ?";
+             sql += "		and noteid = ?";
 
              oleDbCommand1 = new OleDbCommand(sql, this.oleDbConnection1);
              oleDbCommand1.Parameters.Add("gname", comboBoxGroup.SelectedItem.ToString());
+             oleDbCommand1.Parameters.Add("noteid", FormZalveNixMain.is_password);
              try
              {
                  kindIndex = Convert.ToInt32(oleDbCommand1.ExecuteScalar().ToString());
@@ -479,14 +481,12 @@ namespace zalveNix
            }
 
            // A row marked "I" exists only in dw_list, so removing it needs no database call.
-           // readDw then reloads the list, which also drops any other unsaved rows.
            if (dw_list.GetItemString(dw_list.CurrentRow, "row_status") == "I"
                     && MessageBox.Show("현재 작성중인 교구를 장부에 삭제하시겠습니까 ?",
              FormZalveNixMain.is_ezTitle,
              MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
            {
                dw_list.DeleteRow(dw_list.CurrentRow);
-               readDw();
                MessageBox.Show("삭제하였습니다.", FormZalveNixMain.is_ezTitle,
                   MessageBoxButtons.OK,
                   MessageBoxIcon.Exclamation);
@@ -668,9 +668,11 @@ namespace zalveNix
              sql += "		toyGroup" + FormZalveNixMain.is_postfix + " ";
              sql += "	where ";
              sql += "		gname = ?";
+             sql += "		and noteid = ?";
 
              oleDbCommand1 = new OleDbCommand(sql, this.oleDbConnection1);
              oleDbCommand1.Parameters.Add("gname", comboBoxGroup.SelectedItem.ToString());
+             oleDbCommand1.Parameters.Add("noteid", FormZalveNixMain.is_password);
              try
              {
                  kindIndex = Convert.ToInt32(oleDbCommand1.ExecuteScalar().ToString());
@@ -874,7 +876,6 @@ namespace zalveNix
               MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
           {
               dw_list.DeleteRow(dw_list.CurrentRow);
-              readDw();
               MessageBox.Show("삭제하였습니다.", FormZalveNixMain.is_ezTitle,
                  MessageBoxButtons.OK,
                  MessageBoxIcon.Exclamation);
