@@ -885,7 +885,7 @@ namespace zalveNix
 				}
 			}
 
-			saveFileDialog1.ShowDialog();
+			if (saveFileDialog1.ShowDialog() != DialogResult.OK) return;
 			as_path_file = saveFileDialog1.FileName;
 			if(as_path_file.Trim() == "")
 			{
