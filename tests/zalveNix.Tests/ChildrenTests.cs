@@ -429,6 +429,23 @@ namespace zalveNix.Tests {
 		}
 
 		[Fact]
+		public void AFixtureGroupSavedTwiceIsStoredOnce() {
+			var f = OpenFixtures(out var main);
+			using (Ui ui = new Ui().When(Steps<FormFixtureGroup>(g => {
+				Ui.Click(g, "buttonAdd");
+				Ui.Type(Ui.Get<DataWindowControl>(g, "dw_list"), 1, "gname", "사무실");
+				Ui.Click(g, "buttonSave");
+				Ui.Click(g, "buttonSave");
+			}))) {
+				var group = Ui.Get<ComboBox>(f, "comboBoxGroup");
+				group.SelectedIndex = group.Items.Count - 1;
+				Check();
+			}
+			Assert.Equal("교실 사무실", TestDb.Scalar("select group_concat(gname, ' ') from (select gname from fixtureGroup order by gname)"));
+			main.Close();
+		}
+
+		[Fact]
 		public void FixturesAddSaveAndChangeAPriceOnlyWithAReason() {
 			var f = OpenFixtures(out var main);
 			var dw = Ui.Get<DataWindowControl>(f, "dw_list");
@@ -505,6 +522,18 @@ namespace zalveNix.Tests {
 			Assert.Equal("가:홍:D 나: : ", TestDb.Scalar("select group_concat(bookname || ':' || writer || ':' || dataStatus, ' ') from (select * from " + table + " order by bookname)"));
 			Assert.EndsWith(": 분실]", (string)TestDb.Scalar("select dataStatusText from " + table + " where bookname = '가'"));
 			Assert.Equal(1, Ui.Get<DataWindowControl>(f, "dw_print").RowCount);
+			main.Close();
+		}
+
+		[Fact]
+		public void BookGroupIsTheOwnersOwn() {
+			TestDb.Login();
+			TestDb.Exec("insert into bookGroup (noteid, gname) values ('other', '영아'), (?, '영아')", TestDb.Id);
+			TestDb.Exec("insert into bookList (noteid, bookname, buydate, gindex) values (?, '가', '20240101', (select gindex from bookGroup where noteid = ?))", TestDb.Id, TestDb.Id);
+			var main = Ui.Main();
+			var f = Ui.Menu<FormBookList>(main, "도서관리대장");
+			Ui.Get<ComboBox>(f, "comboBoxGroup").SelectedItem = "영아";
+			Assert.Equal("가", Column(Ui.Get<DataWindowControl>(f, "dw_list"), "bookname"));
 			main.Close();
 		}
 

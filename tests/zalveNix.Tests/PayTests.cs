@@ -82,6 +82,31 @@ namespace zalveNix.Tests {
 		}
 
 		[Fact]
+		public void PensionStopsFromTheSixtiethBirthday() {
+			TestDb.Login();
+			var main = Ui.Main();
+			long e1 = AddEmployee("김교사", 2000000), e2 = AddEmployee("이교사", 2000000);
+			TestDb.Exec("update employTable set embirth = ? where eNo = ?", DateTime.Today.AddYears(-60).AddDays(-1).ToString("yyyyMMdd"), e1);
+			TestDb.Exec("update employTable set embirth = ? where eNo = ?", DateTime.Today.AddYears(-60).AddDays(1).ToString("yyyyMMdd"), e2);
+			EnterPay(main, "김교사", new DateTime(2012, 3, 25));
+			EnterPay(main, "이교사", new DateTime(2012, 3, 25));
+			// 60 since yesterday: no pension; 60 tomorrow: 4.5% of 2,000,000
+			Assert.Equal("0|90000", TestDb.Scalar("select group_concat(minus1, '|') from (select minus1 from payTable where eName in (?, ?) order by eName)", e1, e2));
+			main.Close();
+		}
+
+		[Fact]
+		public void PayIsEnteredWithTheStoredBaseToPayChoice() {
+			TestDb.Login();
+			TestDb.Exec("update zalveNixInformation set baseToPay = 'Y'");
+			var main = Ui.Main();
+			long e1 = AddEmployee("김교사", 2000000);
+			EnterPay(main, "김교사", new DateTime(2012, 3, 25));
+			Assert.Equal(2000000L, TestDb.Scalar("select pay from payTable where eName = ?", e1));
+			main.Close();
+		}
+
+		[Fact]
 		public void PayListSignCorrectDelete() {
 			TestDb.Login();
 			var main = Ui.Main();
@@ -212,6 +237,20 @@ namespace zalveNix.Tests {
 				Ui.Get<ComboBox>(year, "comboBoxEName").SelectedItem = "김교사";
 				Assert.Equal(2, Ui.Get<DataWindowControl>(year, "dw_list").RowCount);
 			}
+			main.Close();
+		}
+
+		[Fact]
+		public void MonthlyPayListKeepsStaffWhoLeftLaterThatYear() {
+			TestDb.Login();
+			var main = Ui.Main();
+			long e1 = AddEmployee("김교사", 2000000);
+			TestDb.Exec("update employTable set emstatus = '2', emoutdate = '20120630' where eNo = ?", e1);
+			TestDb.Exec("insert into payTable (noteid, eName, payDate, pay) values (?, ?, '20120325', 2000000)", TestDb.Id, e1);
+			var month = Ui.Menu<FormPayMonthList>(main, "월별 지급/공제 급여 현황");
+			Ui.Get<ComboBox>(month, "comboBoxYear").SelectedIndex = 2012 - 2005;
+			DataWindowControl dw = Ui.Get<DataWindowControl>(month, "dw_list");
+			Assert.Equal(2000000, dw.GetItemDouble(dw.FindRow("ename = '김교사'", 1, dw.RowCount), "pay3"));
 			main.Close();
 		}
 
