@@ -126,6 +126,20 @@ namespace zalveNix.Tests {
 			main.Close();
 		}
 
+		[Fact]
+		public void ChildClassKeepsAnUnsavedNewClassWhenItsScreenIsActivatedAgain() {
+			var register = OpenRegister(out var main);
+			var f = Ui.Menu<FormChildClass>(main, "아동 반 관리");
+			var dw = Ui.Get<DataWindowControl>(f, "dw_list");
+			Ui.Click(f, "buttonAdd");
+			Ui.Type(dw, 2, "classname", "별님반");
+			register.Activate();
+			f.Activate();
+			Application.DoEvents();
+			Assert.Equal("02 별님반", dw.GetItemString(dw.RowCount, "classcode") + " " + dw.GetItemString(dw.RowCount, "classname"));
+			main.Close();
+		}
+
 		/// <summary>Class 01 with two current children and one that has left; the register opened from the menu.</summary>
 		static FormChild OpenRegister(out FormZalveNixMain main) {
 			TestDb.Login();
@@ -313,6 +327,20 @@ namespace zalveNix.Tests {
 				Assert.Equal(new[] { "저장하였습니다." }, ui.Messages);
 			}
 			Assert.Equal("이사 20240228", Child("choutmemo", "박철수") + " " + Child("choutdate", "박철수"));
+			main.Close();
+		}
+
+		[Fact]
+		public void OutListKeepsAnUnsavedReasonWhenItsScreenIsActivatedAgain() {
+			var register = OpenRegister(out var main);
+			TestDb.Exec("update childTable set choutdate = '20240228', choutmemo = '졸업' where chname = '박철수'");
+			var f = Ui.Menu<FormOutChildList>(main, "퇴소 아동 연명부");
+			var dw = Ui.Get<DataWindowControl>(f, "dw_list");
+			Ui.Type(dw, 1, "choutmemo", "이사");
+			register.Activate();
+			f.Activate();
+			Application.DoEvents();
+			Assert.Equal("이사", dw.GetItemString(1, "choutmemo"));
 			main.Close();
 		}
 
@@ -632,6 +660,43 @@ namespace zalveNix.Tests {
 			Assert.Equal("1 02 20240302 01012345678", Child("chstatus", "최하나") + " " + Child("classNo", "최하나") + " " + Child("chindate", "최하나") + " " + Child("chptel", "최하나"));
 			Assert.Equal("2 20240228", Child("chstatus", "정두리") + " " + Child("choutdate", "정두리"));
 			Assert.Equal("김영희 홍길동 최하나", Names(Ui.Get<DataWindowControl>(f, "dw_list")));
+			main.Close();
+		}
+
+		[Fact]
+		public void RegisterImportsThePortalFileWhoseLastRowHasNoIdNumber() {
+			var f = OpenRegister(out var main);
+			string[] titles = new string[24];
+			for (int i = 0; i < titles.Length; i++) titles[i] = "c" + i;
+			string file = Sheet(titles, Portal("2101034123456", "최하나", "달님반", "2024.03.02", "", "현원"), Portal("", "", "", "", "", ""));
+			using (Ui ui = new Ui().When(Steps<FormChildDataFromBH_Excel>(d => {
+				Ui.Get<OpenFileDialog>(d, "openFileDialog1").FileName = file;
+				Ui.Click(d, "buttonReadExcel");
+			}))) {
+				Ui.Click(f, "buttonBHExcel");
+				Check();
+			}
+			Assert.Equal(4L, TestDb.Scalar("select count(*) from childTable"));
+			Assert.Equal("01", Child("classNo", "최하나"));
+			main.Close();
+		}
+
+		[Fact]
+		public void RegisterImportsNewChildrenWithTheFeeCategoryGivenAsACodeOrAName() {
+			var f = OpenRegister(out var main);
+			string file = Sheet(new[] { "이름", "주민번호", "보육료" }, new[] { "최하나", "210203-4123456", "0202" }, new[] { "정두리", "190505-3123456", "영유아(만5세아법정기존)" });
+			using (Ui ui = new Ui().When(Steps<FormChildDataFromExcel>(d => {
+				Ui.Get<OpenFileDialog>(d, "openFileDialog1").FileName = file;
+				Ui.Click(d, "buttonReadExcel");
+				Ui.Get<ComboBox>(d, "comboBoxChName").SelectedIndex = 1;
+				Ui.Get<ComboBox>(d, "comboBoxChJumin").SelectedIndex = 2;
+				Ui.Get<ComboBox>(d, "comboBoxBase").SelectedIndex = 3;
+				Ui.Click(d, "buttonExcel");
+			}))) {
+				Ui.Click(f, "buttonExcel");
+				Check();
+			}
+			Assert.Equal("0202 0401", Child("chcaregb", "최하나") + " " + Child("chcaregb", "정두리"));
 			main.Close();
 		}
 	}
