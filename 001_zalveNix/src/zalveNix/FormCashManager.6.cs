@@ -480,7 +480,7 @@ namespace zalveNix
 									}
 								} catch(Exception ) {
 
-									if(proofNoMax.CompareTo(proofNo) > 0) {
+									if(proofNoMax.Length == proofNo.Length && proofNoMax.CompareTo(proofNo) > 0) {
 										proofNo = proofNoMax;
 									}
 								}
@@ -518,9 +518,16 @@ namespace zalveNix
 							}
 
 						} else {
-							// A plain number is simply incremented. Parsing throws if the largest
-							// number has no dash and is not numeric.
-							tempIntProofNo3 = Convert.ToInt32(proofNo) + 1;
+							// A plain number is simply incremented. If the largest number has no
+							// dash and is not numeric, the warning is shown and tempIntProofNo3
+							// keeps its previous value, as in the dash case.
+							try {
+								tempIntProofNo3 = Convert.ToInt32(proofNo);
+							} catch(Exception ) {
+								MessageBox.Show("표준 외의 방식으로 증빙서 번호를 관리하고 있어 자동으로 증빙서 번호가 생성되지 않았습니다.\r\n\r\n" +
+									"저장 후 현금 출납부에서 증빙서 번호를 편집해주십시오.",FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							}
+							tempIntProofNo3 = tempIntProofNo3 + 1;
 							proofNo = tempIntProofNo3.ToString();
 						}
 
