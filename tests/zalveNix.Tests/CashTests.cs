@@ -84,6 +84,30 @@ namespace zalveNix.Tests {
 		}
 
 		[Fact]
+		public void NewLineAfterAProofNumberTypedAsTextIsNumberedAndSaved() {
+			var f = Open();
+			Codes();
+			Note("20240302", "2", 5000, "3월 지출", "211");
+			TestDb.Exec("update noteData set proofno = '가'");
+			f.readDw();
+			var dw = List(f);
+			using (Ui ui = new Ui()) {
+				Ui.Click(f, "buttonAddNewLine");
+				int row = dw.RowCount;
+				Assert.Equal("1", dw.GetItemString(row, "proofno"));
+				Ui.Type(dw, row, "noteday", "15");
+				Ui.Type(dw, row, "notememo", "교재 구입");
+				ui.When<FormCodeTree>(t => { Ui.Get<TextBox>(t, "textBoxSCode").Text = "211"; Ui.Click(t, "buttonOK"); });
+				Ui.ClickCell(dw, row, "scodetext");
+				Ui.Type(dw, row, "output", "20000");
+				Ui.Click(f, "buttonUpdate");
+				Assert.Contains("정정된 내용을 저장하였습니다.", ui.Messages);
+			}
+			Assert.Equal("1", Db("select proofno from noteData where noteMemo = '교재 구입'"));
+			Close();
+		}
+
+		[Fact]
 		public void EditedRowIsSaved() {
 			var f = Open();
 			Note("20240302", "2", 5000, "3월 지출", "211");
@@ -118,6 +142,19 @@ namespace zalveNix.Tests {
 		}
 
 		[Fact]
+		public void DeletingAFeeIncomeRowDeletesChargesLinkedThroughEitherColumn() {
+			var f = Open();
+			Note("20240303", "1", 9000, "3월 보육료", "111");
+			long ll_charge = (long)Db("select noteNo from noteData");
+			TestDb.Exec("insert into chargeTable (noteid, cashTableNoteNo) values (?, ?)", TestDb.Id, ll_charge);	// as 보육료 작성 links it
+			f.readDw();
+			Ui.ClickCell(List(f), 2, "chk");
+			using (Ui ui = new Ui()) Ui.Click(f, "buttonDelete");
+			Assert.Equal(0L, Db("select count(*) from chargeTable"));
+			Close();
+		}
+
+		[Fact]
 		public void CopyingACheckedRowInsertsItAgain() {
 			var f = Open();
 			Note("20240302", "2", 5000, "3월 지출", "211");
@@ -127,6 +164,21 @@ namespace zalveNix.Tests {
 			// the copy is dated today, for the user to re-date and save
 			Assert.Equal(1L, Db("select count(*) from noteData where noteMemo = '3월 지출' and noteDateYear || noteDateMonth || noteDateDay = ?", System.DateTime.Today.ToString("yyyyMMdd")));
 			Assert.Equal(2L, Db("select count(*) from noteData where noteMemo = '3월 지출'"));
+			Close();
+		}
+
+		[Fact]
+		public void CopyingLeavesACheckedNewLineOutAndNumbersTheCopyInItsYear() {
+			var f = Open();
+			Note("20240302", "2", 5000, "3월 지출", "211");
+			f.readDw();
+			using (Ui ui = new Ui()) {
+				Ui.Click(f, "buttonAddNewLine");
+				Ui.ClickCell(List(f), 2, "chk");
+				Ui.ClickCell(List(f), 3, "chk");
+				Ui.Click(f, "buttonCopy");
+			}
+			Assert.Equal("20240302|1," + DateTime.Today.ToString("yyyyMMdd") + "|1", Db("select group_concat(d, ',') from (select noteDateYear || noteDateMonth || noteDateDay || '|' || proofno d from noteData order by noteNo)"));
 			Close();
 		}
 
