@@ -51,9 +51,10 @@ namespace zalveNix
 
             this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(ls_sql, this.oleDbConnection1);
 
-            // No fallback here: an empty zalveNixInformation makes ExecuteScalar return null and
-            // ToString throws, ending the report before any rows are loaded.
-            li_base = Convert.ToInt32(this.oleDbCommand1.ExecuteScalar().ToString());
+            // An empty zalveNixInformation makes ExecuteScalar return null; the base then falls
+            // back to thousand-won units, as in loadSCodeChange.
+            object lo_base = this.oleDbCommand1.ExecuteScalar();
+            li_base = lo_base == null ? 1000 : Convert.ToInt32(lo_base.ToString());
 
             oleDbCommand1.Dispose();
 
@@ -305,7 +306,7 @@ namespace zalveNix
             while (odr.Read())
             {
                 // Entries with a blank name are skipped, so a code that has only blank text has no
-                // key, and a change row using it makes IndexOf return -1 and the indexer throw.
+                // key, and a change row using it makes IndexOf return -1.
                 if (odr.GetString(1).Trim().Length > 0)
                 {
                     al_key.Add(odr.GetString(0));
@@ -425,10 +426,10 @@ namespace zalveNix
 
                 this.dw_list.SetItemString(li_row, "changedate", odr.GetString(7));
 
-                // Each of the six account codes needs its name from the shared list; a code absent
-                // from it throws here.
+                // Each of the six account codes needs its name from the shared list; a large code
+                // absent from it shows as "내용없음", any other absent code throws here.
                 li_index = al_key.IndexOf(odr.GetString(1));
-                ls_sCodeText = al_value[li_index].ToString();
+                ls_sCodeText = li_index >= 0 ? al_value[li_index].ToString() : "내용없음";
                 this.dw_list.SetItemString(li_row, "fromlcodetext", ls_sCodeText);
 
                 li_index = al_key.IndexOf(odr.GetString(2));
@@ -441,7 +442,7 @@ namespace zalveNix
 
 
                 li_index = al_key.IndexOf(odr.GetString(4));
-                ls_sCodeText = al_value[li_index].ToString();
+                ls_sCodeText = li_index >= 0 ? al_value[li_index].ToString() : "내용없음";
                 this.dw_list.SetItemString(li_row, "tolcodetext", ls_sCodeText);
 
                 li_index = al_key.IndexOf(odr.GetString(5));
@@ -652,9 +653,8 @@ namespace zalveNix
 
             this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(ls_sql, this.oleDbConnection1);
 
-            // The facility name is read but not used; an empty information table still makes this
-            // line throw through ToString on null.
-            this.oleDbCommand1.ExecuteScalar().ToString();
+            // The facility name is read but not used.
+            this.oleDbCommand1.ExecuteScalar();
 
             oleDbCommand1.Dispose();
 
@@ -920,8 +920,8 @@ namespace zalveNix
             ls_sql += " where ";
 
             // The account revision is chosen by year and month: years before 2010 use the 2009
-            // set, 2010 and 2011 use the 2010 set, and January and February of 2012 or later still
-            // use the 2010 set. From March onward the 2012 set applies. The same choice is
+            // set, 2010 and 2011 use the 2010 set, and January and February of 2012 still use the
+            // 2010 set. From March 2012 onward the 2012 set applies. The same choice is
             // repeated for the large and middle name lookups.
             if (li_year < 2010)
             {
@@ -931,7 +931,7 @@ namespace zalveNix
             {
                 ls_sql += "		c_year = '2010' and ";
             }
-            else if (li_month < 3)
+            else if (li_year == 2012 && li_month < 3)
             {
                 ls_sql += "		c_year = '2010' and ";
             }
@@ -949,7 +949,7 @@ namespace zalveNix
             odr = this.oleDbCommand1.ExecuteReader();
 
             // If no small-code row matches, ls_lcode and ls_mcode stay empty, the lookups below
-            // find nothing, and ExecuteScalar returns null, so ToString throws.
+            // find nothing, and ExecuteScalar returns null, which leaves the names empty.
             while (odr.Read())
             {
                 ls_lcode = odr.GetString(0);
@@ -974,7 +974,7 @@ namespace zalveNix
             {
                 ls_sql += "		c_year = '2010' and ";
             }
-            else if (li_month < 3)
+            else if (li_year == 2012 && li_month < 3)
             {
                 ls_sql += "		c_year = '2010' and ";
             }
@@ -992,7 +992,7 @@ namespace zalveNix
             this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(ls_sql, this.oleDbConnection1);
             this.oleDbCommand1.Parameters.AddWithValue("@lcode", ls_lcode ?? "");
 
-            this.dw_list.SetItemString(1, "lcodetext", this.oleDbCommand1.ExecuteScalar().ToString());
+            this.dw_list.SetItemString(1, "lcodetext", Convert.ToString(this.oleDbCommand1.ExecuteScalar()));
             oleDbCommand1.Dispose();
 
             ls_sql = " select ";
@@ -1009,7 +1009,7 @@ namespace zalveNix
             {
                 ls_sql += "		c_year = '2010' and ";
             }
-            else if (li_month < 3)
+            else if (li_year == 2012 && li_month < 3)
             {
                 ls_sql += "		c_year = '2010' and ";
             }
@@ -1025,7 +1025,7 @@ namespace zalveNix
             this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(ls_sql, this.oleDbConnection1);
             this.oleDbCommand1.Parameters.AddWithValue("@mcode", ls_mcode ?? "");
 
-            this.dw_list.SetItemString(1, "mcodetext", this.oleDbCommand1.ExecuteScalar().ToString());
+            this.dw_list.SetItemString(1, "mcodetext", Convert.ToString(this.oleDbCommand1.ExecuteScalar()));
             oleDbCommand1.Dispose();
 
             string koreanMoney;
