@@ -50,9 +50,8 @@ namespace zalveNix
 			ls_sql += "		codeTable" + FormZalveNixMain.is_postfix + " ";
 			ls_sql += "	where ";
 			// Picks which c_year set of account codes labels the rows. Years before 2010 use 2009
-			// and 2010-2011 use 2010. From 2012 on, January and February use the 2010 set and
-			// whole-year or March onward use 2012. Because every year from 2012 takes this branch,
-			// later years also get these codes.
+			// and 2010-2011 use 2010. In 2012, January and February use the 2010 set and
+			// whole-year or March onward use 2012; later years use 2012.
 			if( li_year < 2010 )
 			{
 				ls_sql += "		c_year = '2009' and ";
@@ -67,7 +66,7 @@ namespace zalveNix
 				{
 					ls_sql += "		c_year = '2012' and ";
 				}
-				else if( li_selectMonth < 3 )
+				else if( li_year == 2012 && li_selectMonth < 3 )
 				{
 					ls_sql += "		c_year = '2010' and ";
 				}
