@@ -547,7 +547,7 @@ namespace zalveNix
 			sqlcmd += "\t\tnoteid = ? and ";
 			if(ai_year < 2010) sqlcmd += "\t\tc_year = '2009' and ";
 			else if(ai_year < 2012) sqlcmd += "\t\tc_year = '2010' and ";
-			else if(ai_monthTo < 3) sqlcmd += "\t\tc_year = '2010' and ";
+			else if(ai_year == 2012 && ai_monthTo < 3) sqlcmd += "\t\tc_year = '2010' and ";
 			else sqlcmd += "\t\tc_year = '2012' and ";
 			sqlcmd += "\t\tacode = ?";
 
@@ -611,7 +611,7 @@ namespace zalveNix
 			sqlcmd += "\t\tnoteid = ? and ";
 			if(ai_year < 2010) sqlcmd += "\t\tc_year = '2009' and ";
 			else if(ai_year < 2012) sqlcmd += "\t\tc_year = '2010' and ";
-			else if(ai_monthTo < 3) sqlcmd += "\t\tc_year = '2010' and ";
+			else if(ai_year == 2012 && ai_monthTo < 3) sqlcmd += "\t\tc_year = '2010' and ";
 			else sqlcmd += "\t\tc_year = '2012' and ";
 			sqlcmd += "\t\tscode = ?";
 			sqlcmd += "\t\tand type = '" + li_type.ToString() + "'";
@@ -640,7 +640,7 @@ namespace zalveNix
 			sqlcmd += "\t\tnoteid = ? and ";
 			if(ai_year < 2010) sqlcmd += "\t\tc_year = '2009' and ";
 			else if(ai_year < 2012) sqlcmd += "\t\tc_year = '2010' and ";
-			else if(ai_monthTo < 3) sqlcmd += "\t\tc_year = '2010' and ";
+			else if(ai_year == 2012 && ai_monthTo < 3) sqlcmd += "\t\tc_year = '2010' and ";
 			else sqlcmd += "\t\tc_year = '2012' and ";
 			sqlcmd += "\t\tlcode = ?";
 			sqlcmd += "\t\tand lcodetext <> ' ' ";
@@ -662,7 +662,7 @@ namespace zalveNix
 			sqlcmd += "\t\tnoteid = ? and ";
 			if(ai_year < 2010) sqlcmd += "\t\tc_year = '2009' and ";
 			else if(ai_year < 2012) sqlcmd += "\t\tc_year = '2010' and ";
-			else if(ai_monthTo < 3) sqlcmd += "\t\tc_year = '2010' and ";
+			else if(ai_year == 2012 && ai_monthTo < 3) sqlcmd += "\t\tc_year = '2010' and ";
 			else sqlcmd += "\t\tc_year = '2012' and ";
 			sqlcmd += "\t\tmcode = ?";
 			sqlcmd += "\t\tand mcodetext <> ' ' ";
@@ -898,7 +898,7 @@ namespace zalveNix
 						sqlcmd += "\t\tct.noteid = '" + FormZalveNixMain.is_password + "' and ";
 						if(ai_year < 2010) sqlcmd += "\t\tc_year = '2009' and ";
 						else if(ai_year < 2012) sqlcmd += "\t\tc_year = '2010' and ";
-						else if(ai_monthTo < 3) sqlcmd += "\t\tc_year = '2010' and ";
+						else if(ai_year == 2012 && ai_monthTo < 3) sqlcmd += "\t\tc_year = '2010' and ";
 						else sqlcmd += "\t\tc_year = '2012' and ";
 						sqlcmd += "\t\tbt.budgetYear = " + ai_year.ToString();
 						sqlcmd += "\t\tand ct.scode = bt.scode ";
@@ -2418,7 +2418,7 @@ namespace zalveNix
 			sqlcmd += "\t\tnoteid = '" + FormZalveNixMain.is_password + "' and ";
 			if(ai_year < 2010) sqlcmd += "\t\tc_year = '2009' and ";
 			else if(ai_year < 2012) sqlcmd += "\t\tc_year = '2010' and ";
-			else if(ai_monthTo < 3) sqlcmd += "\t\tc_year = '2010' and ";
+			else if(ai_year == 2012 && ai_monthTo < 3) sqlcmd += "\t\tc_year = '2010' and ";
 			else sqlcmd += "\t\tc_year = '2012' and ";
 			if(li_type == 0)
 			{
@@ -2457,7 +2457,7 @@ namespace zalveNix
 			sqlcmd += "\t\tnoteid = '" + FormZalveNixMain.is_password + "' and ";
 			if(ai_year < 2010) sqlcmd += "\t\tc_year = '2009' and ";
 			else if(ai_year < 2012) sqlcmd += "\t\tc_year = '2010' and ";
-			else if(ai_monthTo < 3) sqlcmd += "\t\tc_year = '2010' and ";
+			else if(ai_year == 2012 && ai_monthTo < 3) sqlcmd += "\t\tc_year = '2010' and ";
 			else sqlcmd += "\t\tc_year = '2012' and ";
 			sqlcmd += "\t\tMCode <> '999' ";
 			if(li_type == 0)
@@ -2497,7 +2497,7 @@ namespace zalveNix
 			sqlcmd += "\t\tnoteid = '" + FormZalveNixMain.is_password + "' and ";
 			if(ai_year < 2010) sqlcmd += "\t\tc_year = '2009' and ";
 			else if(ai_year < 2012) sqlcmd += "\t\tc_year = '2010' and ";
-			else if(ai_monthTo < 3) sqlcmd += "\t\tc_year = '2010' and ";
+			else if(ai_year == 2012 && ai_monthTo < 3) sqlcmd += "\t\tc_year = '2010' and ";
 			else sqlcmd += "\t\tc_year = '2012' and ";
 			sqlcmd += "\t\tsCode <> '999' ";
 			if(li_type == 0)
@@ -2525,7 +2525,7 @@ namespace zalveNix
 
 				findint = as_lcode.IndexOf(ls_lcode);
 
-				ls_text = as_lcodetext[findint].ToString();
+				ls_text = findint >= 0 ? as_lcodetext[findint].ToString() : "내용없음";
 
 				this.dw_list.SetItemString(li_rownum, "lcodetext", rs.GetString(1) + " " + ls_text);
 
@@ -2703,7 +2703,7 @@ namespace zalveNix
 			sqlcmd += "\t\tct.noteid = '" + FormZalveNixMain.is_password + "' and ";
 			if(ai_year < 2010) sqlcmd += "\t\tc_year = '2009' and ";
 			else if(ai_year < 2012) sqlcmd += "\t\tc_year = '2010' and ";
-			else if(ai_monthTo < 3) sqlcmd += "\t\tc_year = '2010' and ";
+			else if(ai_year == 2012 && ai_monthTo < 3) sqlcmd += "\t\tc_year = '2010' and ";
 			else sqlcmd += "\t\tc_year = '2012' and ";
 			sqlcmd += "\t\tbt.budgetYear = " + ai_year.ToString();
 			sqlcmd += "\t\tand ct.scode = bt.scode ";
