@@ -453,6 +453,22 @@ namespace zalveNix.Tests {
 		}
 
 		[Fact]
+		public void SettlementReportsKeepTheBaseBudgetOfACodeMissingFromTheLatestSupplementaryStep() {
+			Open();
+			Budget("budgetIncomeTable", 2024, "111", 1000);
+			Budget("budgetOutputTable", 2024, "711", 500);
+			foreach (string table in new[] { "budgetAddIncomeTable", "budgetAddOutputTable" })
+				TestDb.Exec("insert into " + table + " (noteid, budgetYear, budgetStep, budgetDate, sCode, budget) values (?, 2024, 1, '20240401', '112', 2000)", TestDb.Id);
+			var income = Ui.Menu<FormReportBudget>(main, "세입 결산서");
+			Ui.Get<ComboBox>(income, "comboBoxYear").SelectedIndex = 2024 - 2006;
+			Assert.Equal(1000, Dw(income).GetItemDouble(Row(Dw(income), "111"), "budget"));
+			var output = Ui.Menu<FormReportBudgetOutput>(main, "세출 결산서");
+			Ui.Get<ComboBox>(output, "comboBoxYear").SelectedIndex = 2024 - 2006;
+			Assert.Equal(500, Dw(output).GetItemDouble(Row(Dw(output), "711"), "prevbudget"));
+			Close();
+		}
+
+		[Fact]
 		public void RequiredSpendingStatusShowsTheFiveRowsAndPrints() {
 			Open();
 			foreach (object[] n in new[] { new object[] { "111", "N", 5000, "1" }, new object[] { "111", "Y", 1000, "1" }, new object[] { "214", "N", 3000, "2" } })

@@ -83,6 +83,38 @@ namespace zalveNix.Tests {
 		}
 
 		[Fact]
+		public void VouchersDatedInJanuaryShowTheNamesOfTheCurrentCodeSet() {
+			TestDb.Login();
+			Code("2", "200", "210", "211", "수용비");
+			Code("1", "400", "410", "412", "필요경비");
+			long o = Note("2", "211", "7", 10000, "지출");
+			long i = Note("1", "412", "8", 20000, "수입");
+			TestDb.Exec("update noteData set noteDateMonth = '01'");
+			using (Ui ui = new Ui()) {
+				DataWindowControl output = Dw(new FormPrint("지출", "dw_printOutput", o.ToString(), "지출 결의서 출력"));
+				DataWindowControl income = Dw(new FormPrint("수입", "dw_printIncome", i.ToString(), "수입 결의서 출력"));
+				Assert.Equal(new[] { "수용비", "대200", "필요경비", "대400" },
+					new[] { output.GetItemString(1, "scodetext"), output.GetItemString(1, "lcodetext"), income.GetItemString(1, "scodetext"), income.GetItemString(1, "lcodetext") });
+				Assert.Empty(ui.Messages);
+			}
+		}
+
+		[Fact]
+		public void IncomeVoucherWithALongMemoPrintsTheRestOnASecondPage() {
+			TestDb.Login();
+			Code("1", "400", "410", "412", "필요경비");
+			long no = Note("1", "412", "7", 10000, string.Join("\r\n", Enumerable.Range(1, 36).Select(n => "줄" + n)) + "\r\n끝");
+			using (Ui ui = new Ui()) {
+				FormPrint f = new FormPrint("수입", "dw_printIncome", no.ToString(), "수입 결의서 출력");
+				f.Show();
+				Ui.Click(f, "button1");
+				Assert.Equal("dw_printincome_nextpage", Dw(f).DataWindowObject);
+				Assert.Equal("\n끝", Dw(f).GetItemString(1, "notememo"));
+				f.Dispose();
+			}
+		}
+
+		[Fact]
 		public void PayrollLedgerCalledByEitherNameListsThePayOfTheMonthLandscape() {
 			TestDb.Login();
 			TestDb.Exec("insert into employTable (noteid, eName) values (?, '이영희')", TestDb.Id);
@@ -294,6 +326,17 @@ namespace zalveNix.Tests {
 			Assert.Equal(new double[] { 150000, 60000, 50000 },
 				new[] { "budgetIncome", "budgetOutput", "increaseIncome" }.Select(c => dw.GetItemDouble(1, c)));
 			report.Dispose();
+			budget.Dispose();
+		}
+
+		[Fact]
+		public void BudgetSummaryComparesWithLastYearsLatestSupplementaryStep() {
+			TestDb.Login();
+			TestDb.Exec("insert into budgetIncomeTable (noteid, budgetYear, sCode, budget) values (?, 2025, '412', 150000), (?, 2024, '412', 100000)", TestDb.Id, TestDb.Id);
+			TestDb.Exec("insert into budgetAddIncomeTable (noteid, budgetYear, budgetStep, sCode, budget) values (?, 2024, 1, '412', 110000), (?, 2024, 2, '412', 120000)", TestDb.Id, TestDb.Id);
+			FormPrint budget = new FormPrint("예산총칙", "dw_printbudgetall", "", "예산총칙 출력");
+			budget.setYear(2025);
+			Assert.Equal(30000, Dw(budget).GetItemDouble(1, "increaseIncome"));
 			budget.Dispose();
 		}
 
