@@ -1564,7 +1564,7 @@ namespace zalveNix
 
                 ls_tempText = oleDbDataReader.GetString(1);
                 ll_num = al_code.IndexOf(ls_tempText);
-                ls_protoText = al_codeText[ll_num].ToString();
+                ls_protoText = ll_num >= 0 ? al_codeText[ll_num].ToString() : "내용없음";
 
                 this.dw_list.SetItemString(ll_row, "lcodetext", oleDbDataReader.GetString(1) + " " + ls_protoText);
 
@@ -2437,8 +2437,8 @@ namespace zalveNix
         }
 
         /// <summary>
-        /// The unit and all rows are reloaded from the database on every activation. Unsaved screen
-        /// values would be replaced, which is why Deactivate offers to save first.
+        /// The unit is reread on every activation, and all rows are reloaded from the database
+        /// unless the screen holds unsaved values, which Deactivate offers to save first.
         /// </summary>
         private void FormBudgetOutput_Activated(object sender, EventArgs e)
         {
@@ -2471,9 +2471,12 @@ namespace zalveNix
                 labelBudgetBase.Text = "(단위 금액 : 1 원)";
             }
 
-            this.readCode(this.ii_dataType);
+            if (this.dw_list.ModifiedCount == 0)
+            {
+                this.readCode(this.ii_dataType);
 
-            this.loadDw(0);
+                this.loadDw(0);
+            }
         }
 
         /// <summary>
@@ -2576,8 +2579,8 @@ namespace zalveNix
                     }
 
                     // Thousands separators, spaces, backslashes and the won sign are removed
-                    // before parsing. An empty cell counts as 0, and any other non-numeric text
-                    // makes Convert.ToInt32 throw.
+                    // before parsing. An empty cell counts as 0, and a row whose cell is not a
+                    // number is skipped.
                     ls_cellValue = row[li_pBudgetIndex].ToString().Replace(",", "").Replace(" ", "").Replace("\\", "").Replace("원", "");
 
                     if (ls_cellValue == "")
@@ -2585,7 +2588,14 @@ namespace zalveNix
                         ls_cellValue = "0";
                     }
 
-                    li_pTemp = Convert.ToInt32(ls_cellValue);
+                    try
+                    {
+                        li_pTemp = Convert.ToInt32(Convert.ToDecimal(ls_cellValue));
+                    }
+                    catch (Exception)
+                    {
+                        continue;
+                    }
 
                     // Converts between the sheet's unit and the screen unit ii_budgetBase. With a
                     // 1,000-won screen and a won sheet, 1234567 becomes 1234, using integer
