@@ -1017,18 +1017,16 @@ namespace zalveNix
 				dw_income.SetItemString(li_listrow,"lcode",dr.GetString(1));
 
 				ls_lcode = dr.GetString(1);
-				// Every LCode returned must have been collected above with non-blank text. IndexOf
-				// otherwise gives -1 and the indexer throws.
+				// An LCode without text gives IndexOf -1 and the placeholder "내용없음".
 				li_row = al_lcode.IndexOf(ls_lcode);
 
-				ls_lcodetext = (string)al_lcodetext[li_row];
+				ls_lcodetext = li_row >= 0 ? (string)al_lcodetext[li_row] : "내용없음";
 
 				dw_income.SetItemString(li_listrow,"lcodetext",dr.GetString(1)+" "+ls_lcodetext);
 				
 				ls_lcode = dr.GetString(3);
 				li_row = al_lcode.IndexOf(ls_lcode);
-                // Unlike the L-level lookup, a missing M code falls back to a fixed placeholder
-                // text instead of throwing.
+                // A missing M code falls back to the same placeholder text.
                 try
                 {
                     ls_lcodetext = (string)al_lcodetext[li_row];
@@ -1180,7 +1178,7 @@ namespace zalveNix
 				ls_lcode = dr.GetString(1);
 				li_row = al_lcode.IndexOf(ls_lcode);
 
-				ls_lcodetext = (string)al_lcodetext[li_row];
+				ls_lcodetext = li_row >= 0 ? (string)al_lcodetext[li_row] : "내용없음";
 
 				dw_output.SetItemString(li_listrow,"lcodetext",dr.GetString(1)+" "+ls_lcodetext);
 				
