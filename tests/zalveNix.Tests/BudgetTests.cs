@@ -272,6 +272,26 @@ namespace zalveNix.Tests {
 		}
 
 		[Fact]
+		public void SupplementaryBudgetKeepsTheBaseBudgetItLoadedWhenTheSaveIsDeclined() {
+			Open();
+			Budget("budgetOutputTable", 2024, "711", 300, "기정");
+			Budget("budgetOutputTable", 2024, "512", 40);	// a code the grid does not list
+			var f = Ui.Menu<FormBudgetAddOutput>(main, "추가경정 세출예산서");
+			Ui.Get<ComboBox>(f, "comboBoxYear").SelectedIndex = 2024 - 2005;
+			var dw = Dw(f);
+			using (Ui ui = new Ui()) {
+				Ui.Click(f, "buttonMemoFromBasicBudget");
+				Ui.Type(dw, Row(dw, "711"), "budget", "350");
+				ui.Answer(DialogResult.No);
+				Ui.Call(f, "FormBudgetAddOutput_Deactivate", f, EventArgs.Empty);
+				Ui.Call(f, "FormBudgetAddOutput_Activated", f, EventArgs.Empty);
+			}
+			Assert.Equal("기정", dw.GetItemString(Row(dw, "711"), "budgetproof"));
+			Assert.Equal(350, dw.GetItemDouble(Row(dw, "711"), "budget"));
+			Close();
+		}
+
+		[Fact]
 		public void BudgetSummaryAddsTransfersAndSubtotalsAndPrints() {
 			Open();
 			Budget("budgetIncomeTable", 2024, "111", 1000);
@@ -290,6 +310,20 @@ namespace zalveNix.Tests {
 			var print = Dw(f, "dw_print");
 			Assert.Equal("2024 년 세입 세출 예산 총괄", print.Describe("t_title.text"));
 			Assert.Equal(6, print.RowCount);
+			Close();
+		}
+
+		[Fact]
+		public void BudgetSummaryAddsEveryTransferOfTheYear() {
+			Open();
+			Budget("budgetOutputTable", 2024, "111", 800);
+			Budget("budgetOutputTable", 2024, "711", 200);
+			foreach (int m in new[] { 50, 30 })
+				TestDb.Exec("insert into sCodeChangeTable (noteid, changeDate, fromSCode, fromChange, toSCode, toChange) values (?, '20240510', '111', ?, '711', ?)", TestDb.Id, m, m);
+			var f = Ui.Menu<FormBudgetAll>(main, "세입 세출 예산 총괄");
+			Ui.Get<ComboBox>(f, "comboBoxYear").SelectedIndex = 2024 - 2005;
+			var dw = Dw(f);
+			Assert.Equal(new[] { 720.0, 280 }, new[] { 3, 6 }.Select(r => dw.GetItemDouble(r, "budget_o")));
 			Close();
 		}
 

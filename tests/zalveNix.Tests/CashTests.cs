@@ -465,10 +465,11 @@ namespace zalveNix.Tests {
 			Assert.Equal(1, dw.RowCount);
 			Assert.Equal("간식비", dw.GetItemString(1, "toscodetext"));
 			using (Ui ui = new Ui()) {
+				ui.When<FormStatusText>(d => { Ui.Get<TextBox>(d, "textBoxReason").Text = "금액 정정"; Ui.Click(d, "buttonOK"); });
 				Ui.Type(dw, 1, "tochange", "7000");
 				Ui.Click(s, "buttonUpdate");
 			}
-			Assert.Equal("7000>7000", Db("select fromChange || '>' || toChange from sCodeChangeTable"));
+			Assert.Equal("7000>7000:U:[정정 (" + DateTime.Now.ToString("yyyy/MM/dd") + ") : 금액 정정]", Db("select fromChange || '>' || toChange || ':' || dataStatus || ':' || dataStatusText from sCodeChangeTable"));
 			Ui.ClickCell(dw, 1, "fromreason");
 			using (Ui ui = new Ui()) Ui.Click(s, "buttonDelete");
 			Assert.Equal(0L, Db("select count(*) from sCodeChangeTable"));
