@@ -751,8 +751,8 @@ namespace zalveNix
 					ls_max_no = "0";
 					// Keeps the largest proof number among this year's income entries. A longer
 					// string wins outright; otherwise the two are compared as integers, and if
-					// either is not numeric, as ordinal strings. With no rows the start value "0"
-					// stays.
+					// either is not numeric, as ordinal strings of equal length. With no rows the
+					// start value "0" stays.
 					while (dr.Read())
 					{
 						ls_temp = dr.GetString(0);
@@ -773,7 +773,7 @@ namespace zalveNix
 							}
 							catch (Exception)
 							{
-								if (ls_temp.CompareTo(ls_max_no) > 0)
+								if (ls_temp.Length == ls_max_no.Length && ls_temp.CompareTo(ls_max_no) > 0)
 								{
 									ls_max_no = ls_temp;
 								}
@@ -791,7 +791,14 @@ namespace zalveNix
 					{
 						li_length = ls_max_no.Length;
 						li_last_comma_loc = ls_max_no.IndexOf("-");
-						li_number = Convert.ToInt32 (ls_max_no.Substring(li_last_comma_loc+1, li_length - li_last_comma_loc-1));
+						try
+						{
+							li_number = Convert.ToInt32 (ls_max_no.Substring(li_last_comma_loc+1, li_length - li_last_comma_loc-1));
+						}
+						catch (Exception)
+						{
+							MessageBox.Show("표준 외의 방식으로 증빙서 번호를 관리하고 있어 자동으로 증빙서 번호가 생성되지 않았습니다.\r\n\r\n저장 후 현금 출납부에서 증빙서 번호를 편집해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						}
 						li_number = li_number + 1;
 						ls_section = System.DateTime.Now.Year.ToString().Substring(2, 2);
 						if (System.DateTime.Now.Month < 10)
@@ -806,7 +813,15 @@ namespace zalveNix
 					}
 					else
 					{
-						li_number = Convert.ToInt32 (ls_max_no) + 1;
+						try
+						{
+							li_number = Convert.ToInt32 (ls_max_no);
+						}
+						catch (Exception)
+						{
+							MessageBox.Show("표준 외의 방식으로 증빙서 번호를 관리하고 있어 자동으로 증빙서 번호가 생성되지 않았습니다.\r\n\r\n저장 후 현금 출납부에서 증빙서 번호를 편집해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						}
+						li_number = li_number + 1;
 						ls_section = li_number.ToString();
 					}
 
