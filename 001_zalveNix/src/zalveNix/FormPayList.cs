@@ -1556,7 +1556,7 @@ namespace zalveNix
 							}
 							catch
 							{
-								if (ls_empty.CompareTo(ls_nProof) > 0) ls_nProof = ls_empty;
+								if (ls_empty.Length == ls_nProof.Length && ls_empty.CompareTo(ls_nProof) > 0) ls_nProof = ls_empty;
 							}
 						}
 					}
@@ -1576,7 +1576,14 @@ namespace zalveNix
 					{
 						li_lastInt = ls_nProof.Length;
 						li_n_lastInt = ls_nProof.IndexOf("-");
-						li_proof = System.Convert.ToInt32(ls_nProof.Substring(li_n_lastInt + 1, li_lastInt - li_n_lastInt - 1));
+						try
+						{
+							li_proof = System.Convert.ToInt32(ls_nProof.Substring(li_n_lastInt + 1, li_lastInt - li_n_lastInt - 1));
+						}
+						catch
+						{
+							MessageBox.Show("표준 외의 방식으로 증빙서 번호를 관리하고 있어 자동으로 증빙서 번호가 생성되지 않았습니다.\r\n\r\n저장 후 현금 출납부에서 증빙서 번호를 편집해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						}
 						li_proof ++;
 
 						// Substring(2,2) of a four-digit year keeps the last two digits, so 2024
@@ -1589,7 +1596,15 @@ namespace zalveNix
 					}
 					else
 					{
-						li_proof = System.Convert.ToInt32(ls_nProof) + 1;
+						try
+						{
+							li_proof = System.Convert.ToInt32(ls_nProof);
+						}
+						catch
+						{
+							MessageBox.Show("표준 외의 방식으로 증빙서 번호를 관리하고 있어 자동으로 증빙서 번호가 생성되지 않았습니다.\r\n\r\n저장 후 현금 출납부에서 증빙서 번호를 편집해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+						}
+						li_proof ++;
 						ls_n_Date = li_proof.ToString();
 					}
 
@@ -2563,7 +2578,7 @@ namespace zalveNix
 								}
 								catch
 								{
-									if (ls_empty.CompareTo(ls_proof) > 0) ls_proof = ls_empty;
+									if (ls_empty.Length == ls_proof.Length && ls_empty.CompareTo(ls_proof) > 0) ls_proof = ls_empty;
 								}
 							}
 						}
@@ -2576,7 +2591,14 @@ namespace zalveNix
 						{
 							li_lastInt = ls_proof.Length;
 							li_n_lastInt = ls_proof.IndexOf("-");
-							li_proof = System.Convert.ToInt32(ls_proof.Substring(li_n_lastInt + 1, li_lastInt - li_n_lastInt - 1));
+							try
+							{
+								li_proof = System.Convert.ToInt32(ls_proof.Substring(li_n_lastInt + 1, li_lastInt - li_n_lastInt - 1));
+							}
+							catch
+							{
+								MessageBox.Show("표준 외의 방식으로 증빙서 번호를 관리하고 있어 자동으로 증빙서 번호가 생성되지 않았습니다.\r\n\r\n저장 후 현금 출납부에서 증빙서 번호를 편집해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							}
 							li_proof ++;
 
 							ls_n_Date = System.DateTime.Now.Year.ToString().Substring(2,2);
@@ -2587,7 +2609,15 @@ namespace zalveNix
 						}
 						else
 						{
-							li_proof = System.Convert.ToInt32(ls_proof) + 1;
+							try
+							{
+								li_proof = System.Convert.ToInt32(ls_proof);
+							}
+							catch
+							{
+								MessageBox.Show("표준 외의 방식으로 증빙서 번호를 관리하고 있어 자동으로 증빙서 번호가 생성되지 않았습니다.\r\n\r\n저장 후 현금 출납부에서 증빙서 번호를 편집해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+							}
+							li_proof ++;
 							ls_n_Date = li_proof.ToString();
 						}
 
@@ -2850,7 +2880,7 @@ namespace zalveNix
 									}
 									catch
 									{
-										if (ls_empty.CompareTo(ls_proof) > 0) ls_proof = ls_empty;
+										if (ls_empty.Length == ls_proof.Length && ls_empty.CompareTo(ls_proof) > 0) ls_proof = ls_empty;
 									}
 								}
 							}
@@ -2863,7 +2893,14 @@ namespace zalveNix
 							{
 								li_lastInt = ls_proof.Length;
 								li_n_lastInt = ls_proof.IndexOf("-");
-								li_proof = System.Convert.ToInt32(ls_proof.Substring(li_n_lastInt + 1, li_lastInt - li_n_lastInt - 1));
+								try
+								{
+									li_proof = System.Convert.ToInt32(ls_proof.Substring(li_n_lastInt + 1, li_lastInt - li_n_lastInt - 1));
+								}
+								catch
+								{
+									MessageBox.Show("표준 외의 방식으로 증빙서 번호를 관리하고 있어 자동으로 증빙서 번호가 생성되지 않았습니다.\r\n\r\n저장 후 현금 출납부에서 증빙서 번호를 편집해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+								}
 								li_proof ++;
 
 								ls_n_Date = System.DateTime.Now.Year.ToString().Substring(2,2);
@@ -2874,7 +2911,15 @@ namespace zalveNix
 							}
 							else
 							{
-								li_proof = System.Convert.ToInt32(ls_proof) + 1;
+								try
+								{
+									li_proof = System.Convert.ToInt32(ls_proof);
+								}
+								catch
+								{
+									MessageBox.Show("표준 외의 방식으로 증빙서 번호를 관리하고 있어 자동으로 증빙서 번호가 생성되지 않았습니다.\r\n\r\n저장 후 현금 출납부에서 증빙서 번호를 편집해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+								}
+								li_proof ++;
 								ls_n_Date = li_proof.ToString();
 							}
 
@@ -3086,7 +3131,7 @@ namespace zalveNix
 									}
 									catch
 									{
-										if (ls_empty.CompareTo(ls_proof) > 0) ls_proof = ls_empty;
+										if (ls_empty.Length == ls_proof.Length && ls_empty.CompareTo(ls_proof) > 0) ls_proof = ls_empty;
 									}
 								}
 							}
@@ -3099,7 +3144,14 @@ namespace zalveNix
 							{
 								li_lastInt = ls_proof.Length;
 								li_n_lastInt = ls_proof.IndexOf("-");
-								li_proof = System.Convert.ToInt32(ls_proof.Substring(li_n_lastInt + 1, li_lastInt - li_n_lastInt - 1));
+								try
+								{
+									li_proof = System.Convert.ToInt32(ls_proof.Substring(li_n_lastInt + 1, li_lastInt - li_n_lastInt - 1));
+								}
+								catch
+								{
+									MessageBox.Show("표준 외의 방식으로 증빙서 번호를 관리하고 있어 자동으로 증빙서 번호가 생성되지 않았습니다.\r\n\r\n저장 후 현금 출납부에서 증빙서 번호를 편집해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+								}
 								li_proof ++;
 
 								ls_n_Date = System.DateTime.Now.Year.ToString().Substring(2,2);
@@ -3110,7 +3162,15 @@ namespace zalveNix
 							}
 							else
 							{
-								li_proof = System.Convert.ToInt32(ls_proof) + 1;
+								try
+								{
+									li_proof = System.Convert.ToInt32(ls_proof);
+								}
+								catch
+								{
+									MessageBox.Show("표준 외의 방식으로 증빙서 번호를 관리하고 있어 자동으로 증빙서 번호가 생성되지 않았습니다.\r\n\r\n저장 후 현금 출납부에서 증빙서 번호를 편집해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+								}
+								li_proof ++;
 								ls_n_Date = li_proof.ToString();
 							}
 
@@ -3322,7 +3382,7 @@ namespace zalveNix
 									}
 									catch
 									{
-										if (ls_empty.CompareTo(ls_proof) > 0) ls_proof = ls_empty;
+										if (ls_empty.Length == ls_proof.Length && ls_empty.CompareTo(ls_proof) > 0) ls_proof = ls_empty;
 									}
 								}
 							}
@@ -3335,7 +3395,14 @@ namespace zalveNix
 							{
 								li_lastInt = ls_proof.Length;
 								li_n_lastInt = ls_proof.IndexOf("-");
-								li_proof = System.Convert.ToInt32(ls_proof.Substring(li_n_lastInt + 1, li_lastInt - li_n_lastInt - 1));
+								try
+								{
+									li_proof = System.Convert.ToInt32(ls_proof.Substring(li_n_lastInt + 1, li_lastInt - li_n_lastInt - 1));
+								}
+								catch
+								{
+									MessageBox.Show("표준 외의 방식으로 증빙서 번호를 관리하고 있어 자동으로 증빙서 번호가 생성되지 않았습니다.\r\n\r\n저장 후 현금 출납부에서 증빙서 번호를 편집해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+								}
 								li_proof ++;
 
 								ls_n_Date = System.DateTime.Now.Year.ToString().Substring(2,2);
@@ -3346,7 +3413,15 @@ namespace zalveNix
 							}
 							else
 							{
-								li_proof = System.Convert.ToInt32(ls_proof) + 1;
+								try
+								{
+									li_proof = System.Convert.ToInt32(ls_proof);
+								}
+								catch
+								{
+									MessageBox.Show("표준 외의 방식으로 증빙서 번호를 관리하고 있어 자동으로 증빙서 번호가 생성되지 않았습니다.\r\n\r\n저장 후 현금 출납부에서 증빙서 번호를 편집해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+								}
+								li_proof ++;
 								ls_n_Date = li_proof.ToString();
 							}
 
