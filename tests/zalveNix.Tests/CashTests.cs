@@ -272,6 +272,24 @@ namespace zalveNix.Tests {
 			Close();
 		}
 
+		[Fact]
+		public void SimpleEntryProofNumberFollowsTheHighestSerial() {
+			var f = Open();
+			TestDb.Exec("insert into codeTable (noteid, ACode, c_year, SCode, LCode, MCode, SCodeText, type, LCodeText, MCodeText) values (?, '2111', '2012', '211', '21', '211', '교재교구비', '2', '운영비', '운영비')", TestDb.Id);
+			string ls_today = DateTime.Today.ToString("yyyyMMdd"), ls_yymm = ls_today.Substring(2, 4);
+			foreach (string ls_proof in new[] { ls_yymm + "-12", ls_yymm + "-9" })
+				TestDb.Exec("insert into noteData (noteDateYear, noteDateMonth, noteDateDay, noteMemo, sCode, noteMoney, minus, dataType, noteid, proofno, noteOrder, noteType) values (?, ?, ?, '교재 구입', '211', 1000, 'N', '2', ?, ?, 10, 1)",
+					ls_today.Substring(0, 4), ls_today.Substring(4, 2), ls_today.Substring(6, 2), TestDb.Id, ls_proof);
+			var a = AddCash(f);
+			Ui.Get<CheckBox>(a, "checkBoxAuto").Checked = true;
+			Ui.Get<TextBox>(a, "textBoxNoteMemo").Text = "교재 구";
+			Ui.Call(a, "textBoxNoteMemo_KeyUp", a, new KeyEventArgs(Keys.A));
+			Ui.Get<TextBox>(a, "textBoxMoney").Text = "3000";
+			using (Ui ui = new Ui()) Ui.Click(a, "buttonAddCash");
+			Assert.Equal(ls_yymm + "-13", Db("select proofno from noteData where noteMoney = 3000"));
+			Close();
+		}
+
 		static void Child(string as_class, string as_name, string as_jumin6) {
 			TestDb.Exec("insert into classTable (noteid, classCode, className) select ?, ?, ? where not exists (select 1 from classTable where className = ?)", TestDb.Id, "1", as_class, as_class);
 			TestDb.Exec("insert into childTable (noteid, chstatus, classNo, chName, chvisible, chBirth, chjumin) values (?, '1', '1', ?, 'Y', ?, ?)", TestDb.Id, as_name, "20" + as_jumin6, as_jumin6 + "-3000000");
@@ -323,6 +341,35 @@ namespace zalveNix.Tests {
 			Assert.Equal(50000L, Db("select chargeMoney from chargeTable c join noteData n on n.noteNo = c.cashTableNoteNo and n.noteMemo = '보육료 납부' and n.noteDateDay = '05'"
 				+ " where c.childNo = (select childNo from childTable where chName = '김하나') and c.chargeDateMonth = '03'"));
 			Assert.Equal(4, List(f).RowCount);
+			Close();
+		}
+
+		[Fact]
+		public void SubsidyFileWithoutCommissionIsSavedOnceAfterTheChildIsPicked() {
+			var f = Open();
+			Child("햇님반", "김하나", "190305");
+			Child("햇님반", "이두리", "190607");
+			string[] la_head = new string[19];
+			for (int i = 0; i < 19; i++) la_head[i] = "c" + i;
+			string ls_file = Xls(la_head, la_head,
+				new[] { "1", "", "햇님반", "김하나", "190306", "", "2024.03", "2024.03.05", "2024.03.10", "", "", "", "300,000", "0", "50,000", "0", "", "", "0" },
+				new[] { "2", "", "햇님반", "이두리", "190607", "", "2024.03", "2024.03.05", "2024.03.10", "", "", "", "280,000", "0", "30,000", "0", "", "", "0" });
+			using (Ui ui = new Ui()) {
+				ui.When<FormAddCashAuto>(d => {
+					Ui.Get<OpenFileDialog>(d, "openFileDialog1").FileName = ls_file;
+					ui.When<Form>(fd => fd.AcceptButton.PerformClick());
+					Ui.Click(d, "buttonReadExcel");
+					Ui.Click(d, "buttonAddCash");	// refused: 김하나's birth date differs, so the child is picked by name
+					var dw = Ui.Get<DataWindowControl>(d, "dw_chargeNote");
+					Ui.Type(dw, dw.GetItemString(1, "chname") == null ? 1 : 2, "chname", "김하나");
+					Ui.Click(d, "buttonAddCash");
+					d.Close();
+				});
+				Ui.Click(f, "buttonAutoChargeSave");
+				Assert.Contains(ui.Messages, m => m.StartsWith("저장하였습니다."));
+			}
+			Assert.Equal("보육료 보조금(이두리 외 1 명):580000", Db("select group_concat(noteMemo || ':' || noteMoney, '|') from noteData where noteMemo like '보육료 보조금%'"));
+			Assert.Equal(1L, Db("select count(*) from noteData where noteMemo = '보육료 납부'"));
 			Close();
 		}
 
