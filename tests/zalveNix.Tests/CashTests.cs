@@ -323,14 +323,19 @@ namespace zalveNix.Tests {
 			return ui;
 		}
 
-		[Fact]
-		public void SubsidyFileIsImportedIntoTheCashBookAndCharges() {
-			var f = Open();
+		/// <summary>김하나 and 이두리 in 햇님반, and a subsidy sheet of 19 columns under two header rows.</summary>
+		static string SubsidyFile(params string[][] rows) {
 			Child("햇님반", "김하나", "190305");
 			Child("햇님반", "이두리", "190607");
 			string[] la_head = new string[19];
 			for (int i = 0; i < 19; i++) la_head[i] = "c" + i;
-			string ls_file = Xls(la_head, la_head,
+			return Xls(new[] { la_head, la_head }.Concat(rows).ToArray());
+		}
+
+		[Fact]
+		public void SubsidyFileIsImportedIntoTheCashBookAndCharges() {
+			var f = Open();
+			string ls_file = SubsidyFile(
 				new[] { "1", "", "햇님반", "김하나", "190305", "", "2024.03", "2024.03.05", "2024.03.10", "", "", "", "300,000", "10,000", "50,000", "0", "", "", "1,000" },
 				new[] { "2", "", "햇님반", "이두리", "190607", "", "2024.03", "2024.03.05", "2024.03.10", "", "", "", "280,000", "0", "0", "0", "", "", "1,000" },
 				new[] { "합계", "", "", "", "", "", "", "", "", "", "", "", "590,000", "10,000", "50,000", "0", "", "", "2,000" });
@@ -347,11 +352,7 @@ namespace zalveNix.Tests {
 		[Fact]
 		public void SubsidyFileWithoutCommissionIsSavedOnceAfterTheChildIsPicked() {
 			var f = Open();
-			Child("햇님반", "김하나", "190305");
-			Child("햇님반", "이두리", "190607");
-			string[] la_head = new string[19];
-			for (int i = 0; i < 19; i++) la_head[i] = "c" + i;
-			string ls_file = Xls(la_head, la_head,
+			string ls_file = SubsidyFile(
 				new[] { "1", "", "햇님반", "김하나", "190306", "", "2024.03", "2024.03.05", "2024.03.10", "", "", "", "300,000", "0", "50,000", "0", "", "", "0" },
 				new[] { "2", "", "햇님반", "이두리", "190607", "", "2024.03", "2024.03.05", "2024.03.10", "", "", "", "280,000", "0", "30,000", "0", "", "", "0" });
 			using (Ui ui = new Ui()) {
