@@ -23,6 +23,9 @@ namespace System.Data.OleDb {
 			Connection = connection;
 		}
 
+		// SQLite runs every command of the connection inside its open transaction.
+		public OleDbCommand(string cmdText, OleDbConnection connection, OleDbTransaction transaction) : this(cmdText, connection) { }
+
 		public string CommandText { get; set; } = "";
 		public int CommandTimeout { get; set; } = 30;
 		public CommandType CommandType { get; set; } = CommandType.Text;

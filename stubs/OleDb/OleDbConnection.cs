@@ -1,6 +1,7 @@
-// Stand-in for System.Data.OleDb.OleDbConnection (Mono's throws NotImplementedException): hands the
-// sqloledb database and the Jet files on to SQLite through Mono.Data.Sqlite, and reads the Jet
-// Excel, HTML and text sources into an in-memory SQLite database (OleDbFileTables).
+// Stand-in for System.Data.OleDb.OleDbConnection and OleDbTransaction (Mono's throws
+// NotImplementedException): hands the sqloledb database and the Jet files on to SQLite through
+// Mono.Data.Sqlite, and reads the Jet Excel, HTML and text sources into an in-memory SQLite
+// database (OleDbFileTables).
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -87,6 +88,12 @@ namespace System.Data.OleDb {
 
 		internal static void Exec(SqliteConnection asql, string as_sql) {
 			using (SqliteCommand lcmd = new SqliteCommand(as_sql, asql)) lcmd.ExecuteNonQuery();
+		}
+
+		// The commands of the connection run inside the transaction until Commit or Rollback.
+		public OleDbTransaction BeginTransaction() {
+			if (isql == null) throw new InvalidOperationException("BeginTransaction requires an open and available Connection. The connection's current state is closed.");
+			return new OleDbTransaction(isql.BeginTransaction());
 		}
 
 		public void Close() {
@@ -178,6 +185,22 @@ namespace System.Data.OleDb {
 		internal static string Get(Dictionary<string, string> adic, string as_key) {
 			string ls;
 			return adic.TryGetValue(as_key, out ls) ? ls : "";
+		}
+	}
+
+	public sealed class OleDbTransaction {
+		readonly SqliteTransaction itr;
+
+		internal OleDbTransaction(SqliteTransaction atr) {
+			itr = atr;
+		}
+
+		public void Commit() {
+			itr.Commit();
+		}
+
+		public void Rollback() {
+			itr.Rollback();
 		}
 	}
 }

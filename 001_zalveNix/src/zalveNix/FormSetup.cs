@@ -806,7 +806,10 @@ namespace zalveNix
 			s_sql += "\tset " ;
 			s_sql += "\t\tmanagerPassword = ? " ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			OleDbTransaction tx = oleDbConnection1.BeginTransaction() ;
+			try
+			{
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@managerPassword" , textBoxManager.Text.Trim() ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
 			oleDbCommand1.Dispose();
@@ -815,7 +818,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_oldNoteid ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -825,7 +828,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_oldNoteid ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -835,7 +838,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_oldNoteid ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -845,7 +848,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_oldNoteid ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -855,7 +858,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_oldNoteid ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -865,7 +868,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_oldNoteid ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -875,7 +878,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_oldNoteid ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -885,7 +888,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_oldNoteid ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -895,7 +898,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_oldNoteid ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -905,7 +908,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_oldNoteid ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -915,7 +918,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_oldNoteid ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -925,7 +928,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_oldNoteid ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -935,7 +938,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_oldNoteid ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -945,7 +948,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_oldNoteid ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -955,7 +958,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_oldNoteid ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -965,7 +968,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_oldNoteid ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -975,7 +978,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_oldNoteid ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -985,7 +988,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_oldNoteid ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -995,7 +998,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_oldNoteid ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -1005,7 +1008,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_oldNoteid ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -1015,7 +1018,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_oldNoteid ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -1025,7 +1028,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_oldNoteid ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -1035,7 +1038,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_oldNoteid ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -1045,7 +1048,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_oldNoteid ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -1055,7 +1058,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_oldNoteid ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -1065,7 +1068,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_oldNoteid ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -1075,11 +1078,19 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_oldNoteid ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
 			oleDbCommand1.Dispose();
+			tx.Commit() ;
+			}
+			catch( Exception )
+			{
+				tx.Rollback() ;
+				oleDbConnection1.Close() ;
+				throw ;
+			}
 
 			oleDbConnection1.Close() ;
 
@@ -1148,7 +1159,10 @@ namespace zalveNix
 			s_sql += "\tset " ;
 			s_sql += "\t\townerPassword = ? ";
 			
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			OleDbTransaction tx = oleDbConnection1.BeginTransaction() ;
+			try
+			{
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@ownerPassword" , textBoxOwner.Text ) ;
 
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -1158,7 +1172,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -1168,7 +1182,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -1178,7 +1192,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -1188,7 +1202,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -1198,7 +1212,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -1208,7 +1222,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -1218,7 +1232,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -1228,7 +1242,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -1238,7 +1252,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -1248,7 +1262,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -1258,7 +1272,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -1268,7 +1282,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -1278,7 +1292,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -1288,7 +1302,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -1298,7 +1312,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -1308,7 +1322,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -1318,7 +1332,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -1328,7 +1342,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -1338,7 +1352,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -1348,7 +1362,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -1358,7 +1372,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -1368,7 +1382,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -1378,7 +1392,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -1388,7 +1402,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -1398,7 +1412,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -1408,7 +1422,7 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
@@ -1418,11 +1432,19 @@ namespace zalveNix
 			s_sql += " set noteid = ?" ;
 			s_sql += " where noteid = ?" ;
 
-			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 ) ;
+			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
 			oleDbCommand1.Dispose();
+			tx.Commit() ;
+			}
+			catch( Exception )
+			{
+				tx.Rollback() ;
+				oleDbConnection1.Close() ;
+				throw ;
+			}
 
 			oleDbConnection1.Close() ;
 
