@@ -347,10 +347,8 @@ namespace zalveNix
 			ls_sql += "		noteid = ? ";
 			oleDbCommand1 = new OleDbCommand( ls_sql, oleDbConnection1);
 			addNoteIdParameter();
-			// A NULL cashNoteMonth makes ExecuteScalar return DBNull, whose ToString is "", so the
-			// flag is false. With no matching noteid row ExecuteScalar returns null and the
-			// .ToString() call throws.
-			if( oleDbCommand1.ExecuteScalar().ToString().Trim() == "Y" ) lb_unlimitedCash = true;
+			// A NULL cashNoteMonth or no row for this noteid reads as "", so the flag is false.
+			if( Convert.ToString( oleDbCommand1.ExecuteScalar() ).Trim() == "Y" ) lb_unlimitedCash = true;
 			else lb_unlimitedCash = false;
 			oleDbCommand1.Dispose();
 
@@ -819,9 +817,7 @@ namespace zalveNix
 			ls_sql += "		noteid = ? ";
 			oleDbCommand1 = new OleDbCommand( ls_sql, oleDbConnection1);			
 			addNoteIdParameter();
-			// This throws if zalveNixInformation has no row for this noteid, because ExecuteScalar
-			// then returns null.
-			ii_lineType = Convert.ToInt32( oleDbCommand1.ExecuteScalar().ToString() );
+			ii_lineType = Convert.ToInt32( oleDbCommand1.ExecuteScalar() );
 			oleDbCommand1.Dispose();
 
 			ls_sql = " select ";
@@ -834,7 +830,7 @@ namespace zalveNix
 			addNoteIdParameter();
 			try
 			{
-				is_closingDate = oleDbCommand1.ExecuteScalar().ToString();
+				is_closingDate = Convert.ToString( oleDbCommand1.ExecuteScalar() );
 			}
 			catch( Exception oExpt )
 			{
@@ -867,7 +863,7 @@ namespace zalveNix
 			ls_sql += "		noteid = ? ";
 			oleDbCommand1 = new OleDbCommand( ls_sql, oleDbConnection1);			
 			addNoteIdParameter();
-			ii_lineType = Convert.ToInt32( oleDbCommand1.ExecuteScalar().ToString() );
+			ii_lineType = Convert.ToInt32( oleDbCommand1.ExecuteScalar() );
 			oleDbCommand1.Dispose();
 
 			ls_sql = " select ";

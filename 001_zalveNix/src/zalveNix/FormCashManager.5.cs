@@ -30,9 +30,7 @@ namespace zalveNix
 			
 			oleDbCommand1  = new OleDbCommand(sql,oleDbConnection1);
 			oleDbCommand1.Parameters.AddWithValue("@noteid", FormZalveNixMain.is_password ?? "");
-			// ExecuteScalar returns the first column of the first row only. With no matching
-			// noteid it returns null, and this line throws.
-			ii_lineType = Convert.ToInt32(oleDbCommand1.ExecuteScalar().ToString());
+			ii_lineType = Convert.ToInt32(oleDbCommand1.ExecuteScalar());
 			oleDbCommand1.Dispose();
 
 			// 각 기관명 출력

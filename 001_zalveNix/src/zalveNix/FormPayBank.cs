@@ -432,8 +432,7 @@ namespace zalveNix
 
 			oleDbCommand1			= new System.Data.OleDb.OleDbCommand(ls_sql,oleDbConnection1);
 			oleDbCommand1.Parameters.Add("noteid", FormZalveNixMain.is_password);
-			// ExecuteScalar returns null when no row matches noteid, and ToString then throws.
-			string ls_name			= oleDbCommand1.ExecuteScalar().ToString();
+			string ls_name			= Convert.ToString(oleDbCommand1.ExecuteScalar());
 			oleDbCommand1.Dispose();
 
 

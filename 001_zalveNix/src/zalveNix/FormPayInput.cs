@@ -462,9 +462,7 @@ namespace zalveNix
 
 			this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(is_sql, oleDbConnection1);
 			this.oleDbCommand1.Parameters.Add("noteid", FormZalveNixMain.is_password);
-			// A settings row for this noteid is expected. With none, ExecuteScalar returns null
-			// and ToString throws out of the load.
-			if(oleDbCommand1.ExecuteScalar().ToString() == "Y") ib_medicalAid = true; else ib_medicalAid = false;
+			if(Convert.ToString(oleDbCommand1.ExecuteScalar()) == "Y") ib_medicalAid = true; else ib_medicalAid = false;
 
 			oleDbCommand1.Dispose();
 

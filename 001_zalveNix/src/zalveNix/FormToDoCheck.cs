@@ -668,7 +668,7 @@ namespace zalveNix
 			oleDbCommand1 = new OleDbCommand(ls_sql, oleDbConnection1);
 			oleDbCommand1.Parameters.Add("noteid", FormZalveNixMain.is_password);
 			
-			string ls_result	= oleDbCommand1.ExecuteScalar().ToString();
+			string ls_result	= Convert.ToString(oleDbCommand1.ExecuteScalar());
 	
 			// Dispose OleDbCommand object
 			oleDbCommand1.Dispose();

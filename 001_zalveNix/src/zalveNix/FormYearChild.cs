@@ -308,7 +308,7 @@ namespace zalveNix
 
 			oleDbCommand1 = new System.Data.OleDb.OleDbCommand(ls_SQL, oleDbConnection1);
 			oleDbCommand1.Parameters.AddWithValue("@noteid", FormZalveNixMain.is_password);
-			if ((oleDbCommand1.ExecuteScalar()).ToString() == "Y")
+			if (Convert.ToString(oleDbCommand1.ExecuteScalar()) == "Y")
 				lb_stamp = true;
 			else
 				lb_stamp = false;
