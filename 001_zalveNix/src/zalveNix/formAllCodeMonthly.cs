@@ -1084,6 +1084,7 @@ namespace zalveNix
 			} else {
 				dw_print.DataWindowObject = "dw_all_code_monthly_print2";
 			}
+			radioButtonShowBudgetNo_CheckedChanged(radioButtonShowBudgetNo, EventArgs.Empty);
 
 
 			if(comboBoxDataType.SelectedIndex < 2){
