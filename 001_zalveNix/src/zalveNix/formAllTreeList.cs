@@ -846,7 +846,7 @@ namespace zalveNix
 					sqlcmd = " select ";
 					sqlcmd += "\t\tmax(budgetStep)";
 					sqlcmd += "\tfrom ";
-					if(li_type == 1)
+					if(this.dw_list.GetItemString(i, "datatype") == "1")
 					{
 						sqlcmd += "\t\tbudgetAddIncomeTable" + FormZalveNixMain.is_postfix + " ";
 					}
@@ -3252,7 +3252,7 @@ namespace zalveNix
 
 					try
 					{
-						ll_ia += System.Convert.ToInt32(this.oleDbCommand1.ExecuteScalar());
+						ll_ia += System.Convert.ToInt64(this.oleDbCommand1.ExecuteScalar());
 					}
 					catch(Exception e)
 					{
@@ -3275,7 +3275,7 @@ namespace zalveNix
 
 					try
 					{
-						ll_ia -= System.Convert.ToInt32(this.oleDbCommand1.ExecuteScalar());
+						ll_ia -= System.Convert.ToInt64(this.oleDbCommand1.ExecuteScalar());
 					}
 					catch(Exception e)
 					{
@@ -3298,7 +3298,7 @@ namespace zalveNix
 
 					try
 					{
-						ll_ia -= System.Convert.ToInt32(this.oleDbCommand1.ExecuteScalar());
+						ll_ia -= System.Convert.ToInt64(this.oleDbCommand1.ExecuteScalar());
 					}
 					catch(Exception e)
 					{
@@ -3321,7 +3321,7 @@ namespace zalveNix
 
 					try
 					{
-						ll_ia += System.Convert.ToInt32(this.oleDbCommand1.ExecuteScalar());
+						ll_ia += System.Convert.ToInt64(this.oleDbCommand1.ExecuteScalar());
 					}
 					catch(Exception e)
 					{
