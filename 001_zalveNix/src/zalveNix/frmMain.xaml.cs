@@ -668,6 +668,7 @@ namespace ZalveNix
                     {
                         bwToDo.CancelAsync();
                         bwToDo.Dispose();
+                        bwToDo = new BackgroundWorker();
                         bwToDoIni();
                         bwToDo.RunWorkerAsync();
                     }
@@ -692,6 +693,7 @@ namespace ZalveNix
         /// </summary>
         private void bw_DoWorkNew2(object sender, DoWorkEventArgs e)
         {
+            BackgroundWorker bwToDo = (BackgroundWorker)sender;
             bwToDo.ReportProgress(1);
 
             try
@@ -2323,15 +2325,19 @@ namespace ZalveNix
                     }
                     else
                     {
+                        bool isInserted = false;
                         for (int i = CState.listBingObsToDo.Count - 1; i >= 0; i--)
                         {
                             UserItem itemTest = CState.listBingObsToDo[i];
                             if (userItem.create_time > itemTest.create_time)
                             {
-                                CState.listBingObsToDo.Insert(i, userItem);
+                                CState.listBingObsToDo.Insert(i + 1, userItem);
+                                isInserted = true;
                                 break;
                             }
                         }
+                        if (!isInserted)
+                            CState.listBingObsToDo.Insert(0, userItem);
                     }
                 }
                 else
