@@ -74,6 +74,21 @@ namespace ZalveNixNotes.Tests {
 				.Where(x => x.listiduid.StartsWith(user.myUid + "_")).Select(x => x.content).OrderBy(x => x, StringComparer.Ordinal));
 		}
 
+		/// <summary>
+		/// An open note that the sync pass reports joins the to-do list in creation order (frmMain.ToDoInsertCompare,
+		/// which the progress handler calls; that handler touches WPF elements, which Mono lacks).
+		/// </summary>
+		[Fact]
+		public void ASyncedOpenNoteTakesItsPlaceByCreationTime() {
+			MethodInfo insert = typeof(frmMain).GetMethod("ToDoInsertCompare", BindingFlags.NonPublic | BindingFlags.Static);
+			DateTime t = new DateTime(2026, 12, 1);
+			CState.listBingObsToDo.Clear();
+			foreach (int day in new[] { 1, 3, 2, 0 })
+				insert.Invoke(null, new object[] { new UserItem(t.AddDays(day), t, "day" + day, 0, "g" + day, "", "l" + day, CState.dateNull, 0) });
+			Assert.Equal(new[] { "day0", "day1", "day2", "day3" }, CState.listBingObsToDo.Select(x => x.content));
+			CState.listBingObsToDo.Clear();
+		}
+
 		[Fact]
 		public void QQAndWeChatSignInGiveTheUserTheServiceLogsIn() {
 			UserOpenShare qq = CState.userShare = frmLogin.SignInQQ(Grant(CLoginQQ.GetUrl()));

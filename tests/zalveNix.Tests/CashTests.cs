@@ -643,6 +643,27 @@ namespace zalveNix.Tests {
 		}
 
 		[Fact]
+		public void GeneralLedgerCarriesOverPriorYearsPastTwoBillion() {
+			Open();
+			PrintTests.Code("1", "700", "710", "711", "전년도이월금");
+			Note("20221215", "1", 1500000000, "2022 수입");
+			Note("20231215", "1", 1500000000, "2023 수입");
+			Note("20221220", "2", 1450000000, "2022 지출", "211");
+			Note("20231220", "2", 1450000000, "2023 지출", "211");
+			var l = Ui.Menu<FormAllTreeList>(main, "총계정 원장");
+			Ui.Get<ComboBox>(l, "comboBoxYear").SelectedIndex = 2024 - 2005;
+			Ui.Get<RadioButton>(l, "radioButton2").Checked = true;
+			using (Ui ui = new Ui()) {
+				ui.When<FormCodeTree>(d => { Ui.Get<TextBox>(d, "textBoxSCode").Text = "711"; Ui.Click(d, "buttonOK"); });
+				Ui.Call(l, "textBoxTree_MouseUp", l, null);
+			}
+			var dw = List(l);
+			int r = dw.FindRow("notememo = '전년도 이월금'", 1, dw.RowCount);
+			Assert.Equal(100000000, dw.GetItemDouble(r, "income"));
+			Close();
+		}
+
+		[Fact]
 		public void PerAccountLedgerItemListsOneAccountsLines() {
 			Open();
 			Codes();

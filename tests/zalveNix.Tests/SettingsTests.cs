@@ -34,6 +34,19 @@ namespace zalveNix.Tests {
 		}
 
 		[Fact]
+		public void SetupPasswordChangeThatFailsOnATableKeepsEveryBook() {
+			FormZalveNixMain main;
+			FormSetup f = OpenSetup(out main);
+			TestDb.Exec("insert into noteData (noteid, noteMemo) values (?, 'a')", TestDb.Id);
+			TestDb.Exec("drop table bookGroup");	// the last table the change rekeys
+			Ui.Get<TextBox>(f, "textBoxManager").Text = "abcd";
+			Assert.ThrowsAny<System.Exception>(() => Ui.Click(f, "buttonOK"));
+			Assert.Equal("1234", TestDb.Scalar("select managerPassword from zalveNixInformation"));
+			Assert.Equal(TestDb.Id, TestDb.Scalar("select noteid from noteData"));
+			main.Close();
+		}
+
+		[Fact]
 		public void SetupAddBookPasswordMovesItsBooksAndMustDiffer() {
 			FormZalveNixMain main;
 			FormSetup f = OpenSetup(out main);

@@ -103,6 +103,8 @@ namespace zalveNix.Tests {
 			using (Ui ui = new Ui()) Ui.Click(f, "buttonPrint");
 			Ui.Get<RadioButton>(f, "radioButtonShowBudgetNo").Checked = true;
 			Assert.Equal("0", dw.Describe("budget.visible"));
+			using (Ui ui = new Ui()) Ui.Click(f, "buttonPrint");
+			Assert.Equal("0", Ui.Get<DataWindowControl>(f, "dw_print").Describe("budget.visible"));
 			main.Close();
 		}
 	}
