@@ -214,102 +214,102 @@ namespace zalveNix
 		/// </summary>
 		public void readCode()
 		{
-			string text = "";
-			string text2 = "";
-			string text3 = "";
-			int num = 0;
-			int num2 = 0;
+			string ls_sql = "";
+			string ls_code = "";
+			string ls_codeText = "";
+			int li_row = 0;
+			int li_index = 0;
 			// Index 0..3 gives 2009..2012.
-			int num3 = this.comboBoxType.SelectedIndex + 2009;
+			int li_year = this.comboBoxType.SelectedIndex + 2009;
 			if (this.oleDbConnection1.State == ConnectionState.Closed)
 			{
 				this.oleDbConnection1.Open();
 			}
-			ArrayList arrayList = new ArrayList();
-			ArrayList arrayList2 = new ArrayList();
-			text = " select ";
-			text += "\t\tLCode, LCodeText ";
-			text += " from ";
-			text = text + "\t\tcodeTable" + FormZalveNixMain.is_postfix + " ";
-			text += "\twhere ";
-			text += "\t\tnoteid = ? and ";
+			ArrayList lc_code = new ArrayList();
+			ArrayList lc_codeText = new ArrayList();
+			ls_sql = " select ";
+			ls_sql += "\t\tLCode, LCodeText ";
+			ls_sql += " from ";
+			ls_sql = ls_sql + "\t\tcodeTable" + FormZalveNixMain.is_postfix + " ";
+			ls_sql += "\twhere ";
+			ls_sql += "\t\tnoteid = ? and ";
 			// Several combo years share one table year. For example, 2011 reads c_year '2010', and
 			// 2012 reads '2010' before March and '2012' from March on.
-			if (num3 < 2010)
+			if (li_year < 2010)
 			{
-				text += "\t\tc_year = '2009' and ";
+				ls_sql += "\t\tc_year = '2009' and ";
 			}
-			else if (num3 < 2012)
+			else if (li_year < 2012)
 			{
-				text += "\t\tc_year = '2010' and ";
+				ls_sql += "\t\tc_year = '2010' and ";
 			}
-			else if (num3 == 2012 && this.ii_month < 3)
+			else if (li_year == 2012 && this.ii_month < 3)
 			{
-				text += "\t\tc_year = '2010' and ";
+				ls_sql += "\t\tc_year = '2010' and ";
 			}
 			else
 			{
-				text += "\t\tc_year = '2012' and ";
+				ls_sql += "\t\tc_year = '2012' and ";
 			}
 			// ACode is compared as text, so these bounds are lexicographic rather than numeric
 			// ranges.
 			if (this.ii_selectedType == 0)
 			{
-				text += "\t\tACode between '100' and '199' ";
+				ls_sql += "\t\tACode between '100' and '199' ";
 			}
 			else
 			{
-				text += "\t\tACode between '2000' and '2999' ";
+				ls_sql += "\t\tACode between '2000' and '2999' ";
 			}
-			this.oleDbCommand1 = new OleDbCommand(text, this.oleDbConnection1);
+			this.oleDbCommand1 = new OleDbCommand(ls_sql, this.oleDbConnection1);
 			// OLE DB binds '?' markers by position, not by name. Parameters must be added in
 			// marker order.
 			this.oleDbCommand1.Parameters.AddWithValue("@noteid", FormZalveNixMain.is_password ?? "");
 			OleDbDataReader oleDbDataReader = this.oleDbCommand1.ExecuteReader();
 			while (oleDbDataReader.Read())
 			{
-				// arrayList holds codes and arrayList2 holds names at the same index. Entries with
+				// lc_code holds codes and lc_codeText holds names at the same index. Entries with
 				// a blank name are left out, so those codes get no name.
 				if (oleDbDataReader.GetString(1).Trim().Length > 0)
 				{
-					arrayList.Add(oleDbDataReader.GetString(0));
-					arrayList2.Add(oleDbDataReader.GetString(1));
+					lc_code.Add(oleDbDataReader.GetString(0));
+					lc_codeText.Add(oleDbDataReader.GetString(1));
 				}
 			}
 			oleDbDataReader.Close();
 			this.oleDbCommand1.Dispose();
-			text = " select ";
-			text += "\t\tMCode, MCodeText ";
-			text += " from ";
-			text = text + "\t\tcodeTable" + FormZalveNixMain.is_postfix + " ";
-			text += "\twhere ";
-			text += "\t\tnoteid = ? and ";
-			if (num3 < 2010)
+			ls_sql = " select ";
+			ls_sql += "\t\tMCode, MCodeText ";
+			ls_sql += " from ";
+			ls_sql = ls_sql + "\t\tcodeTable" + FormZalveNixMain.is_postfix + " ";
+			ls_sql += "\twhere ";
+			ls_sql += "\t\tnoteid = ? and ";
+			if (li_year < 2010)
 			{
-				text += "\t\tc_year = '2009' and ";
+				ls_sql += "\t\tc_year = '2009' and ";
 			}
-			else if (num3 < 2012)
+			else if (li_year < 2012)
 			{
-				text += "\t\tc_year = '2010' and ";
+				ls_sql += "\t\tc_year = '2010' and ";
 			}
-			else if (num3 == 2012 && this.ii_month < 3)
+			else if (li_year == 2012 && this.ii_month < 3)
 			{
-				text += "\t\tc_year = '2010' and ";
+				ls_sql += "\t\tc_year = '2010' and ";
 			}
 			else
 			{
-				text += "\t\tc_year = '2012' and ";
+				ls_sql += "\t\tc_year = '2012' and ";
 			}
-			text += "\t\tMCode <> '999' ";
+			ls_sql += "\t\tMCode <> '999' ";
 			if (this.ii_selectedType == 0)
 			{
-				text += "\t\tand ACode between '10000' and '19999'";
+				ls_sql += "\t\tand ACode between '10000' and '19999'";
 			}
 			else
 			{
-				text += "\t\tand ACode between '2000000' and '2999999'";
+				ls_sql += "\t\tand ACode between '2000000' and '2999999'";
 			}
-			this.oleDbCommand1 = new OleDbCommand(text, this.oleDbConnection1);
+			this.oleDbCommand1 = new OleDbCommand(ls_sql, this.oleDbConnection1);
 			this.oleDbCommand1.Parameters.AddWithValue("@noteid", FormZalveNixMain.is_password ?? "");
 			oleDbDataReader = this.oleDbCommand1.ExecuteReader();
 			try
@@ -318,8 +318,8 @@ namespace zalveNix
 				{
 					if (oleDbDataReader.GetString(1).Trim().Length > 0)
 					{
-						arrayList.Add(oleDbDataReader.GetString(0));
-						arrayList2.Add(oleDbDataReader.GetString(1));
+						lc_code.Add(oleDbDataReader.GetString(0));
+						lc_codeText.Add(oleDbDataReader.GetString(1));
 					}
 				}
 			}
@@ -327,42 +327,42 @@ namespace zalveNix
 			{
 				// If the middle-level pass fails, the query text is shown with the error as its
 				// caption. Loading then continues with whatever rows were read.
-				MessageBox.Show(text, e.Message);
+				MessageBox.Show(ls_sql, e.Message);
 			}
 			oleDbDataReader.Close();
 			this.oleDbCommand1.Dispose();
-			text = " select ";
-			text += "\t\tACode, LCode, LCodeText, MCode, MCodeText, SCode, SCodeText, content ";
-			text += " from ";
-			text = text + "\t\tcodeTable" + FormZalveNixMain.is_postfix + " ";
-			text += "\twhere ";
-			text += "\t\tnoteid = ? and ";
-			if (num3 < 2010)
+			ls_sql = " select ";
+			ls_sql += "\t\tACode, LCode, LCodeText, MCode, MCodeText, SCode, SCodeText, content ";
+			ls_sql += " from ";
+			ls_sql = ls_sql + "\t\tcodeTable" + FormZalveNixMain.is_postfix + " ";
+			ls_sql += "\twhere ";
+			ls_sql += "\t\tnoteid = ? and ";
+			if (li_year < 2010)
 			{
-				text += "\t\tc_year = '2009' and ";
+				ls_sql += "\t\tc_year = '2009' and ";
 			}
-			else if (num3 < 2012)
+			else if (li_year < 2012)
 			{
-				text += "\t\tc_year = '2010' and ";
+				ls_sql += "\t\tc_year = '2010' and ";
 			}
-			else if (num3 == 2012 && this.ii_month < 3)
+			else if (li_year == 2012 && this.ii_month < 3)
 			{
-				text += "\t\tc_year = '2010' and ";
+				ls_sql += "\t\tc_year = '2010' and ";
 			}
 			else
 			{
-				text += "\t\tc_year = '2012' and ";
+				ls_sql += "\t\tc_year = '2012' and ";
 			}
 			if (this.ii_selectedType == 0)
 			{
-				text += "\t\ttype = '1' ";
+				ls_sql += "\t\ttype = '1' ";
 			}
 			else
 			{
-				text += "\t\ttype = '2' ";
+				ls_sql += "\t\ttype = '2' ";
 			}
-			text += "\torder by LCode asc, MCode asc, SCode asc ";
-			this.oleDbCommand1 = new OleDbCommand(text, this.oleDbConnection1);
+			ls_sql += "\torder by LCode asc, MCode asc, SCode asc ";
+			this.oleDbCommand1 = new OleDbCommand(ls_sql, this.oleDbConnection1);
 			this.oleDbCommand1.Parameters.AddWithValue("@noteid", FormZalveNixMain.is_password ?? "");
 			oleDbDataReader = this.oleDbCommand1.ExecuteReader();
 			// While this flag is set, the mouse handler ignores events raised by Reset and
@@ -371,81 +371,81 @@ namespace zalveNix
 			this.dw_list.Reset();
 			while (oleDbDataReader.Read())
 			{
-				// InsertRow(0) appends at the end. Rows are 1-based, so row num-1 is the one just
+				// InsertRow(0) appends at the end. Rows are 1-based, so row li_row-1 is the one just
 				// added before this one.
-				num = this.dw_list.InsertRow(0);
-				this.dw_list.SetItemString(num, "acode", oleDbDataReader.GetString(0));
-				this.dw_list.SetItemString(num, "lcode", oleDbDataReader.GetString(1));
-				this.dw_list.SetItemString(num, "o_lcode", oleDbDataReader.GetString(1));
-				text2 = oleDbDataReader.GetString(1);
+				li_row = this.dw_list.InsertRow(0);
+				this.dw_list.SetItemString(li_row, "acode", oleDbDataReader.GetString(0));
+				this.dw_list.SetItemString(li_row, "lcode", oleDbDataReader.GetString(1));
+				this.dw_list.SetItemString(li_row, "o_lcode", oleDbDataReader.GetString(1));
+				ls_code = oleDbDataReader.GetString(1);
 				// Top and middle codes share one lookup list. IndexOf therefore returns the first
 				// entry whose code text matches.
-				num2 = arrayList.IndexOf(text2);
-				text3 = (num2 >= 0) ? arrayList2[num2].ToString() : "내용없음";
-				this.dw_list.SetItemString(num, "lcodetext", text3);
-				this.dw_list.SetItemString(num, "o_lcodetext", text3);
+				li_index = lc_code.IndexOf(ls_code);
+				ls_codeText = (li_index >= 0) ? lc_codeText[li_index].ToString() : "내용없음";
+				this.dw_list.SetItemString(li_row, "lcodetext", ls_codeText);
+				this.dw_list.SetItemString(li_row, "o_lcodetext", ls_codeText);
 				// Lengths 5 and 7 are middle-level codes of the two types, matching the
 				// 10000–19999 and 2000000–2999999 ranges. Lengths 8 and 10 are the detail rows
 				// below.
 				if (oleDbDataReader.GetString(0).Length == 7 || oleDbDataReader.GetString(0).Length == 5)
 				{
-					this.dw_list.SetItemString(num, "mcode", oleDbDataReader.GetString(3));
-					this.dw_list.SetItemString(num, "o_mcode", oleDbDataReader.GetString(3));
-					text2 = oleDbDataReader.GetString(3);
-					num2 = arrayList.IndexOf(text2);
+					this.dw_list.SetItemString(li_row, "mcode", oleDbDataReader.GetString(3));
+					this.dw_list.SetItemString(li_row, "o_mcode", oleDbDataReader.GetString(3));
+					ls_code = oleDbDataReader.GetString(3);
+					li_index = lc_code.IndexOf(ls_code);
 					// A code missing from the lookup makes IndexOf return -1. The indexer then
 					// throws, and the placeholder text is shown instead.
 					try
 					{
-						text3 = arrayList2[num2].ToString();
+						ls_codeText = lc_codeText[li_index].ToString();
 					}
 					catch (Exception ex)
 					{
 						string message = ex.Message;
-						text3 = "내용없음";
+						ls_codeText = "내용없음";
 					}
-					this.dw_list.SetItemString(num, "mcodetext", text3);
-					this.dw_list.SetItemString(num, "o_mcodetext", text3);
+					this.dw_list.SetItemString(li_row, "mcodetext", ls_codeText);
+					this.dw_list.SetItemString(li_row, "o_mcodetext", ls_codeText);
 				}
 				if (oleDbDataReader.GetString(0).Length == 10 || oleDbDataReader.GetString(0).Length == 8)
 				{
-					text2 = oleDbDataReader.GetString(3);
-					num2 = arrayList.IndexOf(text2);
+					ls_code = oleDbDataReader.GetString(3);
+					li_index = lc_code.IndexOf(ls_code);
 					try
 					{
-						text3 = arrayList2[num2].ToString();
+						ls_codeText = lc_codeText[li_index].ToString();
 					}
 					catch (Exception ex)
 					{
 						string message = ex.Message;
-						text3 = "내용없음";
+						ls_codeText = "내용없음";
 					}
-					this.dw_list.SetItemString(num, "mcode", oleDbDataReader.GetString(3));
-					this.dw_list.SetItemString(num, "o_mcode", oleDbDataReader.GetString(3));
-					this.dw_list.SetItemString(num, "mcodetext", text3);
-					this.dw_list.SetItemString(num, "o_mcodetext", text3);
-					this.dw_list.SetItemString(num, "scode", oleDbDataReader.GetString(5));
-					this.dw_list.SetItemString(num, "o_scode", oleDbDataReader.GetString(5));
-					this.dw_list.SetItemString(num, "scodetext", oleDbDataReader.GetString(6));
-					this.dw_list.SetItemString(num, "o_scodetext", oleDbDataReader.GetString(6));
+					this.dw_list.SetItemString(li_row, "mcode", oleDbDataReader.GetString(3));
+					this.dw_list.SetItemString(li_row, "o_mcode", oleDbDataReader.GetString(3));
+					this.dw_list.SetItemString(li_row, "mcodetext", ls_codeText);
+					this.dw_list.SetItemString(li_row, "o_mcodetext", ls_codeText);
+					this.dw_list.SetItemString(li_row, "scode", oleDbDataReader.GetString(5));
+					this.dw_list.SetItemString(li_row, "o_scode", oleDbDataReader.GetString(5));
+					this.dw_list.SetItemString(li_row, "scodetext", oleDbDataReader.GetString(6));
+					this.dw_list.SetItemString(li_row, "o_scodetext", oleDbDataReader.GetString(6));
 					// content is copied only for combo years after 2009.
-					if (num3 > 2009)
+					if (li_year > 2009)
 					{
-						this.dw_list.SetItemString(num, "content", oleDbDataReader.GetString(7));
+						this.dw_list.SetItemString(li_row, "content", oleDbDataReader.GetString(7));
 					}
 				}
 				// A non-detail row is dropped when it repeats the previous row's top code and is a
 				// bare top-level row. It is also dropped when it repeats the previous row's middle
 				// code without a detail code. This leaves one header row per group.
-				if (num > 1 && this.dw_list.GetItemString(num, "acode").Length != 10 && this.dw_list.GetItemString(num, "acode").Length != 8 && this.dw_list.GetItemString(num - 1, "lcode") == this.dw_list.GetItemString(num, "lcode"))
+				if (li_row > 1 && this.dw_list.GetItemString(li_row, "acode").Length != 10 && this.dw_list.GetItemString(li_row, "acode").Length != 8 && this.dw_list.GetItemString(li_row - 1, "lcode") == this.dw_list.GetItemString(li_row, "lcode"))
 				{
-					if (this.dw_list.IsItemNull(num, "mcode"))
+					if (this.dw_list.IsItemNull(li_row, "mcode"))
 					{
-						this.dw_list.DeleteRow(num);
+						this.dw_list.DeleteRow(li_row);
 					}
-					else if (!this.dw_list.IsItemNull(num, "mcode") && this.dw_list.GetItemString(num - 1, "mcode") == this.dw_list.GetItemString(num, "mcode") && this.dw_list.IsItemNull(num, "scode"))
+					else if (!this.dw_list.IsItemNull(li_row, "mcode") && this.dw_list.GetItemString(li_row - 1, "mcode") == this.dw_list.GetItemString(li_row, "mcode") && this.dw_list.IsItemNull(li_row, "scode"))
 					{
-						this.dw_list.DeleteRow(num);
+						this.dw_list.DeleteRow(li_row);
 					}
 				}
 			}
@@ -462,17 +462,17 @@ namespace zalveNix
 		/// </summary>
 		private void FormCodeTree_Load(object sender, EventArgs e)
 		{
-			int num = Control.MousePosition.X - 20;
-			int num2 = Control.MousePosition.Y - 20;
-			if (num + base.Size.Width > 1024)
+			int li_x = Control.MousePosition.X - 20;
+			int li_y = Control.MousePosition.Y - 20;
+			if (li_x + base.Size.Width > 1024)
 			{
-				num = 1024 - base.Size.Width - 50;
+				li_x = 1024 - base.Size.Width - 50;
 			}
-			if (num2 + base.Size.Height > 768)
+			if (li_y + base.Size.Height > 768)
 			{
-				num2 = 768 - base.Size.Height - 50;
+				li_y = 768 - base.Size.Height - 50;
 			}
-			base.DesktopLocation = new Point(num, num2);
+			base.DesktopLocation = new Point(li_x, li_y);
 			this.readCode();
 			this.textBoxSCode.Focus();
 			// The wheel over the text box scrolls the list one line per event, so the list scrolls
@@ -513,7 +513,7 @@ namespace zalveNix
 
 		private void buttonOK_Click(object sender, EventArgs e)
 		{
-			int num = 0;
+			int li_row = 0;
 			// An exact match on the detail code wins. Otherwise the first row whose detail name
 			// starts with the typed text is used. Rows are 1-based, hence the loop runs from 1 to
 			// RowCount.
@@ -521,25 +521,25 @@ namespace zalveNix
 			{
 				if (this.dw_list.GetItemString(i, "scode") == this.textBoxSCode.Text.Trim())
 				{
-					num = i;
+					li_row = i;
 					break;
 				}
 			}
-			if (num == 0)
+			if (li_row == 0)
 			{
 				for (int j = 1; j < this.dw_list.RowCount + 1; j++)
 				{
 					if (this.dw_list.GetItemString(j, "scodetext").StartsWith(this.textBoxSCode.Text.Trim()))
 					{
-						num = j;
+						li_row = j;
 						break;
 					}
 				}
 			}
-			if (num > 0)
+			if (li_row > 0)
 			{
-				this.dw_list.SetRow(num);
-				this.dw_list.ScrollToRow(num);
+				this.dw_list.SetRow(li_row);
+				this.dw_list.ScrollToRow(li_row);
 				this.dw_list.AcceptText();
 				this.is_selectedACode = this.dw_list.GetItemString(this.dw_list.CurrentRow, "acode");
 				base.Close();
