@@ -92,50 +92,50 @@ namespace zalveNix
 
 		public void readCode()
 		{
-			string text = "";
-			string text2 = "";
-			string text3 = "";
-			int num = 0;
-			int num2 = 0;
+			string ls_sql = "";
+			string ls_code = "";
+			string ls_codeText = "";
+			int li_row = 0;
+			int li_index = 0;
 			if (this.oleDbConnection1.State == ConnectionState.Closed)
 			{
 				this.oleDbConnection1.Open();
 			}
-			ArrayList arrayList = new ArrayList();
-			ArrayList arrayList2 = new ArrayList();
-			text = " select ";
-			text += "\t\tLCode, LCodeText ";
-			text += " from ";
-			text = text + "\t\tcodeTable" + FormZalveNixMain.is_postfix + " ";
-			text += "\twhere ";
-			text += "\t\tnoteid = ? and ";
+			ArrayList lc_code = new ArrayList();
+			ArrayList lc_codeText = new ArrayList();
+			ls_sql = " select ";
+			ls_sql += "\t\tLCode, LCodeText ";
+			ls_sql += " from ";
+			ls_sql = ls_sql + "\t\tcodeTable" + FormZalveNixMain.is_postfix + " ";
+			ls_sql += "\twhere ";
+			ls_sql += "\t\tnoteid = ? and ";
 			// The table year comes straight from ii_year and ii_month. For example, 2011 reads
 			// '2010', 2012/2 reads '2010', and 2012/3 reads '2012'.
 			if (this.ii_year < 2010)
 			{
-				text += "\t\tc_year = '2009' and ";
+				ls_sql += "\t\tc_year = '2009' and ";
 			}
 			else if (this.ii_year < 2012)
 			{
-				text += "\t\tc_year = '2010' and ";
+				ls_sql += "\t\tc_year = '2010' and ";
 			}
 			else if (this.ii_year == 2012 && this.ii_month < 3)
 			{
-				text += "\t\tc_year = '2010' and ";
+				ls_sql += "\t\tc_year = '2010' and ";
 			}
 			else
 			{
-				text += "\t\tc_year = '2012' and ";
+				ls_sql += "\t\tc_year = '2012' and ";
 			}
 			if (this.ii_selectedType == 0)
 			{
-				text += "\t\tACode between '100' and '199' ";
+				ls_sql += "\t\tACode between '100' and '199' ";
 			}
 			else
 			{
-				text += "\t\tACode between '2000' and '2999' ";
+				ls_sql += "\t\tACode between '2000' and '2999' ";
 			}
-			this.oleDbCommand1 = new OleDbCommand(text, this.oleDbConnection1);
+			this.oleDbCommand1 = new OleDbCommand(ls_sql, this.oleDbConnection1);
 			// OLE DB binds '?' markers by position, so the parameter name has no effect.
 			this.oleDbCommand1.Parameters.AddWithValue("@noteid", FormZalveNixMain.is_password ?? "");
 			OleDbDataReader oleDbDataReader = this.oleDbCommand1.ExecuteReader();
@@ -145,88 +145,88 @@ namespace zalveNix
 				// codes later fall back to the placeholder.
 				if (oleDbDataReader.GetString(1).Trim().Length > 0)
 				{
-					arrayList.Add(oleDbDataReader.GetString(0));
-					arrayList2.Add(oleDbDataReader.GetString(1));
+					lc_code.Add(oleDbDataReader.GetString(0));
+					lc_codeText.Add(oleDbDataReader.GetString(1));
 				}
 			}
 			oleDbDataReader.Close();
 			this.oleDbCommand1.Dispose();
-			text = " select ";
-			text += "\t\tMCode, MCodeText ";
-			text += " from ";
-			text = text + "\t\tcodeTable" + FormZalveNixMain.is_postfix + " ";
-			text += "\twhere ";
-			text += "\t\tnoteid = ? and ";
+			ls_sql = " select ";
+			ls_sql += "\t\tMCode, MCodeText ";
+			ls_sql += " from ";
+			ls_sql = ls_sql + "\t\tcodeTable" + FormZalveNixMain.is_postfix + " ";
+			ls_sql += "\twhere ";
+			ls_sql += "\t\tnoteid = ? and ";
 			if (this.ii_year < 2010)
 			{
-				text += "\t\tc_year = '2009' and ";
+				ls_sql += "\t\tc_year = '2009' and ";
 			}
 			else if (this.ii_year < 2012)
 			{
-				text += "\t\tc_year = '2010' and ";
+				ls_sql += "\t\tc_year = '2010' and ";
 			}
 			else if (this.ii_year == 2012 && this.ii_month < 3)
 			{
-				text += "\t\tc_year = '2010' and ";
+				ls_sql += "\t\tc_year = '2010' and ";
 			}
 			else
 			{
-				text += "\t\tc_year = '2012' and ";
+				ls_sql += "\t\tc_year = '2012' and ";
 			}
-			text += "\t\tMCode <> '999' ";
+			ls_sql += "\t\tMCode <> '999' ";
 			if (this.ii_selectedType == 0)
 			{
-				text += "\t\tand ACode between '10000' and '19999'";
+				ls_sql += "\t\tand ACode between '10000' and '19999'";
 			}
 			else
 			{
-				text += "\t\tand ACode between '2000000' and '2999999'";
+				ls_sql += "\t\tand ACode between '2000000' and '2999999'";
 			}
-			this.oleDbCommand1 = new OleDbCommand(text, this.oleDbConnection1);
+			this.oleDbCommand1 = new OleDbCommand(ls_sql, this.oleDbConnection1);
 			this.oleDbCommand1.Parameters.AddWithValue("@noteid", FormZalveNixMain.is_password ?? "");
 			oleDbDataReader = this.oleDbCommand1.ExecuteReader();
 			while (oleDbDataReader.Read())
 			{
 				if (oleDbDataReader.GetString(1).Trim().Length > 0)
 				{
-					arrayList.Add(oleDbDataReader.GetString(0));
-					arrayList2.Add(oleDbDataReader.GetString(1));
+					lc_code.Add(oleDbDataReader.GetString(0));
+					lc_codeText.Add(oleDbDataReader.GetString(1));
 				}
 			}
 			oleDbDataReader.Close();
 			this.oleDbCommand1.Dispose();
-			text = " select ";
-			text += "\t\tACode, LCode, LCodeText, MCode, MCodeText, SCode, SCodeText, content ";
-			text += " from ";
-			text = text + "\t\tcodeTable" + FormZalveNixMain.is_postfix + " ";
-			text += "\twhere ";
-			text += "\t\tnoteid = ? and ";
+			ls_sql = " select ";
+			ls_sql += "\t\tACode, LCode, LCodeText, MCode, MCodeText, SCode, SCodeText, content ";
+			ls_sql += " from ";
+			ls_sql = ls_sql + "\t\tcodeTable" + FormZalveNixMain.is_postfix + " ";
+			ls_sql += "\twhere ";
+			ls_sql += "\t\tnoteid = ? and ";
 			if (this.ii_year < 2010)
 			{
-				text += "\t\tc_year = '2009' and ";
+				ls_sql += "\t\tc_year = '2009' and ";
 			}
 			else if (this.ii_year < 2012)
 			{
-				text += "\t\tc_year = '2010' and ";
+				ls_sql += "\t\tc_year = '2010' and ";
 			}
 			else if (this.ii_year == 2012 && this.ii_month < 3)
 			{
-				text += "\t\tc_year = '2010' and ";
+				ls_sql += "\t\tc_year = '2010' and ";
 			}
 			else
 			{
-				text += "\t\tc_year = '2012' and ";
+				ls_sql += "\t\tc_year = '2012' and ";
 			}
 			if (this.ii_selectedType == 0)
 			{
-				text += "\t\ttype = '1' ";
+				ls_sql += "\t\ttype = '1' ";
 			}
 			else
 			{
-				text += "\t\ttype = '2' ";
+				ls_sql += "\t\ttype = '2' ";
 			}
-			text += "\torder by LCode asc, MCode asc, SCode asc ";
-			this.oleDbCommand1 = new OleDbCommand(text, this.oleDbConnection1);
+			ls_sql += "\torder by LCode asc, MCode asc, SCode asc ";
+			this.oleDbCommand1 = new OleDbCommand(ls_sql, this.oleDbConnection1);
 			this.oleDbCommand1.Parameters.AddWithValue("@noteid", FormZalveNixMain.is_password ?? "");
 			oleDbDataReader = this.oleDbCommand1.ExecuteReader();
 			// This flag keeps the focus-change handler from treating rows inserted here as a user
@@ -235,74 +235,74 @@ namespace zalveNix
 			this.dw_list.Reset();
 			while (oleDbDataReader.Read())
 			{
-				// Rows are appended and 1-based. num-1 is the previously added row that the
+				// Rows are appended and 1-based. li_row-1 is the previously added row that the
 				// collapse check below compares against.
-				num = this.dw_list.InsertRow(0);
-				this.dw_list.SetItemString(num, "acode", oleDbDataReader.GetString(0));
-				this.dw_list.SetItemString(num, "lcode", oleDbDataReader.GetString(1));
-				this.dw_list.SetItemString(num, "o_lcode", oleDbDataReader.GetString(1));
-				text2 = oleDbDataReader.GetString(1);
+				li_row = this.dw_list.InsertRow(0);
+				this.dw_list.SetItemString(li_row, "acode", oleDbDataReader.GetString(0));
+				this.dw_list.SetItemString(li_row, "lcode", oleDbDataReader.GetString(1));
+				this.dw_list.SetItemString(li_row, "o_lcode", oleDbDataReader.GetString(1));
+				ls_code = oleDbDataReader.GetString(1);
 				// Top and middle codes share one lookup list, so the first matching code text
 				// supplies the name.
-				num2 = arrayList.IndexOf(text2);
-				text3 = num2 >= 0 ? arrayList2[num2].ToString() : "내용없음";
-				this.dw_list.SetItemString(num, "lcodetext", text3);
-				this.dw_list.SetItemString(num, "o_lcodetext", text3);
+				li_index = lc_code.IndexOf(ls_code);
+				ls_codeText = li_index >= 0 ? lc_codeText[li_index].ToString() : "내용없음";
+				this.dw_list.SetItemString(li_row, "lcodetext", ls_codeText);
+				this.dw_list.SetItemString(li_row, "o_lcodetext", ls_codeText);
 				if (oleDbDataReader.GetString(0).Length == 7 || oleDbDataReader.GetString(0).Length == 5)
 				{
-					this.dw_list.SetItemString(num, "mcode", oleDbDataReader.GetString(3));
-					this.dw_list.SetItemString(num, "o_mcode", oleDbDataReader.GetString(3));
-					text2 = oleDbDataReader.GetString(3);
-					num2 = arrayList.IndexOf(text2);
+					this.dw_list.SetItemString(li_row, "mcode", oleDbDataReader.GetString(3));
+					this.dw_list.SetItemString(li_row, "o_mcode", oleDbDataReader.GetString(3));
+					ls_code = oleDbDataReader.GetString(3);
+					li_index = lc_code.IndexOf(ls_code);
 					try
 					{
-						text3 = arrayList2[num2].ToString();
+						ls_codeText = lc_codeText[li_index].ToString();
 					}
 					catch (Exception ex)
 					{
 						string message = ex.Message;
-						text3 = "내용없음";
+						ls_codeText = "내용없음";
 					}
-					this.dw_list.SetItemString(num, "mcodetext", text3);
-					this.dw_list.SetItemString(num, "o_mcodetext", text3);
+					this.dw_list.SetItemString(li_row, "mcodetext", ls_codeText);
+					this.dw_list.SetItemString(li_row, "o_mcodetext", ls_codeText);
 				}
 				// Lengths 8 and 10 are detail rows of the two types. Only these rows get a detail
 				// code, name and content.
 				if (oleDbDataReader.GetString(0).Length == 10 || oleDbDataReader.GetString(0).Length == 8)
 				{
-					text2 = oleDbDataReader.GetString(3);
-					num2 = arrayList.IndexOf(text2);
+					ls_code = oleDbDataReader.GetString(3);
+					li_index = lc_code.IndexOf(ls_code);
 					try
 					{
-						text3 = arrayList2[num2].ToString();
+						ls_codeText = lc_codeText[li_index].ToString();
 					}
 					catch (Exception ex)
 					{
 						string message = ex.Message;
-						text3 = "내용없음";
+						ls_codeText = "내용없음";
 					}
-					this.dw_list.SetItemString(num, "mcode", oleDbDataReader.GetString(3));
-					this.dw_list.SetItemString(num, "o_mcode", oleDbDataReader.GetString(3));
-					this.dw_list.SetItemString(num, "mcodetext", text3);
-					this.dw_list.SetItemString(num, "o_mcodetext", text3);
-					this.dw_list.SetItemString(num, "scode", oleDbDataReader.GetString(5));
-					this.dw_list.SetItemString(num, "o_scode", oleDbDataReader.GetString(5));
-					this.dw_list.SetItemString(num, "scodetext", oleDbDataReader.GetString(6));
-					this.dw_list.SetItemString(num, "o_scodetext", oleDbDataReader.GetString(6));
+					this.dw_list.SetItemString(li_row, "mcode", oleDbDataReader.GetString(3));
+					this.dw_list.SetItemString(li_row, "o_mcode", oleDbDataReader.GetString(3));
+					this.dw_list.SetItemString(li_row, "mcodetext", ls_codeText);
+					this.dw_list.SetItemString(li_row, "o_mcodetext", ls_codeText);
+					this.dw_list.SetItemString(li_row, "scode", oleDbDataReader.GetString(5));
+					this.dw_list.SetItemString(li_row, "o_scode", oleDbDataReader.GetString(5));
+					this.dw_list.SetItemString(li_row, "scodetext", oleDbDataReader.GetString(6));
+					this.dw_list.SetItemString(li_row, "o_scodetext", oleDbDataReader.GetString(6));
 					// content is copied for every year here.
-					this.dw_list.SetItemString(num, "content", oleDbDataReader.GetString(7));
+					this.dw_list.SetItemString(li_row, "content", oleDbDataReader.GetString(7));
 				}
 				// Repeated top-level or middle-level rows are collapsed so that each group keeps
 				// one header row.
-				if (num > 1 && this.dw_list.GetItemString(num, "acode").Length != 10 && this.dw_list.GetItemString(num, "acode").Length != 8 && this.dw_list.GetItemString(num - 1, "lcode") == this.dw_list.GetItemString(num, "lcode"))
+				if (li_row > 1 && this.dw_list.GetItemString(li_row, "acode").Length != 10 && this.dw_list.GetItemString(li_row, "acode").Length != 8 && this.dw_list.GetItemString(li_row - 1, "lcode") == this.dw_list.GetItemString(li_row, "lcode"))
 				{
-					if (this.dw_list.IsItemNull(num, "mcode"))
+					if (this.dw_list.IsItemNull(li_row, "mcode"))
 					{
-						this.dw_list.DeleteRow(num);
+						this.dw_list.DeleteRow(li_row);
 					}
-					else if (!this.dw_list.IsItemNull(num, "mcode") && this.dw_list.GetItemString(num - 1, "mcode") == this.dw_list.GetItemString(num, "mcode") && this.dw_list.IsItemNull(num, "scode"))
+					else if (!this.dw_list.IsItemNull(li_row, "mcode") && this.dw_list.GetItemString(li_row - 1, "mcode") == this.dw_list.GetItemString(li_row, "mcode") && this.dw_list.IsItemNull(li_row, "scode"))
 					{
-						this.dw_list.DeleteRow(num);
+						this.dw_list.DeleteRow(li_row);
 					}
 				}
 			}
@@ -318,17 +318,17 @@ namespace zalveNix
 		/// </summary>
 		private void FormCodeTree2_Load(object sender, EventArgs e)
 		{
-			int num = Control.MousePosition.X - 20;
-			int num2 = Control.MousePosition.Y - 20;
-			if (num + base.Size.Width > 1024)
+			int li_x = Control.MousePosition.X - 20;
+			int li_y = Control.MousePosition.Y - 20;
+			if (li_x + base.Size.Width > 1024)
 			{
-				num = 1024 - base.Size.Width - 50;
+				li_x = 1024 - base.Size.Width - 50;
 			}
-			if (num2 + base.Size.Height > 768)
+			if (li_y + base.Size.Height > 768)
 			{
-				num2 = 768 - base.Size.Height - 50;
+				li_y = 768 - base.Size.Height - 50;
 			}
-			base.DesktopLocation = new Point(num, num2);
+			base.DesktopLocation = new Point(li_x, li_y);
 			this.readCode();
 		}
 
