@@ -12,9 +12,8 @@ namespace zalveNix
 		{
 			private bool getExcelFromDYCMA()
 			{
-				bool flag = this.openFileDialog1.ShowDialog() == DialogResult.Cancel;
 				bool result;
-				if (flag)
+				if (this.openFileDialog1.ShowDialog() == DialogResult.Cancel)
 				{
 					result = false;
 				}
@@ -87,8 +86,7 @@ namespace zalveNix
 							// The counter starts at 1 and the header row is already consumed by
 							// HDR=YES, so the first three data rows are skipped and import begins
 							// at the fourth row below the header.
-							bool flag2 = num3 >= 4;
-							if (flag2)
+							if (num3 >= 4)
 							{
 								// DataWindow InsertRow(1) puts each new row before the current
 								// first row, so the grid ends up in the reverse of the sheet
@@ -130,8 +128,7 @@ namespace zalveNix
 								// Column 4 sets type "2". Column 5 is checked after it with type
 								// "1", so when both columns hold a positive amount, column 5's
 								// value and type win.
-								bool flag3 = num > 0;
-								if (flag3)
+								if (num > 0)
 								{
 									this.dw_list.SetItemDouble(num2, "noteMoney", (double)Convert.ToInt32(s));
 									this.dw_list.SetItemString(num2, "datatype", "2");
@@ -155,8 +152,7 @@ namespace zalveNix
 								{
 									num = 0;
 								}
-								bool flag4 = num > 0;
-								if (flag4)
+								if (num > 0)
 								{
 									this.dw_list.SetItemDouble(num2, "noteMoney", (double)Convert.ToInt32(s));
 									this.dw_list.SetItemString(num2, "datatype", "1");
@@ -188,9 +184,8 @@ namespace zalveNix
 
 			private bool getExcelFromEPost()
 			{
-				bool flag = this.openFileDialog1.ShowDialog() == DialogResult.Cancel;
 				bool result;
-				if (flag)
+				if (this.openFileDialog1.ShowDialog() == DialogResult.Cancel)
 				{
 					result = false;
 				}
@@ -223,8 +218,7 @@ namespace zalveNix
 						while (streamReader.Peek() > -1)
 						{
 							text3 = streamReader.ReadLine();
-							bool flag3 = flag2;
-							if (flag3)
+							if (flag2)
 							{
 								streamWriter.WriteLine(text3);
 							}
@@ -300,14 +294,12 @@ namespace zalveNix
 							num3++;
 							// The first nine data rows after the header are skipped before any
 							// transaction is read.
-							bool flag4 = num3 >= 10;
-							if (flag4)
+							if (num3 >= 10)
 							{
 								// A row is imported only if at least one amount column is
 								// something other than the literal "0". This drops rows that carry
 								// no money movement.
-								bool flag5 = dataRow[2].ToString().Trim() != "0" || dataRow[3].ToString().Trim() != "0";
-								if (flag5)
+								if (dataRow[2].ToString().Trim() != "0" || dataRow[3].ToString().Trim() != "0")
 								{
 									num2 = this.dw_list.InsertRow(1);
 									this.dw_list.SetItemDouble(num2, "datano", (double)num2);
@@ -323,15 +315,13 @@ namespace zalveNix
 									// short year and prefixed with "20". Text shorter than the
 									// length taken throws, and the outer handler reports it.
 									num4 = text3.IndexOf(" ");
-									bool flag6 = num4 > 7;
-									if (flag6)
+									if (num4 > 7)
 									{
 										text4 = text3.Substring(0, 8);
 									}
 									else
 									{
-										bool flag7 = text3.StartsWith("2") && text3.Length >= 8;
-										if (flag7)
+										if (text3.StartsWith("2") && text3.Length >= 8)
 										{
 											text4 = text3.Substring(0, 8);
 										}
@@ -366,8 +356,7 @@ namespace zalveNix
 									{
 										num = 0;
 									}
-									bool flag8 = num > 0;
-									if (flag8)
+									if (num > 0)
 									{
 										this.dw_list.SetItemDouble(num2, "noteMoney", (double)num);
 										this.dw_list.SetItemString(num2, "datatype", "2");
@@ -391,8 +380,7 @@ namespace zalveNix
 									{
 										num = 0;
 									}
-									bool flag9 = num > 0;
-									if (flag9)
+									if (num > 0)
 									{
 										this.dw_list.SetItemDouble(num2, "noteMoney", (double)num);
 										this.dw_list.SetItemString(num2, "datatype", "1");
@@ -427,9 +415,8 @@ namespace zalveNix
 			/// </summary>
 			private bool getExcelFromHana()
 			{
-				bool flag = this.openFileDialog1.ShowDialog() == DialogResult.Cancel;
 				bool result;
-				if (flag)
+				if (this.openFileDialog1.ShowDialog() == DialogResult.Cancel)
 				{
 					result = false;
 				}
@@ -449,8 +436,7 @@ namespace zalveNix
 							// If the marker text appears anywhere in the file, it is read as the
 							// company export through HTML Import. Otherwise it is opened as an
 							// .xls sheet for the person layout.
-							bool flag3 = text.IndexOf("거래특이사항") > -1;
-							if (flag3)
+							if (text.IndexOf("거래특이사항") > -1)
 							{
 								flag2 = true;
 								break;
@@ -466,8 +452,7 @@ namespace zalveNix
 						result = false;
 						return result;
 					}
-					bool flag4 = !flag2;
-					if (flag4)
+					if (!flag2)
 					{
 						this.getExcelFromHana_Person(fileName);
 					}
@@ -541,11 +526,9 @@ namespace zalveNix
 						num3++;
 						// The first five data rows after the header are skipped. Rows with an
 						// empty first column are skipped as well.
-						bool flag = num3 >= 6;
-						if (flag)
+						if (num3 >= 6)
 						{
-							bool flag2 = dataRow[0].ToString().Trim() != "";
-							if (flag2)
+							if (dataRow[0].ToString().Trim() != "")
 							{
 								// InsertRow(0) appends, so grid order follows sheet order.
 								num2 = this.dw_list.InsertRow(0);
@@ -576,8 +559,7 @@ namespace zalveNix
 								{
 									num = 0;
 								}
-								bool flag3 = num > 0;
-								if (flag3)
+								if (num > 0)
 								{
 									this.dw_list.SetItemDouble(num2, "noteMoney", (double)num);
 									this.dw_list.SetItemString(num2, "datatype", "2");
@@ -604,8 +586,7 @@ namespace zalveNix
 								{
 									num = 0;
 								}
-								bool flag4 = num > 0;
-								if (flag4)
+								if (num > 0)
 								{
 									this.dw_list.SetItemDouble(num2, "noteMoney", (double)num);
 									this.dw_list.SetItemString(num2, "datatype", "1");
@@ -698,8 +679,7 @@ namespace zalveNix
 						num3++;
 						// No leading rows are skipped in this layout. The first column only
 						// filters out blank rows, and the date comes from column 1.
-						bool flag = dataRow[0].ToString().Trim() != "";
-						if (flag)
+						if (dataRow[0].ToString().Trim() != "")
 						{
 							num2 = this.dw_list.InsertRow(0);
 							this.dw_list.SetItemDouble(num2, "datano", (double)num2);
@@ -728,8 +708,7 @@ namespace zalveNix
 							{
 								num = 0;
 							}
-							bool flag2 = num > 0;
-							if (flag2)
+							if (num > 0)
 							{
 								this.dw_list.SetItemDouble(num2, "noteMoney", (double)num);
 								this.dw_list.SetItemString(num2, "datatype", "2");
@@ -754,8 +733,7 @@ namespace zalveNix
 							{
 								num = 0;
 							}
-							bool flag3 = num > 0;
-							if (flag3)
+							if (num > 0)
 							{
 								this.dw_list.SetItemDouble(num2, "noteMoney", (double)num);
 								this.dw_list.SetItemString(num2, "datatype", "1");
