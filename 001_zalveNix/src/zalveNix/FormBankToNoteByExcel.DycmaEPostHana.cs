@@ -483,8 +483,7 @@ namespace zalveNix
 				catch (Exception)
 				{
 					MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다1.\r\n\r\n[" + this.is_bankName + "] 의 엑셀 파일이 맞는지 확인해주십시오.\r\n\r\n또는 해당 파일이 엑셀에서 열려있다면 엑셀을 닫아주십시오.\r\n\r\n엑셀 파일 읽는 것이 원활하지 않다면 고객센터로 문의해주십시오.", "알림", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-					bool result = false;
-					return result;
+					return false;
 				}
 				DataTable oleDbSchemaTable = this.oleDbConnection3.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, new object[]
 				{
@@ -508,8 +507,7 @@ namespace zalveNix
 						MessageBox.Show(ex.Message);
 						this.oleDbCommand1.Dispose();
 						this.oleDbConnection3.Close();
-						bool result = false;
-						return result;
+						return false;
 					}
 				}
 				DataTable dataTable = dataSet.Tables[0];
@@ -601,8 +599,7 @@ namespace zalveNix
 					this.dw_list.DeleteRow(num2);
 					this.dw_list.SetRedrawOn();
 					MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다2.\r\n\r\n[" + this.is_bankName + "] 의 엑셀 파일이 맞는지 확인해주십시오.\r\n\r\n또는 해당 파일이 엑셀에서 열려있다면 엑셀을 닫아주십시오.\r\n\r\n엑셀 파일 읽는 것이 원활하지 않다면 고객센터로 문의해주십시오.", "알림", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-					bool result = false;
-					return result;
+					return false;
 				}
 				this.dw_list.SetRedrawOn();
 				this.dw_list.Refresh();
@@ -627,8 +624,7 @@ namespace zalveNix
 				catch (Exception)
 				{
 					MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다1.\r\n\r\n[" + this.is_bankName + "] 의 엑셀 파일이 맞는지 확인해주십시오.\r\n\r\n또는 해당 파일이 엑셀에서 열려있다면 엑셀을 닫아주십시오.\r\n\r\n엑셀 파일 읽는 것이 원활하지 않다면 고객센터로 문의해주십시오.", "알림", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-					bool result = false;
-					return result;
+					return false;
 				}
 				DataTable oleDbSchemaTable = this.oleDbConnection3.GetOleDbSchemaTable(OleDbSchemaGuid.Tables, new object[]
 				{
@@ -643,8 +639,7 @@ namespace zalveNix
 				{
 					this.oleDbConnection3.Close();
 					MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다1.\r\n\r\n[" + this.is_bankName + "] 의 엑셀 파일이 맞는지 확인해주십시오.\r\n\r\n또는 해당 파일이 엑셀에서 열려있다면 엑셀을 닫아주십시오.\r\n\r\n엑셀 파일 읽는 것이 원활하지 않다면 고객센터로 문의해주십시오.", "알림", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-					bool result = false;
-					return result;
+					return false;
 				}
 				text2 = oleDbSchemaTable.Rows[1]["Table_Name"].ToString();
 				text = " select * from [" + text2 + "] ";
@@ -661,8 +656,7 @@ namespace zalveNix
 						MessageBox.Show(ex.Message);
 						this.oleDbCommand1.Dispose();
 						this.oleDbConnection3.Close();
-						bool result = false;
-						return result;
+						return false;
 					}
 				}
 				DataTable dataTable = dataSet.Tables[0];
@@ -747,8 +741,7 @@ namespace zalveNix
 					this.dw_list.DeleteRow(num2);
 					this.dw_list.SetRedrawOn();
 					MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다2.\r\n\r\n[" + this.is_bankName + "] 의 엑셀 파일이 맞는지 확인해주십시오.\r\n\r\n또는 해당 파일이 엑셀에서 열려있다면 엑셀을 닫아주십시오.\r\n\r\n엑셀 파일 읽는 것이 원활하지 않다면 고객센터로 문의해주십시오.", "알림", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-					bool result = false;
-					return result;
+					return false;
 				}
 				this.dw_list.SetRedrawOn();
 				this.dw_list.Refresh();
