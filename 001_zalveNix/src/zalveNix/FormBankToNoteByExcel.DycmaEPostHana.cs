@@ -92,7 +92,7 @@ namespace zalveNix
 								// first row, so the grid ends up in the reverse of the sheet
 								// order. The Hana readers use InsertRow(0), which appends instead.
 								nrow = this.dw_list.InsertRow(1);
-								this.dw_list.SetItemDouble(nrow, "datano", (double)nrow);
+								this.dw_list.SetItemDouble(nrow, "datano", nrow);
 								// Date separators are stripped, but nothing is cut to length. For
 								// example, "2024-01-05" becomes "20240105", while any time part in
 								// the cell is kept as is.
@@ -130,9 +130,9 @@ namespace zalveNix
 								// value and type win.
 								if (li_price > 0)
 								{
-									this.dw_list.SetItemDouble(nrow, "noteMoney", (double)Convert.ToInt32(sTemp));
+									this.dw_list.SetItemDouble(nrow, "noteMoney", Convert.ToInt32(sTemp));
 									this.dw_list.SetItemString(nrow, "datatype", "2");
-									this.dw_list.SetItemDouble(nrow, "o_bankmoney", (double)Convert.ToInt32(sTemp));
+									this.dw_list.SetItemDouble(nrow, "o_bankmoney", Convert.ToInt32(sTemp));
 								}
 								try
 								{
@@ -154,9 +154,9 @@ namespace zalveNix
 								}
 								if (li_price > 0)
 								{
-									this.dw_list.SetItemDouble(nrow, "noteMoney", (double)Convert.ToInt32(sTemp));
+									this.dw_list.SetItemDouble(nrow, "noteMoney", Convert.ToInt32(sTemp));
 									this.dw_list.SetItemString(nrow, "datatype", "1");
-									this.dw_list.SetItemDouble(nrow, "o_bankmoney", (double)Convert.ToInt32(sTemp));
+									this.dw_list.SetItemDouble(nrow, "o_bankmoney", Convert.ToInt32(sTemp));
 								}
 							}
 						}
@@ -302,7 +302,7 @@ namespace zalveNix
 								if (dataRow[2].ToString().Trim() != "0" || dataRow[3].ToString().Trim() != "0")
 								{
 									nrow = this.dw_list.InsertRow(1);
-									this.dw_list.SetItemDouble(nrow, "datano", (double)nrow);
+									this.dw_list.SetItemDouble(nrow, "datano", nrow);
 									rData = dataRow[0].ToString().Trim();
 									rData = rData.Replace("-", "").Trim();
 									rData = rData.Replace("/", "").Trim();
@@ -358,9 +358,9 @@ namespace zalveNix
 									}
 									if (li_price > 0)
 									{
-										this.dw_list.SetItemDouble(nrow, "noteMoney", (double)li_price);
+										this.dw_list.SetItemDouble(nrow, "noteMoney", li_price);
 										this.dw_list.SetItemString(nrow, "datatype", "2");
-										this.dw_list.SetItemDouble(nrow, "o_bankmoney", (double)li_price);
+										this.dw_list.SetItemDouble(nrow, "o_bankmoney", li_price);
 									}
 									try
 									{
@@ -382,9 +382,9 @@ namespace zalveNix
 									}
 									if (li_price > 0)
 									{
-										this.dw_list.SetItemDouble(nrow, "noteMoney", (double)li_price);
+										this.dw_list.SetItemDouble(nrow, "noteMoney", li_price);
 										this.dw_list.SetItemString(nrow, "datatype", "1");
-										this.dw_list.SetItemDouble(nrow, "o_bankmoney", (double)li_price);
+										this.dw_list.SetItemDouble(nrow, "o_bankmoney", li_price);
 									}
 								}
 							}
@@ -530,7 +530,7 @@ namespace zalveNix
 							{
 								// InsertRow(0) appends, so grid order follows sheet order.
 								nrow = this.dw_list.InsertRow(0);
-								this.dw_list.SetItemDouble(nrow, "datano", (double)nrow);
+								this.dw_list.SetItemDouble(nrow, "datano", nrow);
 								// Substring(0, 8) keeps only the date digits and drops any time
 								// part. A value shorter than 8 characters after stripping throws
 								// and aborts the import through the outer handler.
@@ -559,9 +559,9 @@ namespace zalveNix
 								}
 								if (li_price > 0)
 								{
-									this.dw_list.SetItemDouble(nrow, "noteMoney", (double)li_price);
+									this.dw_list.SetItemDouble(nrow, "noteMoney", li_price);
 									this.dw_list.SetItemString(nrow, "datatype", "2");
-									this.dw_list.SetItemDouble(nrow, "o_bankmoney", (double)li_price);
+									this.dw_list.SetItemDouble(nrow, "o_bankmoney", li_price);
 								}
 								// Resetting li_price keeps the first column's parsed value from
 								// carrying into the second check.
@@ -586,9 +586,9 @@ namespace zalveNix
 								}
 								if (li_price > 0)
 								{
-									this.dw_list.SetItemDouble(nrow, "noteMoney", (double)li_price);
+									this.dw_list.SetItemDouble(nrow, "noteMoney", li_price);
 									this.dw_list.SetItemString(nrow, "datatype", "1");
-									this.dw_list.SetItemDouble(nrow, "o_bankmoney", (double)li_price);
+									this.dw_list.SetItemDouble(nrow, "o_bankmoney", li_price);
 								}
 							}
 						}
@@ -676,7 +676,7 @@ namespace zalveNix
 						if (dataRow[0].ToString().Trim() != "")
 						{
 							nrow = this.dw_list.InsertRow(0);
-							this.dw_list.SetItemDouble(nrow, "datano", (double)nrow);
+							this.dw_list.SetItemDouble(nrow, "datano", nrow);
 							this.dw_list.SetItemString(nrow, "noteDate", dataRow[1].ToString().Replace("/", "").Replace("-", "").Substring(0, 8));
 							this.dw_list.SetItemString(nrow, "o_bankdate", dataRow[1].ToString().Replace("/", "").Replace("-", "").Substring(0, 8));
 							note_memo = dataRow[2].ToString();
@@ -704,9 +704,9 @@ namespace zalveNix
 							}
 							if (li_price > 0)
 							{
-								this.dw_list.SetItemDouble(nrow, "noteMoney", (double)li_price);
+								this.dw_list.SetItemDouble(nrow, "noteMoney", li_price);
 								this.dw_list.SetItemString(nrow, "datatype", "2");
-								this.dw_list.SetItemDouble(nrow, "o_bankmoney", (double)li_price);
+								this.dw_list.SetItemDouble(nrow, "o_bankmoney", li_price);
 							}
 							li_price = 0;
 							try
@@ -729,9 +729,9 @@ namespace zalveNix
 							}
 							if (li_price > 0)
 							{
-								this.dw_list.SetItemDouble(nrow, "noteMoney", (double)li_price);
+								this.dw_list.SetItemDouble(nrow, "noteMoney", li_price);
 								this.dw_list.SetItemString(nrow, "datatype", "1");
-								this.dw_list.SetItemDouble(nrow, "o_bankmoney", (double)li_price);
+								this.dw_list.SetItemDouble(nrow, "o_bankmoney", li_price);
 							}
 						}
 					}
