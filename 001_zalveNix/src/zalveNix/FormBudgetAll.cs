@@ -256,8 +256,7 @@ namespace zalveNix
 			}
 			empty += "		type = '2' ";
 			empty += "	order by acode asc ";
-			string selectCommandText = empty;
-			this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(selectCommandText, this.oleDbConnection1);
+			this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(empty, this.oleDbConnection1);
 			this.oleDbCommand1.Parameters.AddWithValue("@noteid", FormZalveNixMain.is_password);
 			OleDbDataReader oleDbDataReader = this.oleDbCommand1.ExecuteReader();
 			this.dw_list.SetRedrawOff();
@@ -304,8 +303,7 @@ namespace zalveNix
 			}
 			empty += "		type = '1' ";
 			empty += "	order by acode asc ";
-			selectCommandText = empty;
-			this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(selectCommandText, this.oleDbConnection1);
+			this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(empty, this.oleDbConnection1);
 			this.oleDbCommand1.Parameters.AddWithValue("@noteid", FormZalveNixMain.is_password);
 			oleDbDataReader = this.oleDbCommand1.ExecuteReader();
 			num = 0;
