@@ -332,8 +332,7 @@ public class FormReadyBudgetList : Form
 	{
 		// This is the inverse of the index mapping: 2025 gives index 19. Setting the index raises
 		// SelectedIndexChanged, which already reloads the list.
-		int selectedIndex = DateTime.Now.Year - 2006;
-		comboBoxYear.SelectedIndex = selectedIndex;
+		comboBoxYear.SelectedIndex = DateTime.Now.Year - 2006;
 		readDw();
 	}
 
