@@ -49,11 +49,11 @@ namespace zalveNix
 		public FormBudgetAll(bool ab_budget1000)
 		{
 			this.InitializeComponent();
-			string text = Application.StartupPath;
+			string startupPath = Application.StartupPath;
 			this.oleDbConnection1.ConnectionString = FormZalveNixMain.is_cs;
-			this.dw_list.LibraryList = text + "\\zalvenix.pbl";
+			this.dw_list.LibraryList = startupPath + "\\zalvenix.pbl";
 			this.dw_list.DataWindowObject = "dw_budget_all";
-			this.dw_print.LibraryList = text + "\\zalvenix.pbl";
+			this.dw_print.LibraryList = startupPath + "\\zalvenix.pbl";
 			this.dw_print.DataWindowObject = "dw_budget_all_print";
 			// Keeps comboBoxYear_SelectedIndexChanged from calling readData before ib_budget1000
 			// is assigned below.
@@ -225,38 +225,38 @@ namespace zalveNix
 		/// </summary>
 		public void readData()
 		{
-			string empty = string.Empty;
+			string sql = string.Empty;
 			// Index 7 gives 2012.
 			int selectedYear = this.comboBoxYear.SelectedIndex + 2005;
-			int num = default(int);
-			long num2 = default(long);
+			int row = default(int);
+			long budget = default(long);
 			if (this.oleDbConnection1.State == ConnectionState.Closed)
 			{
 				this.oleDbConnection1.Open();
 			}
-			empty = " select ";
-			empty += "		lcode, mcode, scode, lcodetext, mcodetext, scodetext ";
-			empty += " from ";
-			empty = empty + "		codeTable" + FormZalveNixMain.is_postfix + " ";
-			empty += "	where ";
-			empty += "		noteid = ? and ";
+			sql = " select ";
+			sql += "		lcode, mcode, scode, lcodetext, mcodetext, scodetext ";
+			sql += " from ";
+			sql = sql + "		codeTable" + FormZalveNixMain.is_postfix + " ";
+			sql += "	where ";
+			sql += "		noteid = ? and ";
 			// Selects the code-table edition by year: before 2010 uses '2009', 2010–2011 uses
 			// '2010', and 2012 or later uses '2012'. For example, 2011 reads '2010'.
 			if (selectedYear < 2010)
 			{
-				empty += "		c_year = '2009' and ";
+				sql += "		c_year = '2009' and ";
 			}
 			else if (selectedYear < 2012)
 			{
-				empty += "		c_year = '2010' and ";
+				sql += "		c_year = '2010' and ";
 			}
 			else
 			{
-				empty += "		c_year = '2012' and ";
+				sql += "		c_year = '2012' and ";
 			}
-			empty += "		type = '2' ";
-			empty += "	order by acode asc ";
-			this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(empty, this.oleDbConnection1);
+			sql += "		type = '2' ";
+			sql += "	order by acode asc ";
+			this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, this.oleDbConnection1);
 			this.oleDbCommand1.Parameters.AddWithValue("@noteid", FormZalveNixMain.is_password);
 			OleDbDataReader oleDbDataReader = this.oleDbCommand1.ExecuteReader();
 			this.dw_list.SetRedrawOff();
@@ -264,67 +264,67 @@ namespace zalveNix
 			while (oleDbDataReader.Read())
 			{
 				// InsertRow(0) appends at the end, so rows follow the acode order of the query.
-				num = this.dw_list.InsertRow(0);
-				this.dw_list.SetItemString(num, "lcode_o", oleDbDataReader.GetString(0));
-				this.dw_list.SetItemString(num, "mcode_o", oleDbDataReader.GetString(1));
-				this.dw_list.SetItemString(num, "scode_o", oleDbDataReader.GetString(2));
+				row = this.dw_list.InsertRow(0);
+				this.dw_list.SetItemString(row, "lcode_o", oleDbDataReader.GetString(0));
+				this.dw_list.SetItemString(row, "mcode_o", oleDbDataReader.GetString(1));
+				this.dw_list.SetItemString(row, "scode_o", oleDbDataReader.GetString(2));
 				// The row level is marked by which text is set. Large headings carry only
 				// lcodetext, middle headings carry mcodetext, and small codes carry scodetext.
 				// CalculTotal relies on these markers.
 				if (oleDbDataReader.GetString(5).Trim() == "" && oleDbDataReader.GetString(4).Trim() == "")
 				{
-					this.dw_list.SetItemString(num, "lcodetext_o", oleDbDataReader.GetString(3));
+					this.dw_list.SetItemString(row, "lcodetext_o", oleDbDataReader.GetString(3));
 				}
 				if (oleDbDataReader.GetString(5).Trim() == "")
 				{
-					this.dw_list.SetItemString(num, "mcodetext_o", oleDbDataReader.GetString(4));
+					this.dw_list.SetItemString(row, "mcodetext_o", oleDbDataReader.GetString(4));
 				}
-				this.dw_list.SetItemString(num, "scodetext_o", oleDbDataReader.GetString(5));
+				this.dw_list.SetItemString(row, "scodetext_o", oleDbDataReader.GetString(5));
 			}
 			oleDbDataReader.Close();
 			this.oleDbCommand1.Dispose();
-			empty = " select ";
-			empty += "		lcode, mcode, scode, lcodetext, mcodetext, scodetext ";
-			empty += " from ";
-			empty = empty + "		codeTable" + FormZalveNixMain.is_postfix + " ";
-			empty += "	where ";
-			empty += "		noteid = ? and ";
+			sql = " select ";
+			sql += "		lcode, mcode, scode, lcodetext, mcodetext, scodetext ";
+			sql += " from ";
+			sql = sql + "		codeTable" + FormZalveNixMain.is_postfix + " ";
+			sql += "	where ";
+			sql += "		noteid = ? and ";
 			if (selectedYear < 2010)
 			{
-				empty += "		c_year = '2009' and ";
+				sql += "		c_year = '2009' and ";
 			}
 			else if (selectedYear < 2012)
 			{
-				empty += "		c_year = '2010' and ";
+				sql += "		c_year = '2010' and ";
 			}
 			else
 			{
-				empty += "		c_year = '2012' and ";
+				sql += "		c_year = '2012' and ";
 			}
-			empty += "		type = '1' ";
-			empty += "	order by acode asc ";
-			this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(empty, this.oleDbConnection1);
+			sql += "		type = '1' ";
+			sql += "	order by acode asc ";
+			this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, this.oleDbConnection1);
 			this.oleDbCommand1.Parameters.AddWithValue("@noteid", FormZalveNixMain.is_password);
 			oleDbDataReader = this.oleDbCommand1.ExecuteReader();
-			num = 0;
+			row = 0;
 			while (oleDbDataReader.Read())
 			{
 				// Rows are created only by the expense query above, so income codes fill rows 1,
 				// 2, ... by position. The income code list must not be longer than the expense
 				// list.
-				num++;
-				this.dw_list.SetItemString(num, "lcode_i", oleDbDataReader.GetString(0));
-				this.dw_list.SetItemString(num, "mcode_i", oleDbDataReader.GetString(1));
-				this.dw_list.SetItemString(num, "scode_i", oleDbDataReader.GetString(2));
+				row++;
+				this.dw_list.SetItemString(row, "lcode_i", oleDbDataReader.GetString(0));
+				this.dw_list.SetItemString(row, "mcode_i", oleDbDataReader.GetString(1));
+				this.dw_list.SetItemString(row, "scode_i", oleDbDataReader.GetString(2));
 				if (oleDbDataReader.GetString(5).Trim() == "" && oleDbDataReader.GetString(4).Trim() == "")
 				{
-					this.dw_list.SetItemString(num, "lcodetext_i", oleDbDataReader.GetString(3));
+					this.dw_list.SetItemString(row, "lcodetext_i", oleDbDataReader.GetString(3));
 				}
 				if (oleDbDataReader.GetString(5).Trim() == "")
 				{
-					this.dw_list.SetItemString(num, "mcodetext_i", oleDbDataReader.GetString(4));
+					this.dw_list.SetItemString(row, "mcodetext_i", oleDbDataReader.GetString(4));
 				}
-				this.dw_list.SetItemString(num, "scodetext_i", oleDbDataReader.GetString(5));
+				this.dw_list.SetItemString(row, "scodetext_i", oleDbDataReader.GetString(5));
 			}
 			oleDbDataReader.Close();
 			this.oleDbCommand1.Dispose();
@@ -336,39 +336,39 @@ namespace zalveNix
 				// CalculTotal.
 				if (this.dw_list.GetItemString(i, "scode_o").Trim() != "")
 				{
-					empty = " select ";
-					empty += "		budget ";
-					empty += " from ";
-					empty = empty + "		budgetOutputTable" + FormZalveNixMain.is_postfix + " ";
-					empty += "	where ";
-					empty = empty + "		budgetYear = " + selectedYear.ToString();
-					empty += "		and noteid = ?";
-					empty += "		and sCode = ? ";
-					this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(empty, this.oleDbConnection1);
+					sql = " select ";
+					sql += "		budget ";
+					sql += " from ";
+					sql = sql + "		budgetOutputTable" + FormZalveNixMain.is_postfix + " ";
+					sql += "	where ";
+					sql = sql + "		budgetYear = " + selectedYear.ToString();
+					sql += "		and noteid = ?";
+					sql += "		and sCode = ? ";
+					this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, this.oleDbConnection1);
 					this.oleDbCommand1.Parameters.AddWithValue("@noteid", FormZalveNixMain.is_password);
 					this.oleDbCommand1.Parameters.AddWithValue("@scode", this.dw_list.GetItemString(i, "scode_o"));
-					string s = "";
+					string amountText = "";
 					try
 					{
-						s = this.oleDbCommand1.ExecuteScalar().ToString();
+						amountText = this.oleDbCommand1.ExecuteScalar().ToString();
 					}
 					catch (Exception ex)
 					{
 						string message = ex.Message;
-						s = "0";
+						amountText = "0";
 					}
 					this.oleDbCommand1.Dispose();
 					// A failed query or a missing row makes ExecuteScalar().ToString() throw,
 					// which is caught, so the base budget becomes 0.
-					num2 = Convert.ToInt32(s);
-					empty = " select ";
-					empty += "		max(budgetStep)";
-					empty += "	from ";
-					empty = empty + "		budgetAddOutputTable" + FormZalveNixMain.is_postfix + " ";
-					empty += "	where ";
-					empty = empty + "		budgetYear = " + selectedYear.ToString();
-					empty += "		and noteid = ?";
-					this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(empty, this.oleDbConnection1);
+					budget = Convert.ToInt32(amountText);
+					sql = " select ";
+					sql += "		max(budgetStep)";
+					sql += "	from ";
+					sql = sql + "		budgetAddOutputTable" + FormZalveNixMain.is_postfix + " ";
+					sql += "	where ";
+					sql = sql + "		budgetYear = " + selectedYear.ToString();
+					sql += "		and noteid = ?";
+					this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, this.oleDbConnection1);
 					this.oleDbCommand1.Parameters.AddWithValue("@noteid", FormZalveNixMain.is_password);
 					int num3 = 0;
 					// The loop ends with num3 holding max(budgetStep). If the year has no
@@ -388,147 +388,147 @@ namespace zalveNix
 					// gives 650, not 1150.
 					if (num3 > 0)
 					{
-						empty = " select ";
-						empty += "		bt.budget ";
-						empty += "	from ";
-						empty = empty + "		budgetAddOutputTable" + FormZalveNixMain.is_postfix + " bt, codeTable" + FormZalveNixMain.is_postfix + " ct";
-						empty += "	where ";
-						empty += "		bt.noteid = ? and ";
-						empty += "		ct.noteid = ? and ";
+						sql = " select ";
+						sql += "		bt.budget ";
+						sql += "	from ";
+						sql = sql + "		budgetAddOutputTable" + FormZalveNixMain.is_postfix + " bt, codeTable" + FormZalveNixMain.is_postfix + " ct";
+						sql += "	where ";
+						sql += "		bt.noteid = ? and ";
+						sql += "		ct.noteid = ? and ";
 						if (selectedYear < 2010)
 						{
-							empty += "		ct.c_year = '2009' and ";
+							sql += "		ct.c_year = '2009' and ";
 						}
 						else if (selectedYear < 2012)
 						{
-							empty += "		ct.c_year = '2010' and ";
+							sql += "		ct.c_year = '2010' and ";
 						}
 						else
 						{
-							empty += "		ct.c_year = '2012' and ";
+							sql += "		ct.c_year = '2012' and ";
 						}
-						empty = empty + "		bt.budgetYear = " + selectedYear.ToString();
-						empty += "		and ct.scode = bt.scode ";
-						empty = empty + "		and bt.budgetStep = " + num3.ToString();
-						empty += "		and bt.scode = ? ";
-						empty += "		and bt.noteid = ?";
-						empty += "		and ct.type = '2' ";
+						sql = sql + "		bt.budgetYear = " + selectedYear.ToString();
+						sql += "		and ct.scode = bt.scode ";
+						sql = sql + "		and bt.budgetStep = " + num3.ToString();
+						sql += "		and bt.scode = ? ";
+						sql += "		and bt.noteid = ?";
+						sql += "		and ct.type = '2' ";
 						// The four ? markers are bound by position, not by name, so these
 						// AddWithValue calls must stay in the order bt.noteid, ct.noteid,
 						// bt.scode, bt.noteid.
-						this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(empty, this.oleDbConnection1);
+						this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, this.oleDbConnection1);
 						this.oleDbCommand1.Parameters.AddWithValue("@btNoteid", FormZalveNixMain.is_password);
 						this.oleDbCommand1.Parameters.AddWithValue("@ctNoteid", FormZalveNixMain.is_password);
 						this.oleDbCommand1.Parameters.AddWithValue("@scode", this.dw_list.GetItemString(i, "scode_o"));
 						this.oleDbCommand1.Parameters.AddWithValue("@noteid", FormZalveNixMain.is_password);
 						try
 						{
-							s = this.oleDbCommand1.ExecuteScalar().ToString();
+							amountText = this.oleDbCommand1.ExecuteScalar().ToString();
 						}
 						catch (Exception ex2)
 						{
 							string message2 = ex2.Message;
-							s = "0";
+							amountText = "0";
 						}
 						this.oleDbCommand1.Dispose();
-						num2 = Convert.ToInt32(s);
+						budget = Convert.ToInt32(amountText);
 					}
-					empty = " select ";
-					empty += "		sum(fromChange) ";
-					empty += "	from ";
-					empty = empty + "		sCodeChangeTable" + FormZalveNixMain.is_postfix + " ";
-					empty += "	where ";
-					empty += "		fromSCode = ? ";
+					sql = " select ";
+					sql += "		sum(fromChange) ";
+					sql += "	from ";
+					sql = sql + "		sCodeChangeTable" + FormZalveNixMain.is_postfix + " ";
+					sql += "	where ";
+					sql += "		fromSCode = ? ";
 					// changeDate is compared as text. 'YYYY0000' to 'YYYY9999' covers every
 					// eight-character date in the year, e.g. '20120315' for 2012.
-					empty = empty + "		and (changeDate between '" + selectedYear.ToString() + "0000' and '" + selectedYear.ToString() + "9999') ";
-					empty += "		and noteid = ?";
-					this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(empty, this.oleDbConnection1);
+					sql = sql + "		and (changeDate between '" + selectedYear.ToString() + "0000' and '" + selectedYear.ToString() + "9999') ";
+					sql += "		and noteid = ?";
+					this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, this.oleDbConnection1);
 					this.oleDbCommand1.Parameters.AddWithValue("@scode", this.dw_list.GetItemString(i, "scode_o"));
 					this.oleDbCommand1.Parameters.AddWithValue("@noteid", FormZalveNixMain.is_password);
 					try
 					{
-						s = this.oleDbCommand1.ExecuteScalar().ToString();
+						amountText = this.oleDbCommand1.ExecuteScalar().ToString();
 					}
 					catch (Exception ex3)
 					{
 						string message3 = ex3.Message;
-						s = "0";
+						amountText = "0";
 					}
 					this.oleDbCommand1.Dispose();
 					// Transfers out of this code are subtracted and transfers into it are added.
 					// For example, 650 - 100 + 30 = 580. Each query sums all matching rows of
 					// the year.
-					num2 -= (s.Trim() == "") ? 0 : Convert.ToInt64(Convert.ToDouble(s));
-					empty = " select ";
-					empty += "		sum(toChange) ";
-					empty += "	from ";
-					empty = empty + "		sCodeChangeTable" + FormZalveNixMain.is_postfix + " ";
-					empty += "	where ";
-					empty += "		toSCode = ? ";
-					empty = empty + "		and (changeDate between '" + selectedYear.ToString() + "0000' and '" + selectedYear.ToString() + "9999') ";
-					empty += "		and noteid = ?";
-					this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(empty, this.oleDbConnection1);
+					budget -= (amountText.Trim() == "") ? 0 : Convert.ToInt64(Convert.ToDouble(amountText));
+					sql = " select ";
+					sql += "		sum(toChange) ";
+					sql += "	from ";
+					sql = sql + "		sCodeChangeTable" + FormZalveNixMain.is_postfix + " ";
+					sql += "	where ";
+					sql += "		toSCode = ? ";
+					sql = sql + "		and (changeDate between '" + selectedYear.ToString() + "0000' and '" + selectedYear.ToString() + "9999') ";
+					sql += "		and noteid = ?";
+					this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, this.oleDbConnection1);
 					this.oleDbCommand1.Parameters.AddWithValue("@scode", this.dw_list.GetItemString(i, "scode_o"));
 					this.oleDbCommand1.Parameters.AddWithValue("@noteid", FormZalveNixMain.is_password);
 					try
 					{
-						s = this.oleDbCommand1.ExecuteScalar().ToString();
+						amountText = this.oleDbCommand1.ExecuteScalar().ToString();
 					}
 					catch (Exception ex4)
 					{
 						string message4 = ex4.Message;
-						s = "0";
+						amountText = "0";
 					}
 					this.oleDbCommand1.Dispose();
-					num2 += (s.Trim() == "") ? 0 : Convert.ToInt64(Convert.ToDouble(s));
+					budget += (amountText.Trim() == "") ? 0 : Convert.ToInt64(Convert.ToDouble(amountText));
 					// Scaling comes after the transfers, so they are multiplied too. 580 becomes
 					// 580000.
 					if (this.ib_budget1000)
 					{
-						num2 *= 1000L;
+						budget *= 1000L;
 					}
-					this.dw_list.SetItemDouble(i, "budget_o", num2);
+					this.dw_list.SetItemDouble(i, "budget_o", budget);
 				}
 			}
 			for (int j = 1; j < this.dw_list.RowCount + 1; j++)
 			{
 				if (this.dw_list.GetItemString(j, "scode_i").Trim() != "")
 				{
-					empty = " select ";
-					empty += "		budget ";
-					empty += " from ";
-					empty = empty + "		budgetIncomeTable" + FormZalveNixMain.is_postfix + " ";
-					empty += "	where ";
-					empty = empty + "		budgetYear = " + selectedYear.ToString();
-					empty += "		and noteid = ?";
-					empty += "		and sCode = ? ";
-					this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(empty, this.oleDbConnection1);
+					sql = " select ";
+					sql += "		budget ";
+					sql += " from ";
+					sql = sql + "		budgetIncomeTable" + FormZalveNixMain.is_postfix + " ";
+					sql += "	where ";
+					sql = sql + "		budgetYear = " + selectedYear.ToString();
+					sql += "		and noteid = ?";
+					sql += "		and sCode = ? ";
+					this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, this.oleDbConnection1);
 					this.oleDbCommand1.Parameters.AddWithValue("@noteid", FormZalveNixMain.is_password);
 					this.oleDbCommand1.Parameters.AddWithValue("@scode", this.dw_list.GetItemString(j, "scode_i"));
-					string s2 = "";
+					string amountText = "";
 					try
 					{
-						s2 = this.oleDbCommand1.ExecuteScalar().ToString();
+						amountText = this.oleDbCommand1.ExecuteScalar().ToString();
 					}
 					catch (Exception ex5)
 					{
 						string message5 = ex5.Message;
-						s2 = "0";
+						amountText = "0";
 					}
 					this.oleDbCommand1.Dispose();
-					num2 = Convert.ToInt32(s2);
-					empty = " select ";
-					empty += "		max(budgetStep)";
-					empty += "	from ";
-					empty = empty + "		budgetAddIncomeTable" + FormZalveNixMain.is_postfix + " ";
-					empty += "	where ";
-					empty = empty + "		budgetYear = " + selectedYear.ToString();
-					empty += "		and noteid = ?";
-					this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(empty, this.oleDbConnection1);
+					budget = Convert.ToInt32(amountText);
+					sql = " select ";
+					sql += "		max(budgetStep)";
+					sql += "	from ";
+					sql = sql + "		budgetAddIncomeTable" + FormZalveNixMain.is_postfix + " ";
+					sql += "	where ";
+					sql = sql + "		budgetYear = " + selectedYear.ToString();
+					sql += "		and noteid = ?";
+					this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, this.oleDbConnection1);
 					this.oleDbCommand1.Parameters.AddWithValue("@noteid", FormZalveNixMain.is_password);
-					int num4 = 0;
-					for (oleDbDataReader = this.oleDbCommand1.ExecuteReader(); oleDbDataReader.Read(); num4 = oleDbDataReader.GetInt32(0))
+					int lastStep = 0;
+					for (oleDbDataReader = this.oleDbCommand1.ExecuteReader(); oleDbDataReader.Read(); lastStep = oleDbDataReader.GetInt32(0))
 					{
 						if (oleDbDataReader.IsDBNull(0))
 						{
@@ -537,55 +537,55 @@ namespace zalveNix
 					}
 					oleDbDataReader.Close();
 					this.oleDbCommand1.Dispose();
-					if (num4 > 0)
+					if (lastStep > 0)
 					{
-						empty = " select ";
-						empty += "		bt.budget ";
-						empty += "	from ";
-						empty = empty + "		budgetAddIncomeTable" + FormZalveNixMain.is_postfix + " bt, codeTable" + FormZalveNixMain.is_postfix + " ct";
-						empty += "	where ";
-						empty += "		bt.noteid = ? and ";
-						empty += "		ct.noteid = ? and ";
+						sql = " select ";
+						sql += "		bt.budget ";
+						sql += "	from ";
+						sql = sql + "		budgetAddIncomeTable" + FormZalveNixMain.is_postfix + " bt, codeTable" + FormZalveNixMain.is_postfix + " ct";
+						sql += "	where ";
+						sql += "		bt.noteid = ? and ";
+						sql += "		ct.noteid = ? and ";
 						if (selectedYear < 2010)
 						{
-							empty += "		ct.c_year = '2009' and ";
+							sql += "		ct.c_year = '2009' and ";
 						}
 						else if (selectedYear < 2012)
 						{
-							empty += "		ct.c_year = '2010' and ";
+							sql += "		ct.c_year = '2010' and ";
 						}
 						else
 						{
-							empty += "		ct.c_year = '2012' and ";
+							sql += "		ct.c_year = '2012' and ";
 						}
-						empty = empty + "		bt.budgetYear = " + selectedYear.ToString();
-						empty += "		and ct.scode = bt.scode ";
-						empty = empty + "		and bt.budgetStep = " + num4.ToString();
-						empty += "		and bt.scode = ? ";
-						empty += "		and bt.noteid = ?";
-						empty += "		and ct.type = '1' ";
-						this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(empty, this.oleDbConnection1);
+						sql = sql + "		bt.budgetYear = " + selectedYear.ToString();
+						sql += "		and ct.scode = bt.scode ";
+						sql = sql + "		and bt.budgetStep = " + lastStep.ToString();
+						sql += "		and bt.scode = ? ";
+						sql += "		and bt.noteid = ?";
+						sql += "		and ct.type = '1' ";
+						this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, this.oleDbConnection1);
 						this.oleDbCommand1.Parameters.AddWithValue("@btNoteid", FormZalveNixMain.is_password);
 						this.oleDbCommand1.Parameters.AddWithValue("@ctNoteid", FormZalveNixMain.is_password);
 						this.oleDbCommand1.Parameters.AddWithValue("@scode", this.dw_list.GetItemString(j, "scode_i"));
 						this.oleDbCommand1.Parameters.AddWithValue("@noteid", FormZalveNixMain.is_password);
 						try
 						{
-							s2 = this.oleDbCommand1.ExecuteScalar().ToString();
+							amountText = this.oleDbCommand1.ExecuteScalar().ToString();
 						}
 						catch (Exception ex6)
 						{
 							string message6 = ex6.Message;
-							s2 = "0";
+							amountText = "0";
 						}
 						this.oleDbCommand1.Dispose();
-						num2 = Convert.ToInt32(s2);
+						budget = Convert.ToInt32(amountText);
 					}
 					if (this.ib_budget1000)
 					{
-						num2 *= 1000L;
+						budget *= 1000L;
 					}
-					this.dw_list.SetItemDouble(j, "budget_i", num2);
+					this.dw_list.SetItemDouble(j, "budget_i", budget);
 				}
 			}
 			this.oleDbConnection1.Close();
@@ -603,109 +603,109 @@ namespace zalveNix
 		/// </summary>
 		private void CalculTotal()
 		{
-			long num = 0;
-			long num2 = 0;
+			long grandTotal = 0;
+			long groupTotal = 0;
 			// The grand total is summed before any subtotal is written into a heading row, so it
 			// counts only the small-code amounts.
 			for (int i = 1; i < this.dw_list.RowCount + 1; i++)
 			{
-				num += Convert.ToInt64(this.dw_list.GetItemDouble(i, "budget_i"));
+				grandTotal += Convert.ToInt64(this.dw_list.GetItemDouble(i, "budget_i"));
 			}
 			for (int j = 1; j < this.dw_list.RowCount + 1; j++)
 			{
-				this.dw_list.SetItemDouble(j, "total_i", num);
+				this.dw_list.SetItemDouble(j, "total_i", grandTotal);
 			}
-			int num3 = 0;
+			int headingRow = 0;
 			// Each middle heading gets the sum of its own row and the rows below it, up to the
 			// next middle heading. The last group is written when the final row is reached.
 			for (int k = 1; k < this.dw_list.RowCount + 1; k++)
 			{
 				if (this.dw_list.GetItemString(k, "mcodetext_i").Trim() != "")
 				{
-					if (num3 > 0)
+					if (headingRow > 0)
 					{
-						this.dw_list.SetItemDouble(num3, "budget_i", num2);
+						this.dw_list.SetItemDouble(headingRow, "budget_i", groupTotal);
 					}
-					num3 = k;
-					num2 = 0;
+					headingRow = k;
+					groupTotal = 0;
 				}
-				num2 += Convert.ToInt64(this.dw_list.GetItemDouble(k, "budget_i"));
-				if (k == this.dw_list.RowCount && num3 > 0)
+				groupTotal += Convert.ToInt64(this.dw_list.GetItemDouble(k, "budget_i"));
+				if (k == this.dw_list.RowCount && headingRow > 0)
 				{
-					this.dw_list.SetItemDouble(num3, "budget_i", num2);
+					this.dw_list.SetItemDouble(headingRow, "budget_i", groupTotal);
 				}
 			}
-			num3 = 0;
+			headingRow = 0;
 			for (int l = 1; l < this.dw_list.RowCount + 1; l++)
 			{
 				if (this.dw_list.GetItemString(l, "lcodetext_i").Trim() != "")
 				{
-					if (num3 > 0)
+					if (headingRow > 0)
 					{
-						this.dw_list.SetItemDouble(num3, "budget_i", num2);
+						this.dw_list.SetItemDouble(headingRow, "budget_i", groupTotal);
 					}
-					num3 = l;
-					num2 = 0;
+					headingRow = l;
+					groupTotal = 0;
 				}
 				// Only small-code rows are added here, so the middle subtotals written in the
 				// previous pass are not counted twice. For example, small codes 100 and 200 under
 				// one large heading give 300.
 				if (this.dw_list.GetItemString(l, "scodetext_i").Trim() != "")
 				{
-					num2 += Convert.ToInt64(this.dw_list.GetItemDouble(l, "budget_i"));
+					groupTotal += Convert.ToInt64(this.dw_list.GetItemDouble(l, "budget_i"));
 				}
-				if (l == this.dw_list.RowCount && num3 > 0)
+				if (l == this.dw_list.RowCount && headingRow > 0)
 				{
-					this.dw_list.SetItemDouble(num3, "budget_i", num2);
+					this.dw_list.SetItemDouble(headingRow, "budget_i", groupTotal);
 				}
 			}
-			num = 0;
-			num2 = 0;
+			grandTotal = 0;
+			groupTotal = 0;
 			for (int m = 1; m < this.dw_list.RowCount + 1; m++)
 			{
-				num += Convert.ToInt64(this.dw_list.GetItemDouble(m, "budget_o"));
+				grandTotal += Convert.ToInt64(this.dw_list.GetItemDouble(m, "budget_o"));
 			}
 			for (int n = 1; n < this.dw_list.RowCount + 1; n++)
 			{
-				this.dw_list.SetItemDouble(n, "total_o", num);
+				this.dw_list.SetItemDouble(n, "total_o", grandTotal);
 			}
-			num3 = 0;
-			for (int num4 = 1; num4 < this.dw_list.RowCount + 1; num4++)
+			headingRow = 0;
+			for (int row = 1; row < this.dw_list.RowCount + 1; row++)
 			{
-				if (this.dw_list.GetItemString(num4, "mcodetext_o").Trim() != "")
+				if (this.dw_list.GetItemString(row, "mcodetext_o").Trim() != "")
 				{
-					if (num3 > 0)
+					if (headingRow > 0)
 					{
-						this.dw_list.SetItemDouble(num3, "budget_o", num2);
+						this.dw_list.SetItemDouble(headingRow, "budget_o", groupTotal);
 					}
-					num3 = num4;
-					num2 = 0;
+					headingRow = row;
+					groupTotal = 0;
 				}
-				num2 += Convert.ToInt64(this.dw_list.GetItemDouble(num4, "budget_o"));
-				if (num4 == this.dw_list.RowCount && num3 > 0)
+				groupTotal += Convert.ToInt64(this.dw_list.GetItemDouble(row, "budget_o"));
+				if (row == this.dw_list.RowCount && headingRow > 0)
 				{
-					this.dw_list.SetItemDouble(num3, "budget_o", num2);
+					this.dw_list.SetItemDouble(headingRow, "budget_o", groupTotal);
 				}
 			}
-			num3 = 0;
-			for (int num5 = 1; num5 < this.dw_list.RowCount + 1; num5++)
+			headingRow = 0;
+			for (int row = 1; row < this.dw_list.RowCount + 1; row++)
 			{
-				if (this.dw_list.GetItemString(num5, "lcodetext_o").Trim() != "")
+				if (this.dw_list.GetItemString(row, "lcodetext_o").Trim() != "")
 				{
-					if (num3 > 0)
+					if (headingRow > 0)
 					{
-						this.dw_list.SetItemDouble(num3, "budget_o", num2);
+						this.dw_list.SetItemDouble(headingRow, "budget_o", groupTotal);
 					}
-					num3 = num5;
-					num2 = 0;
+					headingRow = row;
+					groupTotal = 0;
 				}
-				if (this.dw_list.GetItemString(num5, "scodetext_o").Trim() != "")
+				if (this.dw_list.GetItemString(row, "scodetext_o").Trim() != "")
 				{
-					num2 += Convert.ToInt64(this.dw_list.GetItemDouble(num5, "budget_o"));
+					groupTotal += Convert.ToInt64(this.dw_list.GetItemDouble(row, "budget_o"));
 				}
-				if (num5 == this.dw_list.RowCount && num3 > 0)
+				if (row == this.dw_list.RowCount && headingRow > 0)
 				{
-					this.dw_list.SetItemDouble(num3, "budget_o", num2);
+					this.dw_list.SetItemDouble(headingRow, "budget_o", groupTotal);
 				}
 			}
 		}
@@ -732,32 +732,32 @@ namespace zalveNix
 			{
 				this.oleDbConnection1.Open();
 			}
-			string empty = string.Empty;
-			empty = " select ";
-			empty += "		nuseryName, nuseryOwner, bankName, accountNumber, c_address, businessCode ";
-			empty += "	from ";
-			empty += "		zalveNixInformation ";
-			this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(empty, this.oleDbConnection1);
-			string text = "";
+			string sql = string.Empty;
+			sql = " select ";
+			sql += "		nuseryName, nuseryOwner, bankName, accountNumber, c_address, businessCode ";
+			sql += "	from ";
+			sql += "		zalveNixInformation ";
+			this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, this.oleDbConnection1);
+			string nurseryName = "";
 			try
 			{
 				// ExecuteScalar returns only nuseryName from the first row. The other selected
 				// columns are not used.
-				text = this.oleDbCommand1.ExecuteScalar().ToString();
+				nurseryName = this.oleDbCommand1.ExecuteScalar().ToString();
 			}
 			catch (Exception)
 			{
-				text = "보육시설명 미설정";
+				nurseryName = "보육시설명 미설정";
 			}
 			// Spaces are removed first, so a name made only of blanks counts as not set.
-			if (text.Replace(" ", "").Trim() == "")
+			if (nurseryName.Replace(" ", "").Trim() == "")
 			{
-				text = "보육시설명 미설정";
+				nurseryName = "보육시설명 미설정";
 			}
 			this.oleDbCommand1.Dispose();
 			this.oleDbConnection1.Close();
-			text = "보육시설 : " + text;
-			this.dw_print.Modify("t_name.text = '" + text + "'");
+			nurseryName = "보육시설 : " + nurseryName;
+			this.dw_print.Modify("t_name.text = '" + nurseryName + "'");
 			try
 			{
 				this.dw_print.PrintDialog();
@@ -786,29 +786,29 @@ namespace zalveNix
 			{
 				this.oleDbConnection1.Open();
 			}
-			string empty = string.Empty;
-			empty = " select ";
-			empty += "		nuseryName, nuseryOwner, bankName, accountNumber, c_address, businessCode ";
-			empty += "	from ";
-			empty += "		zalveNixInformation ";
-			this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(empty, this.oleDbConnection1);
-			string text = "";
+			string sql = string.Empty;
+			sql = " select ";
+			sql += "		nuseryName, nuseryOwner, bankName, accountNumber, c_address, businessCode ";
+			sql += "	from ";
+			sql += "		zalveNixInformation ";
+			this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, this.oleDbConnection1);
+			string nurseryName = "";
 			try
 			{
-				text = this.oleDbCommand1.ExecuteScalar().ToString();
+				nurseryName = this.oleDbCommand1.ExecuteScalar().ToString();
 			}
 			catch (Exception)
 			{
-				text = "보육시설명 미설정";
+				nurseryName = "보육시설명 미설정";
 			}
-			if (text.Replace(" ", "").Trim() == "")
+			if (nurseryName.Replace(" ", "").Trim() == "")
 			{
-				text = "보육시설명 미설정";
+				nurseryName = "보육시설명 미설정";
 			}
 			this.oleDbCommand1.Dispose();
 			this.oleDbConnection1.Close();
-			text = "보육시설 : " + text;
-			this.dw_print.Modify("t_name.text = '" + text + "'");
+			nurseryName = "보육시설 : " + nurseryName;
+			this.dw_print.Modify("t_name.text = '" + nurseryName + "'");
 			try
 			{
 				this.dw_print.Print();
@@ -821,17 +821,17 @@ namespace zalveNix
 
 		public int getPrintPages()
 		{
-			int num = 1;
+			int pageCount = 1;
 			try
 			{
 				// pagecount() is evaluated at the last row. Any failure reports one page.
-				num = Convert.ToInt32(this.dw_list.Describe("evaluate('pagecount()', " + this.dw_list.RowCount.ToString() + ")").ToString());
+				pageCount = Convert.ToInt32(this.dw_list.Describe("evaluate('pagecount()', " + this.dw_list.RowCount.ToString() + ")").ToString());
 			}
 			catch (Exception)
 			{
-				num = 1;
+				pageCount = 1;
 			}
-			return num;
+			return pageCount;
 		}
 
 		private void textBoxTree_TextChanged(object sender, EventArgs e)
