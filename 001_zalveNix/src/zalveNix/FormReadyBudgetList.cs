@@ -160,16 +160,16 @@ public class FormReadyBudgetList : Form
 	/// </summary>
 	private void readDw()
 	{
-		string empty = string.Empty;
-		string text = "";
-		int num = 0;
+		string sql = string.Empty;
+		string codeText = "";
+		int row = 0;
 		// Combo items start at 2006, so index 0 is 2006 and index 19 is 2025.
-		int num2 = comboBoxYear.SelectedIndex + 2006;
-		int num3 = 0;
-		int num4 = 0;
-		int num5 = 0;
-		int num6 = 0;
-		int num7 = 0;
+		int selectedYear = comboBoxYear.SelectedIndex + 2006;
+		int budget = 0;
+		int remain = 0;
+		int codeIndex = 0;
+		int useMoney = 0;
+		int addBudget = 0;
 		ArrayList arrayList = new ArrayList();
 		ArrayList arrayList2 = new ArrayList();
 		// The connection is opened here only if closed, and it is closed again once loading ends.
@@ -177,88 +177,88 @@ public class FormReadyBudgetList : Form
 		{
 			oleDbConnection1.Open();
 		}
-		empty = " select ";
-		empty += "		budgetBaseMoney ";
-		empty += "	from ";
-		empty += "		zalveNixInformation ";
-		oleDbCommand1 = new System.Data.OleDb.OleDbCommand(empty, oleDbConnection1);
-		int num8 = Convert.ToInt32(oleDbCommand1.ExecuteScalar().ToString());
+		sql = " select ";
+		sql += "		budgetBaseMoney ";
+		sql += "	from ";
+		sql += "		zalveNixInformation ";
+		oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
+		int baseMoney = Convert.ToInt32(oleDbCommand1.ExecuteScalar().ToString());
 		oleDbCommand1.Dispose();
-		empty = " select ";
-		empty += "		budget ";
-		empty += "	from ";
-		empty = empty + "		budgetOutputTable" + FormZalveNixMain.is_postfix + " ";
-		empty += " where ";
-		empty += "		sCode = '711' ";
-		empty += "		and budgetYear = ? ";
-		empty += "		and noteid = ?";
-		oleDbCommand1 = new System.Data.OleDb.OleDbCommand(empty, oleDbConnection1);
+		sql = " select ";
+		sql += "		budget ";
+		sql += "	from ";
+		sql = sql + "		budgetOutputTable" + FormZalveNixMain.is_postfix + " ";
+		sql += " where ";
+		sql += "		sCode = '711' ";
+		sql += "		and budgetYear = ? ";
+		sql += "		and noteid = ?";
+		oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
 		// OleDb binds parameters by position, so they must be added in the order of the ? marks.
 		// The names are ignored.
-		oleDbCommand1.Parameters.AddWithValue("budgetYear", num2);
+		oleDbCommand1.Parameters.AddWithValue("budgetYear", selectedYear);
 		oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
 		// ExecuteScalar returns null when no row matches, so ToString throws and the budget falls
 		// back to 0.
 		try
 		{
-			num3 = Convert.ToInt32(oleDbCommand1.ExecuteScalar().ToString());
+			budget = Convert.ToInt32(oleDbCommand1.ExecuteScalar().ToString());
 		}
 		catch (Exception ex)
 		{
 			ex.Message.ToString();
-			num3 = 0;
+			budget = 0;
 		}
 		oleDbCommand1.Dispose();
-		empty = " select ";
-		empty += "		budget ";
-		empty += "	from ";
-		empty = empty + "		budgetAddOutputTable" + FormZalveNixMain.is_postfix + " ";
-		empty += " where ";
-		empty += "		sCode = '711' ";
-		empty += "		and budgetYear = ? ";
-		empty += "		and noteid = ?";
-		oleDbCommand1 = new System.Data.OleDb.OleDbCommand(empty, oleDbConnection1);
-		oleDbCommand1.Parameters.AddWithValue("budgetYear", num2);
+		sql = " select ";
+		sql += "		budget ";
+		sql += "	from ";
+		sql = sql + "		budgetAddOutputTable" + FormZalveNixMain.is_postfix + " ";
+		sql += " where ";
+		sql += "		sCode = '711' ";
+		sql += "		and budgetYear = ? ";
+		sql += "		and noteid = ?";
+		oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
+		oleDbCommand1.Parameters.AddWithValue("budgetYear", selectedYear);
 		oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
 		try
 		{
-			num7 = Convert.ToInt32(oleDbCommand1.ExecuteScalar().ToString());
+			addBudget = Convert.ToInt32(oleDbCommand1.ExecuteScalar().ToString());
 		}
 		catch (Exception ex2)
 		{
 			ex2.Message.ToString();
-			num7 = 0;
+			addBudget = 0;
 		}
 		// A positive supplementary budget replaces the base budget rather than adding to it. Zero
 		// or a missing row keeps the base budget.
-		if (num7 > 0)
+		if (addBudget > 0)
 		{
-			num3 = num7;
+			budget = addBudget;
 		}
 		oleDbCommand1.Dispose();
-		empty = " select ";
-		empty += "		sCode, sCodeText ";
-		empty += "	from ";
-		empty = empty + "		codeTable" + FormZalveNixMain.is_postfix + " ";
-		empty += "	where ";
-		empty += "		noteid = ? and ";
+		sql = " select ";
+		sql += "		sCode, sCodeText ";
+		sql += "	from ";
+		sql = sql + "		codeTable" + FormZalveNixMain.is_postfix + " ";
+		sql += "	where ";
+		sql += "		noteid = ? and ";
 		// The code table version depends on the year: before 2010 uses 2009, 2010 and 2011 use
 		// 2010, and 2012 onward uses 2012.
-		if (num2 < 2010)
+		if (selectedYear < 2010)
 		{
-			empty += "		c_year = '2009' and ";
+			sql += "		c_year = '2009' and ";
 		}
-		else if (num2 < 2012)
+		else if (selectedYear < 2012)
 		{
-			empty += "		c_year = '2010' and ";
+			sql += "		c_year = '2010' and ";
 		}
 		else
 		{
-			empty += "		c_year = '2012' and ";
+			sql += "		c_year = '2012' and ";
 		}
-		empty += "		sCode <> '999' ";
-		empty += "		and type = '2' ";
-		oleDbCommand1 = new System.Data.OleDb.OleDbCommand(empty, oleDbConnection1);
+		sql += "		sCode <> '999' ";
+		sql += "		and type = '2' ";
+		oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
 		oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
 		System.Data.OleDb.OleDbDataReader oleDbDataReader = oleDbCommand1.ExecuteReader();
 		while (oleDbDataReader.Read())
@@ -268,19 +268,19 @@ public class FormReadyBudgetList : Form
 		}
 		oleDbDataReader.Close();
 		oleDbCommand1.Dispose();
-		empty = " select ";
-		empty += "		noteNo, noteDateMonth + noteDateDay, noteMoney, noteMemo, datastatus, ";
-		empty += "		datastatustext, scode ";
-		empty += " from ";
-		empty = empty + "		noteData" + FormZalveNixMain.is_postfix + " ";
-		empty += " where ";
-		empty += "		noteDateYear = ? ";
-		empty += "		and scode = '711' ";
-		empty += "		and dataType = '2' ";
-		empty += "		and noteid = ?";
-		empty += "	order by noteDateMonth + noteDateDay asc ";
-		oleDbCommand1 = new System.Data.OleDb.OleDbCommand(empty, oleDbConnection1);
-		oleDbCommand1.Parameters.AddWithValue("noteDateYear", num2.ToString());
+		sql = " select ";
+		sql += "		noteNo, noteDateMonth + noteDateDay, noteMoney, noteMemo, datastatus, ";
+		sql += "		datastatustext, scode ";
+		sql += " from ";
+		sql = sql + "		noteData" + FormZalveNixMain.is_postfix + " ";
+		sql += " where ";
+		sql += "		noteDateYear = ? ";
+		sql += "		and scode = '711' ";
+		sql += "		and dataType = '2' ";
+		sql += "		and noteid = ?";
+		sql += "	order by noteDateMonth + noteDateDay asc ";
+		oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
+		oleDbCommand1.Parameters.AddWithValue("noteDateYear", selectedYear.ToString());
 		oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
 		oleDbDataReader = oleDbCommand1.ExecuteReader();
 		// While set, ib_retrieve makes the ItemChanged and ItemFocusChanged handlers return at
@@ -289,35 +289,35 @@ public class FormReadyBudgetList : Form
 		dw_list.Reset();
 		// The stored budget figure is scaled by budgetBaseMoney before use. For example, a budget
 		// of 50 with a base of 1000 gives 50,000 as the starting balance.
-		num3 *= num8;
-		num4 = num3;
+		budget *= baseMoney;
+		remain = budget;
 		while (oleDbDataReader.Read())
 		{
 			// InsertRow(0) appends after the last row, so rows keep the query's date order, which
 			// the running balance depends on.
-			num = dw_list.InsertRow(0);
-			dw_list.SetItemDouble(num, "budget", num3);
-			dw_list.SetItemDouble(num, "readyindex", oleDbDataReader.GetInt32(0));
-			dw_list.SetItemString(num, "usedate", oleDbDataReader.GetString(1));
-			num6 = oleDbDataReader.GetInt32(2);
-			dw_list.SetItemDouble(num, "usemoney", num6);
-			dw_list.SetItemString(num, "usetext", oleDbDataReader.GetString(3));
-			dw_list.SetItemString(num, "datastatus", oleDbDataReader.GetString(4));
-			dw_list.SetItemString(num, "datastatustext", oleDbDataReader.GetString(5));
-			dw_list.SetItemString(num, "scode", oleDbDataReader.GetString(6));
+			row = dw_list.InsertRow(0);
+			dw_list.SetItemDouble(row, "budget", budget);
+			dw_list.SetItemDouble(row, "readyindex", oleDbDataReader.GetInt32(0));
+			dw_list.SetItemString(row, "usedate", oleDbDataReader.GetString(1));
+			useMoney = oleDbDataReader.GetInt32(2);
+			dw_list.SetItemDouble(row, "usemoney", useMoney);
+			dw_list.SetItemString(row, "usetext", oleDbDataReader.GetString(3));
+			dw_list.SetItemString(row, "datastatus", oleDbDataReader.GetString(4));
+			dw_list.SetItemString(row, "datastatustext", oleDbDataReader.GetString(5));
+			dw_list.SetItemString(row, "scode", oleDbDataReader.GetString(6));
 			// arrayList and arrayList2 are parallel lists; the same index pairs a code with its
 			// text.
-			num5 = arrayList.IndexOf(oleDbDataReader.GetString(6));
-			text = arrayList2[num5].ToString();
-			dw_list.SetItemString(num, "scodetext", text);
+			codeIndex = arrayList.IndexOf(oleDbDataReader.GetString(6));
+			codeText = arrayList2[codeIndex].ToString();
+			dw_list.SetItemString(row, "scodetext", codeText);
 			// Rows marked D stay in the list but are not subtracted. With a budget of 100,000 and
 			// rows of 30,000, 20,000 (D) and 10,000, the remain column reads 70,000, 70,000,
 			// 60,000.
-			if (dw_list.GetItemString(num, "dataStatus") != "D")
+			if (dw_list.GetItemString(row, "dataStatus") != "D")
 			{
-				num4 -= num6;
+				remain -= useMoney;
 			}
-			dw_list.SetItemDouble(num, "remain", num4);
+			dw_list.SetItemDouble(row, "remain", remain);
 		}
 		oleDbDataReader.Close();
 		oleDbCommand1.Dispose();
@@ -343,12 +343,12 @@ public class FormReadyBudgetList : Form
 		{
 			return;
 		}
-		string text = "";
-		string text2 = "";
-		string text3 = "";
-		string text4 = "";
-		int num = comboBoxYear.SelectedIndex + 2006;
-		FormCodeTree formCodeTree = new FormCodeTree(1, num, 3);
+		string sCode = "";
+		string sCodeText = "";
+		string sql = "";
+		string mCode = "";
+		int selectedYear = comboBoxYear.SelectedIndex + 2006;
+		FormCodeTree formCodeTree = new FormCodeTree(1, selectedYear, 3);
 		formCodeTree.ShowDialog();
 		string aCode = formCodeTree.getACode();
 		// An empty code means the picker closed without a choice.
@@ -360,36 +360,36 @@ public class FormReadyBudgetList : Form
 		{
 			oleDbConnection1.Open();
 		}
-		text3 = " select ";
-		text3 += "		scode,sCodeText,mcode ";
-		text3 += " from ";
-		text3 = text3 + "		codeTable" + FormZalveNixMain.is_postfix + " ";
-		text3 += "	where ";
-		text3 += "		noteid = ? and ";
-		text3 += "		acode = ?";
-		oleDbCommand1 = new System.Data.OleDb.OleDbCommand(text3, oleDbConnection1);
+		sql = " select ";
+		sql += "		scode,sCodeText,mcode ";
+		sql += " from ";
+		sql = sql + "		codeTable" + FormZalveNixMain.is_postfix + " ";
+		sql += "	where ";
+		sql += "		noteid = ? and ";
+		sql += "		acode = ?";
+		oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
 		oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
 		oleDbCommand1.Parameters.AddWithValue("acode", aCode);
 		System.Data.OleDb.OleDbDataReader oleDbDataReader = oleDbCommand1.ExecuteReader();
 		// If several rows share the code, the last one read wins.
 		while (oleDbDataReader.Read())
 		{
-			text = oleDbDataReader.GetString(0);
-			text2 = oleDbDataReader.GetString(1);
-			text4 = oleDbDataReader.GetString(2);
+			sCode = oleDbDataReader.GetString(0);
+			sCodeText = oleDbDataReader.GetString(1);
+			mCode = oleDbDataReader.GetString(2);
 		}
 		oleDbDataReader.Close();
 		oleDbCommand1.Dispose();
 		oleDbConnection1.Close();
 		// Codes whose mcode is 120 are refused, as the message states, and the row is left
 		// unchanged.
-		if (text4 == "120")
+		if (mCode == "120")
 		{
 			MessageBox.Show("예비비에는 업무 추진비를 추가할 수 없습니다.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
 		}
-		dw_list.SetItemString(dw_list.CurrentRow, "sCode", text);
-		dw_list.SetItemString(dw_list.CurrentRow, "sCodeText", text2);
+		dw_list.SetItemString(dw_list.CurrentRow, "sCode", sCode);
+		dw_list.SetItemString(dw_list.CurrentRow, "sCodeText", sCodeText);
 		// Marking the row U makes saveNote write the new code.
 		dw_list.SetItemString(dw_list.CurrentRow, "row_status", "U");
 		dw_list.SetColumn("usetext");
@@ -403,43 +403,43 @@ public class FormReadyBudgetList : Form
 		}
 		else if (MessageBox.Show("자료 자체를 완전히 삭제하시려면 현금 출납부에서 삭제하시면 됩니다.\r\n\r\n현금 출납부에서 삭제하지 않고 예비비 사용 조서에서만 삭제시 삭제 사유가 기장됩니다.\r\n\r\n예비비 사용 조서의 삭제 사유를 기장하시겠습니까 ?", FormZalveNixMain.is_ezTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.No)
 		{
-			string text = "";
-			double num = dw_list.GetItemDouble(dw_list.CurrentRow, "readyindex");
-			num.ToString();
-			string itemString = dw_list.GetItemString(dw_list.CurrentRow, "useDate");
-			string itemString2 = dw_list.GetItemString(dw_list.CurrentRow, "useText");
+			string sql = "";
+			double readyIndex = dw_list.GetItemDouble(dw_list.CurrentRow, "readyindex");
+			readyIndex.ToString();
+			string useDate = dw_list.GetItemString(dw_list.CurrentRow, "useDate");
+			string useText = dw_list.GetItemString(dw_list.CurrentRow, "useText");
 			_ = dw_list.CurrentRow;
 			// DataWindow rows are 1-based, so a value below 1 means no row is current.
 			if (dw_list.CurrentRow < 1)
 			{
 				MessageBox.Show("삭제할 자료를 우선 선택해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			}
-			else if (MessageBox.Show("[" + itemString.Substring(0, 2) + "/" + itemString.Substring(2, 2) + "] 일자의 자료 [" + itemString2 + "] 예비비 사용 자료의 삭제 사유를 기장하시겠습니까 ?\r\n\r\n자료 자체를 완전 삭제하시려면 현금 출납부에서 삭제하시면 예비비 사용조서에서도 완전 삭제됩니다.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.No)
+			else if (MessageBox.Show("[" + useDate.Substring(0, 2) + "/" + useDate.Substring(2, 2) + "] 일자의 자료 [" + useText + "] 예비비 사용 자료의 삭제 사유를 기장하시겠습니까 ?\r\n\r\n자료 자체를 완전 삭제하시려면 현금 출납부에서 삭제하시면 예비비 사용조서에서도 완전 삭제됩니다.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.No)
 			{
 				FormStatusText formStatusText = new FormStatusText("삭제 사유를 입력해주십시오");
 				formStatusText.ShowDialog();
 				if (formStatusText.checkApplied())
 				{
 					// The stamp is yyyy/MM/dd with zero padding, for example 2025/03/07.
-					string text2 = DateTime.Now.Year.ToString();
-					text2 = ((DateTime.Now.Month >= 10) ? (text2 + "/" + DateTime.Now.Month) : (text2 + "/0" + DateTime.Now.Month));
-					text2 = ((DateTime.Now.Day >= 10) ? (text2 + "/" + DateTime.Now.Day) : (text2 + "/0" + DateTime.Now.Day));
+					string dateStamp = DateTime.Now.Year.ToString();
+					dateStamp = ((DateTime.Now.Month >= 10) ? (dateStamp + "/" + DateTime.Now.Month) : (dateStamp + "/0" + DateTime.Now.Month));
+					dateStamp = ((DateTime.Now.Day >= 10) ? (dateStamp + "/" + DateTime.Now.Day) : (dateStamp + "/0" + DateTime.Now.Day));
 					if (oleDbConnection1.State == System.Data.ConnectionState.Closed)
 					{
 						oleDbConnection1.Open();
 					}
 					// This is a soft delete. The row stays in noteData with status D and a dated
 					// reason, and it still appears in this list.
-					text = " update ";
-					text = text + "		noteData" + FormZalveNixMain.is_postfix + " ";
-					text += " set ";
-					text += "		dataStatus = 'D', ";
-					text += "		dataStatusText = ? ";
-					text += "	where ";
-					text += "		noteNo = ? ";
-					text += "		and noteid = ?";
-					oleDbCommand1 = new System.Data.OleDb.OleDbCommand(text, oleDbConnection1);
-					oleDbCommand1.Parameters.AddWithValue("dataStatusText", "[삭제 (" + text2 + ") : " + formStatusText.getReason() + "]");
+					sql = " update ";
+					sql = sql + "		noteData" + FormZalveNixMain.is_postfix + " ";
+					sql += " set ";
+					sql += "		dataStatus = 'D', ";
+					sql += "		dataStatusText = ? ";
+					sql += "	where ";
+					sql += "		noteNo = ? ";
+					sql += "		and noteid = ?";
+					oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
+					oleDbCommand1.Parameters.AddWithValue("dataStatusText", "[삭제 (" + dateStamp + ") : " + formStatusText.getReason() + "]");
 					oleDbCommand1.Parameters.AddWithValue("noteNo", dw_list.GetItemDouble(dw_list.CurrentRow, "readyIndex"));
 					oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
 					oleDbCommand1.ExecuteNonQuery();
@@ -481,11 +481,11 @@ public class FormReadyBudgetList : Form
 				e.Action = ItemChangedAction.Reset;
 				return;
 			}
-			string text = System.DateTime.Now.Year + "";
-			text = ((DateTime.Now.Month >= 10) ? (text + "/" + DateTime.Now.Month) : (text + "/0" + DateTime.Now.Month));
-			text = ((DateTime.Now.Day >= 10) ? (text + "/" + DateTime.Now.Day) : (text + "/0" + DateTime.Now.Day));
+			string dateStamp = System.DateTime.Now.Year + "";
+			dateStamp = ((DateTime.Now.Month >= 10) ? (dateStamp + "/" + DateTime.Now.Month) : (dateStamp + "/0" + DateTime.Now.Month));
+			dateStamp = ((DateTime.Now.Day >= 10) ? (dateStamp + "/" + DateTime.Now.Day) : (dateStamp + "/0" + DateTime.Now.Day));
 			dw_list.SetItemString(dw_list.CurrentRow, "dataStatus", "U");
-			dw_list.SetItemString(dw_list.CurrentRow, "dataStatusText", "[정정 (" + text + ") : " + formStatusText.getReason() + "]");
+			dw_list.SetItemString(dw_list.CurrentRow, "dataStatusText", "[정정 (" + dateStamp + ") : " + formStatusText.getReason() + "]");
 		}
 		if (dw_list.GetItemString(dw_list.CurrentRow, "row_status") == "N")
 		{
@@ -500,8 +500,8 @@ public class FormReadyBudgetList : Form
 
 	private void saveNote()
 	{
-		string text = "";
-		int num = 0;
+		string sql = "";
+		int changedCount = 0;
 		// AcceptText commits the edit still in progress, so the last change is seen by the status
 		// checks below.
 		dw_list.AcceptText();
@@ -509,10 +509,10 @@ public class FormReadyBudgetList : Form
 		{
 			if (dw_list.GetItemString(i, "row_status") == "U" || dw_list.GetItemString(i, "row_status") == "I")
 			{
-				num++;
+				changedCount++;
 			}
 		}
-		if (num == 0)
+		if (changedCount == 0)
 		{
 			MessageBox.Show("내용이 정정된 자료가 없습니다.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 			return;
@@ -525,20 +525,20 @@ public class FormReadyBudgetList : Form
 		{
 			if (dw_list.GetItemString(j, "row_status") == "U")
 			{
-				text = " update ";
-				text = text + "		noteData" + FormZalveNixMain.is_postfix + " ";
-				text += "	set ";
-				text += "		noteDateMonth = ?, ";
-				text += "		noteDateDay = ?, ";
-				text += "		noteMemo = ?, ";
-				text += "		sCode = ?, ";
-				text += "		noteMoney = ?, ";
-				text += "		dataStatus = ?, ";
-				text += "		dataStatusText = ? ";
-				text += "	where ";
-				text += "		noteNo = ? ";
-				text += "		and noteid = ? ";
-				oleDbCommand1 = new System.Data.OleDb.OleDbCommand(text, oleDbConnection1);
+				sql = " update ";
+				sql = sql + "		noteData" + FormZalveNixMain.is_postfix + " ";
+				sql += "	set ";
+				sql += "		noteDateMonth = ?, ";
+				sql += "		noteDateDay = ?, ";
+				sql += "		noteMemo = ?, ";
+				sql += "		sCode = ?, ";
+				sql += "		noteMoney = ?, ";
+				sql += "		dataStatus = ?, ";
+				sql += "		dataStatusText = ? ";
+				sql += "	where ";
+				sql += "		noteNo = ? ";
+				sql += "		and noteid = ? ";
+				oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
 				// usedate is split back into a two-character month and a two-character day.
 				oleDbCommand1.Parameters.Add("noteDateMonth", dw_list.GetItemString(j, "usedate").Substring(0, 2));
 				oleDbCommand1.Parameters.Add("noteDateDay", dw_list.GetItemString(j, "usedate").Substring(2, 2));
@@ -568,8 +568,8 @@ public class FormReadyBudgetList : Form
 		{
 			return;
 		}
-		int num = comboBoxYear.SelectedIndex + 2006;
-		new FormPrint("예비비", "dw_printReadyBudget", num.ToString(), "예비비 사용 조서 출력").ShowDialog();
+		int selectedYear = comboBoxYear.SelectedIndex + 2006;
+		new FormPrint("예비비", "dw_printReadyBudget", selectedYear.ToString(), "예비비 사용 조서 출력").ShowDialog();
 	}
 
 	private void buttonAdd_Click(object sender, EventArgs e)
