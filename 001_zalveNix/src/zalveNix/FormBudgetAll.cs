@@ -228,8 +228,8 @@ namespace zalveNix
 			string sql = string.Empty;
 			// Index 7 gives 2012.
 			int selectedYear = this.comboBoxYear.SelectedIndex + 2005;
-			int row = default(int);
-			long budget = default(long);
+			int row = 0;
+			long budget = 0L;
 			if (this.oleDbConnection1.State == ConnectionState.Closed)
 			{
 				this.oleDbConnection1.Open();
