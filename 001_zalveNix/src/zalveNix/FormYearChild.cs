@@ -405,8 +405,7 @@ namespace zalveNix
 			// 현재 날짜
             string ls_ChargeDateMonth1, ls_ChargeDateDay1;
 			DateTime myDatetime = DateTime.Now;
-			int ls_ChargeDateYear1 = myDatetime.Year;
-			ls_ChargeDateYear = ls_ChargeDateYear1.ToString();
+			ls_ChargeDateYear = myDatetime.Year.ToString();
 
 			myDatetime = DateTime.Now;
 			if (myDatetime.Month < 10)
