@@ -2859,7 +2859,7 @@ namespace zalveNix
 					}
 
 					this.dw_list.SetItemString( li_insertRow, "proofno", odr.GetString(6) );
-					this.dw_list.SetItemDouble( li_insertRow, "noteOrder", (double)odr.GetInt32(11) );
+					this.dw_list.SetItemDouble( li_insertRow, "noteOrder", odr.GetInt32(11) );
 				
 					if( odr.GetString(9) == "1" )
 					{
@@ -3110,7 +3110,7 @@ namespace zalveNix
 					}
 
 					this.dw_list.SetItemString( li_insertRow, "proofno", odr.GetString(6) );
-					this.dw_list.SetItemDouble( li_insertRow, "noteOrder", (double)odr.GetInt32(11) );
+					this.dw_list.SetItemDouble( li_insertRow, "noteOrder", odr.GetInt32(11) );
 
 					if( odr.GetString(9) == "1" )
 					{
@@ -3341,7 +3341,7 @@ namespace zalveNix
 					}
 
 					this.dw_list.SetItemString( li_insertRow, "proofno", odr.GetString(6) );
-					this.dw_list.SetItemDouble( li_insertRow, "noteOrder", (double)odr.GetInt32(11) );
+					this.dw_list.SetItemDouble( li_insertRow, "noteOrder", odr.GetInt32(11) );
 
 					if( odr.GetString(9) == "1" )
 					{
