@@ -952,7 +952,7 @@ namespace zalveNix
                 income = 0.0;
                 while (reader.Read())
                 {
-                    this.dw_list.SetItemDouble(i, "biindex", (double)reader.GetInt32(0));
+                    this.dw_list.SetItemDouble(i, "biindex", reader.GetInt32(0));
                     budget = reader.GetInt32(1);
                 }
                 reader.Close();
@@ -1305,14 +1305,14 @@ namespace zalveNix
                 // Budget 800 against 1000 gives 200 and -200.
                 if (difference < 0)
                 {
-                    this.dw_list.SetItemDouble(e.RowNumber, "increase", (double)-difference);
+                    this.dw_list.SetItemDouble(e.RowNumber, "increase", -difference);
                 }
                 else
                 {
-                    this.dw_list.SetItemDouble(e.RowNumber, "increase", (double)difference);
+                    this.dw_list.SetItemDouble(e.RowNumber, "increase", difference);
                 }
 
-                this.dw_list.SetItemDouble(e.RowNumber, "realincrease", (double)difference);
+                this.dw_list.SetItemDouble(e.RowNumber, "realincrease", difference);
                 this.ib_outputBudgetChk = false;
 
                 // The sum is over every row's budget column after the edit has been committed by
