@@ -1165,7 +1165,7 @@ namespace ZalveNix
             Dictionary<string, UserItem> itemListUpdate = CDB.GetListUpdate();
 
             Dictionary<string, string> itemListDown;
-            bool isAnyCount = LJWebRequestUtility.GetListCount((DateTime.Now).AddDays((double)CState.days), DateTime.Now, 0, out itemListDown);
+            bool isAnyCount = LJWebRequestUtility.GetListCount((DateTime.Now).AddDays(CState.days), DateTime.Now, 0, out itemListDown);
         }
 
         /// <summary>
