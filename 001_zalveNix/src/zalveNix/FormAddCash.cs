@@ -235,13 +235,12 @@ namespace zalveNix
                 }
                 try
                 {
-                    int num3 = num;
                     // Keep the caret in place. If formatting made the text longer (for example
                     // "1000" becomes "1,000"), move the caret one step right to account for the
                     // added comma.
                     int selectionStart = textBoxMoney.SelectionStart;
                     int length = textBoxMoney.Text.Length;
-                    textBoxMoney.Text = num3.ToString("#,##0");
+                    textBoxMoney.Text = num.ToString("#,##0");
                     if (length < textBoxMoney.Text.Length)
                     {
                         selectionStart++;
