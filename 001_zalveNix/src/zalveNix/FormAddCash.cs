@@ -504,7 +504,7 @@ namespace zalveNix
                 }
                 if (num2 > 0)
                 {
-                    dw_list.SetItemDouble(dw_list.CurrentRow, "childno", (double)num2);
+                    dw_list.SetItemDouble(dw_list.CurrentRow, "childno", num2);
                     sql = " select ";
                     sql = sql + "\t\tclassNo ";
                     sql = sql + "\tfrom ";
@@ -544,7 +544,7 @@ namespace zalveNix
                     {
                         sql = reader.GetString(0);
                         dw_list.SetItemString(dw_list.CurrentRow, "payclass", reader.GetString(1));
-                        dw_list.SetItemDouble(dw_list.CurrentRow, "chmoney", (double)reader.GetInt32(2));
+                        dw_list.SetItemDouble(dw_list.CurrentRow, "chmoney", reader.GetInt32(2));
                     }
                     reader.Close();
                     oleDbCommand1.Dispose();
@@ -638,7 +638,7 @@ namespace zalveNix
                 {
                     num2 = 0;
                 }
-                dw_list.SetItemDouble(dw_list.CurrentRow, "childno", (double)num2);
+                dw_list.SetItemDouble(dw_list.CurrentRow, "childno", num2);
                 oleDbCommand1.Dispose();
                 sql = " select ";
                 sql = sql + "\t\tclassNo ";
@@ -1025,8 +1025,8 @@ namespace zalveNix
                             // marked as a fee. The matching o_ columns get the same value.
                             if ((dw_detail.GetItemDouble(row, str2) == 0.0) && (dw_detail.GetItemString(row, "gubun") == "보육료"))
                             {
-                                dw_detail.SetItemDouble(row, str2, (double)reader2.GetInt32(4));
-                                dw_detail.SetItemDouble(row, "o_" + str2, (double)reader2.GetInt32(4));
+                                dw_detail.SetItemDouble(row, str2, reader2.GetInt32(4));
+                                dw_detail.SetItemDouble(row, "o_" + str2, reader2.GetInt32(4));
                                 if (reader2.IsDBNull(6) || (reader2.GetString(6).Trim() == ""))
                                 {
                                     // The month's text is MMdd built from chargeDateMonth and
@@ -1047,8 +1047,8 @@ namespace zalveNix
                                 num4 = dw_detail.InsertRow(row + 1);
                             }
                             dw_detail.SetItemString(num4, "gubun", "보육료");
-                            dw_detail.SetItemDouble(num4, str2, (double)reader2.GetInt32(4));
-                            dw_detail.SetItemDouble(num4, "o_" + str2, (double)reader2.GetInt32(4));
+                            dw_detail.SetItemDouble(num4, str2, reader2.GetInt32(4));
+                            dw_detail.SetItemDouble(num4, "o_" + str2, reader2.GetInt32(4));
                             if (reader2.IsDBNull(6) || (reader2.GetString(6).Trim() == ""))
                             {
                                 dw_detail.SetItemString(num4, str3, reader2.GetString(2) + reader2.GetString(3));
@@ -1062,8 +1062,8 @@ namespace zalveNix
                         if ((dw_detail.GetItemDouble(row, str2) == 0.0) && (dw_detail.GetItemString(row, "gubun") == "수익자부담금"))
                         {
                             dw_detail.SetItemString(row, "gubun", "수익자부담금");
-                            dw_detail.SetItemDouble(row, str2, (double)reader2.GetInt32(5));
-                            dw_detail.SetItemDouble(row, "o_" + str2, (double)reader2.GetInt32(5));
+                            dw_detail.SetItemDouble(row, str2, reader2.GetInt32(5));
+                            dw_detail.SetItemDouble(row, "o_" + str2, reader2.GetInt32(5));
                             if (reader2.IsDBNull(7) || (reader2.GetString(7).Trim() == ""))
                             {
                                 dw_detail.SetItemString(row, str3, reader2.GetString(2) + reader2.GetString(3));
@@ -1080,8 +1080,8 @@ namespace zalveNix
                             num4 = dw_detail.InsertRow(row + 1);
                         }
                         dw_detail.SetItemString(num4, "gubun", "수익자부담금");
-                        dw_detail.SetItemDouble(num4, str2, (double)reader2.GetInt32(5));
-                        dw_detail.SetItemDouble(num4, "o_" + str2, (double)reader2.GetInt32(5));
+                        dw_detail.SetItemDouble(num4, str2, reader2.GetInt32(5));
+                        dw_detail.SetItemDouble(num4, "o_" + str2, reader2.GetInt32(5));
                         if (reader2.IsDBNull(7) || (reader2.GetString(7).Trim() == ""))
                         {
                             dw_detail.SetItemString(num4, str3, reader2.GetString(2) + reader2.GetString(3));
@@ -1130,7 +1130,7 @@ namespace zalveNix
                 while (reader1.Read())
                 {
                     int index = child.InsertRow(0);
-                    child.SetItemDouble(index, "eno", (double)reader1.GetInt32(0));
+                    child.SetItemDouble(index, "eno", reader1.GetInt32(0));
                     child.SetItemString(index, "eName", reader1.GetString(1));
                 }
                 if (child.RowCount > 0)
