@@ -154,10 +154,10 @@ namespace zalveNix
         /// </summary>
         private void buttonCalendar_Click(object sender, EventArgs e)
         {
-            string str = "";
-            string itemString = dw_date.GetItemString(1, "datetext");
-            str = itemString.Replace("/", "").Substring(0, 6);
-            FormCalendar calendar = new FormCalendar(str);
+            string yearMonth = "";
+            string dateText = dw_date.GetItemString(1, "datetext");
+            yearMonth = dateText.Replace("/", "").Substring(0, 6);
+            FormCalendar calendar = new FormCalendar(yearMonth);
             calendar.ShowDialog();
             if (calendar.getApplyChecked())
             {
@@ -165,7 +165,7 @@ namespace zalveNix
                 // Account codes are looked up per year group (see getFullPath). Moving the date
                 // into 2009 from another year clears the chosen account, because its code may not
                 // exist there.
-                if ((selectedDateShortForm.Substring(0, 4) != str.Substring(0, 4)) && (selectedDateShortForm.Substring(0, 4) == "2009"))
+                if ((selectedDateShortForm.Substring(0, 4) != yearMonth.Substring(0, 4)) && (selectedDateShortForm.Substring(0, 4) == "2009"))
                 {
                     textBoxSCodeText.Text = "";
                     is_sCode = "";
@@ -192,8 +192,8 @@ namespace zalveNix
             // The new row has no child yet, so the previous child's yearly grid must not stay on
             // screen.
             dw_detail.Reset();
-            string itemString = dw_date.GetItemString(1, "datetext");
-            dw_list.SetItemString(1, "chdate", itemString);
+            string dateText = dw_date.GetItemString(1, "datetext");
+            dw_list.SetItemString(1, "chdate", dateText);
             dw_list.SetItemString(1, "c_year", ii_year.ToString());
             if (ii_month < 10)
             {
@@ -218,7 +218,7 @@ namespace zalveNix
             }
             else if (MessageBox.Show("정말로 삭제하시겠습니까 ?", "알림", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.No)
             {
-                int num = 0;
+                int total = 0;
                 for (int i = 1; i < (dw_list.RowCount + 1); i++)
                 {
                     if (i == dw_list.CurrentRow)
@@ -227,7 +227,7 @@ namespace zalveNix
                     }
                     try
                     {
-                        num += Convert.ToInt32(dw_list.GetItemDouble(i, "chmoney"));
+                        total += Convert.ToInt32(dw_list.GetItemDouble(i, "chmoney"));
                     }
                     catch (Exception)
                     {
@@ -240,7 +240,7 @@ namespace zalveNix
                     // added comma.
                     int selectionStart = textBoxMoney.SelectionStart;
                     int length = textBoxMoney.Text.Length;
-                    textBoxMoney.Text = num.ToString("#,##0");
+                    textBoxMoney.Text = total.ToString("#,##0");
                     if (length < textBoxMoney.Text.Length)
                     {
                         selectionStart++;
@@ -477,10 +477,10 @@ namespace zalveNix
                 return;
             }
             string sql = "";
-            int num = 0;
-            string str2 = "";
-            int num2 = 0;
-            int num3 = ii_year;
+            int childCount = 0;
+            string classNo = "";
+            int childNo = 0;
+            int year = ii_year;
             if ((e.ColumnName == "chname") || (e.ColumnName == "c_year"))
             {
                 if (dw_list.IsItemNull(dw_list.CurrentRow, "chname"))
@@ -491,26 +491,26 @@ namespace zalveNix
                 {
                     // Text that is not numeric becomes 0, which sends it down the name-search path
                     // below.
-                    num2 = Convert.ToInt32(dw_list.GetItemString(dw_list.CurrentRow, "chname"));
+                    childNo = Convert.ToInt32(dw_list.GetItemString(dw_list.CurrentRow, "chname"));
                 }
                 catch (Exception)
                 {
-                    num2 = 0;
+                    childNo = 0;
                 }
                 // Opened once for the whole lookup. Every return below closes it again.
                 if (oleDbConnection1.State == ConnectionState.Closed)
                 {
                     oleDbConnection1.Open();
                 }
-                if (num2 > 0)
+                if (childNo > 0)
                 {
-                    dw_list.SetItemDouble(dw_list.CurrentRow, "childno", num2);
+                    dw_list.SetItemDouble(dw_list.CurrentRow, "childno", childNo);
                     sql = " select ";
                     sql = sql + "\t\tclassNo ";
                     sql = sql + "\tfrom ";
                     sql = sql + "\t\tchildTable" + FormZalveNixMain.is_postfix + " ";
                     sql = sql + "\twhere ";
-                    sql = sql + "\t\tchildno = " + num2.ToString();
+                    sql = sql + "\t\tchildno = " + childNo.ToString();
                     sql = sql + "\t\tand noteid = ?";
                     sql = sql + "\t\tand chstatus = '1' ";
                     oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
@@ -519,20 +519,20 @@ namespace zalveNix
                     {
                         // An empty result makes ExecuteScalar().ToString() throw. The catch turns
                         // that into an empty class.
-                        str2 = oleDbCommand1.ExecuteScalar().ToString();
+                        classNo = oleDbCommand1.ExecuteScalar().ToString();
                     }
                     catch (Exception)
                     {
-                        str2 = "";
+                        classNo = "";
                     }
-                    dw_list.SetItemString(dw_list.CurrentRow, "chclass", str2);
+                    dw_list.SetItemString(dw_list.CurrentRow, "chclass", classNo);
                     oleDbCommand1.Dispose();
                     sql = " select ";
                     sql = sql + "\t\tchname, chcaregb, chpincome ";
                     sql = sql + "\tfrom ";
                     sql = sql + "\t\tchildTable" + FormZalveNixMain.is_postfix + " ";
                     sql = sql + "\twhere ";
-                    sql = sql + "\t\tchildno =  " + num2.ToString();
+                    sql = sql + "\t\tchildno =  " + childNo.ToString();
                     sql = sql + "\t\tand chvisible = 'Y' ";
                     sql = sql + "\t\tand noteid = ?";
                     oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
@@ -549,33 +549,33 @@ namespace zalveNix
                     reader.Close();
                     oleDbCommand1.Dispose();
                     oleDbConnection1.Close();
-                    int num4 = 0;
+                    int total = 0;
                     for (int i = 1; i < (dw_list.RowCount + 1); i++)
                     {
                         if (!dw_list.IsItemNull(i, "chmoney"))
                         {
-                            num4 += Convert.ToInt32(dw_list.GetItemDouble(i, "chmoney"));
+                            total += Convert.ToInt32(dw_list.GetItemDouble(i, "chmoney"));
                         }
                     }
                     // The "n" format adds two decimals, so removing the last three characters
                     // leaves a grouped integer. For example 150000 becomes "150,000.00" and then
                     // "150,000". This depends on the current culture using a two-digit decimal
                     // part.
-                    string str3 = num4.ToString("n");
-                    int length = str3.Length - 3;
-                    textBoxMoney.Text = str3.Substring(0, length);
+                    string totalText = total.ToString("n");
+                    int length = totalText.Length - 3;
+                    textBoxMoney.Text = totalText.Substring(0, length);
                     dw_list.SetColumn("chmoney");
                     // This path takes the year in the caption from the row's c_year. The
                     // name-search path below uses ii_year instead.
-                    int num5 = Convert.ToInt32(dw_list.GetItemString(dw_list.CurrentRow, "c_year"));
-                    groupBoxChildCharge.Text = " " + sql + " 아동의 " + num5.ToString() + " 년 보육료/수익자 부담금 납입 현황 ";
+                    int rowYear = Convert.ToInt32(dw_list.GetItemString(dw_list.CurrentRow, "c_year"));
+                    groupBoxChildCharge.Text = " " + sql + " 아동의 " + rowYear.ToString() + " 년 보육료/수익자 부담금 납입 현황 ";
                     this.readDetail();
                     return;
                 }
                 // A name typed in part matches anywhere. The count decides what happens next: 0 is
                 // an error, more than 1 asks the user to pick from the dropdown, and exactly 1
                 // continues.
-                string str4 = "%" + dw_list.GetItemString(dw_list.CurrentRow, "chname").ToString().Trim() + "%";
+                string namePattern = "%" + dw_list.GetItemString(dw_list.CurrentRow, "chname").ToString().Trim() + "%";
                 sql = " select ";
                 sql = sql + "\t\tcount (*) ";
                 sql = sql + "\tfrom ";
@@ -585,18 +585,18 @@ namespace zalveNix
                 sql = sql + "\t\tand chvisible = 'Y' ";
                 sql = sql + "\t\tand noteid = ?";
                 oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
-                oleDbCommand1.Parameters.AddWithValue("chname", str4);
+                oleDbCommand1.Parameters.AddWithValue("chname", namePattern);
                 oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
                 try
                 {
-                    num = Convert.ToInt32(oleDbCommand1.ExecuteScalar().ToString());
+                    childCount = Convert.ToInt32(oleDbCommand1.ExecuteScalar().ToString());
                 }
                 catch (Exception)
                 {
-                    num = 0;
+                    childCount = 0;
                 }
                 oleDbCommand1.Dispose();
-                if (num == 0)
+                if (childCount == 0)
                 {
                     dw_detail.Reset();
                     groupBoxChildCharge.Text = " 선택된 아동이 없습니다 ";
@@ -608,7 +608,7 @@ namespace zalveNix
                     oleDbConnection1.Close();
                     return;
                 }
-                if (num > 1)
+                if (childCount > 1)
                 {
                     dw_detail.Reset();
                     groupBoxChildCharge.Text = " 선택된 아동이 없습니다 ";
@@ -628,17 +628,17 @@ namespace zalveNix
                 sql = sql + "\t\tand chvisible = 'Y' ";
                 sql = sql + "\t\tand noteid = ?";
                 oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
-                oleDbCommand1.Parameters.AddWithValue("chname", str4);
+                oleDbCommand1.Parameters.AddWithValue("chname", namePattern);
                 oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
                 try
                 {
-                    num2 = Convert.ToInt32(oleDbCommand1.ExecuteScalar().ToString());
+                    childNo = Convert.ToInt32(oleDbCommand1.ExecuteScalar().ToString());
                 }
                 catch (Exception)
                 {
-                    num2 = 0;
+                    childNo = 0;
                 }
-                dw_list.SetItemDouble(dw_list.CurrentRow, "childno", num2);
+                dw_list.SetItemDouble(dw_list.CurrentRow, "childno", childNo);
                 oleDbCommand1.Dispose();
                 sql = " select ";
                 sql = sql + "\t\tclassNo ";
@@ -649,21 +649,21 @@ namespace zalveNix
                 sql = sql + "\t\tand chvisible = 'Y' ";
                 sql = sql + "\t\tand noteid = ?";
                 oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
-                oleDbCommand1.Parameters.AddWithValue("chname", str4);
+                oleDbCommand1.Parameters.AddWithValue("chname", namePattern);
                 oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
                 try
                 {
-                    str2 = oleDbCommand1.ExecuteScalar().ToString();
+                    classNo = oleDbCommand1.ExecuteScalar().ToString();
                 }
                 catch (Exception)
                 {
-                    str2 = "";
+                    classNo = "";
                 }
-                dw_list.SetItemString(dw_list.CurrentRow, "chclass", str2);
+                dw_list.SetItemString(dw_list.CurrentRow, "chclass", classNo);
                 oleDbCommand1.Dispose();
                 oleDbConnection1.Close();
                 dw_list.SetColumn("chmoney");
-                groupBoxChildCharge.Text = " " + dw_list.GetItemString(dw_list.CurrentRow, "chname").ToString() + " 아동의 " + num3.ToString() + " 년 보육료/수익자 부담금 납입 현황 ";
+                groupBoxChildCharge.Text = " " + dw_list.GetItemString(dw_list.CurrentRow, "chname").ToString() + " 아동의 " + year.ToString() + " 년 보육료/수익자 부담금 납입 현황 ";
                 this.readDetail();
             }
         }
@@ -678,7 +678,7 @@ namespace zalveNix
             {
                 return;
             }
-            int num = 0;
+            int total = 0;
             if (dw_list.GetColumnName() == "chmoney")
             {
                 // Commit the keystroke so the total includes the value being typed.
@@ -687,12 +687,12 @@ namespace zalveNix
                 {
                     if (!dw_list.IsItemNull(i, "chmoney"))
                     {
-                        num += Convert.ToInt32(dw_list.GetItemDouble(i, "chmoney"));
+                        total += Convert.ToInt32(dw_list.GetItemDouble(i, "chmoney"));
                     }
                 }
-                string str = num.ToString("n");
-                int length = str.Length - 3;
-                textBoxMoney.Text = str.Substring(0, length);
+                string totalText = total.ToString("n");
+                int length = totalText.Length - 3;
+                textBoxMoney.Text = totalText.Substring(0, length);
             }
             if (dw_list.GetColumnName() == "etcmoney")
             {
@@ -701,16 +701,16 @@ namespace zalveNix
                 {
                     if (!dw_list.IsItemNull(j, "cmoney"))
                     {
-                        num += Convert.ToInt32(dw_list.GetItemDouble(j, "cmoney"));
+                        total += Convert.ToInt32(dw_list.GetItemDouble(j, "cmoney"));
                     }
                     if (!dw_list.IsItemNull(j, "etcmoney"))
                     {
-                        num += Convert.ToInt32(dw_list.GetItemDouble(j, "etcmoney"));
+                        total += Convert.ToInt32(dw_list.GetItemDouble(j, "etcmoney"));
                     }
                 }
-                string str2 = num.ToString("n");
-                int length2 = str2.Length - 3;
-                textBoxMoney.Text = str2.Substring(0, length2);
+                string totalText = total.ToString("n");
+                int length2 = totalText.Length - 3;
+                textBoxMoney.Text = totalText.Substring(0, length2);
             }
         }
 
@@ -725,7 +725,7 @@ namespace zalveNix
                 return;
             }
             string sql = "";
-            int num = ii_year;
+            int year = ii_year;
             dw_detail.Reset();
             if (dw_list.RowCount > 0)
             {
@@ -752,7 +752,7 @@ namespace zalveNix
                     sql = oleDbCommand1.ExecuteScalar().ToString();
                     oleDbCommand1.Dispose();
                     oleDbConnection1.Close();
-                    groupBoxChildCharge.Text = " " + sql + " 아동의 " + num.ToString() + " 년 보육료/수익자 부담금 납입 현황 ";
+                    groupBoxChildCharge.Text = " " + sql + " 아동의 " + year.ToString() + " 년 보육료/수익자 부담금 납입 현황 ";
                 }
                 this.readDetail();
             }
@@ -808,25 +808,25 @@ namespace zalveNix
             dw_list.DataWindowObject = "dw_charge_input";
             // Builds today's date as yyyyMMdd, padding month and day to two digits (month 8
             // becomes "08", day 5 becomes "05").
-            string str2 = DateTime.Now.Year.ToString();
+            string today = DateTime.Now.Year.ToString();
             comboBoxType.SelectedIndex = 1;
             if (DateTime.Now.Month < 10)
             {
-                str2 = str2 + "0" + DateTime.Now.Month.ToString();
+                today = today + "0" + DateTime.Now.Month.ToString();
             }
             else
             {
-                str2 = str2 + DateTime.Now.Month.ToString();
+                today = today + DateTime.Now.Month.ToString();
             }
             if (DateTime.Now.Day < 10)
             {
-                str2 = str2 + "0" + DateTime.Now.Day.ToString();
+                today = today + "0" + DateTime.Now.Day.ToString();
             }
             else
             {
-                str2 = str2 + DateTime.Now.Day.ToString();
+                today = today + DateTime.Now.Day.ToString();
             }
-            dw_date.SetItemString(1, "dateText", str2);
+            dw_date.SetItemString(1, "dateText", today);
             comboBoxNoteType.Items.Clear();
             comboBoxNoteType.Items.Add("봉급 지출");
             comboBoxNoteType.Items.Add("구입 지출");
@@ -951,17 +951,17 @@ namespace zalveNix
         private void readDetail()
         {
             string sql = "";
-            string str2 = "";
-            string str3 = "";
-            string str4 = "";
+            string monthColumn = "";
+            string monthTextColumn = "";
+            string memo = "";
             if (dw_list.RowCount >= 1)
             {
                 if (!dw_list.IsItemNull(dw_list.CurrentRow, "childno"))
                 {
-                    int num = Convert.ToInt32(dw_list.GetItemString(dw_list.CurrentRow, "c_year"));
+                    int year = Convert.ToInt32(dw_list.GetItemString(dw_list.CurrentRow, "c_year"));
                     int currentRow = dw_list.CurrentRow;
-                    string str5 = num.ToString() + "01";
-                    string str6 = num.ToString() + "12";
+                    string fromMonth = year.ToString() + "01";
+                    string toMonth = year.ToString() + "12";
                     if (oleDbConnection1.State == ConnectionState.Closed)
                     {
                         oleDbConnection1.Open();
@@ -975,21 +975,21 @@ namespace zalveNix
                     sql = sql + "\t\tand childNo = " + dw_list.GetItemDouble(currentRow, "childno").ToString();
                     sql = sql + "\t\tand noteid = ?";
                     oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
-                    oleDbCommand1.Parameters.AddWithValue("cMemoYear", num.ToString());
+                    oleDbCommand1.Parameters.AddWithValue("cMemoYear", year.ToString());
                     oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
                     try
                     {
-                        str4 = oleDbCommand1.ExecuteScalar().ToString();
+                        memo = oleDbCommand1.ExecuteScalar().ToString();
                     }
                     catch (Exception)
                     {
                         // With no memo row, the memo becomes a single space.
-                        str4 = " ";
+                        memo = " ";
                     }
                     oleDbCommand1.Dispose();
                     dw_detail.Reset();
                     int row = dw_detail.InsertRow(1);
-                    dw_detail.SetItemString(row, "chargememo", str4);
+                    dw_detail.SetItemString(row, "chargememo", memo);
                     sql = " select ";
                     sql = sql + "\t\tchildNo, chargeIndex, chargeDateMonth, chargeDateDay, ";
                     sql = sql + "\t\tchargeMoney, chargeEtcMoney, chargeMoneyText, chargeEtcMoneyText, ";
@@ -1003,94 +1003,94 @@ namespace zalveNix
                     sql = sql + "\t\tand noteid = ?";
                     sql = sql + "\torder by chargeMoneyText asc, chargeEtcMoneyText asc ";
                     oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
-                    oleDbCommand1.Parameters.AddWithValue("fromDate", str5);
-                    oleDbCommand1.Parameters.AddWithValue("toDate", str6);
-                    oleDbCommand1.Parameters.AddWithValue("fromDate2", str5);
-                    oleDbCommand1.Parameters.AddWithValue("toDate2", str6);
+                    oleDbCommand1.Parameters.AddWithValue("fromDate", fromMonth);
+                    oleDbCommand1.Parameters.AddWithValue("toDate", toMonth);
+                    oleDbCommand1.Parameters.AddWithValue("fromDate2", fromMonth);
+                    oleDbCommand1.Parameters.AddWithValue("toDate2", toMonth);
                     oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
                     OleDbDataReader reader2 = oleDbCommand1.ExecuteReader();
-                    int num4 = 0;
+                    int detailRow = 0;
                     while (reader2.Read())
                     {
                         // chargeMonth is used directly in the column name, for example "08"
                         // selects month08 and month08text. The stored month must match the grid's
                         // column names exactly.
-                        str2 = "month" + reader2.GetString(8);
-                        str3 = str2 + "text";
+                        monthColumn = "month" + reader2.GetString(8);
+                        monthTextColumn = monthColumn + "text";
                         // A non-zero chargeMoney marks a fee. Otherwise the row is treated as a
                         // contribution (chargeEtcMoney).
                         if (reader2.GetInt32(4) != 0)
                         {
                             // Row 1 takes the value only if that month is still 0 and the row is
                             // marked as a fee. The matching o_ columns get the same value.
-                            if ((dw_detail.GetItemDouble(row, str2) == 0.0) && (dw_detail.GetItemString(row, "gubun") == "보육료"))
+                            if ((dw_detail.GetItemDouble(row, monthColumn) == 0.0) && (dw_detail.GetItemString(row, "gubun") == "보육료"))
                             {
-                                dw_detail.SetItemDouble(row, str2, reader2.GetInt32(4));
-                                dw_detail.SetItemDouble(row, "o_" + str2, reader2.GetInt32(4));
+                                dw_detail.SetItemDouble(row, monthColumn, reader2.GetInt32(4));
+                                dw_detail.SetItemDouble(row, "o_" + monthColumn, reader2.GetInt32(4));
                                 if (reader2.IsDBNull(6) || (reader2.GetString(6).Trim() == ""))
                                 {
                                     // The month's text is MMdd built from chargeDateMonth and
                                     // chargeDateDay, unless chargeMoneyText is set. In that case
                                     // characters 4 to 7 of the text are used, which is MMdd of a
                                     // yyyyMMdd string.
-                                    dw_detail.SetItemString(row, str3, reader2.GetString(2) + reader2.GetString(3));
-                                    dw_detail.SetItemString(row, "o_" + str3, reader2.GetString(2) + reader2.GetString(3));
+                                    dw_detail.SetItemString(row, monthTextColumn, reader2.GetString(2) + reader2.GetString(3));
+                                    dw_detail.SetItemString(row, "o_" + monthTextColumn, reader2.GetString(2) + reader2.GetString(3));
                                     continue;
                                 }
-                                dw_detail.SetItemString(row, str3, reader2.GetString(6).Substring(4, 4));
-                                dw_detail.SetItemString(row, "o_" + str3, reader2.GetString(6).Substring(4, 4));
+                                dw_detail.SetItemString(row, monthTextColumn, reader2.GetString(6).Substring(4, 4));
+                                dw_detail.SetItemString(row, "o_" + monthTextColumn, reader2.GetString(6).Substring(4, 4));
                                 continue;
                             }
-                            num4 = this.checkRow(row, str2, "보육료");
-                            if (num4 == 0)
+                            detailRow = this.checkRow(row, monthColumn, "보육료");
+                            if (detailRow == 0)
                             {
-                                num4 = dw_detail.InsertRow(row + 1);
+                                detailRow = dw_detail.InsertRow(row + 1);
                             }
-                            dw_detail.SetItemString(num4, "gubun", "보육료");
-                            dw_detail.SetItemDouble(num4, str2, reader2.GetInt32(4));
-                            dw_detail.SetItemDouble(num4, "o_" + str2, reader2.GetInt32(4));
+                            dw_detail.SetItemString(detailRow, "gubun", "보육료");
+                            dw_detail.SetItemDouble(detailRow, monthColumn, reader2.GetInt32(4));
+                            dw_detail.SetItemDouble(detailRow, "o_" + monthColumn, reader2.GetInt32(4));
                             if (reader2.IsDBNull(6) || (reader2.GetString(6).Trim() == ""))
                             {
-                                dw_detail.SetItemString(num4, str3, reader2.GetString(2) + reader2.GetString(3));
-                                dw_detail.SetItemString(num4, "o_" + str3, reader2.GetString(2) + reader2.GetString(3));
+                                dw_detail.SetItemString(detailRow, monthTextColumn, reader2.GetString(2) + reader2.GetString(3));
+                                dw_detail.SetItemString(detailRow, "o_" + monthTextColumn, reader2.GetString(2) + reader2.GetString(3));
                                 continue;
                             }
-                            dw_detail.SetItemString(num4, str3, reader2.GetString(6).Substring(4, 4));
-                            dw_detail.SetItemString(num4, "o_" + str3, reader2.GetString(6).Substring(4, 4));
+                            dw_detail.SetItemString(detailRow, monthTextColumn, reader2.GetString(6).Substring(4, 4));
+                            dw_detail.SetItemString(detailRow, "o_" + monthTextColumn, reader2.GetString(6).Substring(4, 4));
                             continue;
                         }
-                        if ((dw_detail.GetItemDouble(row, str2) == 0.0) && (dw_detail.GetItemString(row, "gubun") == "수익자부담금"))
+                        if ((dw_detail.GetItemDouble(row, monthColumn) == 0.0) && (dw_detail.GetItemString(row, "gubun") == "수익자부담금"))
                         {
                             dw_detail.SetItemString(row, "gubun", "수익자부담금");
-                            dw_detail.SetItemDouble(row, str2, reader2.GetInt32(5));
-                            dw_detail.SetItemDouble(row, "o_" + str2, reader2.GetInt32(5));
+                            dw_detail.SetItemDouble(row, monthColumn, reader2.GetInt32(5));
+                            dw_detail.SetItemDouble(row, "o_" + monthColumn, reader2.GetInt32(5));
                             if (reader2.IsDBNull(7) || (reader2.GetString(7).Trim() == ""))
                             {
-                                dw_detail.SetItemString(row, str3, reader2.GetString(2) + reader2.GetString(3));
-                                dw_detail.SetItemString(row, "o_" + str3, reader2.GetString(2) + reader2.GetString(3));
+                                dw_detail.SetItemString(row, monthTextColumn, reader2.GetString(2) + reader2.GetString(3));
+                                dw_detail.SetItemString(row, "o_" + monthTextColumn, reader2.GetString(2) + reader2.GetString(3));
                                 continue;
                             }
-                            dw_detail.SetItemString(row, str3, reader2.GetString(7).Substring(4, 4));
-                            dw_detail.SetItemString(row, "o_" + str3, reader2.GetString(7).Substring(4, 4));
+                            dw_detail.SetItemString(row, monthTextColumn, reader2.GetString(7).Substring(4, 4));
+                            dw_detail.SetItemString(row, "o_" + monthTextColumn, reader2.GetString(7).Substring(4, 4));
                             continue;
                         }
-                        num4 = this.checkRow(row, str2, "수익자부담금");
-                        if (num4 == 0)
+                        detailRow = this.checkRow(row, monthColumn, "수익자부담금");
+                        if (detailRow == 0)
                         {
-                            num4 = dw_detail.InsertRow(row + 1);
+                            detailRow = dw_detail.InsertRow(row + 1);
                         }
-                        dw_detail.SetItemString(num4, "gubun", "수익자부담금");
-                        dw_detail.SetItemDouble(num4, str2, reader2.GetInt32(5));
-                        dw_detail.SetItemDouble(num4, "o_" + str2, reader2.GetInt32(5));
+                        dw_detail.SetItemString(detailRow, "gubun", "수익자부담금");
+                        dw_detail.SetItemDouble(detailRow, monthColumn, reader2.GetInt32(5));
+                        dw_detail.SetItemDouble(detailRow, "o_" + monthColumn, reader2.GetInt32(5));
                         if (reader2.IsDBNull(7) || (reader2.GetString(7).Trim() == ""))
                         {
-                            dw_detail.SetItemString(num4, str3, reader2.GetString(2) + reader2.GetString(3));
-                            dw_detail.SetItemString(num4, "o_" + str3, reader2.GetString(2) + reader2.GetString(3));
+                            dw_detail.SetItemString(detailRow, monthTextColumn, reader2.GetString(2) + reader2.GetString(3));
+                            dw_detail.SetItemString(detailRow, "o_" + monthTextColumn, reader2.GetString(2) + reader2.GetString(3));
                         }
                         else
                         {
-                            dw_detail.SetItemString(num4, str3, reader2.GetString(7).Substring(4, 4));
-                            dw_detail.SetItemString(num4, "o_" + str3, reader2.GetString(7).Substring(4, 4));
+                            dw_detail.SetItemString(detailRow, monthTextColumn, reader2.GetString(7).Substring(4, 4));
+                            dw_detail.SetItemString(detailRow, "o_" + monthTextColumn, reader2.GetString(7).Substring(4, 4));
                         }
                     }
                     reader2.Close();
@@ -1106,12 +1106,12 @@ namespace zalveNix
         private void readEmployDDDW()
         {
             DataWindowChild child = dw_list.GetChild("ename");
-            bool flag = false;
+            bool wasClosed = false;
             if (oleDbConnection1.State == ConnectionState.Closed)
             {
-                flag = true;
+                wasClosed = true;
             }
-            if (flag)
+            if (wasClosed)
             {
                 oleDbConnection1.Open();
             }
@@ -1143,7 +1143,7 @@ namespace zalveNix
             catch (Exception)
             {
             }
-            if (!flag)
+            if (!wasClosed)
             {
                 oleDbConnection1.Close();
             }
@@ -1174,21 +1174,21 @@ namespace zalveNix
         /// </summary>
         private void textBoxMoney_KeyUp(object sender, KeyEventArgs e)
         {
-            int num = 0;
+            int amount = 0;
             try
             {
                 try
                 {
                     // Text that is empty, not a number, or larger than 2,147,483,647 becomes 0.
-                    num = Convert.ToInt32(textBoxMoney.Text.Replace(",", ""));
+                    amount = Convert.ToInt32(textBoxMoney.Text.Replace(",", ""));
                 }
                 catch (Exception)
                 {
-                    num = 0;
+                    amount = 0;
                 }
                 int selectionStart = textBoxMoney.SelectionStart;
                 int textLength = textBoxMoney.Text.Length;
-                textBoxMoney.Text = string.Format("{0:#,##0}", num);
+                textBoxMoney.Text = string.Format("{0:#,##0}", amount);
                 if (textLength < textBoxMoney.Text.Length)
                 {
                     selectionStart++;
@@ -1201,12 +1201,12 @@ namespace zalveNix
             }
             // Preview of the total after saving. For example a stored year total of 500,000 plus a
             // typed 30,000 shows 530,000.
-            int num3 = ii_yearSum + num;
-            int length = num3.ToString("n").Length;
-            labelYearSum.Text = num3.ToString("n").Substring(0, length - 3);
-            num3 = ii_monthSum + num;
-            length = num3.ToString("n").Length;
-            labelMonthSum.Text = num3.ToString("n").Substring(0, length - 3);
+            int sum = ii_yearSum + amount;
+            int length = sum.ToString("n").Length;
+            labelYearSum.Text = sum.ToString("n").Substring(0, length - 3);
+            sum = ii_monthSum + amount;
+            length = sum.ToString("n").Length;
+            labelMonthSum.Text = sum.ToString("n").Substring(0, length - 3);
             estimateBudget();
             if (e.KeyCode == Keys.F2)
             {
@@ -1233,9 +1233,9 @@ namespace zalveNix
                 {
                     buttonAddCash_Click(sender, e);
                 }
-                string str = "";
-                string str2 = "";
-                string str3 = "";
+                string sql = "";
+                string sCode = "";
+                string dataType = "";
                 if (textBoxNoteMemo.Text == "")
                 {
                     is_sCode = "";
@@ -1246,58 +1246,58 @@ namespace zalveNix
                 {
                     oleDbConnection1.Open();
                 }
-                str = " select ";
-                str = str + "\t\tsCode, dataType ";
-                str = str + "\tfrom ";
-                str = str + "\t\tnoteData" + FormZalveNixMain.is_postfix + " ";
-                str = str + "\twhere ";
-                str = str + "\t\tnoteMemo = ?";
-                oleDbCommand1 = new System.Data.OleDb.OleDbCommand(str, oleDbConnection1);
+                sql = " select ";
+                sql = sql + "\t\tsCode, dataType ";
+                sql = sql + "\tfrom ";
+                sql = sql + "\t\tnoteData" + FormZalveNixMain.is_postfix + " ";
+                sql = sql + "\twhere ";
+                sql = sql + "\t\tnoteMemo = ?";
+                oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
                 oleDbCommand1.Parameters.AddWithValue("noteMemo", textBoxNoteMemo.Text);
                 OleDbDataReader reader1 = oleDbCommand1.ExecuteReader();
                 while (reader1.Read())
                 {
-                    str2 = reader1.GetString(0);
-                    str3 = reader1.GetString(1);
+                    sCode = reader1.GetString(0);
+                    dataType = reader1.GetString(1);
                     break;
                 }
                 reader1.Close();
                 oleDbCommand1.Dispose();
-                if (str2.Trim() == "")
+                if (sCode.Trim() == "")
                 {
-                    str = " select ";
-                    str = str + "\t\tsCode, dataType ";
-                    str = str + "\tfrom ";
-                    str = str + "\t\tnoteData" + FormZalveNixMain.is_postfix + " ";
-                    str = str + "\twhere ";
-                    str = str + "\t\tnoteMemo like ?";
-                    oleDbCommand1 = new System.Data.OleDb.OleDbCommand(str, oleDbConnection1);
+                    sql = " select ";
+                    sql = sql + "\t\tsCode, dataType ";
+                    sql = sql + "\tfrom ";
+                    sql = sql + "\t\tnoteData" + FormZalveNixMain.is_postfix + " ";
+                    sql = sql + "\twhere ";
+                    sql = sql + "\t\tnoteMemo like ?";
+                    oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
                     oleDbCommand1.Parameters.AddWithValue("noteMemo", textBoxNoteMemo.Text + "%");
                     OleDbDataReader reader2 = oleDbCommand1.ExecuteReader();
                     while (reader2.Read())
                     {
-                        str2 = reader2.GetString(0);
-                        str3 = reader2.GetString(1);
+                        sCode = reader2.GetString(0);
+                        dataType = reader2.GetString(1);
                         break;
                     }
                     reader2.Close();
                     oleDbCommand1.Dispose();
                 }
-                if (str2.Trim() == "")
+                if (sCode.Trim() == "")
                 {
-                    str = " select ";
-                    str = str + "\t\tsCode, dataType ";
-                    str = str + "\tfrom ";
-                    str = str + "\t\tnoteData" + FormZalveNixMain.is_postfix + " ";
-                    str = str + "\twhere ";
-                    str = str + "\t\tnoteMemo like ?";
-                    oleDbCommand1 = new System.Data.OleDb.OleDbCommand(str, oleDbConnection1);
+                    sql = " select ";
+                    sql = sql + "\t\tsCode, dataType ";
+                    sql = sql + "\tfrom ";
+                    sql = sql + "\t\tnoteData" + FormZalveNixMain.is_postfix + " ";
+                    sql = sql + "\twhere ";
+                    sql = sql + "\t\tnoteMemo like ?";
+                    oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
                     oleDbCommand1.Parameters.AddWithValue("noteMemo", "%" + textBoxNoteMemo.Text + "%");
                     OleDbDataReader reader3 = oleDbCommand1.ExecuteReader();
                     while (reader3.Read())
                     {
-                        str2 = reader3.GetString(0);
-                        str3 = reader3.GetString(1);
+                        sCode = reader3.GetString(0);
+                        dataType = reader3.GetString(1);
                         break;
                     }
                     reader3.Close();
@@ -1306,15 +1306,15 @@ namespace zalveNix
                 oleDbConnection1.Close();
                 // Only act when a different code was found. Setting the same code again would
                 // reset the note type and the list on every key.
-                if ((str2.Trim() != "") && (str2 != is_sCode))
+                if ((sCode.Trim() != "") && (sCode != is_sCode))
                 {
-                    is_sCode = str2;
+                    is_sCode = sCode;
                     // Must be set before the type change below, so that change keeps is_sCode.
                     ib_textReset = true;
                     // dataType 1 or 2 maps to combo index 0 or 1.
-                    if ((Convert.ToInt32(str3) - 1) != comboBoxType.SelectedIndex)
+                    if ((Convert.ToInt32(dataType) - 1) != comboBoxType.SelectedIndex)
                     {
-                        comboBoxType.SelectedIndex = Convert.ToInt32(str3) - 1;
+                        comboBoxType.SelectedIndex = Convert.ToInt32(dataType) - 1;
                     }
                     string fullPath = getFullPath();
                     if ((fullPath != "") && (textBoxSCodeText.Text != fullPath))
@@ -1379,40 +1379,40 @@ namespace zalveNix
             {
                 return;
             }
-            string str3 = "";
+            string sql = "";
             if (oleDbConnection1.State == ConnectionState.Closed)
             {
                 oleDbConnection1.Open();
             }
-            str3 = " select ";
-            str3 = str3 + "\t\tscode ";
-            str3 = str3 + " from ";
-            str3 = str3 + "\t\tcodeTable" + FormZalveNixMain.is_postfix + " ";
-            str3 = str3 + "\twhere ";
+            sql = " select ";
+            sql = sql + "\t\tscode ";
+            sql = sql + " from ";
+            sql = sql + "\t\tcodeTable" + FormZalveNixMain.is_postfix + " ";
+            sql = sql + "\twhere ";
             // Year groups: 0x7da is 2010 and 0x7dc is 2012. Years before 2010 use '2009'. 2010 and
             // 2011 use '2010'. In 2012, January and February use '2010'; March onward and
             // later years use '2012'. For example a February date in 2012 reads the 2010 codes. The same rule is
             // repeated in getFullPath and must be kept in step with it.
             if (cyear < 0x7da)
             {
-                str3 = str3 + "\t\tc_year = '2009' and ";
+                sql = sql + "\t\tc_year = '2009' and ";
             }
             else if (cyear < 0x7dc)
             {
-                str3 = str3 + "\t\tc_year = '2010' and ";
+                sql = sql + "\t\tc_year = '2010' and ";
             }
             else if (cyear == 0x7dc && cmonth < 3)
             {
-                str3 = str3 + "\t\tc_year = '2010' and ";
+                sql = sql + "\t\tc_year = '2010' and ";
             }
             else
             {
-                str3 = str3 + "\t\tc_year = '2012' and ";
+                sql = sql + "\t\tc_year = '2012' and ";
             }
-            str3 = str3 + "\t\tacode = ?";
-            oleDbCommand1 = new System.Data.OleDb.OleDbCommand(str3, oleDbConnection1);
+            sql = sql + "\t\tacode = ?";
+            oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
             oleDbCommand1.Parameters.AddWithValue("acode", strI_code);
-            bool flag = false;
+            bool found = false;
             try
             {
                 is_sCode = oleDbCommand1.ExecuteScalar().ToString();
@@ -1420,7 +1420,7 @@ namespace zalveNix
                 // is_sCode as it was and the display is not updated.
                 if (is_sCode != "999")
                 {
-                    flag = true;
+                    found = true;
                 }
             }
             catch (Exception)
@@ -1428,7 +1428,7 @@ namespace zalveNix
             }
             oleDbCommand1.Dispose();
             oleDbConnection1.Close();
-            if (flag)
+            if (found)
             {
                 string fullPath = getFullPath();
                 if (fullPath != "")
@@ -1496,15 +1496,15 @@ namespace zalveNix
         /// </summary>
         private string getFullPath()
         {
-            string str = "";
-            string str2 = "";
-            string str3 = "";
-            string str4 = "";
-            string str5 = "";
+            string sql = "";
+            string lCode = "";
+            string mCode = "";
+            string sCodeText = "";
+            string fullPath = "";
             // The codeTable type column is 1 for income and 2 for expense, which is the combo
             // index plus 1.
-            int num = comboBoxType.SelectedIndex + 1;
-            string itemString = dw_date.GetItemString(1, "datetext");
+            int codeType = comboBoxType.SelectedIndex + 1;
+            string dateText = dw_date.GetItemString(1, "datetext");
             if ((is_sCode == "") || (is_sCode == "999"))
             {
                 return "";
@@ -1513,124 +1513,124 @@ namespace zalveNix
             {
                 oleDbConnection1.Open();
             }
-            str = " select ";
-            str = str + "\t\tlcode, mcode, scodeText ";
-            str = str + "\tfrom ";
-            str = str + "\t\tcodeTable" + FormZalveNixMain.is_postfix + " ";
-            str = str + "\twhere ";
-            int num2 = Convert.ToInt32(itemString.Substring(0, 4));
-            int num3 = Convert.ToInt32(itemString.Substring(4, 2));
-            if (num2 < 0x7da)
+            sql = " select ";
+            sql = sql + "\t\tlcode, mcode, scodeText ";
+            sql = sql + "\tfrom ";
+            sql = sql + "\t\tcodeTable" + FormZalveNixMain.is_postfix + " ";
+            sql = sql + "\twhere ";
+            int year = Convert.ToInt32(dateText.Substring(0, 4));
+            int month = Convert.ToInt32(dateText.Substring(4, 2));
+            if (year < 0x7da)
             {
-                str = str + "\t\tc_year = '2009' and ";
+                sql = sql + "\t\tc_year = '2009' and ";
             }
-            else if (num2 < 0x7dc)
+            else if (year < 0x7dc)
             {
-                str = str + "\t\tc_year = '2010' and ";
+                sql = sql + "\t\tc_year = '2010' and ";
             }
-            else if (num2 == 0x7dc && num3 < 3)
+            else if (year == 0x7dc && month < 3)
             {
-                str = str + "\t\tc_year = '2010' and ";
+                sql = sql + "\t\tc_year = '2010' and ";
             }
             else
             {
-                str = str + "\t\tc_year = '2012' and ";
+                sql = sql + "\t\tc_year = '2012' and ";
             }
-            str = str + "\t\tscode = ?";
-            str = str + "\t\tand type = ?";
-            oleDbCommand1 = new System.Data.OleDb.OleDbCommand(str, oleDbConnection1);
+            sql = sql + "\t\tscode = ?";
+            sql = sql + "\t\tand type = ?";
+            oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
             oleDbCommand1.Parameters.AddWithValue("scode", is_sCode);
-            oleDbCommand1.Parameters.AddWithValue("type", num.ToString());
+            oleDbCommand1.Parameters.AddWithValue("type", codeType.ToString());
             OleDbDataReader reader = oleDbCommand1.ExecuteReader();
             // If several rows match, the last row's values are used.
             while (reader.Read())
             {
-                str2 = reader.GetString(0);
-                str3 = reader.GetString(1);
-                str4 = reader.GetString(2);
-                is_sCodeText = str4;
+                lCode = reader.GetString(0);
+                mCode = reader.GetString(1);
+                sCodeText = reader.GetString(2);
+                is_sCodeText = sCodeText;
             }
             reader.Close();
             oleDbCommand1.Dispose();
-            if (str2.Trim() == "")
+            if (lCode.Trim() == "")
             {
                 is_sCode = "";
                 oleDbConnection1.Close();
                 return "";
             }
-            str = " select ";
-            str = str + "\t\tlcodeText ";
-            str = str + "\tfrom ";
-            str = str + "\t\tcodeTable" + FormZalveNixMain.is_postfix + " ";
-            str = str + "\twhere ";
-            if (num2 < 0x7da)
+            sql = " select ";
+            sql = sql + "\t\tlcodeText ";
+            sql = sql + "\tfrom ";
+            sql = sql + "\t\tcodeTable" + FormZalveNixMain.is_postfix + " ";
+            sql = sql + "\twhere ";
+            if (year < 0x7da)
             {
-                str = str + "\t\tc_year = '2009' and ";
+                sql = sql + "\t\tc_year = '2009' and ";
             }
-            else if (num2 < 0x7dc)
+            else if (year < 0x7dc)
             {
-                str = str + "\t\tc_year = '2010' and ";
+                sql = sql + "\t\tc_year = '2010' and ";
             }
-            else if (num2 == 0x7dc && num3 < 3)
+            else if (year == 0x7dc && month < 3)
             {
-                str = str + "\t\tc_year = '2010' and ";
+                sql = sql + "\t\tc_year = '2010' and ";
             }
             else
             {
-                str = str + "\t\tc_year = '2012' and ";
+                sql = sql + "\t\tc_year = '2012' and ";
             }
-            str = str + "\t\tlcode = ?";
+            sql = sql + "\t\tlcode = ?";
             // Rows whose text is a single space are excluded, so the row that carries this code's
             // heading text is returned.
-            str = str + "\t\tand lcodetext <> ' ' ";
-            str = str + "\t\tand type = ?";
-            oleDbCommand1 = new System.Data.OleDb.OleDbCommand(str, oleDbConnection1);
-            oleDbCommand1.Parameters.AddWithValue("lcode", str2);
-            oleDbCommand1.Parameters.AddWithValue("type", num.ToString());
+            sql = sql + "\t\tand lcodetext <> ' ' ";
+            sql = sql + "\t\tand type = ?";
+            oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
+            oleDbCommand1.Parameters.AddWithValue("lcode", lCode);
+            oleDbCommand1.Parameters.AddWithValue("type", codeType.ToString());
             try
             {
-                str5 = oleDbCommand1.ExecuteScalar().ToString();
+                fullPath = oleDbCommand1.ExecuteScalar().ToString();
             }
             catch (Exception exception)
             {
-                MessageBox.Show(str, exception.Message);
+                MessageBox.Show(sql, exception.Message);
                 is_sCode = "";
                 oleDbConnection1.Close();
                 return "";
             }
             oleDbCommand1.Dispose();
-            str = " select ";
-            str = str + "\t\tmcodeText ";
-            str = str + "\tfrom ";
-            str = str + "\t\tcodeTable" + FormZalveNixMain.is_postfix + " ";
-            str = str + "\twhere ";
-            if (num2 < 0x7da)
+            sql = " select ";
+            sql = sql + "\t\tmcodeText ";
+            sql = sql + "\tfrom ";
+            sql = sql + "\t\tcodeTable" + FormZalveNixMain.is_postfix + " ";
+            sql = sql + "\twhere ";
+            if (year < 0x7da)
             {
-                str = str + "\t\tc_year = '2009' and ";
+                sql = sql + "\t\tc_year = '2009' and ";
             }
-            else if (num2 < 0x7dc)
+            else if (year < 0x7dc)
             {
-                str = str + "\t\tc_year = '2010' and ";
+                sql = sql + "\t\tc_year = '2010' and ";
             }
-            else if (num2 == 0x7dc && num3 < 3)
+            else if (year == 0x7dc && month < 3)
             {
-                str = str + "\t\tc_year = '2010' and ";
+                sql = sql + "\t\tc_year = '2010' and ";
             }
             else
             {
-                str = str + "\t\tc_year = '2012' and ";
+                sql = sql + "\t\tc_year = '2012' and ";
             }
-            str = str + "\t\tmcode = ?";
-            str = str + "\t\tand mcodetext <> ' ' ";
-            str = str + "\t\tand type = ?";
-            oleDbCommand1 = new System.Data.OleDb.OleDbCommand(str, oleDbConnection1);
-            oleDbCommand1.Parameters.AddWithValue("mcode", str3);
-            oleDbCommand1.Parameters.AddWithValue("type", num.ToString());
-            str5 = str5 + " → " + oleDbCommand1.ExecuteScalar().ToString();
+            sql = sql + "\t\tmcode = ?";
+            sql = sql + "\t\tand mcodetext <> ' ' ";
+            sql = sql + "\t\tand type = ?";
+            oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
+            oleDbCommand1.Parameters.AddWithValue("mcode", mCode);
+            oleDbCommand1.Parameters.AddWithValue("type", codeType.ToString());
+            fullPath = fullPath + " → " + oleDbCommand1.ExecuteScalar().ToString();
             oleDbCommand1.Dispose();
-            str5 = str5 + " → " + str4;
+            fullPath = fullPath + " → " + sCodeText;
             oleDbConnection1.Close();
-            return str5;
+            return fullPath;
         }
 
         /// <summary>
@@ -1641,17 +1641,17 @@ namespace zalveNix
         private void estimateBudget()
         {
             groupBoxBudget.Text = " [" + is_sCodeText + "] 예산 운용 현황 (오늘 기준) ";
-            int num = Convert.ToInt32(labelYearBudget.Text.Replace(",", ""));
-            int num2 = Convert.ToInt32(labelMonthBudget.Text.Replace(",", ""));
-            int num3 = Convert.ToInt32(labelYearSum.Text.Replace(",", ""));
-            int num4 = Convert.ToInt32(labelMonthSum.Text.Replace(",", ""));
-            if (num3 > num)
+            int yearBudget = Convert.ToInt32(labelYearBudget.Text.Replace(",", ""));
+            int monthBudget = Convert.ToInt32(labelMonthBudget.Text.Replace(",", ""));
+            int yearSum = Convert.ToInt32(labelYearSum.Text.Replace(",", ""));
+            int monthSum = Convert.ToInt32(labelMonthSum.Text.Replace(",", ""));
+            if (yearSum > yearBudget)
             {
                 labelEstimate.Text = "년  예산을 초과하였습니다.";
                 labelEstimate.BackColor = Color.Tomato;
                 labelEstimate.ForeColor = Color.White;
             }
-            else if (num4 > num2)
+            else if (monthSum > monthBudget)
             {
                 labelEstimate.Text = "월 예산을 초과하였습니다.";
                 labelEstimate.BackColor = Color.Tomato;
@@ -1663,7 +1663,7 @@ namespace zalveNix
                 labelEstimate.BackColor = Color.Tomato;
                 labelEstimate.ForeColor = Color.White;
             }
-            else if (num == 0)
+            else if (yearBudget == 0)
             {
                 labelEstimate.Text = "예산이 없습니다.";
                 labelEstimate.BackColor = Color.White;
@@ -1685,11 +1685,11 @@ namespace zalveNix
         /// </summary>
         private void showStatus()
         {
-            string newValue = "";
+            string sql = "";
             int year = DateTime.Now.Year;
             int month = DateTime.Now.Month;
-            int num3 = 0;
-            int num4 = comboBoxType.SelectedIndex + 1;
+            int budget = 0;
+            int dataType = comboBoxType.SelectedIndex + 1;
             dw_date.AcceptText();
             try
             {
@@ -1701,18 +1701,18 @@ namespace zalveNix
                 {
                     return;
                 }
-                newValue = dw_date.GetItemString(1, "datetext");
-                newValue = newValue.Replace(" ", "");
-                if (newValue.Trim().Length == 0)
+                sql = dw_date.GetItemString(1, "datetext");
+                sql = sql.Replace(" ", "");
+                if (sql.Trim().Length == 0)
                 {
                     return;
                 }
-                if (newValue.Length < 4)
+                if (sql.Length < 4)
                 {
                     MessageBox.Show("2 번 입력의 날짜에서 년도가 올바르지 않게 입력되어 있습니다.\r\n\r\n[달력] 을 클릭하여 일자를 조정해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     return;
                 }
-                year = Convert.ToInt32(newValue.Substring(0, 4));
+                year = Convert.ToInt32(sql.Substring(0, 4));
             }
             catch (Exception exception5)
             {
@@ -1724,61 +1724,61 @@ namespace zalveNix
             {
                 oleDbConnection1.Open();
             }
-            newValue = " select ";
-            newValue = newValue + "\t\tsum(budget) ";
-            newValue = newValue + " from ";
+            sql = " select ";
+            sql = sql + "\t\tsum(budget) ";
+            sql = sql + " from ";
             if (comboBoxType.SelectedIndex == 0)
             {
-                newValue = newValue + "\t\tbudgetIncomeTable" + FormZalveNixMain.is_postfix + " ";
+                sql = sql + "\t\tbudgetIncomeTable" + FormZalveNixMain.is_postfix + " ";
             }
             else
             {
-                newValue = newValue + "\t\tbudgetOutputTable" + FormZalveNixMain.is_postfix + " ";
+                sql = sql + "\t\tbudgetOutputTable" + FormZalveNixMain.is_postfix + " ";
             }
-            newValue = newValue + "\twhere ";
-            newValue = newValue + "\t\tbudgetYear = " + year.ToString();
-            newValue = newValue + "\t\tand noteid = ?";
-            newValue = newValue + "\t\tand sCode = ? ";
-            oleDbCommand1 = new System.Data.OleDb.OleDbCommand(newValue, oleDbConnection1);
+            sql = sql + "\twhere ";
+            sql = sql + "\t\tbudgetYear = " + year.ToString();
+            sql = sql + "\t\tand noteid = ?";
+            sql = sql + "\t\tand sCode = ? ";
+            oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
             oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
             oleDbCommand1.Parameters.AddWithValue("sCode", is_sCode);
             try
             {
-                num3 = Convert.ToInt32(oleDbCommand1.ExecuteScalar().ToString());
+                budget = Convert.ToInt32(oleDbCommand1.ExecuteScalar().ToString());
             }
             catch (Exception)
             {
-                num3 = 0;
+                budget = 0;
             }
             oleDbCommand1.Dispose();
             // When the owner's isBudget1000 is set, budgets are stored in thousands, so 1,500
             // becomes 1,500,000. Owner must be a FormCashManager.
             if (((FormCashManager)base.Owner).isBudget1000())
             {
-                num3 *= 0x3e8;
+                budget *= 0x3e8;
             }
-            newValue = " select ";
+            sql = " select ";
             // Finds the latest supplementary budget step and its date. If the step is above 0,
             // that step's amount replaces the base budget. The date limits the transfers counted
             // below to those made after it.
-            newValue = newValue + "\t\tmax(budgetStep), max(budgetDate) ";
-            newValue = newValue + "\tfrom ";
+            sql = sql + "\t\tmax(budgetStep), max(budgetDate) ";
+            sql = sql + "\tfrom ";
             if (comboBoxType.SelectedIndex == 0)
             {
-                newValue = newValue + "\t\tbudgetAddIncomeTable" + FormZalveNixMain.is_postfix + " ";
+                sql = sql + "\t\tbudgetAddIncomeTable" + FormZalveNixMain.is_postfix + " ";
             }
             else
             {
-                newValue = newValue + "\t\tbudgetAddOutputTable" + FormZalveNixMain.is_postfix + " ";
+                sql = sql + "\t\tbudgetAddOutputTable" + FormZalveNixMain.is_postfix + " ";
             }
-            newValue = newValue + "\twhere ";
-            newValue = newValue + "\t\tbudgetYear = " + year.ToString();
-            newValue = newValue + "\t\tand noteid = ?";
-            oleDbCommand1 = new System.Data.OleDb.OleDbCommand(newValue, oleDbConnection1);
+            sql = sql + "\twhere ";
+            sql = sql + "\t\tbudgetYear = " + year.ToString();
+            sql = sql + "\t\tand noteid = ?";
+            oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
             oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
-            int num5 = 0;
+            int budgetStep = 0;
             OleDbDataReader reader1 = oleDbCommand1.ExecuteReader();
-            string str2 = "00000000";
+            string budgetDate = "00000000";
             while (reader1.Read())
             {
                 if (reader1.IsDBNull(0))
@@ -1787,42 +1787,42 @@ namespace zalveNix
                     // budget stands.
                     break;
                 }
-                num5 = reader1.GetInt32(0);
-                str2 = reader1.GetString(1);
+                budgetStep = reader1.GetInt32(0);
+                budgetDate = reader1.GetString(1);
             }
             reader1.Close();
             oleDbCommand1.Dispose();
-            if (num5 > 0)
+            if (budgetStep > 0)
             {
-                newValue = " select ";
-                newValue = newValue + "\t\tbudget ";
-                newValue = newValue + "\tfrom ";
+                sql = " select ";
+                sql = sql + "\t\tbudget ";
+                sql = sql + "\tfrom ";
                 if (comboBoxType.SelectedIndex == 0)
                 {
-                    newValue = newValue + "\t\tbudgetAddIncomeTable" + FormZalveNixMain.is_postfix + " ";
+                    sql = sql + "\t\tbudgetAddIncomeTable" + FormZalveNixMain.is_postfix + " ";
                 }
                 else
                 {
-                    newValue = newValue + "\t\tbudgetAddOutputTable" + FormZalveNixMain.is_postfix + " ";
+                    sql = sql + "\t\tbudgetAddOutputTable" + FormZalveNixMain.is_postfix + " ";
                 }
-                newValue = newValue + "\twhere ";
-                newValue = newValue + "\t\tbudgetYear = " + year.ToString();
-                newValue = newValue + "\t\tand noteid = ?";
-                newValue = newValue + "\t\tand sCode = ? ";
-                newValue = newValue + "\t\tand budgetStep = " + num5.ToString();
-                oleDbCommand1 = new System.Data.OleDb.OleDbCommand(newValue, oleDbConnection1);
+                sql = sql + "\twhere ";
+                sql = sql + "\t\tbudgetYear = " + year.ToString();
+                sql = sql + "\t\tand noteid = ?";
+                sql = sql + "\t\tand sCode = ? ";
+                sql = sql + "\t\tand budgetStep = " + budgetStep.ToString();
+                oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
                 oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
                 oleDbCommand1.Parameters.AddWithValue("sCode", is_sCode);
                 try
                 {
-                    string str3 = oleDbCommand1.ExecuteScalar().ToString().Trim();
+                    string stepBudget = oleDbCommand1.ExecuteScalar().ToString().Trim();
                     if (((FormCashManager)base.Owner).isBudget1000())
                     {
-                        num3 = Convert.ToInt32(str3) * 0x3e8;
+                        budget = Convert.ToInt32(stepBudget) * 0x3e8;
                     }
                     else
                     {
-                        num3 = Convert.ToInt32(str3);
+                        budget = Convert.ToInt32(stepBudget);
                     }
                 }
                 catch (Exception)
@@ -1834,36 +1834,36 @@ namespace zalveNix
             // latest budget date adjust the budget. fromChange is subtracted and toChange is
             // added. The range year+"0000" to year+"9999" covers every yyyyMMdd in that year.
             // ExecuteScalar applies only the first matching row.
-            if (num4 == 2)
+            if (dataType == 2)
             {
-                newValue = " select ";
-                newValue = newValue + "\t\tfromChange ";
-                newValue = newValue + "\tfrom ";
-                newValue = newValue + "\t\tsCodeChangeTable" + FormZalveNixMain.is_postfix + " ";
-                newValue = newValue + "\twhere ";
-                newValue = newValue + "\t\tfromSCode = ? ";
-                newValue = newValue + "\t\tand (changeDate between ? and ?) ";
-                newValue = newValue + "\t\tand noteid = ?";
-                newValue = newValue + "\t\tand changeDate > ? ";
-                oleDbCommand1 = new System.Data.OleDb.OleDbCommand(newValue, oleDbConnection1);
+                sql = " select ";
+                sql = sql + "\t\tfromChange ";
+                sql = sql + "\tfrom ";
+                sql = sql + "\t\tsCodeChangeTable" + FormZalveNixMain.is_postfix + " ";
+                sql = sql + "\twhere ";
+                sql = sql + "\t\tfromSCode = ? ";
+                sql = sql + "\t\tand (changeDate between ? and ?) ";
+                sql = sql + "\t\tand noteid = ?";
+                sql = sql + "\t\tand changeDate > ? ";
+                oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
                 oleDbCommand1.Parameters.AddWithValue("fromSCode", is_sCode);
                 oleDbCommand1.Parameters.AddWithValue("fromDate", year.ToString() + "0000");
                 oleDbCommand1.Parameters.AddWithValue("toDate", year.ToString() + "9999");
                 oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
-                oleDbCommand1.Parameters.AddWithValue("changeDate", str2);
-                int num6 = 0;
+                oleDbCommand1.Parameters.AddWithValue("changeDate", budgetDate);
+                int change = 0;
                 try
                 {
-                    num6 = Convert.ToInt32(oleDbCommand1.ExecuteScalar());
-                    if (num6 > 0)
+                    change = Convert.ToInt32(oleDbCommand1.ExecuteScalar());
+                    if (change > 0)
                     {
                         if (((FormCashManager)base.Owner).isBudget1000())
                         {
-                            num3 -= num6 * 0x3e8;
+                            budget -= change * 0x3e8;
                         }
                         else
                         {
-                            num3 -= num6;
+                            budget -= change;
                         }
                     }
                 }
@@ -1871,33 +1871,33 @@ namespace zalveNix
                 {
                 }
                 oleDbCommand1.Dispose();
-                newValue = " select ";
-                newValue = newValue + "\t\ttoChange ";
-                newValue = newValue + "\tfrom ";
-                newValue = newValue + "\t\tsCodeChangeTable" + FormZalveNixMain.is_postfix + " ";
-                newValue = newValue + "\twhere ";
-                newValue = newValue + "\t\ttoSCode = ? ";
-                newValue = newValue + "\t\tand (changeDate between ? and ?) ";
-                newValue = newValue + "\t\tand noteid = ?";
-                newValue = newValue + "\t\tand changeDate > ? ";
-                oleDbCommand1 = new System.Data.OleDb.OleDbCommand(newValue, oleDbConnection1);
+                sql = " select ";
+                sql = sql + "\t\ttoChange ";
+                sql = sql + "\tfrom ";
+                sql = sql + "\t\tsCodeChangeTable" + FormZalveNixMain.is_postfix + " ";
+                sql = sql + "\twhere ";
+                sql = sql + "\t\ttoSCode = ? ";
+                sql = sql + "\t\tand (changeDate between ? and ?) ";
+                sql = sql + "\t\tand noteid = ?";
+                sql = sql + "\t\tand changeDate > ? ";
+                oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
                 oleDbCommand1.Parameters.AddWithValue("toSCode", is_sCode);
                 oleDbCommand1.Parameters.AddWithValue("fromDate", year.ToString() + "0000");
                 oleDbCommand1.Parameters.AddWithValue("toDate", year.ToString() + "9999");
                 oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
-                oleDbCommand1.Parameters.AddWithValue("changeDate", str2);
+                oleDbCommand1.Parameters.AddWithValue("changeDate", budgetDate);
                 try
                 {
-                    num6 = Convert.ToInt32(oleDbCommand1.ExecuteScalar());
-                    if (num6 > 0)
+                    change = Convert.ToInt32(oleDbCommand1.ExecuteScalar());
+                    if (change > 0)
                     {
                         if (((FormCashManager)base.Owner).isBudget1000())
                         {
-                            num3 += num6 * 0x3e8;
+                            budget += change * 0x3e8;
                         }
                         else
                         {
-                            num3 += num6;
+                            budget += change;
                         }
                     }
                 }
@@ -1905,133 +1905,133 @@ namespace zalveNix
                 {
                 }
             }
-            int length = num3.ToString("n").Length;
-            labelYearBudget.Text = num3.ToString("n").Substring(0, length - 3);
+            int length = budget.ToString("n").Length;
+            labelYearBudget.Text = budget.ToString("n").Substring(0, length - 3);
             // The monthly budget is a twelfth of the year budget, rounded. For example 1,000,000 /
             // 12 = 83,333.33, shown as 83,333.
-            double num7 = Convert.ToDouble(num3) / 12.0;
-            int num8 = Convert.ToInt32(num7);
-            length = num8.ToString("n").Length;
-            labelMonthBudget.Text = num8.ToString("n").Substring(0, length - 3);
-            newValue = " select ";
-            newValue = newValue + "\t\tsum (noteMoney) ";
-            newValue = newValue + " from ";
-            newValue = newValue + "\t\tnoteData" + FormZalveNixMain.is_postfix + " ";
-            newValue = newValue + "\twhere ";
-            newValue = newValue + "\t\tnoteDateYear = ? ";
+            double amount = Convert.ToDouble(budget) / 12.0;
+            int monthBudget = Convert.ToInt32(amount);
+            length = monthBudget.ToString("n").Length;
+            labelMonthBudget.Text = monthBudget.ToString("n").Substring(0, length - 3);
+            sql = " select ";
+            sql = sql + "\t\tsum (noteMoney) ";
+            sql = sql + " from ";
+            sql = sql + "\t\tnoteData" + FormZalveNixMain.is_postfix + " ";
+            sql = sql + "\twhere ";
+            sql = sql + "\t\tnoteDateYear = ? ";
             // Net spending is rows with minus 'N' minus rows with minus 'Y' (refunds). For example
             // 300,000 spent and 20,000 refunded gives 280,000.
-            newValue = newValue + "\t\tand minus = 'N' ";
-            newValue = newValue + "\t\tand datatype = ? ";
-            newValue = newValue + "\t\tand sCode = ? ";
-            newValue = newValue + "\t\tand noteid = ?";
-            oleDbCommand1 = new System.Data.OleDb.OleDbCommand(newValue, oleDbConnection1);
+            sql = sql + "\t\tand minus = 'N' ";
+            sql = sql + "\t\tand datatype = ? ";
+            sql = sql + "\t\tand sCode = ? ";
+            sql = sql + "\t\tand noteid = ?";
+            oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
             oleDbCommand1.Parameters.AddWithValue("noteDateYear", year.ToString());
-            oleDbCommand1.Parameters.AddWithValue("datatype", num4.ToString());
+            oleDbCommand1.Parameters.AddWithValue("datatype", dataType.ToString());
             oleDbCommand1.Parameters.AddWithValue("sCode", is_sCode);
             oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
             try
             {
-                num7 = Convert.ToDouble(oleDbCommand1.ExecuteScalar().ToString());
+                amount = Convert.ToDouble(oleDbCommand1.ExecuteScalar().ToString());
             }
             catch (Exception)
             {
-                num7 = 0.0;
+                amount = 0.0;
             }
             oleDbCommand1.Dispose();
-            newValue = " select ";
-            newValue = newValue + "\t\tsum (noteMoney) ";
-            newValue = newValue + " from ";
-            newValue = newValue + "\t\tnoteData" + FormZalveNixMain.is_postfix + " ";
-            newValue = newValue + "\twhere ";
-            newValue = newValue + "\t\tnoteDateYear = ? ";
-            newValue = newValue + "\t\tand minus = 'Y' ";
-            newValue = newValue + "\t\tand datatype = ? ";
-            newValue = newValue + "\t\tand sCode = ? ";
-            newValue = newValue + "\t\tand noteid = ?";
-            oleDbCommand1 = new System.Data.OleDb.OleDbCommand(newValue, oleDbConnection1);
+            sql = " select ";
+            sql = sql + "\t\tsum (noteMoney) ";
+            sql = sql + " from ";
+            sql = sql + "\t\tnoteData" + FormZalveNixMain.is_postfix + " ";
+            sql = sql + "\twhere ";
+            sql = sql + "\t\tnoteDateYear = ? ";
+            sql = sql + "\t\tand minus = 'Y' ";
+            sql = sql + "\t\tand datatype = ? ";
+            sql = sql + "\t\tand sCode = ? ";
+            sql = sql + "\t\tand noteid = ?";
+            oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
             oleDbCommand1.Parameters.AddWithValue("noteDateYear", year.ToString());
-            oleDbCommand1.Parameters.AddWithValue("datatype", num4.ToString());
+            oleDbCommand1.Parameters.AddWithValue("datatype", dataType.ToString());
             oleDbCommand1.Parameters.AddWithValue("sCode", is_sCode);
             oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
             try
             {
-                num7 -= Convert.ToDouble(oleDbCommand1.ExecuteScalar().ToString());
+                amount -= Convert.ToDouble(oleDbCommand1.ExecuteScalar().ToString());
             }
             catch (Exception)
             {
                 // With no refund rows, ToString of the null result throws, and the total stays as
                 // it was.
-                num7 -= 0.0;
+                amount -= 0.0;
             }
             oleDbCommand1.Dispose();
-            length = num7.ToString("n").Length;
-            labelYearSum.Text = num7.ToString("n").Substring(0, length - 3);
-            ii_yearSum = Convert.ToInt32(num7);
-            string str4;
+            length = amount.ToString("n").Length;
+            labelYearSum.Text = amount.ToString("n").Substring(0, length - 3);
+            ii_yearSum = Convert.ToInt32(amount);
+            string monthText;
             if (month < 10)
             {
-                str4 = "0" + month.ToString();
+                monthText = "0" + month.ToString();
             }
             else
             {
-                str4 = month.ToString();
+                monthText = month.ToString();
             }
-            newValue = " select ";
-            newValue = newValue + "\t\tsum (noteMoney) ";
-            newValue = newValue + " from ";
-            newValue = newValue + "\t\tnoteData" + FormZalveNixMain.is_postfix + " ";
-            newValue = newValue + "\twhere ";
-            newValue = newValue + "\t\tnoteDateYear = ? ";
-            newValue = newValue + "\t\tand noteDateMonth = ? ";
-            newValue = newValue + "\t\tand minus = 'N' ";
-            newValue = newValue + "\t\tand datatype = ? ";
-            newValue = newValue + "\t\tand sCode = ? ";
-            newValue = newValue + "\t\tand noteid = ?";
-            oleDbCommand1 = new System.Data.OleDb.OleDbCommand(newValue, oleDbConnection1);
+            sql = " select ";
+            sql = sql + "\t\tsum (noteMoney) ";
+            sql = sql + " from ";
+            sql = sql + "\t\tnoteData" + FormZalveNixMain.is_postfix + " ";
+            sql = sql + "\twhere ";
+            sql = sql + "\t\tnoteDateYear = ? ";
+            sql = sql + "\t\tand noteDateMonth = ? ";
+            sql = sql + "\t\tand minus = 'N' ";
+            sql = sql + "\t\tand datatype = ? ";
+            sql = sql + "\t\tand sCode = ? ";
+            sql = sql + "\t\tand noteid = ?";
+            oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
             oleDbCommand1.Parameters.AddWithValue("noteDateYear", year.ToString());
-            oleDbCommand1.Parameters.AddWithValue("noteDateMonth", str4);
-            oleDbCommand1.Parameters.AddWithValue("datatype", num4.ToString());
+            oleDbCommand1.Parameters.AddWithValue("noteDateMonth", monthText);
+            oleDbCommand1.Parameters.AddWithValue("datatype", dataType.ToString());
             oleDbCommand1.Parameters.AddWithValue("sCode", is_sCode);
             oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
             try
             {
-                num7 = Convert.ToDouble(oleDbCommand1.ExecuteScalar().ToString());
+                amount = Convert.ToDouble(oleDbCommand1.ExecuteScalar().ToString());
             }
             catch (Exception)
             {
-                num7 = 0.0;
+                amount = 0.0;
             }
             oleDbCommand1.Dispose();
-            newValue = " select ";
-            newValue = newValue + "\t\tsum (noteMoney) ";
-            newValue = newValue + " from ";
-            newValue = newValue + "\t\tnoteData" + FormZalveNixMain.is_postfix + " ";
-            newValue = newValue + "\twhere ";
-            newValue = newValue + "\t\tnoteDateYear = ? ";
-            newValue = newValue + "\t\tand noteDateMonth = ? ";
-            newValue = newValue + "\t\tand minus = 'Y' ";
-            newValue = newValue + "\t\tand datatype = ? ";
-            newValue = newValue + "\t\tand sCode = ? ";
-            newValue = newValue + "\t\tand noteid = ?";
-            oleDbCommand1 = new System.Data.OleDb.OleDbCommand(newValue, oleDbConnection1);
+            sql = " select ";
+            sql = sql + "\t\tsum (noteMoney) ";
+            sql = sql + " from ";
+            sql = sql + "\t\tnoteData" + FormZalveNixMain.is_postfix + " ";
+            sql = sql + "\twhere ";
+            sql = sql + "\t\tnoteDateYear = ? ";
+            sql = sql + "\t\tand noteDateMonth = ? ";
+            sql = sql + "\t\tand minus = 'Y' ";
+            sql = sql + "\t\tand datatype = ? ";
+            sql = sql + "\t\tand sCode = ? ";
+            sql = sql + "\t\tand noteid = ?";
+            oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
             oleDbCommand1.Parameters.AddWithValue("noteDateYear", year.ToString());
-            oleDbCommand1.Parameters.AddWithValue("noteDateMonth", str4);
-            oleDbCommand1.Parameters.AddWithValue("datatype", num4.ToString());
+            oleDbCommand1.Parameters.AddWithValue("noteDateMonth", monthText);
+            oleDbCommand1.Parameters.AddWithValue("datatype", dataType.ToString());
             oleDbCommand1.Parameters.AddWithValue("sCode", is_sCode);
             oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
             try
             {
-                num7 -= Convert.ToDouble(oleDbCommand1.ExecuteScalar().ToString());
+                amount -= Convert.ToDouble(oleDbCommand1.ExecuteScalar().ToString());
             }
             catch (Exception)
             {
-                num7 -= 0.0;
+                amount -= 0.0;
             }
             oleDbCommand1.Dispose();
-            length = num7.ToString("n").Length;
-            labelMonthSum.Text = num7.ToString("n").Substring(0, length - 3);
-            ii_monthSum = Convert.ToInt32(num7);
+            length = amount.ToString("n").Length;
+            labelMonthSum.Text = amount.ToString("n").Substring(0, length - 3);
+            ii_monthSum = Convert.ToInt32(amount);
             oleDbConnection1.Close();
             this.estimateBudget();
         }
@@ -2786,54 +2786,54 @@ namespace zalveNix
             {
                 return as_data;
             }
-            int num2;
-            for (num2 = as_data.IndexOf(",", 0); num2 > -1; num2 = as_data.IndexOf(",", num2 + 1))
+            int index;
+            for (index = as_data.IndexOf(",", 0); index > -1; index = as_data.IndexOf(",", index + 1))
             {
-                if (num2 == (as_data.Length - 1))
+                if (index == (as_data.Length - 1))
                 {
                     break;
                 }
-                if (as_data[num2 + 1] != ' ')
+                if (as_data[index + 1] != ' ')
                 {
-                    if ((as_data[num2 + 1] < '0') || (as_data[num2 + 1] > '9'))
+                    if ((as_data[index + 1] < '0') || (as_data[index + 1] > '9'))
                     {
-                        // The next search starts at num2 + 1, which is now the inserted space, so
+                        // The next search starts at index + 1, which is now the inserted space, so
                         // the same mark is never padded twice.
-                        as_data = as_data.Substring(0, num2 + 1) + " " + as_data.Substring(num2 + 1, (as_data.Length - num2) - 1);
+                        as_data = as_data.Substring(0, index + 1) + " " + as_data.Substring(index + 1, (as_data.Length - index) - 1);
                     }
                 }
             }
-            for (num2 = as_data.IndexOf("-", 0); num2 > -1; num2 = as_data.IndexOf("-", num2 + 1))
+            for (index = as_data.IndexOf("-", 0); index > -1; index = as_data.IndexOf("-", index + 1))
             {
-                if (num2 == (as_data.Length - 1))
+                if (index == (as_data.Length - 1))
                 {
                     break;
                 }
-                if (as_data[num2 + 1] != ' ')
+                if (as_data[index + 1] != ' ')
                 {
-                    as_data = as_data.Substring(0, num2 + 1) + " " + as_data.Substring(num2 + 1, (as_data.Length - num2) - 1);
+                    as_data = as_data.Substring(0, index + 1) + " " + as_data.Substring(index + 1, (as_data.Length - index) - 1);
                 }
             }
-            for (num2 = as_data.IndexOf("/", 0); num2 > -1; num2 = as_data.IndexOf("/", num2 + 1))
+            for (index = as_data.IndexOf("/", 0); index > -1; index = as_data.IndexOf("/", index + 1))
             {
-                if (num2 == (as_data.Length - 1))
+                if (index == (as_data.Length - 1))
                 {
                     break;
                 }
-                if (as_data[num2 + 1] != ' ')
+                if (as_data[index + 1] != ' ')
                 {
-                    as_data = as_data.Substring(0, num2 + 1) + " " + as_data.Substring(num2 + 1, (as_data.Length - num2) - 1);
+                    as_data = as_data.Substring(0, index + 1) + " " + as_data.Substring(index + 1, (as_data.Length - index) - 1);
                 }
             }
-            for (num2 = as_data.IndexOf(")", 0); num2 > -1; num2 = as_data.IndexOf(")", num2 + 1))
+            for (index = as_data.IndexOf(")", 0); index > -1; index = as_data.IndexOf(")", index + 1))
             {
-                if (num2 == (as_data.Length - 1))
+                if (index == (as_data.Length - 1))
                 {
                     break;
                 }
-                if (as_data[num2 + 1] != ' ')
+                if (as_data[index + 1] != ' ')
                 {
-                    as_data = as_data.Substring(0, num2 + 1) + " " + as_data.Substring(num2 + 1, (as_data.Length - num2) - 1);
+                    as_data = as_data.Substring(0, index + 1) + " " + as_data.Substring(index + 1, (as_data.Length - index) - 1);
                 }
             }
             return as_data;
