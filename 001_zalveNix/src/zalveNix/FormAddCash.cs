@@ -2110,50 +2110,51 @@ namespace zalveNix
             }
             // The date must be exactly eight numeric characters with no spaces (yyyyMMdd). The
             // Substring calls below rely on this.
-            string itemString = dw_date.GetItemString(1, "datetext");
-            if (itemString.Length != 8)
+            string dateText = dw_date.GetItemString(1, "datetext");
+            if (dateText.Length != 8)
             {
                 MessageBox.Show("날짜 설정에 문제가 있습니다.\r\n직접 입력 또는 달력을 클릭하여 선택해주십시오.\r\n\r\n날짜 예) 2010/08/01", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
-            if (itemString.IndexOf(" ") > -1)
+            if (dateText.IndexOf(" ") > -1)
             {
                 MessageBox.Show("날짜 설정에 문제가 있습니다.\r\n직접 입력 또는 달력을 클릭하여 선택해주십시오.\r\n\r\n날짜 예) 2010/08/01", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
             try
             {
-                Convert.ToDouble(itemString);
+                Convert.ToDouble(dateText);
             }
             catch (Exception)
             {
                 MessageBox.Show("날짜 설정에 문제가 있습니다.\r\n직접 입력 또는 달력을 클릭하여 선택해주십시오.\r\n\r\n날짜 예) 2010/08/01", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
-            int num2 = comboBoxType.SelectedIndex + 1;
+            int dataType = comboBoxType.SelectedIndex + 1;
             if (oleDbConnection1.State == ConnectionState.Closed)
             {
                 oleDbConnection1.Open();
             }
-            string str2 = "1";
-            string str3 = "";
-            int num3 = 0;
-            int num4 = 0;
-            int num5 = 0;
-            string str4 = "";
-            string str5 = "0";
-            int num6 = 0;
-            int num8 = 0;
-            string str41 = "0";
-            string str37 = "";
-            // str9 and str10 are the codes that choose the fee columns or the contribution columns
-            // in chargeTable. For years before 2010 (0x7da) other codes are used.
-            string str9 = "411";
-            string str10 = "111";
-            if (Convert.ToInt32(itemString.Substring(0, 4)) < 0x7da)
+            string maxProofNo = "1";
+            string proofNo = "";
+            int dashIndex = 0;
+            int proofLength = 0;
+            int serial = 0;
+            string rowProofNo = "";
+            string maxNoteNo = "0";
+            int noteOrder = 0;
+            int payNo = 0;
+            string payNoText = "0";
+            string noteNo = "";
+            // feeCode and contributionCode are the codes that choose the fee columns or the
+            // contribution columns in chargeTable. For years before 2010 (0x7da) other codes are
+            // used.
+            string feeCode = "411";
+            string contributionCode = "111";
+            if (Convert.ToInt32(dateText.Substring(0, 4)) < 0x7da)
             {
-                str10 = "112";
-                str9 = "111";
+                contributionCode = "112";
+                feeCode = "111";
             }
             // A new ledger row is written for every save in the compact form, or in the wide form
             // when "each separately" is chosen. Otherwise the else-branch adds to an existing
@@ -2170,21 +2171,21 @@ namespace zalveNix
                 oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
                 try
                 {
-                    str5 = oleDbCommand1.ExecuteScalar().ToString();
+                    maxNoteNo = oleDbCommand1.ExecuteScalar().ToString();
                 }
                 catch (Exception)
                 {
-                    str5 = "0";
+                    maxNoteNo = "0";
                 }
                 oleDbCommand1.Dispose();
                 // MAX over an empty table gives DBNull, whose ToString is "". That is treated as
                 // 0, so the first order is 10.
-                if (str5 == "")
+                if (maxNoteNo == "")
                 {
-                    str5 = "0";
+                    maxNoteNo = "0";
                 }
                 // noteOrder is (max noteNo + 1) * 10. For example a max of 57 gives 580.
-                num6 = (Convert.ToInt32(str5) + 1) * 10;
+                noteOrder = (Convert.ToInt32(maxNoteNo) + 1) * 10;
                 sql = " select ";
                 sql = sql + "\t\tproofno ";
                 sql = sql + "\tfrom ";
@@ -2194,46 +2195,46 @@ namespace zalveNix
                 sql = sql + "\t\tand noteDateYear = ?";
                 sql = sql + "\t\tand noteid = ?";
                 oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
-                oleDbCommand1.Parameters.AddWithValue("dataType", num2.ToString());
-                oleDbCommand1.Parameters.AddWithValue("noteDateYear", itemString.Substring(0, 4));
+                oleDbCommand1.Parameters.AddWithValue("dataType", dataType.ToString());
+                oleDbCommand1.Parameters.AddWithValue("noteDateYear", dateText.Substring(0, 4));
                 oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
                 OleDbDataReader reader = oleDbCommand1.ExecuteReader();
-                int num9 = 0;
-                int num10 = 0;
+                int rowNumber = 0;
+                int maxNumber = 0;
                 if (comboBoxType.SelectedIndex == 0)
                 {
-                    str2 = "1";
+                    maxProofNo = "1";
                 }
                 else
                 {
-                    str2 = "0";
+                    maxProofNo = "0";
                 }
                 // Picks the year's highest proofNo for this side. A longer string wins. Equal
                 // lengths are compared as numbers, or as text if either is not numeric. The
                 // starting value is "1" for income and "0" for expense.
                 while (reader.Read())
                 {
-                    str4 = reader.GetString(0);
-                    if (str4.Length > str2.Length)
+                    rowProofNo = reader.GetString(0);
+                    if (rowProofNo.Length > maxProofNo.Length)
                     {
-                        str2 = str4;
+                        maxProofNo = rowProofNo;
                     }
                     else
                     {
                         try
                         {
-                            num9 = Convert.ToInt32(str4);
-                            num10 = Convert.ToInt32(str2);
-                            if (num9 > num10)
+                            rowNumber = Convert.ToInt32(rowProofNo);
+                            maxNumber = Convert.ToInt32(maxProofNo);
+                            if (rowNumber > maxNumber)
                             {
-                                str2 = str4;
+                                maxProofNo = rowProofNo;
                             }
                         }
                         catch (Exception)
                         {
-                            if ((str4.Length == str2.Length) && (str4.CompareTo(str2) > 0))
+                            if ((rowProofNo.Length == maxProofNo.Length) && (rowProofNo.CompareTo(maxProofNo) > 0))
                             {
-                                str2 = str4;
+                                maxProofNo = rowProofNo;
                             }
                         }
                     }
@@ -2243,81 +2244,81 @@ namespace zalveNix
                 // A proof number such as "1008-12" is read as prefix-serial. The next number keeps
                 // the serial + 1 under today's yyMM prefix. If the serial cannot be read, the user
                 // is told and the serial restarts at 1.
-                if (str2.IndexOf("-") > 0)
+                if (maxProofNo.IndexOf("-") > 0)
                 {
-                    num4 = str2.Length;
-                    num3 = str2.IndexOf("-");
+                    proofLength = maxProofNo.Length;
+                    dashIndex = maxProofNo.IndexOf("-");
                     try
                     {
-                        num5 = Convert.ToInt32(str2.Substring(num3 + 1, (num4 - num3) - 1));
+                        serial = Convert.ToInt32(maxProofNo.Substring(dashIndex + 1, (proofLength - dashIndex) - 1));
                     }
                     catch (Exception)
                     {
                         MessageBox.Show("표준 외의 방식으로 증빙서 번호를 관리하고 있어 자동으로 증빙서 번호가 생성되지 않았습니다.\r\n\r\n저장 후 현금 출납부에서 증빙서 번호를 편집해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
-                    num5++;
+                    serial++;
                     // The prefix comes from the clock, not from the entry date.
-                    str3 = DateTime.Now.Year.ToString().Substring(2, 2);
+                    proofNo = DateTime.Now.Year.ToString().Substring(2, 2);
                     if (DateTime.Now.Month < 10)
                     {
-                        str3 = str3 + "0" + DateTime.Now.Month.ToString();
+                        proofNo = proofNo + "0" + DateTime.Now.Month.ToString();
                     }
                     else
                     {
-                        str3 = str3 + DateTime.Now.Month.ToString();
+                        proofNo = proofNo + DateTime.Now.Month.ToString();
                     }
-                    str3 = str3 + "-" + num5.ToString();
+                    proofNo = proofNo + "-" + serial.ToString();
                 }
                 else
                 {
                     // Plain numeric proof numbers increase by 1, for example "41" becomes "42".
                     try
                     {
-                        num5 = Convert.ToInt32(str2);
+                        serial = Convert.ToInt32(maxProofNo);
                     }
                     catch (Exception)
                     {
                         MessageBox.Show("표준 외의 방식으로 증빙서 번호를 관리하고 있어 자동으로 증빙서 번호가 생성되지 않았습니다.\r\n\r\n저장 후 현금 출납부에서 증빙서 번호를 편집해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
-                    num5++;
-                    str3 = num5.ToString();
+                    serial++;
+                    proofNo = serial.ToString();
                 }
-                long num11 = Convert.ToInt64(textBoxMoney.Text.Replace(",", ""));
-                string str8 = "";
-                string str36 = "";
-                string str7 = "";
+                long money = Convert.ToInt64(textBoxMoney.Text.Replace(",", ""));
+                string minus = "";
+                string dataTypeText = "";
+                string printDate = "";
                 // A refund sets minus to Y, which showStatus subtracts. printDate stores the
                 // document label.
                 if (checkBoxReject.Checked)
                 {
-                    str8 = "Y";
+                    minus = "Y";
                 }
                 else
                 {
-                    str8 = "N";
+                    minus = "N";
                 }
                 if (checkBoxReject.Checked)
                 {
                     if (comboBoxType.SelectedIndex == 0)
                     {
-                        str36 = "1";
-                        str7 = "반납 결의서";
+                        dataTypeText = "1";
+                        printDate = "반납 결의서";
                     }
                     else
                     {
-                        str36 = "2";
-                        str7 = "반납 결의서";
+                        dataTypeText = "2";
+                        printDate = "반납 결의서";
                     }
                 }
                 else if (comboBoxType.SelectedIndex == 0)
                 {
-                    str36 = "1";
-                    str7 = "수입 결의서";
+                    dataTypeText = "1";
+                    printDate = "수입 결의서";
                 }
                 else
                 {
-                    str36 = "2";
-                    str7 = "지출 결의서";
+                    dataTypeText = "2";
+                    printDate = "지출 결의서";
                 }
                 if ((base.Size.Width <= 800) || checkBoxAutoWithCashManager.Checked)
                 {
@@ -2327,35 +2328,35 @@ namespace zalveNix
                     sql = sql + "\tvalues ";
                     sql = sql + "\t\t(?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?) ";
                     oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
-                    oleDbCommand1.Parameters.Add("noteDateYear", itemString.Substring(0, 4));
-                    oleDbCommand1.Parameters.Add("noteDateMonth", itemString.Substring(4, 2));
-                    oleDbCommand1.Parameters.Add("noteDateDay", itemString.Substring(6, 2));
+                    oleDbCommand1.Parameters.Add("noteDateYear", dateText.Substring(0, 4));
+                    oleDbCommand1.Parameters.Add("noteDateMonth", dateText.Substring(4, 2));
+                    oleDbCommand1.Parameters.Add("noteDateDay", dateText.Substring(6, 2));
                     // The memo is normalised by addSpaceInText before it is stored, and the
                     // normalised text is written back into the textbox.
                     textBoxNoteMemo.Text = addSpaceInText(textBoxNoteMemo.Text);
                     oleDbCommand1.Parameters.Add("noteMemo", textBoxNoteMemo.Text);
                     oleDbCommand1.Parameters.Add("sCode", is_sCode);
-                    oleDbCommand1.Parameters.Add("proofNo", str3);
-                    oleDbCommand1.Parameters.Add("noteMoney", num11);
-                    oleDbCommand1.Parameters.Add("minus", str8);
-                    oleDbCommand1.Parameters.Add("dataType", str36);
-                    oleDbCommand1.Parameters.Add("printDate", str7);
-                    // str8 is reused for noteType: the type digit followed by the note-type index.
+                    oleDbCommand1.Parameters.Add("proofNo", proofNo);
+                    oleDbCommand1.Parameters.Add("noteMoney", money);
+                    oleDbCommand1.Parameters.Add("minus", minus);
+                    oleDbCommand1.Parameters.Add("dataType", dataTypeText);
+                    oleDbCommand1.Parameters.Add("printDate", printDate);
+                    // minus is reused for noteType: the type digit followed by the note-type index.
                     // For example income with index 0 gives 10. With no selection it stays 1 or 2.
                     if (comboBoxType.SelectedIndex == 0)
                     {
-                        str8 = "1";
+                        minus = "1";
                     }
                     else
                     {
-                        str8 = "2";
+                        minus = "2";
                     }
                     if (comboBoxNoteType.SelectedIndex > -1)
                     {
-                        str8 = str8 + comboBoxNoteType.SelectedIndex.ToString();
+                        minus = minus + comboBoxNoteType.SelectedIndex.ToString();
                     }
-                    int num12 = Convert.ToInt32(str8);
-                    oleDbCommand1.Parameters.Add("noteType", num12);
+                    int noteType = Convert.ToInt32(minus);
+                    oleDbCommand1.Parameters.Add("noteType", noteType);
                     if (checkBoxReadyBudget.Checked)
                     {
                         oleDbCommand1.Parameters.Add("readyBudget", "Y");
@@ -2365,7 +2366,7 @@ namespace zalveNix
                         oleDbCommand1.Parameters.Add("readyBudget", "N");
                     }
                     oleDbCommand1.Parameters.Add("noteid", FormZalveNixMain.is_password);
-                    oleDbCommand1.Parameters.Add("noteOrder", num6.ToString());
+                    oleDbCommand1.Parameters.Add("noteOrder", noteOrder.ToString());
                     try
                     {
                         oleDbCommand1.ExecuteNonQuery();
@@ -2382,7 +2383,7 @@ namespace zalveNix
                 // Merge path: look for an existing income row (dataType '1') on the same date. On
                 // the income side it must have is_sCode. On the expense side it must have code
                 // '111'.
-                long num13 = Convert.ToInt64(textBoxMoney.Text.Replace(",", ""));
+                long money = Convert.ToInt64(textBoxMoney.Text.Replace(",", ""));
                 sql = " select ";
                 sql = sql + "\t\tnoteNo ";
                 sql = sql + "\tfrom ";
@@ -2407,21 +2408,21 @@ namespace zalveNix
                 {
                     oleDbCommand1.Parameters.AddWithValue("sCode", is_sCode);
                 }
-                oleDbCommand1.Parameters.AddWithValue("noteDateYear", itemString.Substring(0, 4));
-                oleDbCommand1.Parameters.AddWithValue("noteDateMonth", itemString.Substring(4, 2));
-                oleDbCommand1.Parameters.AddWithValue("noteDateDay", itemString.Substring(6, 2));
+                oleDbCommand1.Parameters.AddWithValue("noteDateYear", dateText.Substring(0, 4));
+                oleDbCommand1.Parameters.AddWithValue("noteDateMonth", dateText.Substring(4, 2));
+                oleDbCommand1.Parameters.AddWithValue("noteDateDay", dateText.Substring(6, 2));
                 try
                 {
-                    str37 = oleDbCommand1.ExecuteScalar().ToString();
+                    noteNo = oleDbCommand1.ExecuteScalar().ToString();
                 }
                 catch (Exception)
                 {
-                    str37 = "";
+                    noteNo = "";
                 }
                 oleDbCommand1.Dispose();
                 // No same-day row exists, so a new income row is inserted. It gets noteType 11,
                 // readyBudget N and the next proof number.
-                if (str37 == "")
+                if (noteNo == "")
                 {
                     sql = " select ";
                     sql = sql + "\t\tmax(noteNo) ";
@@ -2433,18 +2434,18 @@ namespace zalveNix
                     oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
                     try
                     {
-                        str5 = oleDbCommand1.ExecuteScalar().ToString();
+                        maxNoteNo = oleDbCommand1.ExecuteScalar().ToString();
                     }
                     catch (Exception)
                     {
-                        str5 = "0";
+                        maxNoteNo = "0";
                     }
                     oleDbCommand1.Dispose();
-                    if (str5 == "")
+                    if (maxNoteNo == "")
                     {
-                        str5 = "0";
+                        maxNoteNo = "0";
                     }
-                    num6 = (Convert.ToInt32(str5) + 1) * 10;
+                    noteOrder = (Convert.ToInt32(maxNoteNo) + 1) * 10;
                     sql = " select ";
                     sql = sql + "\t\tproofno ";
                     sql = sql + "\tfrom ";
@@ -2454,71 +2455,71 @@ namespace zalveNix
                     sql = sql + "\t\tand noteDateYear = ?";
                     sql = sql + "\t\tand noteid = ?";
                     oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
-                    oleDbCommand1.Parameters.AddWithValue("dataType", num2.ToString());
-                    oleDbCommand1.Parameters.AddWithValue("noteDateYear", itemString.Substring(0, 4));
+                    oleDbCommand1.Parameters.AddWithValue("dataType", dataType.ToString());
+                    oleDbCommand1.Parameters.AddWithValue("noteDateYear", dateText.Substring(0, 4));
                     oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
                     OleDbDataReader reader2 = oleDbCommand1.ExecuteReader();
                     // This path starts from "0" whatever the side, and compares equal-length proof
                     // numbers as text.
-                    str2 = "0";
+                    maxProofNo = "0";
                     while (reader2.Read())
                     {
-                        str4 = reader2.GetString(0);
-                        if (str4.Length > str2.Length)
+                        rowProofNo = reader2.GetString(0);
+                        if (rowProofNo.Length > maxProofNo.Length)
                         {
-                            str2 = str4;
+                            maxProofNo = rowProofNo;
                         }
-                        else if ((str4.Length == str2.Length) && (str4.CompareTo(str2) > 0))
+                        else if ((rowProofNo.Length == maxProofNo.Length) && (rowProofNo.CompareTo(maxProofNo) > 0))
                         {
-                            str2 = str4;
+                            maxProofNo = rowProofNo;
                         }
                     }
                     reader2.Close();
                     oleDbCommand1.Dispose();
-                    if (str2.IndexOf("-") > 0)
+                    if (maxProofNo.IndexOf("-") > 0)
                     {
-                        num4 = str2.Length;
-                        num3 = str2.IndexOf("-");
+                        proofLength = maxProofNo.Length;
+                        dashIndex = maxProofNo.IndexOf("-");
                         try
                         {
-                            num5 = Convert.ToInt32(str2.Substring(num3 + 1, (num4 - num3) - 1));
+                            serial = Convert.ToInt32(maxProofNo.Substring(dashIndex + 1, (proofLength - dashIndex) - 1));
                         }
                         catch (Exception)
                         {
                             MessageBox.Show("표준 외의 방식으로 증빙서 번호를 관리하고 있어 자동으로 증빙서 번호가 생성되지 않았습니다.\r\n\r\n저장 후 현금 출납부에서 증빙서 번호를 편집해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
-                        num5++;
+                        serial++;
                         // The yy comes from the entry date and the MM from the clock.
-                        str3 = itemString.Substring(2, 2);
+                        proofNo = dateText.Substring(2, 2);
                         if (DateTime.Now.Month < 10)
                         {
-                            str3 = str3 + "0" + DateTime.Now.Month.ToString();
+                            proofNo = proofNo + "0" + DateTime.Now.Month.ToString();
                         }
                         else
                         {
-                            str3 = str3 + DateTime.Now.Month.ToString();
+                            proofNo = proofNo + DateTime.Now.Month.ToString();
                         }
-                        str3 = str3 + "-" + num5.ToString();
+                        proofNo = proofNo + "-" + serial.ToString();
                     }
                     else
                     {
                         try
                         {
-                            num5 = Convert.ToInt32(str2);
+                            serial = Convert.ToInt32(maxProofNo);
                         }
                         catch (Exception)
                         {
                             MessageBox.Show("표준 외의 방식으로 증빙서 번호를 관리하고 있어 자동으로 증빙서 번호가 생성되지 않았습니다.\r\n\r\n저장 후 현금 출납부에서 증빙서 번호를 편집해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                         }
-                        num5++;
-                        str3 = num5.ToString();
+                        serial++;
+                        proofNo = serial.ToString();
                     }
-                    string str36 = "";
-                    string str7 = "";
-                    string str38 = "";
-                    str36 = "N";
-                    str7 = "1";
-                    str38 = "수입 결의서";
+                    string minus = "";
+                    string dataTypeText = "";
+                    string printDate = "";
+                    minus = "N";
+                    dataTypeText = "1";
+                    printDate = "수입 결의서";
                     if ((base.Size.Width <= 800) || checkBoxAutoWithCashManager.Checked)
                     {
                         sql = " insert ";
@@ -2527,23 +2528,23 @@ namespace zalveNix
                         sql = sql + "\tvalues ";
                         sql = sql + "\t\t(?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?, ?) ";
                         oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
-                        oleDbCommand1.Parameters.Add("noteDateYear", itemString.Substring(0, 4));
-                        oleDbCommand1.Parameters.Add("noteDateMonth", itemString.Substring(4, 2));
-                        oleDbCommand1.Parameters.Add("noteDateDay", itemString.Substring(6, 2));
+                        oleDbCommand1.Parameters.Add("noteDateYear", dateText.Substring(0, 4));
+                        oleDbCommand1.Parameters.Add("noteDateMonth", dateText.Substring(4, 2));
+                        oleDbCommand1.Parameters.Add("noteDateDay", dateText.Substring(6, 2));
                         textBoxNoteMemo.Text = addSpaceInText(textBoxNoteMemo.Text);
                         oleDbCommand1.Parameters.Add("noteMemo", textBoxNoteMemo.Text);
                         oleDbCommand1.Parameters.Add("sCode", is_sCode);
-                        oleDbCommand1.Parameters.Add("proofNo", str3);
-                        oleDbCommand1.Parameters.Add("noteMoney", num13);
-                        oleDbCommand1.Parameters.Add("minus", str36);
-                        oleDbCommand1.Parameters.Add("dataType", str7);
-                        oleDbCommand1.Parameters.Add("printDate", str38);
-                        str36 = "11";
-                        int num12 = Convert.ToInt32(str36);
-                        oleDbCommand1.Parameters.Add("noteType", num12);
+                        oleDbCommand1.Parameters.Add("proofNo", proofNo);
+                        oleDbCommand1.Parameters.Add("noteMoney", money);
+                        oleDbCommand1.Parameters.Add("minus", minus);
+                        oleDbCommand1.Parameters.Add("dataType", dataTypeText);
+                        oleDbCommand1.Parameters.Add("printDate", printDate);
+                        minus = "11";
+                        int noteType = Convert.ToInt32(minus);
+                        oleDbCommand1.Parameters.Add("noteType", noteType);
                         oleDbCommand1.Parameters.Add("readyBudget", "N");
                         oleDbCommand1.Parameters.Add("noteid", FormZalveNixMain.is_password);
-                        oleDbCommand1.Parameters.Add("noteOrder", num6.ToString());
+                        oleDbCommand1.Parameters.Add("noteOrder", noteOrder.ToString());
                         try
                         {
                             oleDbCommand1.ExecuteNonQuery();
@@ -2556,8 +2557,8 @@ namespace zalveNix
                     }
                     // The new row's noteNo is taken as the table's max noteNo. This assumes the
                     // insert just made holds the highest number.
-                    str41 = "0";
-                    num8 = 0;
+                    payNoText = "0";
+                    payNo = 0;
                     sql = " select ";
                     sql = sql + "\t\tmax(noteNo) ";
                     sql = sql + "\tfrom ";
@@ -2568,11 +2569,11 @@ namespace zalveNix
                     oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
                     try
                     {
-                        str37 = oleDbCommand1.ExecuteScalar().ToString();
+                        noteNo = oleDbCommand1.ExecuteScalar().ToString();
                     }
                     catch (Exception)
                     {
-                        str37 = "0";
+                        noteNo = "0";
                     }
                     oleDbCommand1.Dispose();
                 }
@@ -2580,15 +2581,15 @@ namespace zalveNix
                 {
                     // A same-day row exists, so its noteMoney is increased by the amount instead
                     // of inserting a new row.
-                    int num14 = Convert.ToInt32(textBoxMoney.Text.Replace(",", ""));
+                    int moneyToAdd = Convert.ToInt32(textBoxMoney.Text.Replace(",", ""));
                     if ((base.Size.Width <= 800) || checkBoxAutoWithCashManager.Checked)
                     {
                         sql = " update ";
                         sql = sql + "\t\tnoteData" + FormZalveNixMain.is_postfix + " ";
                         sql = sql + "\tset ";
-                        sql = sql + "\t\tnoteMoney = noteMoney + " + num14.ToString();
+                        sql = sql + "\t\tnoteMoney = noteMoney + " + moneyToAdd.ToString();
                         sql = sql + "\twhere ";
-                        sql = sql + "\t\tnoteNo = " + str37;
+                        sql = sql + "\t\tnoteNo = " + noteNo;
                         sql = sql + "\t\tand noteid = ?";
                         oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
                         oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
@@ -2604,10 +2605,10 @@ namespace zalveNix
                     }
                 }
             }
-            // str39 is the noteNo that linked rows point to. It is the merged row if there was
+            // linkNoteNo is the noteNo that linked rows point to. It is the merged row if there was
             // one, otherwise the max noteNo after the insert.
-            string str39 = "0";
-            if ((str37.Trim() == "") || (str37.Trim() == "0"))
+            string linkNoteNo = "0";
+            if ((noteNo.Trim() == "") || (noteNo.Trim() == "0"))
             {
                 sql = " select ";
                 sql = sql + "\t\tmax(noteNo) ";
@@ -2619,17 +2620,17 @@ namespace zalveNix
                 oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
                 try
                 {
-                    str39 = oleDbCommand1.ExecuteScalar().ToString();
+                    linkNoteNo = oleDbCommand1.ExecuteScalar().ToString();
                 }
                 catch (Exception)
                 {
-                    str39 = "0";
+                    linkNoteNo = "0";
                 }
                 oleDbCommand1.Dispose();
             }
             else
             {
-                str39 = str37;
+                linkNoteNo = noteNo;
             }
             // Linked rows are written only while the list grid is visible.
             if (dw_list.Visible)
@@ -2651,21 +2652,21 @@ namespace zalveNix
                         oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
                         try
                         {
-                            num8 = Convert.ToInt32(oleDbCommand1.ExecuteScalar().ToString());
+                            payNo = Convert.ToInt32(oleDbCommand1.ExecuteScalar().ToString());
                         }
                         catch (Exception)
                         {
-                            num8 = 0;
+                            payNo = 0;
                         }
                         oleDbCommand1.Dispose();
-                        int num15 = 0;
-                        double num16 = 0.0;
+                        int retireMoney = 0;
+                        double payTotal = 0.0;
                         for (int j = 1; j < (dw_list.RowCount + 1); j++)
                         {
-                            num8++;
-                            str41 = num8.ToString();
-                            num16 = dw_list.GetItemDouble(j, "pay") + dw_list.GetItemDouble(j, "payplus");
-                            num15 = Convert.ToInt32(num16 / 12.0);
+                            payNo++;
+                            payNoText = payNo.ToString();
+                            payTotal = dw_list.GetItemDouble(j, "pay") + dw_list.GetItemDouble(j, "payplus");
+                            retireMoney = Convert.ToInt32(payTotal / 12.0);
                             sql = " insert ";
                             sql = sql + "\t\tinto payTable" + FormZalveNixMain.is_postfix + " ";
                             sql = sql + "\t\t(payNo, payDate, eName, eClass, pay, payPlus, ";
@@ -2674,8 +2675,8 @@ namespace zalveNix
                             sql = sql + "\t\t(?, ?, ?, ?, ?, ?, ";
                             sql = sql + "\t\t?, ?, ?, ?, ?, ?, ?) ";
                             oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
-                            oleDbCommand1.Parameters.Add("payNo", str41);
-                            oleDbCommand1.Parameters.Add("payDate", itemString);
+                            oleDbCommand1.Parameters.Add("payNo", payNoText);
+                            oleDbCommand1.Parameters.Add("payDate", dateText);
                             oleDbCommand1.Parameters.Add("eName", dw_list.GetItemDouble(j, "ename"));
                             oleDbCommand1.Parameters.Add("eClass", dw_list.GetItemDouble(j, "eclass"));
                             oleDbCommand1.Parameters.Add("pay", dw_list.GetItemDouble(j, "pay"));
@@ -2684,9 +2685,9 @@ namespace zalveNix
                             oleDbCommand1.Parameters.Add("minus2", dw_list.GetItemDouble(j, "minus2"));
                             oleDbCommand1.Parameters.Add("minus3", dw_list.GetItemDouble(j, "minus3"));
                             oleDbCommand1.Parameters.Add("minus4", dw_list.GetItemDouble(j, "minus4"));
-                            oleDbCommand1.Parameters.Add("cashTableNoteNo", str39);
+                            oleDbCommand1.Parameters.Add("cashTableNoteNo", linkNoteNo);
                             oleDbCommand1.Parameters.Add("noteid", FormZalveNixMain.is_password);
-                            oleDbCommand1.Parameters.Add("retireMoney", num15);
+                            oleDbCommand1.Parameters.Add("retireMoney", retireMoney);
                             oleDbCommand1.ExecuteNonQuery();
                             oleDbCommand1.Dispose();
                         }
@@ -2698,21 +2699,22 @@ namespace zalveNix
                     // are linked to noteNo 0.
                     if ((base.Size.Width > 800) && !checkBoxAutoWithCashManager.Checked)
                     {
-                        str39 = "0";
+                        linkNoteNo = "0";
                     }
                     for (int k = 1; k < (dw_list.RowCount + 1); k++)
                     {
-                        string itemString2 = dw_list.GetItemString(k, "chdate");
+                        string chDate = dw_list.GetItemString(k, "chdate");
                         sql = " insert ";
                         sql = sql + "\t\tinto chargeTable" + FormZalveNixMain.is_postfix + " ";
                         sql = sql + "\t\t(childNo, chargeDateYear, chargeDateMonth, chargeDateDay, ";
-                        // An is_sCode equal to str9 writes the fee columns and cashTableNoteNo.
-                        // One equal to str10 writes the contribution columns and cashTableNoteNo2.
-                        if (is_sCode == str9)
+                        // An is_sCode equal to feeCode writes the fee columns and cashTableNoteNo.
+                        // One equal to contributionCode writes the contribution columns and
+                        // cashTableNoteNo2.
+                        if (is_sCode == feeCode)
                         {
                             sql = sql + "\t\t chargeMoney, chargeMoneyText, cashTableNoteNo, ";
                         }
-                        else if (is_sCode == str10)
+                        else if (is_sCode == contributionCode)
                         {
                             sql = sql + "\t\t chargeEtcMoney, chargeEtcMoneyText, cashTableNoteNo2, ";
                         }
@@ -2724,7 +2726,7 @@ namespace zalveNix
                         oleDbCommand1.Parameters.Add("childNo", dw_list.GetItemDouble(k, "childno"));
                         oleDbCommand1.Parameters.Add("chargeDateYear", dw_list.GetItemString(k, "c_year"));
                         oleDbCommand1.Parameters.Add("chargeDateMonth", dw_list.GetItemString(k, "c_month"));
-                        oleDbCommand1.Parameters.Add("chargeDateDay", itemString2.Substring(6, 2));
+                        oleDbCommand1.Parameters.Add("chargeDateDay", chDate.Substring(6, 2));
                         // A refund stores the fee as a negative amount.
                         if (!checkBoxReject.Checked)
                         {
@@ -2734,8 +2736,8 @@ namespace zalveNix
                         {
                             oleDbCommand1.Parameters.Add("chargeMoney", -dw_list.GetItemDouble(k, "chmoney"));
                         }
-                        oleDbCommand1.Parameters.Add("chargeMoneyText", itemString2);
-                        oleDbCommand1.Parameters.Add("cashTableNoteNo", str39);
+                        oleDbCommand1.Parameters.Add("chargeMoneyText", chDate);
+                        oleDbCommand1.Parameters.Add("cashTableNoteNo", linkNoteNo);
                         oleDbCommand1.Parameters.Add("payClass", dw_list.GetItemString(k, "payClass"));
                         oleDbCommand1.Parameters.Add("noteid", FormZalveNixMain.is_password);
                         oleDbCommand1.Parameters.Add("chargeMonth", dw_list.GetItemString(k, "c_month"));
