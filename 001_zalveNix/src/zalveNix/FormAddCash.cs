@@ -709,8 +709,8 @@ namespace zalveNix
                     }
                 }
                 string totalText = total.ToString("n");
-                int length2 = totalText.Length - 3;
-                textBoxMoney.Text = totalText.Substring(0, length2);
+                int length = totalText.Length - 3;
+                textBoxMoney.Text = totalText.Substring(0, length);
             }
         }
 
@@ -868,19 +868,19 @@ namespace zalveNix
                 sql = sql + "\t\tnoteid = ?";
                 oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
                 oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
-                OleDbDataReader reader1 = oleDbCommand1.ExecuteReader();
+                OleDbDataReader reader = oleDbCommand1.ExecuteReader();
                 child.Reset();
-                while (reader1.Read())
+                while (reader.Read())
                 {
                     int index = child.InsertRow(0);
-                    child.SetItemString(index, "classno", reader1.GetString(0));
-                    child.SetItemString(index, "classname", reader1.GetString(1));
+                    child.SetItemString(index, "classno", reader.GetString(0));
+                    child.SetItemString(index, "classname", reader.GetString(1));
                 }
                 if (child.RowCount > 0)
                 {
                     child.SetRow(1);
                 }
-                reader1.Close();
+                reader.Close();
                 oleDbCommand1.Dispose();
             }
             catch (Exception)
@@ -915,17 +915,17 @@ namespace zalveNix
             sql = sql + "\t\tchName asc";
             oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
             oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
-            OleDbDataReader reader1 = oleDbCommand1.ExecuteReader();
+            OleDbDataReader reader = oleDbCommand1.ExecuteReader();
             child.Reset();
             try
             {
-                while (reader1.Read())
+                while (reader.Read())
                 {
                     int index = child.InsertRow(0);
-                    child.SetItemString(index, "childno", reader1.GetInt32(0).ToString());
-                    string birth = reader1.GetString(2);
-                    child.SetItemString(index, "cnamebirth", reader1.GetString(1) + "     (" + birth.Substring(0, 4) + "/" + birth.Substring(4, 2) + "/" + birth.Substring(6, 2) + ")");
-                    child.SetItemString(index, "cname", reader1.GetString(1));
+                    child.SetItemString(index, "childno", reader.GetInt32(0).ToString());
+                    string birth = reader.GetString(2);
+                    child.SetItemString(index, "cnamebirth", reader.GetString(1) + "     (" + birth.Substring(0, 4) + "/" + birth.Substring(4, 2) + "/" + birth.Substring(6, 2) + ")");
+                    child.SetItemString(index, "cname", reader.GetString(1));
                 }
                 if (child.RowCount > 0)
                 {
@@ -935,7 +935,7 @@ namespace zalveNix
             catch (Exception)
             {
             }
-            reader1.Close();
+            reader.Close();
             oleDbCommand1.Dispose();
             oleDbConnection1.Close();
             dw_list.AcceptText();
@@ -1008,37 +1008,37 @@ namespace zalveNix
                     oleDbCommand1.Parameters.AddWithValue("fromDate2", fromMonth);
                     oleDbCommand1.Parameters.AddWithValue("toDate2", toMonth);
                     oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
-                    OleDbDataReader reader2 = oleDbCommand1.ExecuteReader();
+                    OleDbDataReader reader = oleDbCommand1.ExecuteReader();
                     int detailRow = 0;
-                    while (reader2.Read())
+                    while (reader.Read())
                     {
                         // chargeMonth is used directly in the column name, for example "08"
                         // selects month08 and month08text. The stored month must match the grid's
                         // column names exactly.
-                        monthColumn = "month" + reader2.GetString(8);
+                        monthColumn = "month" + reader.GetString(8);
                         monthTextColumn = monthColumn + "text";
                         // A non-zero chargeMoney marks a fee. Otherwise the row is treated as a
                         // contribution (chargeEtcMoney).
-                        if (reader2.GetInt32(4) != 0)
+                        if (reader.GetInt32(4) != 0)
                         {
                             // Row 1 takes the value only if that month is still 0 and the row is
                             // marked as a fee. The matching o_ columns get the same value.
                             if ((dw_detail.GetItemDouble(row, monthColumn) == 0.0) && (dw_detail.GetItemString(row, "gubun") == "보육료"))
                             {
-                                dw_detail.SetItemDouble(row, monthColumn, reader2.GetInt32(4));
-                                dw_detail.SetItemDouble(row, "o_" + monthColumn, reader2.GetInt32(4));
-                                if (reader2.IsDBNull(6) || (reader2.GetString(6).Trim() == ""))
+                                dw_detail.SetItemDouble(row, monthColumn, reader.GetInt32(4));
+                                dw_detail.SetItemDouble(row, "o_" + monthColumn, reader.GetInt32(4));
+                                if (reader.IsDBNull(6) || (reader.GetString(6).Trim() == ""))
                                 {
                                     // The month's text is MMdd built from chargeDateMonth and
                                     // chargeDateDay, unless chargeMoneyText is set. In that case
                                     // characters 4 to 7 of the text are used, which is MMdd of a
                                     // yyyyMMdd string.
-                                    dw_detail.SetItemString(row, monthTextColumn, reader2.GetString(2) + reader2.GetString(3));
-                                    dw_detail.SetItemString(row, "o_" + monthTextColumn, reader2.GetString(2) + reader2.GetString(3));
+                                    dw_detail.SetItemString(row, monthTextColumn, reader.GetString(2) + reader.GetString(3));
+                                    dw_detail.SetItemString(row, "o_" + monthTextColumn, reader.GetString(2) + reader.GetString(3));
                                     continue;
                                 }
-                                dw_detail.SetItemString(row, monthTextColumn, reader2.GetString(6).Substring(4, 4));
-                                dw_detail.SetItemString(row, "o_" + monthTextColumn, reader2.GetString(6).Substring(4, 4));
+                                dw_detail.SetItemString(row, monthTextColumn, reader.GetString(6).Substring(4, 4));
+                                dw_detail.SetItemString(row, "o_" + monthTextColumn, reader.GetString(6).Substring(4, 4));
                                 continue;
                             }
                             detailRow = this.checkRow(row, monthColumn, "보육료");
@@ -1047,31 +1047,31 @@ namespace zalveNix
                                 detailRow = dw_detail.InsertRow(row + 1);
                             }
                             dw_detail.SetItemString(detailRow, "gubun", "보육료");
-                            dw_detail.SetItemDouble(detailRow, monthColumn, reader2.GetInt32(4));
-                            dw_detail.SetItemDouble(detailRow, "o_" + monthColumn, reader2.GetInt32(4));
-                            if (reader2.IsDBNull(6) || (reader2.GetString(6).Trim() == ""))
+                            dw_detail.SetItemDouble(detailRow, monthColumn, reader.GetInt32(4));
+                            dw_detail.SetItemDouble(detailRow, "o_" + monthColumn, reader.GetInt32(4));
+                            if (reader.IsDBNull(6) || (reader.GetString(6).Trim() == ""))
                             {
-                                dw_detail.SetItemString(detailRow, monthTextColumn, reader2.GetString(2) + reader2.GetString(3));
-                                dw_detail.SetItemString(detailRow, "o_" + monthTextColumn, reader2.GetString(2) + reader2.GetString(3));
+                                dw_detail.SetItemString(detailRow, monthTextColumn, reader.GetString(2) + reader.GetString(3));
+                                dw_detail.SetItemString(detailRow, "o_" + monthTextColumn, reader.GetString(2) + reader.GetString(3));
                                 continue;
                             }
-                            dw_detail.SetItemString(detailRow, monthTextColumn, reader2.GetString(6).Substring(4, 4));
-                            dw_detail.SetItemString(detailRow, "o_" + monthTextColumn, reader2.GetString(6).Substring(4, 4));
+                            dw_detail.SetItemString(detailRow, monthTextColumn, reader.GetString(6).Substring(4, 4));
+                            dw_detail.SetItemString(detailRow, "o_" + monthTextColumn, reader.GetString(6).Substring(4, 4));
                             continue;
                         }
                         if ((dw_detail.GetItemDouble(row, monthColumn) == 0.0) && (dw_detail.GetItemString(row, "gubun") == "수익자부담금"))
                         {
                             dw_detail.SetItemString(row, "gubun", "수익자부담금");
-                            dw_detail.SetItemDouble(row, monthColumn, reader2.GetInt32(5));
-                            dw_detail.SetItemDouble(row, "o_" + monthColumn, reader2.GetInt32(5));
-                            if (reader2.IsDBNull(7) || (reader2.GetString(7).Trim() == ""))
+                            dw_detail.SetItemDouble(row, monthColumn, reader.GetInt32(5));
+                            dw_detail.SetItemDouble(row, "o_" + monthColumn, reader.GetInt32(5));
+                            if (reader.IsDBNull(7) || (reader.GetString(7).Trim() == ""))
                             {
-                                dw_detail.SetItemString(row, monthTextColumn, reader2.GetString(2) + reader2.GetString(3));
-                                dw_detail.SetItemString(row, "o_" + monthTextColumn, reader2.GetString(2) + reader2.GetString(3));
+                                dw_detail.SetItemString(row, monthTextColumn, reader.GetString(2) + reader.GetString(3));
+                                dw_detail.SetItemString(row, "o_" + monthTextColumn, reader.GetString(2) + reader.GetString(3));
                                 continue;
                             }
-                            dw_detail.SetItemString(row, monthTextColumn, reader2.GetString(7).Substring(4, 4));
-                            dw_detail.SetItemString(row, "o_" + monthTextColumn, reader2.GetString(7).Substring(4, 4));
+                            dw_detail.SetItemString(row, monthTextColumn, reader.GetString(7).Substring(4, 4));
+                            dw_detail.SetItemString(row, "o_" + monthTextColumn, reader.GetString(7).Substring(4, 4));
                             continue;
                         }
                         detailRow = this.checkRow(row, monthColumn, "수익자부담금");
@@ -1080,20 +1080,20 @@ namespace zalveNix
                             detailRow = dw_detail.InsertRow(row + 1);
                         }
                         dw_detail.SetItemString(detailRow, "gubun", "수익자부담금");
-                        dw_detail.SetItemDouble(detailRow, monthColumn, reader2.GetInt32(5));
-                        dw_detail.SetItemDouble(detailRow, "o_" + monthColumn, reader2.GetInt32(5));
-                        if (reader2.IsDBNull(7) || (reader2.GetString(7).Trim() == ""))
+                        dw_detail.SetItemDouble(detailRow, monthColumn, reader.GetInt32(5));
+                        dw_detail.SetItemDouble(detailRow, "o_" + monthColumn, reader.GetInt32(5));
+                        if (reader.IsDBNull(7) || (reader.GetString(7).Trim() == ""))
                         {
-                            dw_detail.SetItemString(detailRow, monthTextColumn, reader2.GetString(2) + reader2.GetString(3));
-                            dw_detail.SetItemString(detailRow, "o_" + monthTextColumn, reader2.GetString(2) + reader2.GetString(3));
+                            dw_detail.SetItemString(detailRow, monthTextColumn, reader.GetString(2) + reader.GetString(3));
+                            dw_detail.SetItemString(detailRow, "o_" + monthTextColumn, reader.GetString(2) + reader.GetString(3));
                         }
                         else
                         {
-                            dw_detail.SetItemString(detailRow, monthTextColumn, reader2.GetString(7).Substring(4, 4));
-                            dw_detail.SetItemString(detailRow, "o_" + monthTextColumn, reader2.GetString(7).Substring(4, 4));
+                            dw_detail.SetItemString(detailRow, monthTextColumn, reader.GetString(7).Substring(4, 4));
+                            dw_detail.SetItemString(detailRow, "o_" + monthTextColumn, reader.GetString(7).Substring(4, 4));
                         }
                     }
-                    reader2.Close();
+                    reader.Close();
                     oleDbCommand1.Dispose();
                     oleDbConnection1.Close();
                 }
@@ -1125,19 +1125,19 @@ namespace zalveNix
                 sql = sql + "\t\tnoteid = ?";
                 oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
                 oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
-                OleDbDataReader reader1 = oleDbCommand1.ExecuteReader();
+                OleDbDataReader reader = oleDbCommand1.ExecuteReader();
                 child.Reset();
-                while (reader1.Read())
+                while (reader.Read())
                 {
                     int index = child.InsertRow(0);
-                    child.SetItemDouble(index, "eno", reader1.GetInt32(0));
-                    child.SetItemString(index, "eName", reader1.GetString(1));
+                    child.SetItemDouble(index, "eno", reader.GetInt32(0));
+                    child.SetItemString(index, "eName", reader.GetString(1));
                 }
                 if (child.RowCount > 0)
                 {
                     child.SetRow(1);
                 }
-                reader1.Close();
+                reader.Close();
                 oleDbCommand1.Dispose();
             }
             catch (Exception)
@@ -1195,9 +1195,9 @@ namespace zalveNix
                 }
                 textBoxMoney.SelectionStart = selectionStart;
             }
-            catch (Exception exception2)
+            catch (Exception exception)
             {
-                MessageBox.Show(exception2.Message);
+                MessageBox.Show(exception.Message);
             }
             // Preview of the total after saving. For example a stored year total of 500,000 plus a
             // typed 30,000 shows 530,000.
@@ -1369,9 +1369,9 @@ namespace zalveNix
         private void textBoxSCodeText_MouseUp(object sender, MouseEventArgs e)
         {
             dw_date.AcceptText();
-            string itemString = dw_date.GetItemString(1, "datetext");
-            int cyear = Convert.ToInt32(itemString.Substring(0, 4));
-            int cmonth = Convert.ToInt32(itemString.Substring(4, 2));
+            string dateText = dw_date.GetItemString(1, "datetext");
+            int cyear = Convert.ToInt32(dateText.Substring(0, 4));
+            int cmonth = Convert.ToInt32(dateText.Substring(4, 2));
             FormCodeTree2 tree = new FormCodeTree2(comboBoxType.SelectedIndex, cyear, cmonth);
             tree.ShowDialog();
             string strI_code = tree.getACode();
@@ -1714,9 +1714,9 @@ namespace zalveNix
                 }
                 year = Convert.ToInt32(sql.Substring(0, 4));
             }
-            catch (Exception exception5)
+            catch (Exception exception)
             {
-                MessageBox.Show(exception5.Message);
+                MessageBox.Show(exception.Message);
                 MessageBox.Show("2 번 입력의 날짜에서 년도가 올바르지 않게 입력되어 있습니다.\r\n\r\n[달력] 을 클릭하여 일자를 조정해주십시오.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
@@ -1777,20 +1777,20 @@ namespace zalveNix
             oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, oleDbConnection1);
             oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
             int budgetStep = 0;
-            OleDbDataReader reader1 = oleDbCommand1.ExecuteReader();
+            OleDbDataReader reader = oleDbCommand1.ExecuteReader();
             string budgetDate = "00000000";
-            while (reader1.Read())
+            while (reader.Read())
             {
-                if (reader1.IsDBNull(0))
+                if (reader.IsDBNull(0))
                 {
                     // MAX over no rows gives a null. Breaking keeps the defaults, so the base
                     // budget stands.
                     break;
                 }
-                budgetStep = reader1.GetInt32(0);
-                budgetDate = reader1.GetString(1);
+                budgetStep = reader.GetInt32(0);
+                budgetDate = reader.GetString(1);
             }
-            reader1.Close();
+            reader.Close();
             oleDbCommand1.Dispose();
             if (budgetStep > 0)
             {
@@ -2371,9 +2371,9 @@ namespace zalveNix
                     {
                         oleDbCommand1.ExecuteNonQuery();
                     }
-                    catch (Exception exception2)
+                    catch (Exception exception)
                     {
-                        MessageBox.Show(exception2.Message);
+                        MessageBox.Show(exception.Message);
                     }
                     oleDbCommand1.Dispose();
                 }
@@ -2458,13 +2458,13 @@ namespace zalveNix
                     oleDbCommand1.Parameters.AddWithValue("dataType", dataType.ToString());
                     oleDbCommand1.Parameters.AddWithValue("noteDateYear", dateText.Substring(0, 4));
                     oleDbCommand1.Parameters.AddWithValue("noteid", FormZalveNixMain.is_password);
-                    OleDbDataReader reader2 = oleDbCommand1.ExecuteReader();
+                    OleDbDataReader reader = oleDbCommand1.ExecuteReader();
                     // This path starts from "0" whatever the side, and compares equal-length proof
                     // numbers as text.
                     maxProofNo = "0";
-                    while (reader2.Read())
+                    while (reader.Read())
                     {
-                        rowProofNo = reader2.GetString(0);
+                        rowProofNo = reader.GetString(0);
                         if (rowProofNo.Length > maxProofNo.Length)
                         {
                             maxProofNo = rowProofNo;
@@ -2474,7 +2474,7 @@ namespace zalveNix
                             maxProofNo = rowProofNo;
                         }
                     }
-                    reader2.Close();
+                    reader.Close();
                     oleDbCommand1.Dispose();
                     if (maxProofNo.IndexOf("-") > 0)
                     {
@@ -2549,9 +2549,9 @@ namespace zalveNix
                         {
                             oleDbCommand1.ExecuteNonQuery();
                         }
-                        catch (Exception exception3)
+                        catch (Exception exception)
                         {
-                            MessageBox.Show(exception3.Message);
+                            MessageBox.Show(exception.Message);
                         }
                         oleDbCommand1.Dispose();
                     }
@@ -2597,9 +2597,9 @@ namespace zalveNix
                         {
                             oleDbCommand1.ExecuteNonQuery();
                         }
-                        catch (Exception exception5)
+                        catch (Exception exception)
                         {
-                            MessageBox.Show(exception5.Message);
+                            MessageBox.Show(exception.Message);
                         }
                         oleDbCommand1.Dispose();
                     }
@@ -2745,9 +2745,9 @@ namespace zalveNix
                         {
                             oleDbCommand1.ExecuteNonQuery();
                         }
-                        catch (Exception exception6)
+                        catch (Exception exception)
                         {
-                            MessageBox.Show(exception6.Message);
+                            MessageBox.Show(exception.Message);
                             oleDbCommand1.Dispose();
                             continue;
                         }
