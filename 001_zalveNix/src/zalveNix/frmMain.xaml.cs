@@ -319,10 +319,10 @@ namespace ZalveNix
 
         private void ResizeWindow(ResizeDirection direction)
         {
-            // 0x112 is WM_SYSCOMMAND and 61440 (0xF000) is SC_SIZE. Adding the direction 1 to 8
+            // 61440 (0xF000) is SC_SIZE. Adding the direction 1 to 8
             // picks the edge, so BottomRight sends 61448. SendMessage returns only after the
             // sizing drag ends, so SaveSetting stores the final size.
-            SendMessage(_HwndSource.Handle, 0x112, (IntPtr)(61440 + (int)direction), IntPtr.Zero);
+            SendMessage(_HwndSource.Handle, WM_SYSCOMMAND, (IntPtr)(61440 + (int)direction), IntPtr.Zero);
             SaveSetting();
         }
 
