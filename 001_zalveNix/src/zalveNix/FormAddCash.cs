@@ -115,8 +115,8 @@ namespace zalveNix
             this.InitializeComponent();
             string startupPath = Application.StartupPath;
             oleDbConnection1.ConnectionString = FormZalveNixMain.is_cs;
-            // 0x15b x 0x1da is 347 x 474 px, the compact ledger-only size.
-            base.Size = new Size(0x15b, 0x1da);
+            // 347 x 474 px is the compact ledger-only size.
+            base.Size = new Size(347, 474);
             dw_list.LibraryList = startupPath + @"\zalvenix.pbl";
             dw_list.DataWindowObject = "dw_charge_input";
             dw_detail.LibraryList = startupPath + @"\zalvenix.pbl";
@@ -132,7 +132,7 @@ namespace zalveNix
             this.InitializeComponent();
             string startupPath = Application.StartupPath;
             oleDbConnection1.ConnectionString = FormZalveNixMain.is_cs;
-            base.Size = new Size(0x15b, 0x1da);
+            base.Size = new Size(347, 474);
             dw_list.LibraryList = startupPath + @"\zalvenix.pbl";
             dw_list.DataWindowObject = "dw_charge_input";
             dw_detail.LibraryList = startupPath + @"\zalvenix.pbl";
@@ -371,9 +371,9 @@ namespace zalveNix
                 {
                     textBoxMoney.Enabled = true;
                     checkBoxReject.Enabled = true;
-                    if (base.Size.Width != 0x15d)
+                    if (base.Size.Width != 349)
                     {
-                        base.Size = new Size(0x15b, 0x1da);
+                        base.Size = new Size(347, 474);
                         checkBoxAutoWithCashManager.Checked = true;
                         groupBoxAdd.Enabled = true;
                     }
@@ -384,9 +384,9 @@ namespace zalveNix
             {
                 textBoxMoney.Enabled = true;
                 checkBoxReject.Enabled = true;
-                if (base.Size.Width != 0x15d)
+                if (base.Size.Width != 349)
                 {
-                    base.Size = new Size(0x15b, 0x1da);
+                    base.Size = new Size(347, 474);
                     checkBoxAutoWithCashManager.Checked = true;
                     groupBoxAdd.Enabled = true;
                 }
@@ -1345,9 +1345,9 @@ namespace zalveNix
                         }
                         textBoxMoney.Enabled = true;
                         checkBoxReject.Enabled = true;
-                        if (base.Size.Width != 0x15d)
+                        if (base.Size.Width != 349)
                         {
-                            base.Size = new Size(0x15b, 0x1da);
+                            base.Size = new Size(347, 474);
                             checkBoxAutoWithCashManager.Checked = true;
                             groupBoxAdd.Enabled = true;
                         }
@@ -1389,19 +1389,19 @@ namespace zalveNix
             sql = sql + " from ";
             sql = sql + "\t\tcodeTable" + FormZalveNixMain.is_postfix + " ";
             sql = sql + "\twhere ";
-            // Year groups: 0x7da is 2010 and 0x7dc is 2012. Years before 2010 use '2009'. 2010 and
+            // Year groups: years before 2010 use '2009'. 2010 and
             // 2011 use '2010'. In 2012, January and February use '2010'; March onward and
             // later years use '2012'. For example a February date in 2012 reads the 2010 codes. The same rule is
             // repeated in getFullPath and must be kept in step with it.
-            if (cyear < 0x7da)
+            if (cyear < 2010)
             {
                 sql = sql + "\t\tc_year = '2009' and ";
             }
-            else if (cyear < 0x7dc)
+            else if (cyear < 2012)
             {
                 sql = sql + "\t\tc_year = '2010' and ";
             }
-            else if (cyear == 0x7dc && cmonth < 3)
+            else if (cyear == 2012 && cmonth < 3)
             {
                 sql = sql + "\t\tc_year = '2010' and ";
             }
@@ -1458,9 +1458,9 @@ namespace zalveNix
                     }
                     textBoxMoney.Enabled = true;
                     checkBoxReject.Enabled = true;
-                    if (base.Size.Width != 0x15d)
+                    if (base.Size.Width != 349)
                     {
-                        base.Size = new Size(0x15b, 0x1da);
+                        base.Size = new Size(347, 474);
                         checkBoxAutoWithCashManager.Checked = true;
                         groupBoxAdd.Enabled = true;
                     }
@@ -1520,15 +1520,15 @@ namespace zalveNix
             sql = sql + "\twhere ";
             int year = Convert.ToInt32(dateText.Substring(0, 4));
             int month = Convert.ToInt32(dateText.Substring(4, 2));
-            if (year < 0x7da)
+            if (year < 2010)
             {
                 sql = sql + "\t\tc_year = '2009' and ";
             }
-            else if (year < 0x7dc)
+            else if (year < 2012)
             {
                 sql = sql + "\t\tc_year = '2010' and ";
             }
-            else if (year == 0x7dc && month < 3)
+            else if (year == 2012 && month < 3)
             {
                 sql = sql + "\t\tc_year = '2010' and ";
             }
@@ -1563,15 +1563,15 @@ namespace zalveNix
             sql = sql + "\tfrom ";
             sql = sql + "\t\tcodeTable" + FormZalveNixMain.is_postfix + " ";
             sql = sql + "\twhere ";
-            if (year < 0x7da)
+            if (year < 2010)
             {
                 sql = sql + "\t\tc_year = '2009' and ";
             }
-            else if (year < 0x7dc)
+            else if (year < 2012)
             {
                 sql = sql + "\t\tc_year = '2010' and ";
             }
-            else if (year == 0x7dc && month < 3)
+            else if (year == 2012 && month < 3)
             {
                 sql = sql + "\t\tc_year = '2010' and ";
             }
@@ -1604,15 +1604,15 @@ namespace zalveNix
             sql = sql + "\tfrom ";
             sql = sql + "\t\tcodeTable" + FormZalveNixMain.is_postfix + " ";
             sql = sql + "\twhere ";
-            if (year < 0x7da)
+            if (year < 2010)
             {
                 sql = sql + "\t\tc_year = '2009' and ";
             }
-            else if (year < 0x7dc)
+            else if (year < 2012)
             {
                 sql = sql + "\t\tc_year = '2010' and ";
             }
-            else if (year == 0x7dc && month < 3)
+            else if (year == 2012 && month < 3)
             {
                 sql = sql + "\t\tc_year = '2010' and ";
             }
@@ -1755,7 +1755,7 @@ namespace zalveNix
             // becomes 1,500,000. Owner must be a FormCashManager.
             if (((FormCashManager)base.Owner).isBudget1000())
             {
-                budget *= 0x3e8;
+                budget *= 1000;
             }
             sql = " select ";
             // Finds the latest supplementary budget step and its date. If the step is above 0,
@@ -1818,7 +1818,7 @@ namespace zalveNix
                     string stepBudget = oleDbCommand1.ExecuteScalar().ToString().Trim();
                     if (((FormCashManager)base.Owner).isBudget1000())
                     {
-                        budget = Convert.ToInt32(stepBudget) * 0x3e8;
+                        budget = Convert.ToInt32(stepBudget) * 1000;
                     }
                     else
                     {
@@ -1859,7 +1859,7 @@ namespace zalveNix
                     {
                         if (((FormCashManager)base.Owner).isBudget1000())
                         {
-                            budget -= change * 0x3e8;
+                            budget -= change * 1000;
                         }
                         else
                         {
@@ -1893,7 +1893,7 @@ namespace zalveNix
                     {
                         if (((FormCashManager)base.Owner).isBudget1000())
                         {
-                            budget += change * 0x3e8;
+                            budget += change * 1000;
                         }
                         else
                         {
@@ -2147,11 +2147,11 @@ namespace zalveNix
             string payNoText = "0";
             string noteNo = "";
             // feeCode and contributionCode are the codes that choose the fee columns or the
-            // contribution columns in chargeTable. For years before 2010 (0x7da) other codes are
+            // contribution columns in chargeTable. For years before 2010 other codes are
             // used.
             string feeCode = "411";
             string contributionCode = "111";
-            if (Convert.ToInt32(dateText.Substring(0, 4)) < 0x7da)
+            if (Convert.ToInt32(dateText.Substring(0, 4)) < 2010)
             {
                 contributionCode = "112";
                 feeCode = "111";
@@ -2916,66 +2916,66 @@ namespace zalveNix
             this.groupBoxChildCharge.SuspendLayout();
             base.SuspendLayout();
             this.labelStep1.BackColor = SystemColors.Control;
-            this.labelStep1.Font = new Font("굴림", 12f, FontStyle.Bold, GraphicsUnit.Point, 0x81);
+            this.labelStep1.Font = new Font("굴림", 12f, FontStyle.Bold, GraphicsUnit.Point, 129);
             this.labelStep1.ForeColor = Color.Tomato;
-            this.labelStep1.Location = new Point(9, 0x74);
+            this.labelStep1.Location = new Point(9, 116);
             this.labelStep1.Name = "labelStep1";
-            this.labelStep1.Size = new Size(0x18, 0x10);
+            this.labelStep1.Size = new Size(24, 16);
             this.labelStep1.TabIndex = 1;
             this.labelStep1.Text = "2.";
             this.labeStep4.BackColor = SystemColors.Control;
-            this.labeStep4.Font = new Font("굴림", 12f, FontStyle.Bold, GraphicsUnit.Point, 0x81);
+            this.labeStep4.Font = new Font("굴림", 12f, FontStyle.Bold, GraphicsUnit.Point, 129);
             this.labeStep4.ForeColor = Color.Tomato;
-            this.labeStep4.Location = new Point(9, 0xb2);
+            this.labeStep4.Location = new Point(9, 178);
             this.labeStep4.Name = "labeStep4";
-            this.labeStep4.Size = new Size(0x18, 0x10);
+            this.labeStep4.Size = new Size(24, 16);
             this.labeStep4.TabIndex = 3;
             this.labeStep4.Text = "4.";
-            this.labelStep3_2.Location = new Point(0x1d, 150);
+            this.labelStep3_2.Location = new Point(29, 150);
             this.labelStep3_2.Name = "labelStep3_2";
-            this.labelStep3_2.Size = new Size(0x1c, 0x10);
+            this.labelStep3_2.Size = new Size(28, 16);
             this.labelStep3_2.TabIndex = 5;
             this.labelStep3_2.Text = "목";
-            this.labelStep4_2.Location = new Point(0x24, 0x22);
+            this.labelStep4_2.Location = new Point(36, 34);
             this.labelStep4_2.Name = "labelStep4_2";
-            this.labelStep4_2.Size = new Size(0x10f, 0x10);
+            this.labelStep4_2.Size = new Size(271, 16);
             this.labelStep4_2.TabIndex = 6;
             this.labelStep4_2.Text = "적요를 입력해주십시오 (예 : 교재용 선반 구입)";
-            this.labelStep5_2.Location = new Point(0x1d, 180);
+            this.labelStep5_2.Location = new Point(29, 180);
             this.labelStep5_2.Name = "labelStep5_2";
-            this.labelStep5_2.Size = new Size(0x88, 0x10);
+            this.labelStep5_2.Size = new Size(136, 16);
             this.labelStep5_2.TabIndex = 7;
             this.labelStep5_2.Text = "금액을 입력해주십시오";
-            this.checkBoxReject.Location = new Point(0x20, 0xc5);
+            this.checkBoxReject.Location = new Point(32, 197);
             this.checkBoxReject.Name = "checkBoxReject";
-            this.checkBoxReject.Size = new Size(140, 0x18);
-            this.checkBoxReject.TabIndex = 0x6a;
+            this.checkBoxReject.Size = new Size(140, 24);
+            this.checkBoxReject.TabIndex = 106;
             this.checkBoxReject.Text = "반환금(△ )으로 설정";
             this.checkBoxReject.KeyUp += new KeyEventHandler(this.FormAddCash_KeyUp);
             this.checkBoxReject.CheckedChanged += new EventHandler(this.checkBoxReject_CheckedChanged);
             this.textBoxSCodeText.Cursor = Cursors.Hand;
-            this.textBoxSCodeText.Location = new Point(0x3a, 0x91);
+            this.textBoxSCodeText.Location = new Point(58, 145);
             this.textBoxSCodeText.Name = "textBoxSCodeText";
-            this.textBoxSCodeText.Size = new Size(0xf6, 0x15);
-            this.textBoxSCodeText.TabIndex = 0x68;
+            this.textBoxSCodeText.Size = new Size(246, 21);
+            this.textBoxSCodeText.TabIndex = 104;
             this.textBoxSCodeText.Text = "여기를 클릭후 관항목을 선택할수 있습니다";
             this.textBoxSCodeText.TextAlign = HorizontalAlignment.Center;
             this.textBoxSCodeText.TextChanged += new EventHandler(this.textBoxSCodeText_TextChanged);
             this.textBoxSCodeText.MouseUp += new MouseEventHandler(this.textBoxSCodeText_MouseUp);
             this.textBoxSCodeText.KeyUp += new KeyEventHandler(this.FormAddCash_KeyUp);
             this.textBoxNoteMemo.ImeMode = ImeMode.Hangul;
-            this.textBoxNoteMemo.Location = new Point(0x20, 0x35);
+            this.textBoxNoteMemo.Location = new Point(32, 53);
             this.textBoxNoteMemo.Multiline = true;
             this.textBoxNoteMemo.Name = "textBoxNoteMemo";
-            this.textBoxNoteMemo.Size = new Size(0x112, 0x37);
-            this.textBoxNoteMemo.TabIndex = 0x64;
+            this.textBoxNoteMemo.Size = new Size(274, 55);
+            this.textBoxNoteMemo.TabIndex = 100;
             this.textBoxNoteMemo.Text = "";
             this.textBoxNoteMemo.KeyPress += new KeyPressEventHandler(this.textBoxNoteMemo_KeyPress);
             this.textBoxNoteMemo.TextChanged += new EventHandler(this.textBoxNoteMemo_TextChanged);
             this.textBoxNoteMemo.KeyUp += new KeyEventHandler(this.textBoxNoteMemo_KeyUp);
-            this.textBoxMoney.Location = new Point(0xb8, 0xd4);
+            this.textBoxMoney.Location = new Point(184, 212);
             this.textBoxMoney.Name = "textBoxMoney";
-            this.textBoxMoney.TabIndex = 0x6c;
+            this.textBoxMoney.TabIndex = 108;
             this.textBoxMoney.Text = "";
             this.textBoxMoney.TextAlign = HorizontalAlignment.Center;
             this.textBoxMoney.KeyPress += new KeyPressEventHandler(this.textBoxMoney_KeyPress);
@@ -2984,10 +2984,10 @@ namespace zalveNix
             this.buttonAddCash.BackColor = Color.AliceBlue;
             this.buttonAddCash.FlatStyle = FlatStyle.Flat;
             this.buttonAddCash.ForeColor = Color.Black;
-            this.buttonAddCash.Location = new Point(0x55, 0x199);
+            this.buttonAddCash.Location = new Point(85, 409);
             this.buttonAddCash.Name = "buttonAddCash";
-            this.buttonAddCash.Size = new Size(0xf1, 0x18);
-            this.buttonAddCash.TabIndex = 0x74;
+            this.buttonAddCash.Size = new Size(241, 24);
+            this.buttonAddCash.TabIndex = 116;
             this.buttonAddCash.Text = "작성한 내용을 현금 출납부에 저장 (F2)";
             this.buttonAddCash.Click += new EventHandler(this.buttonAddCash_Click);
             this.buttonAddCash.KeyUp += new KeyEventHandler(this.FormAddCash_KeyUp);
@@ -3016,63 +3016,63 @@ namespace zalveNix
             this.groupBoxAdd.Controls.Add(this.textBoxNoteMemo);
             this.groupBoxAdd.Controls.Add(this.labeStep4);
             this.groupBoxAdd.Controls.Add(this.labelStep1);
-            this.groupBoxAdd.Location = new Point(8, 0x11);
+            this.groupBoxAdd.Location = new Point(8, 17);
             this.groupBoxAdd.Name = "groupBoxAdd";
-            this.groupBoxAdd.Size = new Size(0x13f, 0x17e);
+            this.groupBoxAdd.Size = new Size(319, 382);
             this.groupBoxAdd.TabIndex = 15;
             this.groupBoxAdd.TabStop = false;
             this.groupBoxAdd.Text = "현금 출납부 빠른 작성";
             this.groupBoxAdd.Enter += new EventHandler(this.groupBoxAdd_Enter);
             this.dw_date.DataWindowObject = "dddw_datetext";
             this.dw_date.LibraryList = @"E:\Project\code\zalveNix\bin\Debug\zalvenix.pbl";
-            this.dw_date.Location = new Point(0x95, 0x74);
+            this.dw_date.Location = new Point(149, 116);
             this.dw_date.Name = "dw_date";
-            this.dw_date.Size = new Size(0x66, 0x14);
-            this.dw_date.TabIndex = 0x66;
+            this.dw_date.Size = new Size(102, 20);
+            this.dw_date.TabIndex = 102;
             this.dw_date.Text = "dataWindowControl1";
             this.buttonSetMoney.BackColor = SystemColors.Control;
             this.buttonSetMoney.Cursor = Cursors.Hand;
             this.buttonSetMoney.FlatStyle = FlatStyle.Flat;
-            this.buttonSetMoney.Location = new Point(0x10c, 0x100);
+            this.buttonSetMoney.Location = new Point(268, 256);
             this.buttonSetMoney.Name = "buttonSetMoney";
-            this.buttonSetMoney.Size = new Size(0x29, 0x17);
-            this.buttonSetMoney.TabIndex = 0x73;
+            this.buttonSetMoney.Size = new Size(41, 23);
+            this.buttonSetMoney.TabIndex = 115;
             this.buttonSetMoney.Text = "설정";
             this.buttonSetMoney.Click += new EventHandler(this.buttonSetMoney_Click);
             this.buttonSet4.BackColor = SystemColors.Control;
             this.buttonSet4.Cursor = Cursors.Hand;
             this.buttonSet4.FlatStyle = FlatStyle.Flat;
-            this.buttonSet4.Location = new Point(0xcd, 0x100);
+            this.buttonSet4.Location = new Point(205, 256);
             this.buttonSet4.Name = "buttonSet4";
-            this.buttonSet4.Size = new Size(60, 0x17);
-            this.buttonSet4.TabIndex = 0x72;
+            this.buttonSet4.Size = new Size(60, 23);
+            this.buttonSet4.TabIndex = 114;
             this.buttonSet4.Text = "000,000";
             this.buttonSet4.Click += new EventHandler(this.buttonSet4_Click);
             this.buttonSet3.BackColor = SystemColors.Control;
             this.buttonSet3.Cursor = Cursors.Hand;
             this.buttonSet3.FlatStyle = FlatStyle.Flat;
-            this.buttonSet3.Location = new Point(0x8d, 0x100);
+            this.buttonSet3.Location = new Point(141, 256);
             this.buttonSet3.Name = "buttonSet3";
-            this.buttonSet3.Size = new Size(60, 0x17);
-            this.buttonSet3.TabIndex = 0x71;
+            this.buttonSet3.Size = new Size(60, 23);
+            this.buttonSet3.TabIndex = 113;
             this.buttonSet3.Text = "000,000";
             this.buttonSet3.Click += new EventHandler(this.buttonSet3_Click);
             this.buttonSet2.BackColor = SystemColors.Control;
             this.buttonSet2.Cursor = Cursors.Hand;
             this.buttonSet2.FlatStyle = FlatStyle.Flat;
-            this.buttonSet2.Location = new Point(0x4d, 0x100);
+            this.buttonSet2.Location = new Point(77, 256);
             this.buttonSet2.Name = "buttonSet2";
-            this.buttonSet2.Size = new Size(60, 0x17);
-            this.buttonSet2.TabIndex = 0x70;
+            this.buttonSet2.Size = new Size(60, 23);
+            this.buttonSet2.TabIndex = 112;
             this.buttonSet2.Text = "000,000";
             this.buttonSet2.Click += new EventHandler(this.buttonSet2_Click);
             this.buttonSet1.BackColor = SystemColors.Control;
             this.buttonSet1.Cursor = Cursors.Hand;
             this.buttonSet1.FlatStyle = FlatStyle.Flat;
-            this.buttonSet1.Location = new Point(11, 0x100);
+            this.buttonSet1.Location = new Point(11, 256);
             this.buttonSet1.Name = "buttonSet1";
-            this.buttonSet1.Size = new Size(60, 0x17);
-            this.buttonSet1.TabIndex = 0x6d;
+            this.buttonSet1.Size = new Size(60, 23);
+            this.buttonSet1.TabIndex = 109;
             this.buttonSet1.Text = "000,000";
             this.buttonSet1.Click += new EventHandler(this.buttonSet1_Click);
             this.groupBoxBudget.Controls.Add(this.labelEstimate);
@@ -3085,83 +3085,83 @@ namespace zalveNix
             this.groupBoxBudget.Controls.Add(this.labelYearBudget);
             this.groupBoxBudget.Controls.Add(this.label4);
             this.groupBoxBudget.Controls.Add(this.label2);
-            this.groupBoxBudget.Location = new Point(11, 0x11f);
+            this.groupBoxBudget.Location = new Point(11, 287);
             this.groupBoxBudget.Name = "groupBoxBudget";
-            this.groupBoxBudget.Size = new Size(0x12a, 0x54);
+            this.groupBoxBudget.Size = new Size(298, 84);
             this.groupBoxBudget.TabIndex = 110;
             this.groupBoxBudget.TabStop = false;
             this.groupBoxBudget.Text = " 예산 운용 현황";
             this.labelEstimate.BackColor = Color.White;
             this.labelEstimate.BorderStyle = BorderStyle.Fixed3D;
-            this.labelEstimate.Location = new Point(0x45, 60);
+            this.labelEstimate.Location = new Point(69, 60);
             this.labelEstimate.Name = "labelEstimate";
-            this.labelEstimate.Size = new Size(0xd9, 0x12);
+            this.labelEstimate.Size = new Size(217, 18);
             this.labelEstimate.TabIndex = 9;
             this.labelEstimate.Text = "평가내용 :";
             this.labelEstimate.TextAlign = ContentAlignment.MiddleCenter;
-            this.label12.Location = new Point(12, 0x3f);
+            this.label12.Location = new Point(12, 63);
             this.label12.Name = "label12";
-            this.label12.Size = new Size(0x4a, 15);
+            this.label12.Size = new Size(74, 15);
             this.label12.TabIndex = 8;
             this.label12.Text = "평    가 :";
-            this.labelMonthSum.Location = new Point(0xd4, 0x2c);
+            this.labelMonthSum.Location = new Point(212, 44);
             this.labelMonthSum.Name = "labelMonthSum";
-            this.labelMonthSum.Size = new Size(0x4d, 0x11);
+            this.labelMonthSum.Size = new Size(77, 17);
             this.labelMonthSum.TabIndex = 7;
             this.labelMonthSum.Text = "0";
-            this.label9.Location = new Point(0x9d, 0x2c);
+            this.label9.Location = new Point(157, 44);
             this.label9.Name = "label9";
-            this.label9.Size = new Size(0x3e, 15);
+            this.label9.Size = new Size(62, 15);
             this.label9.TabIndex = 6;
             this.label9.Text = "월 결산 :";
-            this.labelYearSum.Location = new Point(0x43, 0x2c);
+            this.labelYearSum.Location = new Point(67, 44);
             this.labelYearSum.Name = "labelYearSum";
-            this.labelYearSum.Size = new Size(0x58, 0x11);
+            this.labelYearSum.Size = new Size(88, 17);
             this.labelYearSum.TabIndex = 5;
             this.labelYearSum.Text = "0";
-            this.label7.Location = new Point(12, 0x2c);
+            this.label7.Location = new Point(12, 44);
             this.label7.Name = "label7";
-            this.label7.Size = new Size(0x3e, 15);
+            this.label7.Size = new Size(62, 15);
             this.label7.TabIndex = 4;
             this.label7.Text = "총 결산 :";
-            this.labelMonthBudget.Location = new Point(0xd4, 0x18);
+            this.labelMonthBudget.Location = new Point(212, 24);
             this.labelMonthBudget.Name = "labelMonthBudget";
-            this.labelMonthBudget.Size = new Size(0x4d, 0x11);
+            this.labelMonthBudget.Size = new Size(77, 17);
             this.labelMonthBudget.TabIndex = 3;
             this.labelMonthBudget.Text = "0";
-            this.labelYearBudget.Location = new Point(0x43, 0x18);
+            this.labelYearBudget.Location = new Point(67, 24);
             this.labelYearBudget.Name = "labelYearBudget";
-            this.labelYearBudget.Size = new Size(0x58, 0x11);
+            this.labelYearBudget.Size = new Size(88, 17);
             this.labelYearBudget.TabIndex = 2;
             this.labelYearBudget.Text = "0";
-            this.label4.Location = new Point(0x9d, 0x18);
+            this.label4.Location = new Point(157, 24);
             this.label4.Name = "label4";
-            this.label4.Size = new Size(0x3e, 15);
+            this.label4.Size = new Size(62, 15);
             this.label4.TabIndex = 1;
             this.label4.Text = "월 예산 :";
-            this.label2.Location = new Point(12, 0x18);
+            this.label2.Location = new Point(12, 24);
             this.label2.Name = "label2";
-            this.label2.Size = new Size(0x3e, 15);
+            this.label2.Size = new Size(62, 15);
             this.label2.TabIndex = 0;
             this.label2.Text = "년 예산 :";
-            this.checkBoxAuto.Location = new Point(0x8f, -4);
+            this.checkBoxAuto.Location = new Point(143, -4);
             this.checkBoxAuto.Name = "checkBoxAuto";
-            this.checkBoxAuto.Size = new Size(0xa8, 0x18);
-            this.checkBoxAuto.TabIndex = 0x6d;
+            this.checkBoxAuto.Size = new Size(168, 24);
+            this.checkBoxAuto.TabIndex = 109;
             this.checkBoxAuto.Text = "적요 입력 시 목 자동 설정";
             this.checkBoxAuto.KeyUp += new KeyEventHandler(this.FormAddCash_KeyUp);
             this.checkBoxAuto.CheckedChanged += new EventHandler(this.checkBoxAuto_CheckedChanged);
             this.label11.ForeColor = Color.Red;
-            this.label11.Location = new Point(90, 0xca);
+            this.label11.Location = new Point(90, 202);
             this.label11.Name = "label11";
             this.label11.Size = new Size(13, 11);
-            this.label11.TabIndex = 0x10;
+            this.label11.TabIndex = 16;
             this.label11.Text = "△";
             this.label11.Click += new EventHandler(this.label11_Click);
-            this.checkBoxReadyBudget.Location = new Point(0x20, 0xd6);
+            this.checkBoxReadyBudget.Location = new Point(32, 214);
             this.checkBoxReadyBudget.Name = "checkBoxReadyBudget";
             this.checkBoxReadyBudget.Size = new Size(140, 20);
-            this.checkBoxReadyBudget.TabIndex = 0x6b;
+            this.checkBoxReadyBudget.TabIndex = 107;
             this.checkBoxReadyBudget.Text = "예비비로 지출";
             this.checkBoxReadyBudget.Visible = false;
             this.checkBoxReadyBudget.KeyUp += new KeyEventHandler(this.FormAddCash_KeyUp);
@@ -3169,55 +3169,55 @@ namespace zalveNix
             this.comboBoxNoteType.Location = new Point(210, 0);
             this.comboBoxNoteType.Name = "comboBoxNoteType";
             this.comboBoxNoteType.Size = new Size(90, 20);
-            this.comboBoxNoteType.TabIndex = 0x66;
+            this.comboBoxNoteType.TabIndex = 102;
             this.comboBoxNoteType.Text = "구입 지출";
             this.comboBoxNoteType.Visible = false;
             this.comboBoxNoteType.SelectedIndexChanged += new EventHandler(this.comboBoxNoteType_SelectedIndexChanged);
             this.label1.BackColor = SystemColors.Control;
-            this.label1.Font = new Font("굴림", 12f, FontStyle.Bold, GraphicsUnit.Point, 0x81);
+            this.label1.Font = new Font("굴림", 12f, FontStyle.Bold, GraphicsUnit.Point, 129);
             this.label1.ForeColor = Color.Tomato;
             this.label1.Location = new Point(9, 30);
             this.label1.Name = "label1";
-            this.label1.Size = new Size(0x18, 0x10);
-            this.label1.TabIndex = 0x12;
+            this.label1.Size = new Size(24, 16);
+            this.label1.TabIndex = 18;
             this.label1.Text = "1.";
             this.comboBoxType.DropDownStyle = ComboBoxStyle.DropDownList;
             this.comboBoxType.Items.AddRange(new object[] { "세입", "세출" });
-            this.comboBoxType.Location = new Point(0x20, 0x74);
+            this.comboBoxType.Location = new Point(32, 116);
             this.comboBoxType.Name = "comboBoxType";
-            this.comboBoxType.Size = new Size(0x73, 20);
-            this.comboBoxType.TabIndex = 0x65;
+            this.comboBoxType.Size = new Size(115, 20);
+            this.comboBoxType.TabIndex = 101;
             this.comboBoxType.MouseDown += new MouseEventHandler(this.comboBoxType_MouseDown);
             this.comboBoxType.KeyUp += new KeyEventHandler(this.FormAddCash_KeyUp);
             this.comboBoxType.SelectedIndexChanged += new EventHandler(this.comboBoxType_SelectedIndexChanged);
             this.labelStep2.BackColor = SystemColors.Control;
-            this.labelStep2.Font = new Font("굴림", 12f, FontStyle.Bold, GraphicsUnit.Point, 0x81);
+            this.labelStep2.Font = new Font("굴림", 12f, FontStyle.Bold, GraphicsUnit.Point, 129);
             this.labelStep2.ForeColor = Color.Tomato;
-            this.labelStep2.Location = new Point(9, 0x92);
+            this.labelStep2.Location = new Point(9, 146);
             this.labelStep2.Name = "labelStep2";
-            this.labelStep2.Size = new Size(0x18, 0x10);
+            this.labelStep2.Size = new Size(24, 16);
             this.labelStep2.TabIndex = 15;
             this.labelStep2.Text = "3.";
-            this.labelMoney.Location = new Point(0x11d, 0xd9);
+            this.labelMoney.Location = new Point(285, 217);
             this.labelMoney.Name = "labelMoney";
-            this.labelMoney.Size = new Size(0x18, 0x10);
+            this.labelMoney.Size = new Size(24, 16);
             this.labelMoney.TabIndex = 14;
             this.labelMoney.Text = "원";
             this.buttonCalendar.FlatStyle = FlatStyle.Flat;
-            this.buttonCalendar.Location = new Point(0xfe, 0x73);
+            this.buttonCalendar.Location = new Point(254, 115);
             this.buttonCalendar.Name = "buttonCalendar";
-            this.buttonCalendar.Size = new Size(0x33, 0x16);
-            this.buttonCalendar.TabIndex = 0x67;
+            this.buttonCalendar.Size = new Size(51, 22);
+            this.buttonCalendar.TabIndex = 103;
             this.buttonCalendar.Text = "달력";
             this.buttonCalendar.Click += new EventHandler(this.buttonCalendar_Click);
             this.buttonCalendar.KeyUp += new KeyEventHandler(this.FormAddCash_KeyUp);
             this.dw_list.DataWindowObject = "dw_charge_input";
             this.dw_list.LibraryList = @"E:\Project\code\zalveNix\bin\Debug\zalvenix.pbl";
-            this.dw_list.Location = new Point(10, 0x36);
+            this.dw_list.Location = new Point(10, 54);
             this.dw_list.Name = "dw_list";
             this.dw_list.ScrollBars = DataWindowScrollBars.Both;
-            this.dw_list.Size = new Size(0x1b8, 0x100);
-            this.dw_list.TabIndex = 0x11;
+            this.dw_list.Size = new Size(440, 256);
+            this.dw_list.TabIndex = 17;
             this.dw_list.ItemFocusChanged += new ItemFocusChangedEventHandler(this.dw_list_ItemFocusChanged);
             this.dw_list.RowFocusChanged += new RowFocusChangedEventHandler(this.dw_list_RowFocusChanged);
             this.dw_list.DataWindowKeyDown += new DataWindowKeyDownEventHandler(this.dw_list_DataWindowKeyDown);
@@ -3230,99 +3230,99 @@ namespace zalveNix
             this.groupBoxList.Controls.Add(this.buttonDetailDelete);
             this.groupBoxList.Controls.Add(this.buttonDetailAdd);
             this.groupBoxList.Controls.Add(this.checkBoxAutoWithCashManager);
-            this.groupBoxList.Location = new Point(0x14f, 0x6d);
+            this.groupBoxList.Location = new Point(335, 109);
             this.groupBoxList.Name = "groupBoxList";
-            this.groupBoxList.Size = new Size(0x1cf, 0x145);
-            this.groupBoxList.TabIndex = 0x12;
+            this.groupBoxList.Size = new Size(463, 325);
+            this.groupBoxList.TabIndex = 18;
             this.groupBoxList.TabStop = false;
             this.groupBoxList.Text = "보육료 대장 기록 내역";
-            this.label3.Font = new Font("굴림", 9f, FontStyle.Bold, GraphicsUnit.Point, 0x81);
-            this.label3.Location = new Point(11, 0x1c);
+            this.label3.Font = new Font("굴림", 9f, FontStyle.Bold, GraphicsUnit.Point, 129);
+            this.label3.Location = new Point(11, 28);
             this.label3.Name = "label3";
             this.label3.Size = new Size(320, 13);
-            this.label3.TabIndex = 0x16;
+            this.label3.TabIndex = 22;
             this.label3.Text = "아동 이름을 키보드로 직접 입력하셔도 됩니다.";
-            this.buttonDetailDelete.Location = new Point(0x18d, 0x17);
+            this.buttonDetailDelete.Location = new Point(397, 23);
             this.buttonDetailDelete.Name = "buttonDetailDelete";
-            this.buttonDetailDelete.Size = new Size(0x33, 0x17);
+            this.buttonDetailDelete.Size = new Size(51, 23);
             this.buttonDetailDelete.TabIndex = 3;
             this.buttonDetailDelete.Text = "삭제";
             this.buttonDetailDelete.Click += new EventHandler(this.buttonDetailDelete_Click);
             this.buttonDetailDelete.KeyUp += new KeyEventHandler(this.FormAddCash_KeyUp);
-            this.buttonDetailAdd.Location = new Point(0x157, 0x17);
+            this.buttonDetailAdd.Location = new Point(343, 23);
             this.buttonDetailAdd.Name = "buttonDetailAdd";
-            this.buttonDetailAdd.Size = new Size(0x33, 0x17);
+            this.buttonDetailAdd.Size = new Size(51, 23);
             this.buttonDetailAdd.TabIndex = 0;
             this.buttonDetailAdd.Text = "추가";
             this.buttonDetailAdd.Click += new EventHandler(this.buttonDetailAdd_Click);
             this.buttonDetailAdd.KeyUp += new KeyEventHandler(this.FormAddCash_KeyUp);
             this.checkBoxAutoWithCashManager.Checked = true;
             this.checkBoxAutoWithCashManager.CheckState = CheckState.Checked;
-            this.checkBoxAutoWithCashManager.Location = new Point(0x87, -5);
+            this.checkBoxAutoWithCashManager.Location = new Point(135, -5);
             this.checkBoxAutoWithCashManager.Name = "checkBoxAutoWithCashManager";
-            this.checkBoxAutoWithCashManager.Size = new Size(0x12d, 0x18);
+            this.checkBoxAutoWithCashManager.Size = new Size(301, 24);
             this.checkBoxAutoWithCashManager.TabIndex = 2;
             this.checkBoxAutoWithCashManager.Text = "보육료 대장과 현금 출납부를 연동하여 자동 생성";
             this.checkBoxAutoWithCashManager.CheckedChanged += new EventHandler(this.checkBoxAutoWithCashManager_CheckedChanged);
             this.groupBoxDetail.Controls.Add(this.radioButton2);
             this.groupBoxDetail.Controls.Add(this.radioButton1);
-            this.groupBoxDetail.Location = new Point(0x14f, 0x11);
+            this.groupBoxDetail.Location = new Point(335, 17);
             this.groupBoxDetail.Name = "groupBoxDetail";
-            this.groupBoxDetail.Size = new Size(0x1cd, 80);
-            this.groupBoxDetail.TabIndex = 0x13;
+            this.groupBoxDetail.Size = new Size(461, 80);
+            this.groupBoxDetail.TabIndex = 19;
             this.groupBoxDetail.TabStop = false;
             this.groupBoxDetail.Text = " 현금 출납부 연동 방식 설정";
             this.radioButton2.Checked = true;
-            this.radioButton2.Location = new Point(0x10, 0x30);
+            this.radioButton2.Location = new Point(16, 48);
             this.radioButton2.Name = "radioButton2";
-            this.radioButton2.Size = new Size(280, 0x17);
+            this.radioButton2.Size = new Size(280, 23);
             this.radioButton2.TabIndex = 1;
             this.radioButton2.TabStop = true;
             this.radioButton2.Text = "현금 출납부 자동 합산하지않고 각각 등록";
             this.radioButton2.KeyUp += new KeyEventHandler(this.FormAddCash_KeyUp);
             this.radioButton2.CheckedChanged += new EventHandler(this.radioButton2_CheckedChanged);
-            this.radioButton1.Location = new Point(0x10, 0x19);
+            this.radioButton1.Location = new Point(16, 25);
             this.radioButton1.Name = "radioButton1";
-            this.radioButton1.Size = new Size(0x132, 0x17);
+            this.radioButton1.Size = new Size(306, 23);
             this.radioButton1.TabIndex = 0;
             this.radioButton1.Text = "수납일이 같은 자료는 현금출납부 금액 합산";
             this.radioButton1.KeyUp += new KeyEventHandler(this.FormAddCash_KeyUp);
             this.radioButton1.CheckedChanged += new EventHandler(this.radioButton1_CheckedChanged);
             this.buttonWriteInType.BackColor = SystemColors.Control;
             this.buttonWriteInType.ForeColor = Color.Black;
-            this.buttonWriteInType.Location = new Point(0x2a1, 0x1ac);
+            this.buttonWriteInType.Location = new Point(673, 428);
             this.buttonWriteInType.Name = "buttonWriteInType";
-            this.buttonWriteInType.Size = new Size(0x116, 0x18);
+            this.buttonWriteInType.Size = new Size(278, 24);
             this.buttonWriteInType.TabIndex = 20;
             this.buttonWriteInType.Text = "현금출납부를 결의서 양식으로 작성";
             this.buttonWriteInType.Visible = false;
             this.buttonWriteInType.Click += new EventHandler(this.buttonWriteInType_Click);
             this.buttonWriteInType.KeyUp += new KeyEventHandler(this.FormAddCash_KeyUp);
-            this.groupBox2.Location = new Point(590, 0x16);
+            this.groupBox2.Location = new Point(590, 22);
             this.groupBox2.Name = "groupBox2";
             this.groupBox2.Size = new Size(1, 2);
-            this.groupBox2.TabIndex = 0x71;
+            this.groupBox2.TabIndex = 113;
             this.groupBox2.TabStop = false;
             this.groupBox2.Text = "groupBox2";
             this.groupBoxChildCharge.Controls.Add(this.dw_detail);
-            this.groupBoxChildCharge.Location = new Point(8, 0x1bc);
+            this.groupBoxChildCharge.Location = new Point(8, 444);
             this.groupBoxChildCharge.Name = "groupBoxChildCharge";
-            this.groupBoxChildCharge.Size = new Size(790, 0xeb);
-            this.groupBoxChildCharge.TabIndex = 0x72;
+            this.groupBoxChildCharge.Size = new Size(790, 235);
+            this.groupBoxChildCharge.TabIndex = 114;
             this.groupBoxChildCharge.TabStop = false;
             this.groupBoxChildCharge.Text = " 선택 아동 보육료 현황 ";
             this.dw_detail.DataWindowObject = "dw_charge_CHECK";
             this.dw_detail.Dock = DockStyle.Fill;
             this.dw_detail.LibraryList = @"E:\Project\code\zalveNix\bin\Debug\zalvenix.pbl";
-            this.dw_detail.Location = new Point(3, 0x11);
+            this.dw_detail.Location = new Point(3, 17);
             this.dw_detail.Name = "dw_detail";
             this.dw_detail.ScrollBars = DataWindowScrollBars.Vertical;
-            this.dw_detail.Size = new Size(0x310, 0xd7);
+            this.dw_detail.Size = new Size(784, 215);
             this.dw_detail.TabIndex = 5;
             this.dw_detail.DataWindowKeyDown += new DataWindowKeyDownEventHandler(this.dw_list_DataWindowKeyDown);
             base.AutoScaleBaseSize = new Size(6, 14);
             this.BackColor = SystemColors.Control;
-            base.ClientSize = new Size(0x14b, 0x1b6);
+            base.ClientSize = new Size(331, 438);
             base.Controls.Add(this.groupBoxChildCharge);
             base.Controls.Add(this.groupBox2);
             base.Controls.Add(this.groupBoxDetail);
