@@ -693,7 +693,7 @@ namespace zalveNix
 
 		private void textBoxManagerPassword_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			bool  ib = ((GetKeyState(0x14) & 0xffff) != 0);
+			bool  ib = ((GetKeyState((int)Keys.CapsLock) & 0xffff) != 0);
 			if(ib)
 				labelGuideCapsLock.Visible = true;
 			else
@@ -820,7 +820,7 @@ namespace zalveNix
 
 		private void textBoxID_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			bool  ib = ((GetKeyState(0x14) & 0xffff) != 0);
+			bool  ib = ((GetKeyState((int)Keys.CapsLock) & 0xffff) != 0);
 			if(ib)
 				labelGuideCapsLock.Visible = true;
 			else
@@ -834,7 +834,7 @@ namespace zalveNix
 
 		private void FormLoginSmartNote_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			bool  ib = ((GetKeyState(0x14) & 0xffff) != 0);
+			bool  ib = ((GetKeyState((int)Keys.CapsLock) & 0xffff) != 0);
 			if(ib)
 			{
 				labelGuideCapsLock.Visible = true;
@@ -847,7 +847,7 @@ namespace zalveNix
 
 		private void checkBoxSaveID_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			bool  ib = ((GetKeyState(0x14) & 0xffff) != 0);
+			bool  ib = ((GetKeyState((int)Keys.CapsLock) & 0xffff) != 0);
 			if(ib)
 			{
 				labelGuideCapsLock.Visible = true;
@@ -860,7 +860,7 @@ namespace zalveNix
 
 		private void checkBoxSavePW_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			bool  ib = ((GetKeyState(0x14) & 0xffff) != 0);
+			bool  ib = ((GetKeyState((int)Keys.CapsLock) & 0xffff) != 0);
 			if(ib)
 			{
 				labelGuideCapsLock.Visible = true;

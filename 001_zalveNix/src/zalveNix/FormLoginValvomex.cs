@@ -658,7 +658,7 @@ namespace zalveNix
 
 		private void textBoxManagerPassword_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
 		{ 
-			bool chk = ((GetKeyState(0x14) & 0xffff) != 0);
+			bool chk = ((GetKeyState((int)Keys.CapsLock) & 0xffff) != 0);
 			
 			if (chk) {
 				labelGuideCapsLock.Visible = true;
@@ -765,7 +765,7 @@ namespace zalveNix
 
 		private void textBoxID_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			bool chk = ((GetKeyState(0x14) & 0xffff) != 0);
+			bool chk = ((GetKeyState((int)Keys.CapsLock) & 0xffff) != 0);
 			
 			if (chk) {
 				labelGuideCapsLock.Visible = true;
@@ -779,7 +779,7 @@ namespace zalveNix
 		}
 
 		private void FormLoginValvomex_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e) {
-			bool chk = ((GetKeyState(0x14) & 0xffff) != 0);
+			bool chk = ((GetKeyState((int)Keys.CapsLock) & 0xffff) != 0);
 			
 			if (chk) {
 				labelGuideCapsLock.Visible = true;
@@ -789,7 +789,7 @@ namespace zalveNix
 		}
 
 		private void checkBoxSaveID_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e) {
-			bool chk = ((GetKeyState(0x14) & 0xffff) != 0);
+			bool chk = ((GetKeyState((int)Keys.CapsLock) & 0xffff) != 0);
 			
 			if (chk) {
 				labelGuideCapsLock.Visible = true;
@@ -799,7 +799,7 @@ namespace zalveNix
 		}
 
 		private void checkBoxSavePW_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e) {
-			bool chk = ((GetKeyState(0x14) & 0xffff) != 0);
+			bool chk = ((GetKeyState((int)Keys.CapsLock) & 0xffff) != 0);
 			
 			if (chk) {
 				labelGuideCapsLock.Visible = true;
