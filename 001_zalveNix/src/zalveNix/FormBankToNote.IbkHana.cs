@@ -9,7 +9,6 @@ using mshtml;
 using System.IO;
 using WDApp;
 using HTTPCApp;
-using WDApp;
 
 namespace zalveNix
 {

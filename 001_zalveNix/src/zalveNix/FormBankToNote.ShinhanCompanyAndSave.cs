@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using System.Windows.Forms;
 using mshtml;
 using lanrerelAutoNote.WBHlpr;
 using SHDocVw;
