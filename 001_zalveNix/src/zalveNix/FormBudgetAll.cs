@@ -370,11 +370,11 @@ namespace zalveNix
 					sql += "		and noteid = ?";
 					this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(sql, this.oleDbConnection1);
 					this.oleDbCommand1.Parameters.AddWithValue("@noteid", FormZalveNixMain.is_password);
-					int num3 = 0;
-					// The loop ends with num3 holding max(budgetStep). If the year has no
+					int lastStep = 0;
+					// The loop ends with lastStep holding max(budgetStep). If the year has no
 					// supplementary rows, max returns NULL, the loop breaks before the assignment,
-					// and num3 stays 0.
-					for (oleDbDataReader = this.oleDbCommand1.ExecuteReader(); oleDbDataReader.Read(); num3 = oleDbDataReader.GetInt32(0))
+					// and lastStep stays 0.
+					for (oleDbDataReader = this.oleDbCommand1.ExecuteReader(); oleDbDataReader.Read(); lastStep = oleDbDataReader.GetInt32(0))
 					{
 						if (oleDbDataReader.IsDBNull(0))
 						{
@@ -386,7 +386,7 @@ namespace zalveNix
 					// When a supplementary step exists, that step's amount replaces the base
 					// budget instead of adding to it. For example, base 500 and step 2 at 650
 					// gives 650, not 1150.
-					if (num3 > 0)
+					if (lastStep > 0)
 					{
 						sql = " select ";
 						sql += "		bt.budget ";
@@ -409,7 +409,7 @@ namespace zalveNix
 						}
 						sql = sql + "		bt.budgetYear = " + selectedYear.ToString();
 						sql += "		and ct.scode = bt.scode ";
-						sql = sql + "		and bt.budgetStep = " + num3.ToString();
+						sql = sql + "		and bt.budgetStep = " + lastStep.ToString();
 						sql += "		and bt.scode = ? ";
 						sql += "		and bt.noteid = ?";
 						sql += "		and ct.type = '2' ";

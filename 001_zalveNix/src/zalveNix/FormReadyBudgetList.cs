@@ -170,8 +170,8 @@ public class FormReadyBudgetList : Form
 		int codeIndex = 0;
 		int useMoney = 0;
 		int addBudget = 0;
-		ArrayList arrayList = new ArrayList();
-		ArrayList arrayList2 = new ArrayList();
+		ArrayList sCodes = new ArrayList();
+		ArrayList sCodeTexts = new ArrayList();
 		// The connection is opened here only if closed, and it is closed again once loading ends.
 		if (oleDbConnection1.State == System.Data.ConnectionState.Closed)
 		{
@@ -263,8 +263,8 @@ public class FormReadyBudgetList : Form
 		System.Data.OleDb.OleDbDataReader oleDbDataReader = oleDbCommand1.ExecuteReader();
 		while (oleDbDataReader.Read())
 		{
-			arrayList.Add(oleDbDataReader.GetString(0));
-			arrayList2.Add(oleDbDataReader.GetString(1));
+			sCodes.Add(oleDbDataReader.GetString(0));
+			sCodeTexts.Add(oleDbDataReader.GetString(1));
 		}
 		oleDbDataReader.Close();
 		oleDbCommand1.Dispose();
@@ -305,10 +305,10 @@ public class FormReadyBudgetList : Form
 			dw_list.SetItemString(row, "datastatus", oleDbDataReader.GetString(4));
 			dw_list.SetItemString(row, "datastatustext", oleDbDataReader.GetString(5));
 			dw_list.SetItemString(row, "scode", oleDbDataReader.GetString(6));
-			// arrayList and arrayList2 are parallel lists; the same index pairs a code with its
+			// sCodes and sCodeTexts are parallel lists; the same index pairs a code with its
 			// text.
-			codeIndex = arrayList.IndexOf(oleDbDataReader.GetString(6));
-			codeText = arrayList2[codeIndex].ToString();
+			codeIndex = sCodes.IndexOf(oleDbDataReader.GetString(6));
+			codeText = sCodeTexts[codeIndex].ToString();
 			dw_list.SetItemString(row, "scodetext", codeText);
 			// Rows marked D stay in the list but are not subtracted. With a budget of 100,000 and
 			// rows of 30,000, 20,000 (D) and 10,000, the remain column reads 70,000, 70,000,
