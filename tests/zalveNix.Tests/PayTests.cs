@@ -130,10 +130,10 @@ namespace zalveNix.Tests {
 				Ui.ClickCell(dw, 1, "paysign");
 				Assert.Equal("미확인|확인", TestDb.Scalar("select group_concat(paySign, '|') from (select paySign from payTable where eName = ? order by payDate)", e1));
 
-				// correct (정정): 100,000 more base pay moves the linked cash-book entry by as much
+				// correct (정정): 100,000 more base pay moves the linked cash-book entry by as much; the row keeps its pay number
 				Ui.Type(dw, 1, "pay", "2100000");
 				Ui.Click(f, "buttonUpdate");
-				Assert.Equal(2100000L, TestDb.Scalar("select pay from payTable where eName = ? and payDate = '20120325'", e1));
+				Assert.Equal("2100000|2", TestDb.Scalar("select pay || '|' || payNo from payTable where eName = ? and payDate = '20120325'", e1));
 
 				// delete: the first employee's net pay leaves the shared entry, the second's stays
 				dw.SetRow(1);

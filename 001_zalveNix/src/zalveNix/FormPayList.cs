@@ -702,9 +702,9 @@ namespace zalveNix
 			{
 				li_row = dw_list.InsertRow(0);
 
-				// payNo receives the row's position in the grid, not p.payno from the query. The
-				// delete prompt uses this value; the sign update goes by payIndex.
-				dw_list.SetItemDouble(li_row, "payNo", li_row);   
+				// payNo receives the stored p.payno, which the correction writes back. The
+				// delete prompt shows this value; the sign update goes by payIndex.
+				dw_list.SetItemDouble(li_row, "payNo", System.Convert.ToDouble(oleDbDataReader.GetInt32(0)));   
 				dw_list.SetItemString(li_row, "paydate", oleDbDataReader.GetString(1));
 				dw_list.SetItemDouble(li_row, "eName", System.Convert.ToDouble(oleDbDataReader.GetInt32(2)));
 				dw_list.SetItemDouble(li_row, "eClass", System.Convert.ToDouble(oleDbDataReader.GetInt32(3)));
@@ -1189,7 +1189,7 @@ namespace zalveNix
 			}
 
 
-			// The pay row is removed by payIndex, because the grid's payNo holds the row position.
+			// The pay row is removed by payIndex, the table's key.
 			ls_sql = " delete ";
 			ls_sql = ls_sql + "		from payTable" + FormZalveNixMain.is_postfix + " ";
 			ls_sql = ls_sql + " where ";
