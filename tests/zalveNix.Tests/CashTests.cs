@@ -453,17 +453,18 @@ namespace zalveNix.Tests {
 		public void CodesAreListedRenamedDeletedAndAdded() {
 			var f = Open();
 			Codes();
+			TestDb.Exec("insert into codeTable (noteid, type, c_year, ACode, LCode, MCode, SCode, SCodeText) values ('test02', '2', '2012', '2100110211', '100', '110', '211', '교재교구비')");
 			var c = Ui.Menu<FormCodeManager>(main, "관항목 코드 관리");
 			Ui.Get<ComboBox>(c, "comboBoxType").SelectedIndex = 1;
 			var dw = Ui.Get<DataWindowControl>(c, "dw_list");
 			Assert.Equal(3, dw.RowCount);
 			Ui.Type(dw, 3, "scodetext", "교재비");
 			using (Ui ui = new Ui()) Ui.Click(c, "buttonUpdate");
-			Assert.Equal("교재비", Db("select SCodeText from codeTable where ACode = '2100110211'"));
+			Assert.Equal("교재비", Db("select SCodeText from codeTable where ACode = '2100110211' and noteid = ?", TestDb.Id));
 			Assert.Equal("교재비", dw.GetItemString(3, "scodetext"));
 			Ui.ClickCell(dw, 3, "scodetext");
 			using (Ui ui = new Ui()) Ui.Click(c, "buttonModify");
-			Assert.Equal(0L, Db("select count(*) from codeTable where ACode = '2100110211'"));
+			Assert.Equal("test02:교재교구비", Db("select group_concat(noteid || ':' || SCodeText) from codeTable where ACode = '2100110211'"));
 			Assert.Equal(2, dw.RowCount);
 			Ui.Click(c, "buttonAdd");
 			var add = (FormAddCode)c.OwnedForms[0];

@@ -428,10 +428,12 @@ namespace zalveNix
 			ls_sql = " delete ";
 			ls_sql = ls_sql + "		from codeTable" + FormZalveNixMain.is_postfix + " ";
 			ls_sql = ls_sql + " where ";
+			ls_sql = ls_sql + "		noteid = ? and ";
 			ls_sql = ls_sql + "		c_year = '2012' and ";
 			ls_sql = ls_sql + "		ACode = ?";
 			
 			this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(ls_sql, this.oleDbConnection1);
+			this.addParameter(FormZalveNixMain.is_password);
 			// Only the row with this exact ACode is deleted. Rows below it carry their own ACode.
 			this.addParameter(this.dw_list.GetItemString(li_curr_row, "acode"));
 			this.oleDbCommand1.ExecuteNonQuery();
@@ -502,19 +504,21 @@ namespace zalveNix
 			for (int i = 1;i < this.dw_list.RowCount + 1;i++) {
 				if(this.dw_list.GetItemString(i, "row_status") == "U") {
 					if(!this.dw_list.IsItemNull(i, "lcodetext")) {
-						// Renaming a code updates every row of this type that carries the old
-						// code, so the children under it follow.
+						// Renaming a code updates every row of this note and type that carries
+						// the old code, so the children under it follow.
 						if(this.dw_list.GetItemString(i, "o_lcode") != this.dw_list.GetItemString(i, "lcode")) {
 							ls_sql = " update ";
 							ls_sql = ls_sql + "		codeTable" + FormZalveNixMain.is_postfix + " ";
 							ls_sql = ls_sql + " set ";
 							ls_sql = ls_sql + "		lcode = ? ";
 							ls_sql = ls_sql + " where ";
+							ls_sql = ls_sql + "		noteid = ? and ";
 							ls_sql = ls_sql + "		c_year = '2012' and ";
 							ls_sql = ls_sql + "		lcode = ?";
 							ls_sql = ls_sql + "		and type = '" + li_type.ToString() + "'";
 							this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(ls_sql, this.oleDbConnection1);
 							this.addParameter(this.dw_list.GetItemString(i, "lcode"));
+							this.addParameter(FormZalveNixMain.is_password);
 							this.addParameter(this.dw_list.GetItemString(i, "o_lcode"));
 							this.oleDbCommand1.ExecuteNonQuery();
 							this.oleDbCommand1.Dispose();
@@ -527,11 +531,13 @@ namespace zalveNix
 							ls_sql = ls_sql + " set ";
 							ls_sql = ls_sql + "		lcodetext = ? ";
 							ls_sql = ls_sql + " where ";
+							ls_sql = ls_sql + "		noteid = ? and ";
 							ls_sql = ls_sql + "		c_year = '2012' and ";
 							ls_sql = ls_sql + "		lcode = ?";
 							ls_sql = ls_sql + "		and type = '" + li_type.ToString() + "'";
 							this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(ls_sql, this.oleDbConnection1);
 							this.addParameter(this.dw_list.GetItemString(i, "lcodetext"));
+							this.addParameter(FormZalveNixMain.is_password);
 							this.addParameter(this.dw_list.GetItemString(i, "lcode"));
 							this.oleDbCommand1.ExecuteNonQuery();
 							this.oleDbCommand1.Dispose();
@@ -544,11 +550,13 @@ namespace zalveNix
 							ls_sql = ls_sql + " set ";
 							ls_sql = ls_sql + "		mcode = ? ";
 							ls_sql = ls_sql + " where ";
+							ls_sql = ls_sql + "		noteid = ? and ";
 							ls_sql = ls_sql + "		c_year = '2012' and ";
 							ls_sql = ls_sql + "		mcode = ?";
 							ls_sql = ls_sql + "		and type = '" + li_type.ToString() + "'";
 							this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(ls_sql, this.oleDbConnection1);
 							this.addParameter(this.dw_list.GetItemString(i, "mcode"));
+							this.addParameter(FormZalveNixMain.is_password);
 							// The o_ columns hold the values as loaded. Comparing against them
 							// decides which updates are issued.
 							this.addParameter(this.dw_list.GetItemString(i, "o_mcode"));
@@ -561,11 +569,13 @@ namespace zalveNix
 							ls_sql = ls_sql + " set ";
 							ls_sql = ls_sql + "		mcodetext = ? ";
 							ls_sql = ls_sql + " where ";
+							ls_sql = ls_sql + "		noteid = ? and ";
 							ls_sql = ls_sql + "		c_year = '2012' and ";
 							ls_sql = ls_sql + "		mcode = ?";
 							ls_sql = ls_sql + "		and type = '" + li_type.ToString() + "'";
 							this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(ls_sql, this.oleDbConnection1);
 							this.addParameter(this.dw_list.GetItemString(i, "mcodetext"));
+							this.addParameter(FormZalveNixMain.is_password);
 							this.addParameter(this.dw_list.GetItemString(i, "mcode"));
 							this.oleDbCommand1.ExecuteNonQuery();
 							this.oleDbCommand1.Dispose();
@@ -578,11 +588,13 @@ namespace zalveNix
 							ls_sql = ls_sql + " set ";
 							ls_sql = ls_sql + "		scode = ? ";
 							ls_sql = ls_sql + " where ";
+							ls_sql = ls_sql + "		noteid = ? and ";
 							ls_sql = ls_sql + "		c_year = '2012' and ";
 							ls_sql = ls_sql + "		scode = ?";
 							ls_sql = ls_sql + "		and type = '" + li_type.ToString() + "'";
 							this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(ls_sql, this.oleDbConnection1);
 							this.addParameter(this.dw_list.GetItemString(i, "scode"));
+							this.addParameter(FormZalveNixMain.is_password);
 							this.addParameter(this.dw_list.GetItemString(i, "o_scode"));
 							this.oleDbCommand1.ExecuteNonQuery();
 							this.oleDbCommand1.Dispose();
@@ -593,11 +605,13 @@ namespace zalveNix
 							ls_sql = ls_sql + " set ";
 							ls_sql = ls_sql + "		scodetext = ? ";
 							ls_sql = ls_sql + " where ";
+							ls_sql = ls_sql + "		noteid = ? and ";
 							ls_sql = ls_sql + "		c_year = '2012' and ";
 							ls_sql = ls_sql + "		scode = ?";
 							ls_sql = ls_sql + "		and type = '" + li_type.ToString() + "'";
 							this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(ls_sql, this.oleDbConnection1);
 							this.addParameter(this.dw_list.GetItemString(i, "scodetext"));
+							this.addParameter(FormZalveNixMain.is_password);
 							this.addParameter(this.dw_list.GetItemString(i, "scode"));
 							this.oleDbCommand1.ExecuteNonQuery();
 							this.oleDbCommand1.Dispose();
@@ -609,10 +623,12 @@ namespace zalveNix
 						ls_sql = ls_sql + " set ";
 						ls_sql = ls_sql + "		content = ? ";
 						ls_sql = ls_sql + " where ";
+						ls_sql = ls_sql + "		noteid = ? and ";
 						ls_sql = ls_sql + "		c_year = '2012' and ";
 						ls_sql = ls_sql + "		acode = ?";
 						this.oleDbCommand1 = new System.Data.OleDb.OleDbCommand(ls_sql, this.oleDbConnection1);
 						this.addParameter(this.dw_list.GetItemString(i, "content"));
+						this.addParameter(FormZalveNixMain.is_password);
 						this.addParameter(this.dw_list.GetItemString(i, "acode"));
 						this.oleDbCommand1.ExecuteNonQuery();
 						this.oleDbCommand1.Dispose();
