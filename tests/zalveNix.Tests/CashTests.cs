@@ -183,6 +183,21 @@ namespace zalveNix.Tests {
 		}
 
 		[Fact]
+		public void CopyingAfterSelectAllInJanuaryLeavesTheCarryOverRowAndOtherEntriesAlone() {
+			var f = Open();
+			Note("20231220", "1", 100000, "전년 수입");
+			Note("20240105", "2", 5000, "1월 지출", "211");
+			Note("20240310", "2", 7000, "3월 지출", "211");
+			Ui.Get<ComboBox>(f, "comboBoxMonth").SelectedIndex = 1;	// 1월: row 1 is 전년도 이월금, ticked by select-all
+			using (Ui ui = new Ui()) {
+				Ui.Click(f, "labelSelectAll");
+				Ui.Click(f, "buttonCopy");
+			}
+			Assert.Equal("20231220,20240105,20240310," + DateTime.Today.ToString("yyyyMMdd"), Db("select group_concat(d, ',') from (select noteDateYear || noteDateMonth || noteDateDay d from noteData order by noteNo)"));
+			Close();
+		}
+
+		[Fact]
 		public void CheckedRowMovesUpAndDownWithinItsDay() {
 			var f = Open();
 			Note("20240302", "2", 1000, "첫째", "211");

@@ -81,9 +81,9 @@ namespace zalveNix
 			int len = 0;
 			int idx = 0;
 
-			// Only saved rows whose chk is "Y" are copied.
+			// Only saved rows whose chk is "Y" are copied; the carry-over row has no noteNo.
 			for(int i = 1; i < dw_list.RowCount + 1; i++) {
-				if (dw_list.GetItemString(i, "chk") != "Y" || dw_list.GetItemString(i, "row_status") == "I") {
+				if (dw_list.GetItemString(i, "chk") != "Y" || dw_list.GetItemString(i, "row_status") == "I" || dw_list.IsItemNull(i, "noteNo")) {
 				} else {
 					//현금 출납부의 INSERT 문 작성
 					sqlStatement = " insert into noteData" + FormZalveNixMain.is_postfix + " ";
