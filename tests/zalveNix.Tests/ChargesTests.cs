@@ -84,6 +84,32 @@ namespace zalveNix.Tests {
 			Ledger<FormChargeMonthList3>("특별활동비대장", 2);
 		}
 
+		/// <summary>A line read from a record's second amount (chargeMoney2) is corrected in that amount; the first stays.</summary>
+		static void SecondAmount<T>(string title, int type, int gubun) where T : Form {
+			TestDb.Login();
+			Children();
+			TestDb.Exec("insert into chargeTable (noteid, childNo, chargeDateYear, chargeDateMonth, chargeDateDay, chargeMonth, chargeGubun, chargeMoney, chargeMoneyText, chargeDateYear2, chargeDateMonth2, chargeDateDay2, chargeMoney2, chargeMoneyText2) values (?, 1, '2024', '03', '05', '03', ?, 150000, '20240305', '2024', '03', '20', 50000, '0320')", TestDb.Id, gubun);
+			var main = Ui.Main();
+			var f = Ui.Menu<T>(main, title);
+			Month(f, type);
+			var dw = Ui.Get<DataWindowControl>(f, "dw_list");
+			Assert.Equal("20240320", dw.GetItemString(2, "chargedate"));
+			using (Ui ui = new Ui()) {
+				Ui.Type(dw, 2, "chargedate", "20240321");
+				Ui.Type(dw, 2, "chargemoney", "60000");
+				Ui.Click(f, "buttonSave");
+			}
+			Assert.Equal("150000:20240305:60000:0321:21", TestDb.Scalar("select chargeMoney||':'||chargeMoneyText||':'||chargeMoney2||':'||chargeMoneyText2||':'||chargeDateDay2 from chargeTable"));
+			main.Close();
+		}
+
+		[Fact]
+		public void LedgersCorrectTheSecondAmountInItsOwnColumns() {
+			SecondAmount<FormChargeMonthList>("월별 보육료 대장 (보육료 수납 일기장)", 0, 0);
+			SecondAmount<FormChargeMonthList2>("월별 수입자 부담금 대장 (보육료 수납 일기장)", 0, 0);
+			SecondAmount<FormChargeMonthList3>("특별활동비대장", 2, 9);
+		}
+
 		[Fact]
 		public void ChargeNotAcceptListsUnpaidChildren() {
 			TestDb.Login();

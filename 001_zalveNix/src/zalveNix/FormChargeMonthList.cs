@@ -676,6 +676,9 @@ namespace zalveNix
 						dw_list.SetItemDouble(li_row, "chargeIndex", (double)myReader1.GetInt32(6));
 						dw_list.SetItemString(li_row, "c_year", myReader1.GetString(1));
 						dw_list.SetItemString(li_row, "c_month", ls_month);
+						// Marks the line as the record's second amount, which save writes back to the
+						// chargeMoney2 columns.
+						dw_list.SetItemString(li_row, "c_money2", "Y");
 					}
 				}
 
@@ -1044,7 +1047,15 @@ namespace zalveNix
 				ls_sql		= " update ";
 				ls_sql		+= "		chargeTable" + FormZalveNixMain.is_postfix + " ";
 				ls_sql		+= "	set ";
-				if (comboBoxType.SelectedIndex == 0) {
+				if (dw_list.GetItemString(i, "c_money2") == "Y") {
+					ls_sql		+= "		chargeDateYear2 = ?, ";
+					ls_sql		+= "		chargeDateMonth2 = ?, ";
+					ls_sql		+= "		chargeDateDay2 = ?, ";
+					ls_sql		+= "		payClass = ?, ";
+					ls_sql		+= "		chargeMonth = ?, ";
+					ls_sql		+= "		chargeMoneyText2 = ?, ";
+					ls_sql		+= "		chargeMoney2 = " + dw_list.GetItemDouble(i, "chargeMoney").ToString();
+				} else if (comboBoxType.SelectedIndex == 0) {
 					ls_sql		+= "		chargeDateYear = ?, ";
 					ls_sql		+= "		chargeDateMonth = ?, ";
 					ls_sql		+= "		chargeDateDay = ?, ";
@@ -1070,15 +1081,16 @@ namespace zalveNix
 				oleDbCommand1	= new OleDbCommand(ls_sql, oleDbConnection1);
 				// chargeDateYear is written from c_year, not from the first four characters of the
 				// edited date, so the year part of an edited date is stored only in
-				// chargeMoneyText.
-				oleDbCommand1.Parameters.AddWithValue("@year", dw_list.GetItemString(i, "c_year") ?? "");
+				// chargeMoneyText. A second-amount line keeps its date as chargeDateYear2 plus
+				// the MMdd text, e.g. "20240321" as "2024" and "0321", which loadData joins again.
+				oleDbCommand1.Parameters.AddWithValue("@year", dw_list.GetItemString(i, "c_money2") == "Y" ? dw_list.GetItemString(i, "chargeDate").Substring(0, 4) : dw_list.GetItemString(i, "c_year") ?? "");
 				oleDbCommand1.Parameters.AddWithValue("@dateMonth", dw_list.GetItemString(i, "chargeDate").Substring(4, 2));
 				oleDbCommand1.Parameters.AddWithValue("@dateDay", dw_list.GetItemString(i, "chargeDate").Substring(6, 2));
 				oleDbCommand1.Parameters.AddWithValue("@payClass", dw_list.GetItemString(i, "childadd") ?? "");
 				oleDbCommand1.Parameters.AddWithValue("@month", dw_list.GetItemString(i, "c_month") ?? "");
-				// chargeMoneyText receives the edited 8-character date string; loadData reads it
-				// back as chargedate whenever it is not null.
-				oleDbCommand1.Parameters.AddWithValue("@moneyText", dw_list.GetItemString(i, "chargeDate"));
+				// chargeMoneyText receives the edited 8-character date string (chargeMoneyText2 its
+				// MMdd part); loadData reads it back as chargedate whenever it is not null.
+				oleDbCommand1.Parameters.AddWithValue("@moneyText", dw_list.GetItemString(i, "c_money2") == "Y" ? dw_list.GetItemString(i, "chargeDate").Substring(4, 4) : dw_list.GetItemString(i, "chargeDate"));
 				oleDbCommand1.Parameters.AddWithValue("@noteid", FormZalveNixMain.is_password ?? "");
 
 				oleDbCommand1.ExecuteNonQuery();

@@ -784,6 +784,9 @@ namespace zalveNix
 						this.dw_list.SetItemDouble(li_row, "chargeIndex", mydata.GetInt32(6));
 						this.dw_list.SetItemString(li_row, "c_year", mydata.GetString(1));
 						this.dw_list.SetItemString(li_row, "c_month", ls_month);
+						// Marks the line as the record's second amount, which save writes back to the
+						// chargeMoney2 columns.
+						this.dw_list.SetItemString(li_row, "c_money2", "Y");
 						this.dw_list.SetItemDouble(li_row, "chargegubun", mydata.GetInt32(8));
 					}
 				}
@@ -1246,8 +1249,27 @@ namespace zalveNix
 					// The fee ledger writes chargeMoney and chargeMoneyText. The other ledger
 					// writes chargeEtcMoney, chargeEtcMoneyText and also chargeGubun.
 					// chargeDateMonth and chargeDateDay are cut from chargeDate at offsets 4 and
-					// 6.
-					if(this.comboBoxType.SelectedIndex == 0)
+					// 6. A line read from the second amount writes the chargeMoney2 columns, with
+					// its date as chargeDateYear2 plus the MMdd text, e.g. "20240321" as "2024" and
+					// "0321", which loadData joins again.
+					if(this.dw_list.GetItemString(i, "c_money2") == "Y")
+					{
+						ls_sql += "		chargeDateYear2 = ?, ";
+						ls_sql += "		chargeDateMonth2 = ?, ";
+						ls_sql += "		chargeDateDay2 = ?, ";
+						ls_sql += "		payClass = ?, ";
+						ls_sql += "		chargeMonth = ?, ";
+						ls_sql += "		chargeMoneyText2 = ?, ";
+						ls_sql += "		chargeMoney2 = " + this.dw_list.GetItemDouble(i, "chargeMoney").ToString();
+
+						this.addParameter(this.dw_list.GetItemString(i, "chargeDate").Substring(0, 4));
+						this.addParameter(this.dw_list.GetItemString(i, "chargeDate").Substring(4, 2));
+						this.addParameter(this.dw_list.GetItemString(i, "chargeDate").Substring(6, 2));
+						this.addParameter(this.dw_list.GetItemString(i, "childadd"));
+						this.addParameter(this.dw_list.GetItemString(i, "c_month"));
+						this.addParameter(this.dw_list.GetItemString(i, "chargeDate").Substring(4, 4));
+					}
+					else if(this.comboBoxType.SelectedIndex == 0)
 					{
 
 						ls_sql += "		chargeDateYear = ?, ";

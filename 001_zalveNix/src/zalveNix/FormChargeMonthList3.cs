@@ -685,6 +685,9 @@ namespace zalveNix
 						dw_list.SetItemDouble(li_chargenotegb, "chargeIndex", myData.GetInt32(6));
 						dw_list.SetItemString(li_chargenotegb, "c_year", myData.GetString(1) );
 						dw_list.SetItemString(li_chargenotegb, "c_month", ls_month );
+						// Marks the line as the record's second amount, which save writes back to the
+						// chargeMoney2 columns.
+						dw_list.SetItemString(li_chargenotegb, "c_money2", "Y");
 					}
 				}
 				myData.Close();
@@ -1059,7 +1062,17 @@ namespace zalveNix
 				ls_sql = " update ";
 				ls_sql +="		chargeTable"+ FormZalveNixMain.is_postfix +" ";
 				ls_sql +="	set ";
-				if ( comboBoxType.SelectedIndex == 2 )
+				if ( dw_list.GetItemString(i, "c_money2") == "Y" )
+				{
+					ls_sql +="		chargeDateYear2 = ?, ";
+					ls_sql +="		chargeDateMonth2 = ?, ";
+					ls_sql +="		chargeDateDay2 = ?, ";
+					ls_sql +="		payClass = ?, ";
+					ls_sql +="		chargeMonth = ?, ";
+					ls_sql +="		chargeMoneyText2 = ?, ";
+					ls_sql +="		chargeMoney2 = "+ dw_list.GetItemDouble(i, "chargeMoney").ToString();
+				}
+				else if ( comboBoxType.SelectedIndex == 2 )
 				{
 					// OLE DB binds ? markers by position, not by name. The AddWithValue calls
 					// below must stay in the same order as these markers.
@@ -1087,15 +1100,17 @@ namespace zalveNix
 
 				oleDbCommand1 = new OleDbCommand(ls_sql,oleDbConnection1);
 				// The year written back is c_year from load, not the first four characters of
-				// chargeDate. The year typed in the date is only validated.
-				oleDbCommand1.Parameters.AddWithValue("@year", dw_list.GetItemString(i, "c_year") ?? "");
+				// chargeDate. The year typed in the date is only validated. A second-amount line
+				// keeps its date as chargeDateYear2 plus the MMdd text, e.g. "20240321" as "2024"
+				// and "0321", which loadData joins again.
+				oleDbCommand1.Parameters.AddWithValue("@year", dw_list.GetItemString(i, "c_money2") == "Y" ? dw_list.GetItemString(i, "chargeDate").Substring(0,4) : dw_list.GetItemString(i, "c_year") ?? "");
 				oleDbCommand1.Parameters.AddWithValue("@datemonth", dw_list.GetItemString(i, "chargeDate").Substring(4,2));
 				oleDbCommand1.Parameters.AddWithValue("@dateday", dw_list.GetItemString(i, "chargeDate").Substring(6,2));
 				oleDbCommand1.Parameters.AddWithValue("@payclass", dw_list.GetItemString(i, "childadd") ?? "");
 				oleDbCommand1.Parameters.AddWithValue("@month", dw_list.GetItemString(i, "c_month") ?? "");
-				// The whole eight-character chargeDate is stored as the money-text column, which
-				// loadData later shows as the date.
-				oleDbCommand1.Parameters.AddWithValue("@moneytext", dw_list.GetItemString(i, "chargeDate") ?? "");
+				// The whole eight-character chargeDate (for a second-amount line its MMdd part) is
+				// stored as the money-text column, which loadData later shows as the date.
+				oleDbCommand1.Parameters.AddWithValue("@moneytext", dw_list.GetItemString(i, "c_money2") == "Y" ? dw_list.GetItemString(i, "chargeDate").Substring(4,4) : dw_list.GetItemString(i, "chargeDate") ?? "");
 				oleDbCommand1.Parameters.AddWithValue("@noteid", FormZalveNixMain.is_password ?? "");
 				oleDbCommand1.ExecuteNonQuery();
 				oleDbCommand1.Dispose();
