@@ -60,7 +60,7 @@ namespace zalveNix.Tests {
 				Assert.StartsWith("기본 장부 암호와 추가 장부 암호가 같습니다.", ui.Messages[0]);
 			}
 			Assert.Equal("xyz9", TestDb.Scalar("select ownerPassword from zalveNixInformation"));
-			Assert.Equal("1234", TestDb.Scalar("select noteid from noteData"));
+			Assert.Equal("xyz9", TestDb.Scalar("select noteid from noteData"));
 			main.Close();
 		}
 

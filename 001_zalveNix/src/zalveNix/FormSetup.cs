@@ -1173,7 +1173,7 @@ namespace zalveNix
 			s_sql += " where noteid = ?" ;
 
 			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
-			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
+			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxOwner.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
 			oleDbCommand1.Dispose();
@@ -1183,7 +1183,7 @@ namespace zalveNix
 			s_sql += " where noteid = ?" ;
 
 			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
-			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
+			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxOwner.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
 			oleDbCommand1.Dispose();
@@ -1193,7 +1193,7 @@ namespace zalveNix
 			s_sql += " where noteid = ?" ;
 
 			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
-			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
+			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxOwner.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
 			oleDbCommand1.Dispose();
@@ -1203,7 +1203,7 @@ namespace zalveNix
 			s_sql += " where noteid = ?" ;
 
 			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
-			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
+			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxOwner.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
 			oleDbCommand1.Dispose();
@@ -1213,7 +1213,7 @@ namespace zalveNix
 			s_sql += " where noteid = ?" ;
 
 			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
-			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
+			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxOwner.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
 			oleDbCommand1.Dispose();
@@ -1223,7 +1223,7 @@ namespace zalveNix
 			s_sql += " where noteid = ?" ;
 
 			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
-			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
+			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxOwner.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
 			oleDbCommand1.Dispose();
@@ -1233,7 +1233,7 @@ namespace zalveNix
 			s_sql += " where noteid = ?" ;
 
 			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
-			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
+			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxOwner.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
 			oleDbCommand1.Dispose();
@@ -1243,7 +1243,7 @@ namespace zalveNix
 			s_sql += " where noteid = ?" ;
 
 			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
-			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
+			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxOwner.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
 			oleDbCommand1.Dispose();
@@ -1253,7 +1253,7 @@ namespace zalveNix
 			s_sql += " where noteid = ?" ;
 
 			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
-			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
+			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxOwner.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
 			oleDbCommand1.Dispose();
@@ -1263,7 +1263,7 @@ namespace zalveNix
 			s_sql += " where noteid = ?" ;
 
 			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
-			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
+			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxOwner.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
 			oleDbCommand1.Dispose();
@@ -1273,7 +1273,7 @@ namespace zalveNix
 			s_sql += " where noteid = ?" ;
 
 			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
-			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
+			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxOwner.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
 			oleDbCommand1.Dispose();
@@ -1283,7 +1283,7 @@ namespace zalveNix
 			s_sql += " where noteid = ?" ;
 
 			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
-			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
+			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxOwner.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
 			oleDbCommand1.Dispose();
@@ -1293,7 +1293,7 @@ namespace zalveNix
 			s_sql += " where noteid = ?" ;
 
 			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
-			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
+			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxOwner.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
 			oleDbCommand1.Dispose();
@@ -1303,7 +1303,7 @@ namespace zalveNix
 			s_sql += " where noteid = ?" ;
 
 			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
-			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
+			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxOwner.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
 			oleDbCommand1.Dispose();
@@ -1313,7 +1313,7 @@ namespace zalveNix
 			s_sql += " where noteid = ?" ;
 
 			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
-			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
+			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxOwner.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
 			oleDbCommand1.Dispose();
@@ -1323,7 +1323,7 @@ namespace zalveNix
 			s_sql += " where noteid = ?" ;
 
 			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
-			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
+			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxOwner.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
 			oleDbCommand1.Dispose();
@@ -1333,7 +1333,7 @@ namespace zalveNix
 			s_sql += " where noteid = ?" ;
 
 			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
-			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
+			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxOwner.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
 			oleDbCommand1.Dispose();
@@ -1343,7 +1343,7 @@ namespace zalveNix
 			s_sql += " where noteid = ?" ;
 
 			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
-			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
+			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxOwner.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
 			oleDbCommand1.Dispose();
@@ -1353,7 +1353,7 @@ namespace zalveNix
 			s_sql += " where noteid = ?" ;
 
 			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
-			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
+			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxOwner.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
 			oleDbCommand1.Dispose();
@@ -1363,7 +1363,7 @@ namespace zalveNix
 			s_sql += " where noteid = ?" ;
 
 			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
-			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
+			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxOwner.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
 			oleDbCommand1.Dispose();
@@ -1373,7 +1373,7 @@ namespace zalveNix
 			s_sql += " where noteid = ?" ;
 
 			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
-			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
+			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxOwner.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
 			oleDbCommand1.Dispose();
@@ -1383,7 +1383,7 @@ namespace zalveNix
 			s_sql += " where noteid = ?" ;
 
 			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
-			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
+			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxOwner.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
 			oleDbCommand1.Dispose();
@@ -1393,7 +1393,7 @@ namespace zalveNix
 			s_sql += " where noteid = ?" ;
 
 			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
-			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
+			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxOwner.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
 			oleDbCommand1.Dispose();
@@ -1403,7 +1403,7 @@ namespace zalveNix
 			s_sql += " where noteid = ?" ;
 
 			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
-			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
+			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxOwner.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
 			oleDbCommand1.Dispose();
@@ -1413,7 +1413,7 @@ namespace zalveNix
 			s_sql += " where noteid = ?" ;
 
 			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
-			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
+			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxOwner.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
 			oleDbCommand1.Dispose();
@@ -1423,7 +1423,7 @@ namespace zalveNix
 			s_sql += " where noteid = ?" ;
 
 			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
-			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
+			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxOwner.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
 			oleDbCommand1.Dispose();
@@ -1433,7 +1433,7 @@ namespace zalveNix
 			s_sql += " where noteid = ?" ;
 
 			oleDbCommand1 = new OleDbCommand( s_sql , oleDbConnection1 , tx ) ;
-			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxManager.Text ) ;
+			oleDbCommand1.Parameters.AddWithValue( "@noteid" , textBoxOwner.Text ) ;
 			oleDbCommand1.Parameters.AddWithValue( "@oldNoteid" , s_ownerPassword ) ;
 			oleDbCommand1.ExecuteNonQuery() ;
 			oleDbCommand1.Dispose();
