@@ -119,7 +119,8 @@ namespace zalveNix.Tests {
 			TestDb.Exec("insert into classTable (noteid, classCode, className) values (?, 'c1', '달반')", TestDb.Id);
 			TestDb.Exec("insert into childTable (noteid, classNo, chName, chpname, chptel, chstatus, chvisible) values (?, 'c1', '가영', '가영엄마', '010 1111 2222', '1', 'Y')", TestDb.Id);
 			TestDb.Exec("insert into childTable (noteid, classNo, chName, chpname, chptel, chstatus, chvisible) values (?, 'c1', '나래', '나래아빠', '01033334444', '1', 'Y')", TestDb.Id);
-			TestDb.Exec("insert into childTable (noteid, classNo, chName, chstatus, chvisible) values (?, 'c2', '다솜', '1', 'Y')", TestDb.Id);
+			// imported without a parent: NULL parent name and phone, as the server's table leaves them
+			TestDb.Exec("insert into childTable (noteid, classNo, chName, chpname, chptel, chstatus, chvisible) values (?, 'c2', '다솜', null, null, '1', 'Y')", TestDb.Id);
 			main = Ui.Main();
 			return Ui.Menu<FormSendSMS>(main, "보호자에게 문자 보내기");
 		}

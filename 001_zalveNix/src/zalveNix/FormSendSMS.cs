@@ -727,8 +727,8 @@ namespace zalveNix
             {
                 this.comboBoxChild.Items.Add(loleDR.GetString(1));
                 this.comboBoxChildNo.Items.Add(loleDR.GetInt32(0).ToString());
-                this.comboBoxParent.Items.Add(loleDR.GetString(2));
-                this.comboBoxMobile.Items.Add(loleDR.GetString(3));
+                this.comboBoxParent.Items.Add(loleDR[2].ToString());
+                this.comboBoxMobile.Items.Add(loleDR[3].ToString());
             }
             loleDR.Close();
             this.oleDbCommand1.Dispose();
