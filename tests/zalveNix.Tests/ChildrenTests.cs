@@ -247,6 +247,26 @@ namespace zalveNix.Tests {
 		}
 
 		[Fact]
+		public void LivingRecordSaveThatFailsIsNotShownSaved() {
+			var f = OpenRegister(out var main);
+			using (Ui ui = new Ui().When(Steps<FormChildLivingRecord>(r => {
+				Ui.Type(Ui.Get<DataWindowControl>(r, "dw_list"), 1, "fname", "홍아빠");
+				TestDb.Exec("alter table livingRecordTable rename to livingRecordTableX");
+				Ui.Click(r, "buttonSave");
+				TestDb.Exec("alter table livingRecordTableX rename to livingRecordTable");
+				Ui.Click(r, "buttonSave");
+			}))) {
+				Ui.ClickCell(Ui.Get<DataWindowControl>(f, "dw_list"), 2, "chname");
+				Ui.Click(f, "buttonLivingRecord");
+				Check();
+				Assert.Contains("no such table", ui.Messages[0]);
+				Assert.Equal(new[] { "저장하였습니다." }, ui.Messages.Skip(1));
+			}
+			Assert.Equal("홍아빠", TestDb.Scalar("select fname from livingRecordTable"));
+			main.Close();
+		}
+
+		[Fact]
 		public void InRequestSavesANewChildOnceRefusesItsIdNumberAgainAndPrints() {
 			TestDb.Login();
 			AddClass("01", "달님반");

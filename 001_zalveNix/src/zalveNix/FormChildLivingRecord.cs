@@ -692,6 +692,8 @@ namespace zalveNix
 			catch(Exception ex)
 			{
 				MessageBox.Show(ex.Message);
+				this.oleDbConnection1.Close();
+				return;
 			}
 
 			this.oleDbCommand1.Dispose();
