@@ -228,6 +228,8 @@ namespace zalveNix.Tests {
 				Ui.Type(rec, 1, "fname", "홍아빠");
 				Ui.Click(r, "buttonSave");
 				Ui.Click(r, "buttonPrint");
+				// the server's table has no defaults: what a page's insert leaves out is NULL
+				TestDb.Exec("update livingRecordTable set medical2 = null, checker = null, habit5 = null");
 				Ui.Get<RadioButton>(r, "radioButton2").Checked = true;
 				Ui.Type(rec, 1, "medical1", "수두");
 				Ui.Click(r, "buttonSave");
