@@ -228,6 +228,8 @@ namespace zalveNix.Tests {
 				Ui.Type(rec, 1, "fname", "홍아빠");
 				Ui.Click(r, "buttonSave");
 				Ui.Click(r, "buttonPrint");
+				// the server's table has no defaults: what a page's insert leaves out is NULL
+				TestDb.Exec("update livingRecordTable set medical2 = null, checker = null, habit5 = null");
 				Ui.Get<RadioButton>(r, "radioButton2").Checked = true;
 				Ui.Type(rec, 1, "medical1", "수두");
 				Ui.Click(r, "buttonSave");
@@ -243,6 +245,26 @@ namespace zalveNix.Tests {
 			long no = (long)Child("childNo", "홍길동");
 			Assert.Equal("홍아빠 수두", TestDb.Scalar("select fname || ' ' || medical1 from livingRecordTable where childNo = ?", no));
 			Assert.Equal(1L, TestDb.Scalar("select count(*) from livingRecordTable"));
+			main.Close();
+		}
+
+		[Fact]
+		public void LivingRecordSaveThatFailsIsNotShownSaved() {
+			var f = OpenRegister(out var main);
+			using (Ui ui = new Ui().When(Steps<FormChildLivingRecord>(r => {
+				Ui.Type(Ui.Get<DataWindowControl>(r, "dw_list"), 1, "fname", "홍아빠");
+				TestDb.Exec("alter table livingRecordTable rename to livingRecordTableX");
+				Ui.Click(r, "buttonSave");
+				TestDb.Exec("alter table livingRecordTableX rename to livingRecordTable");
+				Ui.Click(r, "buttonSave");
+			}))) {
+				Ui.ClickCell(Ui.Get<DataWindowControl>(f, "dw_list"), 2, "chname");
+				Ui.Click(f, "buttonLivingRecord");
+				Check();
+				Assert.Contains("no such table", ui.Messages[0]);
+				Assert.Equal(new[] { "저장하였습니다." }, ui.Messages.Skip(1));
+			}
+			Assert.Equal("홍아빠", TestDb.Scalar("select fname from livingRecordTable"));
 			main.Close();
 		}
 

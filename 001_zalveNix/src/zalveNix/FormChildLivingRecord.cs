@@ -241,17 +241,18 @@ namespace zalveNix
 				OleDbDataReader myReader = this.oleDbCommand1.ExecuteReader();
 				
 				// If more than one row matches, the last one wins. If none matches, the fields
-				// stay empty. GetString needs a non-null text value in every column read.
+				// stay empty. GetString needs a non-null text value; chsex, chptel and chblood may be
+				// NULL (the Excel imports leave chsex and chblood out), so those are read as text.
 				while(myReader.Read())
 				{
 					this.dw_list.SetItemString(1, "chname", myReader.GetString(0));
 					this.dw_list.SetItemString(1, "chbirth", myReader.GetString(1));
-					this.dw_list.SetItemString(1, "chsex", myReader.GetString(2));
+					this.dw_list.SetItemString(1, "chsex", myReader[2].ToString());
 					this.dw_list.SetItemString(1, "chindate", myReader.GetString(3));
 					this.dw_list.SetItemString(1, "choutdate", myReader.GetString(4));
 					this.dw_list.SetItemString(1, "chaddr", myReader.GetString(5));
-					this.dw_list.SetItemString(1, "chptel", myReader.GetString(6));
-					this.dw_list.SetItemString(1, "chblood", myReader.GetString(7));
+					this.dw_list.SetItemString(1, "chptel", myReader[6].ToString());
+					this.dw_list.SetItemString(1, "chblood", myReader[7].ToString());
 				}
 
 				myReader.Close();
@@ -294,43 +295,43 @@ namespace zalveNix
 					this.oleDbCommand1 = new OleDbCommand(ls_sql, this.oleDbConnection1);
 					OleDbDataReader myReader = this.oleDbCommand1.ExecuteReader();
 				
-					// The GetString indexes must match the order of the select list above, 0
+					// The column indexes must match the order of the select list above, 0
 					// through 32.
 					while(myReader.Read())
 					{
-						this.dw_list.SetItemString(1, "fname", myReader.GetString(0));
-						this.dw_list.SetItemString(1, "mname", myReader.GetString(1));
-						this.dw_list.SetItemString(1, "bname", myReader.GetString(2));
-						this.dw_list.SetItemString(1, "ename", myReader.GetString(3));
-						this.dw_list.SetItemString(1, "fjob", myReader.GetString(4));
-						this.dw_list.SetItemString(1, "mjob", myReader.GetString(5));
-						this.dw_list.SetItemString(1, "bjob", myReader.GetString(6));
-						this.dw_list.SetItemString(1, "ejob", myReader.GetString(7));
-						this.dw_list.SetItemString(1, "fjobloc", myReader.GetString(8));
-						this.dw_list.SetItemString(1, "mjobloc", myReader.GetString(9));
-						this.dw_list.SetItemString(1, "bjobloc", myReader.GetString(10));
-						this.dw_list.SetItemString(1, "ejobloc", myReader.GetString(11));
-						this.dw_list.SetItemString(1, "f_nd", myReader.GetString(12));
-						this.dw_list.SetItemString(1, "m_nd", myReader.GetString(13));
-						this.dw_list.SetItemString(1, "b_nd", myReader.GetString(14));
-						this.dw_list.SetItemString(1, "e_nd", myReader.GetString(15));
-						this.dw_list.SetItemString(1, "f_sd", myReader.GetString(16));
-						this.dw_list.SetItemString(1, "m_sd", myReader.GetString(17));
-						this.dw_list.SetItemString(1, "b_sd", myReader.GetString(18));
-						this.dw_list.SetItemString(1, "e_sd", myReader.GetString(19));
-						this.dw_list.SetItemString(1, "f_wd", myReader.GetString(20));
-						this.dw_list.SetItemString(1, "m_wd", myReader.GetString(21));
-						this.dw_list.SetItemString(1, "b_wd", myReader.GetString(22));
-						this.dw_list.SetItemString(1, "e_wd", myReader.GetString(23));
-						this.dw_list.SetItemString(1, "cname1", myReader.GetString(24));
-						this.dw_list.SetItemString(1, "cname2", myReader.GetString(25));
-						this.dw_list.SetItemString(1, "crelation1", myReader.GetString(26));
-						this.dw_list.SetItemString(1, "crelation2", myReader.GetString(27));
-						this.dw_list.SetItemString(1, "habit1", myReader.GetString(28));
-						this.dw_list.SetItemString(1, "habit2", myReader.GetString(29));
-						this.dw_list.SetItemString(1, "habit3", myReader.GetString(30));
-						this.dw_list.SetItemString(1, "habit4", myReader.GetString(31));
-						this.dw_list.SetItemString(1, "habit5", myReader.GetString(32));
+						this.dw_list.SetItemString(1, "fname", myReader[0].ToString());
+						this.dw_list.SetItemString(1, "mname", myReader[1].ToString());
+						this.dw_list.SetItemString(1, "bname", myReader[2].ToString());
+						this.dw_list.SetItemString(1, "ename", myReader[3].ToString());
+						this.dw_list.SetItemString(1, "fjob", myReader[4].ToString());
+						this.dw_list.SetItemString(1, "mjob", myReader[5].ToString());
+						this.dw_list.SetItemString(1, "bjob", myReader[6].ToString());
+						this.dw_list.SetItemString(1, "ejob", myReader[7].ToString());
+						this.dw_list.SetItemString(1, "fjobloc", myReader[8].ToString());
+						this.dw_list.SetItemString(1, "mjobloc", myReader[9].ToString());
+						this.dw_list.SetItemString(1, "bjobloc", myReader[10].ToString());
+						this.dw_list.SetItemString(1, "ejobloc", myReader[11].ToString());
+						this.dw_list.SetItemString(1, "f_nd", myReader[12].ToString());
+						this.dw_list.SetItemString(1, "m_nd", myReader[13].ToString());
+						this.dw_list.SetItemString(1, "b_nd", myReader[14].ToString());
+						this.dw_list.SetItemString(1, "e_nd", myReader[15].ToString());
+						this.dw_list.SetItemString(1, "f_sd", myReader[16].ToString());
+						this.dw_list.SetItemString(1, "m_sd", myReader[17].ToString());
+						this.dw_list.SetItemString(1, "b_sd", myReader[18].ToString());
+						this.dw_list.SetItemString(1, "e_sd", myReader[19].ToString());
+						this.dw_list.SetItemString(1, "f_wd", myReader[20].ToString());
+						this.dw_list.SetItemString(1, "m_wd", myReader[21].ToString());
+						this.dw_list.SetItemString(1, "b_wd", myReader[22].ToString());
+						this.dw_list.SetItemString(1, "e_wd", myReader[23].ToString());
+						this.dw_list.SetItemString(1, "cname1", myReader[24].ToString());
+						this.dw_list.SetItemString(1, "cname2", myReader[25].ToString());
+						this.dw_list.SetItemString(1, "crelation1", myReader[26].ToString());
+						this.dw_list.SetItemString(1, "crelation2", myReader[27].ToString());
+						this.dw_list.SetItemString(1, "habit1", myReader[28].ToString());
+						this.dw_list.SetItemString(1, "habit2", myReader[29].ToString());
+						this.dw_list.SetItemString(1, "habit3", myReader[30].ToString());
+						this.dw_list.SetItemString(1, "habit4", myReader[31].ToString());
+						this.dw_list.SetItemString(1, "habit5", myReader[32].ToString());
 						this.dw_list.SetItemString(1, "row_status", "N");
 					}
 
@@ -367,89 +368,89 @@ namespace zalveNix
 					// The indexes run 0 through 82 in select order, so checker is column 82.
 					while(myReader.Read())
 					{
-						this.dw_list.SetItemString(1, "i11", myReader.GetString(0));
-						this.dw_list.SetItemString(1, "i12", myReader.GetString(1));
-						this.dw_list.SetItemString(1, "i13", myReader.GetString(2));
-						this.dw_list.SetItemString(1, "i14", myReader.GetString(3));
-						this.dw_list.SetItemString(1, "i15", myReader.GetString(4));
-						this.dw_list.SetItemString(1, "i21", myReader.GetString(5));
-						this.dw_list.SetItemString(1, "i22", myReader.GetString(6));
-						this.dw_list.SetItemString(1, "i23", myReader.GetString(7));
-						this.dw_list.SetItemString(1, "i24", myReader.GetString(8));
-						this.dw_list.SetItemString(1, "i25", myReader.GetString(9));
-						this.dw_list.SetItemString(1, "i31", myReader.GetString(10));
-						this.dw_list.SetItemString(1, "i32", myReader.GetString(11));
-						this.dw_list.SetItemString(1, "i33", myReader.GetString(12));
-						this.dw_list.SetItemString(1, "i34", myReader.GetString(13));
-						this.dw_list.SetItemString(1, "i35", myReader.GetString(14));
-						this.dw_list.SetItemString(1, "i41", myReader.GetString(15));
-						this.dw_list.SetItemString(1, "i42", myReader.GetString(16));
-						this.dw_list.SetItemString(1, "i43", myReader.GetString(17));
-						this.dw_list.SetItemString(1, "i44", myReader.GetString(18));
-						this.dw_list.SetItemString(1, "i45", myReader.GetString(19));
-						this.dw_list.SetItemString(1, "i51", myReader.GetString(20));
-						this.dw_list.SetItemString(1, "i52", myReader.GetString(21));
-						this.dw_list.SetItemString(1, "i53", myReader.GetString(22));
-						this.dw_list.SetItemString(1, "i54", myReader.GetString(23));
-						this.dw_list.SetItemString(1, "i55", myReader.GetString(24));
-						this.dw_list.SetItemString(1, "i61", myReader.GetString(25));
-						this.dw_list.SetItemString(1, "i62", myReader.GetString(26));
-						this.dw_list.SetItemString(1, "i63", myReader.GetString(27));
-						this.dw_list.SetItemString(1, "i64", myReader.GetString(28));
-						this.dw_list.SetItemString(1, "i65", myReader.GetString(29));
-						this.dw_list.SetItemString(1, "i71", myReader.GetString(30));
-						this.dw_list.SetItemString(1, "i72", myReader.GetString(31));
-						this.dw_list.SetItemString(1, "i73", myReader.GetString(32));
-						this.dw_list.SetItemString(1, "i74", myReader.GetString(33));
-						this.dw_list.SetItemString(1, "i75", myReader.GetString(34));
-						this.dw_list.SetItemString(1, "i81", myReader.GetString(35));
-						this.dw_list.SetItemString(1, "i82", myReader.GetString(36));
-						this.dw_list.SetItemString(1, "i83", myReader.GetString(37));
-						this.dw_list.SetItemString(1, "i84", myReader.GetString(38));
-						this.dw_list.SetItemString(1, "i85", myReader.GetString(39));
-						this.dw_list.SetItemString(1, "i91", myReader.GetString(40));
-						this.dw_list.SetItemString(1, "i92", myReader.GetString(41));
-						this.dw_list.SetItemString(1, "i93", myReader.GetString(42));
-						this.dw_list.SetItemString(1, "i94", myReader.GetString(43));
-						this.dw_list.SetItemString(1, "i95", myReader.GetString(44));
-						this.dw_list.SetItemString(1, "i101", myReader.GetString(45));
-						this.dw_list.SetItemString(1, "i102", myReader.GetString(46));
-						this.dw_list.SetItemString(1, "i103", myReader.GetString(47));
-						this.dw_list.SetItemString(1, "i104", myReader.GetString(48));
-						this.dw_list.SetItemString(1, "i105", myReader.GetString(49));
-						this.dw_list.SetItemString(1, "i111", myReader.GetString(50));
-						this.dw_list.SetItemString(1, "i112", myReader.GetString(51));
-						this.dw_list.SetItemString(1, "i113", myReader.GetString(52));
-						this.dw_list.SetItemString(1, "i114", myReader.GetString(53));
-						this.dw_list.SetItemString(1, "i115", myReader.GetString(54));
-						this.dw_list.SetItemString(1, "medical1", myReader.GetString(55));
-						this.dw_list.SetItemString(1, "medical2", myReader.GetString(56));
-						this.dw_list.SetItemString(1, "medical3", myReader.GetString(57));
-						this.dw_list.SetItemString(1, "cd1", myReader.GetString(58));
-						this.dw_list.SetItemString(1, "cd2", myReader.GetString(59));
-						this.dw_list.SetItemString(1, "cd3", myReader.GetString(60));
-						this.dw_list.SetItemString(1, "cd4", myReader.GetString(61));
-						this.dw_list.SetItemString(1, "cd5", myReader.GetString(62));
-						this.dw_list.SetItemString(1, "cd6", myReader.GetString(63));
-						this.dw_list.SetItemString(1, "cd7", myReader.GetString(64));
-						this.dw_list.SetItemString(1, "cd8", myReader.GetString(65));
-						this.dw_list.SetItemString(1, "ccm1", myReader.GetString(66));
-						this.dw_list.SetItemString(1, "ccm2", myReader.GetString(67));
-						this.dw_list.SetItemString(1, "ccm3", myReader.GetString(68));
-						this.dw_list.SetItemString(1, "ccm4", myReader.GetString(69));
-						this.dw_list.SetItemString(1, "ccm5", myReader.GetString(70));
-						this.dw_list.SetItemString(1, "ccm6", myReader.GetString(71));
-						this.dw_list.SetItemString(1, "ccm7", myReader.GetString(72));
-						this.dw_list.SetItemString(1, "ccm8", myReader.GetString(73));
-						this.dw_list.SetItemString(1, "ckg1", myReader.GetString(74));
-						this.dw_list.SetItemString(1, "ckg2", myReader.GetString(75));
-						this.dw_list.SetItemString(1, "ckg3", myReader.GetString(76));
-						this.dw_list.SetItemString(1, "ckg4", myReader.GetString(77));
-						this.dw_list.SetItemString(1, "ckg5", myReader.GetString(78));
-						this.dw_list.SetItemString(1, "ckg6", myReader.GetString(79));
-						this.dw_list.SetItemString(1, "ckg7", myReader.GetString(80));
-						this.dw_list.SetItemString(1, "ckg8", myReader.GetString(81));
-						this.dw_list.SetItemString(1, "checker", myReader.GetString(82));
+						this.dw_list.SetItemString(1, "i11", myReader[0].ToString());
+						this.dw_list.SetItemString(1, "i12", myReader[1].ToString());
+						this.dw_list.SetItemString(1, "i13", myReader[2].ToString());
+						this.dw_list.SetItemString(1, "i14", myReader[3].ToString());
+						this.dw_list.SetItemString(1, "i15", myReader[4].ToString());
+						this.dw_list.SetItemString(1, "i21", myReader[5].ToString());
+						this.dw_list.SetItemString(1, "i22", myReader[6].ToString());
+						this.dw_list.SetItemString(1, "i23", myReader[7].ToString());
+						this.dw_list.SetItemString(1, "i24", myReader[8].ToString());
+						this.dw_list.SetItemString(1, "i25", myReader[9].ToString());
+						this.dw_list.SetItemString(1, "i31", myReader[10].ToString());
+						this.dw_list.SetItemString(1, "i32", myReader[11].ToString());
+						this.dw_list.SetItemString(1, "i33", myReader[12].ToString());
+						this.dw_list.SetItemString(1, "i34", myReader[13].ToString());
+						this.dw_list.SetItemString(1, "i35", myReader[14].ToString());
+						this.dw_list.SetItemString(1, "i41", myReader[15].ToString());
+						this.dw_list.SetItemString(1, "i42", myReader[16].ToString());
+						this.dw_list.SetItemString(1, "i43", myReader[17].ToString());
+						this.dw_list.SetItemString(1, "i44", myReader[18].ToString());
+						this.dw_list.SetItemString(1, "i45", myReader[19].ToString());
+						this.dw_list.SetItemString(1, "i51", myReader[20].ToString());
+						this.dw_list.SetItemString(1, "i52", myReader[21].ToString());
+						this.dw_list.SetItemString(1, "i53", myReader[22].ToString());
+						this.dw_list.SetItemString(1, "i54", myReader[23].ToString());
+						this.dw_list.SetItemString(1, "i55", myReader[24].ToString());
+						this.dw_list.SetItemString(1, "i61", myReader[25].ToString());
+						this.dw_list.SetItemString(1, "i62", myReader[26].ToString());
+						this.dw_list.SetItemString(1, "i63", myReader[27].ToString());
+						this.dw_list.SetItemString(1, "i64", myReader[28].ToString());
+						this.dw_list.SetItemString(1, "i65", myReader[29].ToString());
+						this.dw_list.SetItemString(1, "i71", myReader[30].ToString());
+						this.dw_list.SetItemString(1, "i72", myReader[31].ToString());
+						this.dw_list.SetItemString(1, "i73", myReader[32].ToString());
+						this.dw_list.SetItemString(1, "i74", myReader[33].ToString());
+						this.dw_list.SetItemString(1, "i75", myReader[34].ToString());
+						this.dw_list.SetItemString(1, "i81", myReader[35].ToString());
+						this.dw_list.SetItemString(1, "i82", myReader[36].ToString());
+						this.dw_list.SetItemString(1, "i83", myReader[37].ToString());
+						this.dw_list.SetItemString(1, "i84", myReader[38].ToString());
+						this.dw_list.SetItemString(1, "i85", myReader[39].ToString());
+						this.dw_list.SetItemString(1, "i91", myReader[40].ToString());
+						this.dw_list.SetItemString(1, "i92", myReader[41].ToString());
+						this.dw_list.SetItemString(1, "i93", myReader[42].ToString());
+						this.dw_list.SetItemString(1, "i94", myReader[43].ToString());
+						this.dw_list.SetItemString(1, "i95", myReader[44].ToString());
+						this.dw_list.SetItemString(1, "i101", myReader[45].ToString());
+						this.dw_list.SetItemString(1, "i102", myReader[46].ToString());
+						this.dw_list.SetItemString(1, "i103", myReader[47].ToString());
+						this.dw_list.SetItemString(1, "i104", myReader[48].ToString());
+						this.dw_list.SetItemString(1, "i105", myReader[49].ToString());
+						this.dw_list.SetItemString(1, "i111", myReader[50].ToString());
+						this.dw_list.SetItemString(1, "i112", myReader[51].ToString());
+						this.dw_list.SetItemString(1, "i113", myReader[52].ToString());
+						this.dw_list.SetItemString(1, "i114", myReader[53].ToString());
+						this.dw_list.SetItemString(1, "i115", myReader[54].ToString());
+						this.dw_list.SetItemString(1, "medical1", myReader[55].ToString());
+						this.dw_list.SetItemString(1, "medical2", myReader[56].ToString());
+						this.dw_list.SetItemString(1, "medical3", myReader[57].ToString());
+						this.dw_list.SetItemString(1, "cd1", myReader[58].ToString());
+						this.dw_list.SetItemString(1, "cd2", myReader[59].ToString());
+						this.dw_list.SetItemString(1, "cd3", myReader[60].ToString());
+						this.dw_list.SetItemString(1, "cd4", myReader[61].ToString());
+						this.dw_list.SetItemString(1, "cd5", myReader[62].ToString());
+						this.dw_list.SetItemString(1, "cd6", myReader[63].ToString());
+						this.dw_list.SetItemString(1, "cd7", myReader[64].ToString());
+						this.dw_list.SetItemString(1, "cd8", myReader[65].ToString());
+						this.dw_list.SetItemString(1, "ccm1", myReader[66].ToString());
+						this.dw_list.SetItemString(1, "ccm2", myReader[67].ToString());
+						this.dw_list.SetItemString(1, "ccm3", myReader[68].ToString());
+						this.dw_list.SetItemString(1, "ccm4", myReader[69].ToString());
+						this.dw_list.SetItemString(1, "ccm5", myReader[70].ToString());
+						this.dw_list.SetItemString(1, "ccm6", myReader[71].ToString());
+						this.dw_list.SetItemString(1, "ccm7", myReader[72].ToString());
+						this.dw_list.SetItemString(1, "ccm8", myReader[73].ToString());
+						this.dw_list.SetItemString(1, "ckg1", myReader[74].ToString());
+						this.dw_list.SetItemString(1, "ckg2", myReader[75].ToString());
+						this.dw_list.SetItemString(1, "ckg3", myReader[76].ToString());
+						this.dw_list.SetItemString(1, "ckg4", myReader[77].ToString());
+						this.dw_list.SetItemString(1, "ckg5", myReader[78].ToString());
+						this.dw_list.SetItemString(1, "ckg6", myReader[79].ToString());
+						this.dw_list.SetItemString(1, "ckg7", myReader[80].ToString());
+						this.dw_list.SetItemString(1, "ckg8", myReader[81].ToString());
+						this.dw_list.SetItemString(1, "checker", myReader[82].ToString());
 						this.dw_list.SetItemString(1, "row_status", "N");
 					}
 
@@ -692,6 +693,8 @@ namespace zalveNix
 			catch(Exception ex)
 			{
 				MessageBox.Show(ex.Message);
+				this.oleDbConnection1.Close();
+				return;
 			}
 
 			this.oleDbCommand1.Dispose();
