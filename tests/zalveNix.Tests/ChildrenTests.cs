@@ -293,6 +293,16 @@ namespace zalveNix.Tests {
 				Ui.Click(second, "buttonSave");
 				Assert.Equal("주민등록번호가 중복되는 아동이 있습니다.", ui.Messages[2]);
 				second.Close();
+				// a failed insert is not shown as created, and the child can be saved again
+				var failed = Ui.Menu<FormChildInRequest>(main, "입소 신청서");
+				Ui.Type(Ui.Get<DataWindowControl>(failed, "dw_list"), 1, "chname", "최세나");
+				TestDb.Exec("create trigger refuse before insert on childTable begin select raise(fail, 'refused'); end");
+				Ui.Click(failed, "buttonSave");
+				TestDb.Exec("drop trigger refuse");
+				Assert.Contains("refused", ui.Messages[3]);
+				Ui.Click(failed, "buttonSave");
+				Assert.StartsWith("아동 정보를 생성하였습니다.", ui.Messages[4]);
+				failed.Close();
 				foreach (string name in new[] { "김하나", "박두리" }) {
 					var g = Ui.Menu<FormChildInRequest>(main, "입소 신청서");
 					Ui.Type(Ui.Get<DataWindowControl>(g, "dw_list"), 1, "chname", name);
@@ -302,7 +312,7 @@ namespace zalveNix.Tests {
 				}
 			}
 			Assert.Equal("1 01 Y " + DateTime.Today.ToString("yyyyMMdd"), Child("chstatus", "이민준") + " " + Child("classNo", "이민준") + " " + Child("chvisible", "이민준") + " " + Child("chindate", "이민준"));
-			Assert.Equal(3L, TestDb.Scalar("select count(*) from childTable"));
+			Assert.Equal(4L, TestDb.Scalar("select count(*) from childTable"));
 			main.Close();
 		}
 

@@ -298,6 +298,8 @@ namespace zalveNix {
         }
         catch( Exception exp ) {
             MessageBox.Show(exp.Message);
+            oleDbConnection1.Close();
+            return;
         }
 
         oleDbCommand1.Dispose();
