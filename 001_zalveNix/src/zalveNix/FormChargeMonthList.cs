@@ -1044,10 +1044,11 @@ namespace zalveNix
 
 				oleDbCommand1.Dispose();
 
+				bool lb_money2 = dw_list.GetItemString(i, "c_money2") == "Y";
 				ls_sql		= " update ";
 				ls_sql		+= "		chargeTable" + FormZalveNixMain.is_postfix + " ";
 				ls_sql		+= "	set ";
-				if (dw_list.GetItemString(i, "c_money2") == "Y") {
+				if (lb_money2) {
 					ls_sql		+= "		chargeDateYear2 = ?, ";
 					ls_sql		+= "		chargeDateMonth2 = ?, ";
 					ls_sql		+= "		chargeDateDay2 = ?, ";
@@ -1083,14 +1084,14 @@ namespace zalveNix
 				// edited date, so the year part of an edited date is stored only in
 				// chargeMoneyText. A second-amount line keeps its date as chargeDateYear2 plus
 				// the MMdd text, e.g. "20240321" as "2024" and "0321", which loadData joins again.
-				oleDbCommand1.Parameters.AddWithValue("@year", dw_list.GetItemString(i, "c_money2") == "Y" ? dw_list.GetItemString(i, "chargeDate").Substring(0, 4) : dw_list.GetItemString(i, "c_year") ?? "");
+				oleDbCommand1.Parameters.AddWithValue("@year", lb_money2 ? dw_list.GetItemString(i, "chargeDate").Substring(0, 4) : dw_list.GetItemString(i, "c_year") ?? "");
 				oleDbCommand1.Parameters.AddWithValue("@dateMonth", dw_list.GetItemString(i, "chargeDate").Substring(4, 2));
 				oleDbCommand1.Parameters.AddWithValue("@dateDay", dw_list.GetItemString(i, "chargeDate").Substring(6, 2));
 				oleDbCommand1.Parameters.AddWithValue("@payClass", dw_list.GetItemString(i, "childadd") ?? "");
 				oleDbCommand1.Parameters.AddWithValue("@month", dw_list.GetItemString(i, "c_month") ?? "");
 				// chargeMoneyText receives the edited 8-character date string (chargeMoneyText2 its
 				// MMdd part); loadData reads it back as chargedate whenever it is not null.
-				oleDbCommand1.Parameters.AddWithValue("@moneyText", dw_list.GetItemString(i, "c_money2") == "Y" ? dw_list.GetItemString(i, "chargeDate").Substring(4, 4) : dw_list.GetItemString(i, "chargeDate"));
+				oleDbCommand1.Parameters.AddWithValue("@moneyText", lb_money2 ? dw_list.GetItemString(i, "chargeDate").Substring(4, 4) : dw_list.GetItemString(i, "chargeDate"));
 				oleDbCommand1.Parameters.AddWithValue("@noteid", FormZalveNixMain.is_password ?? "");
 
 				oleDbCommand1.ExecuteNonQuery();

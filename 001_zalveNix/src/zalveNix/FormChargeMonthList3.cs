@@ -1059,10 +1059,11 @@ namespace zalveNix
 				}
 	
 				//update sql
+				bool lb_money2 = dw_list.GetItemString(i, "c_money2") == "Y";
 				ls_sql = " update ";
 				ls_sql +="		chargeTable"+ FormZalveNixMain.is_postfix +" ";
 				ls_sql +="	set ";
-				if ( dw_list.GetItemString(i, "c_money2") == "Y" )
+				if ( lb_money2 )
 				{
 					ls_sql +="		chargeDateYear2 = ?, ";
 					ls_sql +="		chargeDateMonth2 = ?, ";
@@ -1103,14 +1104,14 @@ namespace zalveNix
 				// chargeDate. The year typed in the date is only validated. A second-amount line
 				// keeps its date as chargeDateYear2 plus the MMdd text, e.g. "20240321" as "2024"
 				// and "0321", which loadData joins again.
-				oleDbCommand1.Parameters.AddWithValue("@year", dw_list.GetItemString(i, "c_money2") == "Y" ? dw_list.GetItemString(i, "chargeDate").Substring(0,4) : dw_list.GetItemString(i, "c_year") ?? "");
+				oleDbCommand1.Parameters.AddWithValue("@year", lb_money2 ? dw_list.GetItemString(i, "chargeDate").Substring(0,4) : dw_list.GetItemString(i, "c_year") ?? "");
 				oleDbCommand1.Parameters.AddWithValue("@datemonth", dw_list.GetItemString(i, "chargeDate").Substring(4,2));
 				oleDbCommand1.Parameters.AddWithValue("@dateday", dw_list.GetItemString(i, "chargeDate").Substring(6,2));
 				oleDbCommand1.Parameters.AddWithValue("@payclass", dw_list.GetItemString(i, "childadd") ?? "");
 				oleDbCommand1.Parameters.AddWithValue("@month", dw_list.GetItemString(i, "c_month") ?? "");
 				// The whole eight-character chargeDate (for a second-amount line its MMdd part) is
 				// stored as the money-text column, which loadData later shows as the date.
-				oleDbCommand1.Parameters.AddWithValue("@moneytext", dw_list.GetItemString(i, "c_money2") == "Y" ? dw_list.GetItemString(i, "chargeDate").Substring(4,4) : dw_list.GetItemString(i, "chargeDate") ?? "");
+				oleDbCommand1.Parameters.AddWithValue("@moneytext", lb_money2 ? dw_list.GetItemString(i, "chargeDate").Substring(4,4) : dw_list.GetItemString(i, "chargeDate") ?? "");
 				oleDbCommand1.Parameters.AddWithValue("@noteid", FormZalveNixMain.is_password ?? "");
 				oleDbCommand1.ExecuteNonQuery();
 				oleDbCommand1.Dispose();
