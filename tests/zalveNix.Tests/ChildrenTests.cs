@@ -302,6 +302,7 @@ namespace zalveNix.Tests {
 				Assert.Contains("refused", ui.Messages[3]);
 				Ui.Click(failed, "buttonSave");
 				Assert.StartsWith("아동 정보를 생성하였습니다.", ui.Messages[4]);
+				Assert.Equal(5, ui.Messages.Count);
 				failed.Close();
 				foreach (string name in new[] { "김하나", "박두리" }) {
 					var g = Ui.Menu<FormChildInRequest>(main, "입소 신청서");
