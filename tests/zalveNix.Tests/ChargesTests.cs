@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Sybase.DataWindow;
@@ -202,6 +203,20 @@ namespace zalveNix.Tests {
 			}
 			Assert.Equal("120000:김가람 아동의 보육료 수입", TestDb.Scalar("select noteMoney||':'||noteMemo from noteData"));
 			Assert.Equal(0d, dw.GetItemDouble(1, "month03"));
+			main.Close();
+		}
+
+		/// <summary>From 2011 on, a second 보육료 payment of a month (보육료 작성 leaves chargeGubun 0) gets a row labelled 보육료.</summary>
+		[Fact]
+		public void ChargeListLabelsASecondChargePaymentOfTheMonthAsCharge() {
+			TestDb.Login();
+			Charges();
+			TestDb.Exec("insert into chargeTable (noteid, childNo, chargeDateYear, chargeDateMonth, chargeDateDay, chargeMonth, chargeMoney, chargeMoneyText) values (?, 1, '2024', '03', '20', '03', 30000, '20240320')", TestDb.Id);
+			var main = Ui.Main();
+			var f = Ui.Menu<FormChargeList>(main, "년간 보육료 대장");
+			Ui.Get<ComboBox>(f, "comboBoxYear").SelectedIndex = 2024 - 2006;
+			var dw = Ui.Get<DataWindowControl>(f, "dw_list");
+			Assert.Equal("1:보육료:150000|1:보육료:30000|2:보육료:120000", string.Join("|", Enumerable.Range(1, dw.RowCount).Select(r => dw.GetItemDouble(r, "childno") + ":" + dw.GetItemString(r, "gubun") + ":" + dw.GetItemDouble(r, "month03"))));
 			main.Close();
 		}
 

@@ -772,9 +772,10 @@ namespace zalveNix
 									dw_list.SetItemString(li_select_row, "payclass", ls_payclass);
 									dw_list.SetItemString(li_select_row, "chindate", ls_chindate);
 
-									// Before 2011 every added row is labelled 보육료; from 2011 on
-									// the label comes from chargegubun.
-									if(li_select_year < 2011) {
+									// Before 2011, and for a gubun 0 charge paid in chargeMoney
+									// (as 보육료 작성 writes it), the added row is labelled 보육료, the
+									// label checkRow looks for; otherwise it comes from chargegubun.
+									if(li_select_year < 2011 || oleDbDataReader1.GetInt32(14) == 0) {
 										dw_list.SetItemString(li_select_row, "gubun", "보육료");
 									} else {
 										dw_list.SetItemString(li_select_row, "gubun", checkGubun(oleDbDataReader1.GetInt32(14)));
