@@ -215,6 +215,26 @@ namespace zalveNix.Tests {
 			Close();
 		}
 
+		/// <summary>A 30% child under five: the 기본보육료 row takes the 30% rate, as its 보조금 row does.</summary>
+		[Fact]
+		public void IncomeAutoCalculationPricesThe30PercentBasicCareRowAt30Percent() {
+			Open();
+			TestDb.Exec("insert into childTable (noteid, chName, chBirth, chcaregb, chstatus, chvisible, chobschk) values (?, '가', ?, '0204', '1', 'Y', 'N')", TestDb.Id, (DateTime.Now.Year - 3) + "0315");
+			var f = Income(2024);
+			using (Ui ui = new Ui()) {
+				ui.When<FormBudgetIncomeAuto>(d => {
+					foreach (var rate in new[] { new[] { "f22_1", "220000" }, new[] { "f32_1", "110000" } })
+						Ui.Type(Dw(d, "dw_title"), 1, rate[0], rate[1]);
+					Ui.Click(d, "buttonCalcul");
+					var dl = Dw(d);
+					Assert.Equal("110000:110000", string.Join(":", new[] { "[기본보육료]", "[보조금]" }.Select(t => dl.GetItemDouble(dl.FindRow("title1 = '" + t + "영유아30%(2세)'", 1, dl.RowCount), "budget"))));
+					d.Close();
+				});
+				Ui.Click(f, "buttonBudgetCalcul");
+			}
+			Close();
+		}
+
 		[Fact]
 		public void SupplementaryBudgetStepsAreSavedAgainstThePreviousOneAndDeleted() {
 			Open();

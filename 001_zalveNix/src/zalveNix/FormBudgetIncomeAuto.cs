@@ -1027,7 +1027,7 @@ namespace zalveNix
 					}
 					this.dw_list.SetItemString(li_order, "title1", "[기본보육료]영유아30%(" + ai_age.ToString() + "세)");
 					this.dw_list.SetItemDouble(li_order, "childs", this.dw_list.GetItemDouble(li_order, "childs") + 1);
-					this.dw_list.SetItemDouble(li_order, "budget", dw_title.GetItemDouble(1, "f2" + ai_age.ToString() + "_1") );
+					this.dw_list.SetItemDouble(li_order, "budget", dw_title.GetItemDouble(1, "f3" + ai_age.ToString() + "_1") );
 					this.dw_list.SetItemString(li_order, "scodetext", "기본보육료");
 				}
 			}
