@@ -506,7 +506,7 @@ namespace zalveNix
 					MessageBox.Show("예비비에는 업무 추진비를 추가할 수 없습니다.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				}
 
-				dw_list.SetItemString(dw_list.CurrentRow, "sCode", ls_scode);
+				dw_list.SetItemDouble(dw_list.CurrentRow, "sCode", Convert.ToInt32(ls_scode));
 				dw_list.SetItemString(dw_list.CurrentRow, "sCodeText", ls_scodeText);
 				// A new or imported row (I, A) keeps its status, so save still inserts it.
 				if (dw_list.GetItemString(dw_list.CurrentRow, "row_status") == "N")
