@@ -972,7 +972,7 @@ namespace zalveNix
 
 					oleDbCommand1.Parameters.Add("addDate", dw_list.GetItemString(ii, "addDate"));
 					oleDbCommand1.Parameters.Add("addText", dw_list.GetItemString(ii, "addText"));
-					oleDbCommand1.Parameters.Add("addMoney", dw_list.GetItemString(ii, "addMoney"));
+					oleDbCommand1.Parameters.Add("addMoney", dw_list.GetItemDouble(ii, "addMoney"));
 					oleDbCommand1.Parameters.Add("addReason", dw_list.GetItemString(ii, "addReason"));
 					oleDbCommand1.Parameters.Add("addOrg", dw_list.GetItemString(ii, "addOrg"));
 					oleDbCommand1.Parameters.Add("dataStatus", dw_list.GetItemString(ii, "dataStatus"));
