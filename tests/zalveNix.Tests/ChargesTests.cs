@@ -358,6 +358,12 @@ namespace zalveNix.Tests {
 				Ui.Type(dw, 1, "addtext", "교재 구입 보조");
 				Ui.Type(dw, 1, "addmoney", "300");
 				for (int r = 1; r <= 2; r++) { Ui.Type(dw, r, "addorg", "시청"); Ui.Type(dw, r, "addreason", "월 지원"); }
+				// 전표 저장이 실패하면 다른 전표에 연결하지 않고 멈추며, 다시 저장할 수 있습니다.
+				TestDb.Exec("create trigger refuse before insert on noteData begin select raise(fail, 'refused'); end");
+				Ui.Click(f, "buttonUpdate");
+				TestDb.Exec("drop trigger refuse");
+				Assert.Contains("refused", ui.Messages[ui.Messages.Count - 1]);
+				Assert.Equal(0L, TestDb.Scalar("select count(*) from addGovTable"));
 				Ui.Click(f, "buttonUpdate");
 				Assert.Equal("1:300:3|2:900:0", TestDb.Scalar("select group_concat(addGovIndex||':'||addMoney||':'||noteNo, '|') from (select * from addGovTable order by addGovIndex)"));
 				Assert.Equal("300000:211:11", TestDb.Scalar("select noteMoney||':'||sCode||':'||noteType from noteData where noteNo = 3"));

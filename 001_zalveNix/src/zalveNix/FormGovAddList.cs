@@ -882,6 +882,8 @@ namespace zalveNix
 						catch (Exception el)
 						{
 							MessageBox.Show(el.Message);
+							oleDbConnection1.Close();
+							return;
 						}
 
 						oleDbCommand1.Dispose();
