@@ -506,7 +506,7 @@ namespace zalveNix
 					MessageBox.Show("예비비에는 업무 추진비를 추가할 수 없습니다.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				}
 
-				dw_list.SetItemString(dw_list.CurrentRow, "sCode", ls_scode);
+				dw_list.SetItemDouble(dw_list.CurrentRow, "sCode", Convert.ToInt32(ls_scode));
 				dw_list.SetItemString(dw_list.CurrentRow, "sCodeText", ls_scodeText);
 				// A new or imported row (I, A) keeps its status, so save still inserts it.
 				if (dw_list.GetItemString(dw_list.CurrentRow, "row_status") == "N")
@@ -882,6 +882,8 @@ namespace zalveNix
 						catch (Exception el)
 						{
 							MessageBox.Show(el.Message);
+							oleDbConnection1.Close();
+							return;
 						}
 
 						oleDbCommand1.Dispose();
@@ -972,7 +974,7 @@ namespace zalveNix
 
 					oleDbCommand1.Parameters.Add("addDate", dw_list.GetItemString(ii, "addDate"));
 					oleDbCommand1.Parameters.Add("addText", dw_list.GetItemString(ii, "addText"));
-					oleDbCommand1.Parameters.Add("addMoney", dw_list.GetItemString(ii, "addMoney"));
+					oleDbCommand1.Parameters.Add("addMoney", dw_list.GetItemDouble(ii, "addMoney"));
 					oleDbCommand1.Parameters.Add("addReason", dw_list.GetItemString(ii, "addReason"));
 					oleDbCommand1.Parameters.Add("addOrg", dw_list.GetItemString(ii, "addOrg"));
 					oleDbCommand1.Parameters.Add("dataStatus", dw_list.GetItemString(ii, "dataStatus"));
