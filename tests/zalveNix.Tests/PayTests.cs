@@ -235,7 +235,20 @@ namespace zalveNix.Tests {
 				Ui.Get<ComboBox>(year, "comboBoxYearTo").SelectedIndex = 2012 - 2005;
 				Ui.Get<ComboBox>(year, "comboBoxMonthTo").SelectedIndex = 11;
 				Ui.Get<ComboBox>(year, "comboBoxEName").SelectedItem = "김교사";
-				Assert.Equal(2, Ui.Get<DataWindowControl>(year, "dw_list").RowCount);
+				dw = Ui.Get<DataWindowControl>(year, "dw_list");
+				Assert.Equal(2, dw.RowCount);
+				// sign: the March row alone; the chosen employee and his rows stay when the window comes back to the front
+				Ui.ClickCell(dw, 2, "paysign");
+				Assert.Equal("미확인|확인|미확인", TestDb.Scalar("select group_concat(paySign, '|') from (select paySign from payTable where eName = ? order by payDate)", e1));
+				Ui.Menu<FormPayMonthList>(main, "월별 지급/공제 급여 현황");
+				Ui.Menu<FormPayYearDetail>(main, "종사자별 월별 급여 대장 현황");
+				Assert.Equal("김교사|2", Ui.Get<ComboBox>(year, "comboBoxEName").SelectedItem + "|" + dw.RowCount);
+				// batch print of a month (40 rows a page): January alone, and December
+				for (int i = 0; i < 41; i++) TestDb.Exec("insert into payTable (noteid, eName, payDate, pay) values (?, ?, '20121225', 1000)", TestDb.Id, e2);
+				year.batchData(2012, 1);
+				Assert.Equal("1 월|1", Ui.Get<ComboBox>(year, "comboBoxMonth").SelectedItem + "|" + year.getPrintPages());
+				year.batchData(2012, 12);
+				Assert.Equal("12 월|2", Ui.Get<ComboBox>(year, "comboBoxMonth").SelectedItem + "|" + year.getPrintPages());
 			}
 			main.Close();
 		}

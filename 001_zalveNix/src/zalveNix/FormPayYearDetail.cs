@@ -597,6 +597,8 @@ namespace zalveNix
 				dw_list.SetItemString(rowcount, "yearMonth", sqlresult.GetString(1).Substring(0, 6));
 				dw_list.SetItemString(rowcount, "paydate", sqlresult.GetString(1));
 				dw_list.SetItemDouble(rowcount, "eClass", sqlresult.GetInt32(3));
+				dw_list.SetItemString(rowcount, "paySign", sqlresult.GetString(10));
+				dw_list.SetItemDouble(rowcount, "payIndex", sqlresult.GetInt32(12));
 				dw_list.SetItemDouble(rowcount, "pay", sqlresult.GetInt32(4));
 				dw_list.SetItemDouble(rowcount, "payPlus", sqlresult.GetInt32(5));
 				dw_list.SetItemDouble(rowcount, "plus2", sqlresult.GetInt32(14));
@@ -669,7 +671,7 @@ namespace zalveNix
 					sqlstring		+= "	set ";
 					sqlstring		+= "		paySign = '확인' ";
 					sqlstring		+= " where ";
-					sqlstring		+= "		payNo = " + dw_list.GetItemDouble(dw_list.CurrentRow, "payNo").ToString();
+					sqlstring		+= "		payIndex = " + dw_list.GetItemDouble(dw_list.CurrentRow, "payIndex").ToString();
 					sqlstring		+= "		and noteid = ?" ;
 
 					if(oleDbConnection1.State == System.Data.ConnectionState.Closed)
@@ -776,9 +778,9 @@ namespace zalveNix
 		public void batchData(int ai_year, int ai_month)
 		{
 			// Setting the indexes raises SelectedIndexChanged, so each assignment reloads the list
-			// through readDw.
+			// through readDw. ai_month is stored as index ai_month - 1.
 			comboBoxYear.SelectedIndex = ai_year - 2005;
-			comboBoxMonth.SelectedIndex = ai_month;
+			comboBoxMonth.SelectedIndex = ai_month - 1;
 		}
 
 		public void batchPrint()
@@ -788,9 +790,8 @@ namespace zalveNix
 			string	yearmonth;
 
 			year = comboBoxYear.SelectedIndex + 2005;
-			// Here month is the raw combo index, not index + 1. Index 0 gives the year alone, such
-			// as "2024", and index 3 gives "202403".
-			month = comboBoxMonth.SelectedIndex;
+			// The combo's index 0 is "1 월", so month is index + 1. Index 2 gives "202403".
+			month = comboBoxMonth.SelectedIndex + 1;
 
 			yearmonth = year.ToString();
 
@@ -817,7 +818,7 @@ namespace zalveNix
 			string	yearmonth;
 
 			year = comboBoxYear.SelectedIndex + 2005;
-			month = comboBoxMonth.SelectedIndex;
+			month = comboBoxMonth.SelectedIndex + 1;
 
 			yearmonth = year.ToString();
 
@@ -1008,13 +1009,14 @@ namespace zalveNix
 		}
 
 		/// <summary>
-		/// The employee list and column titles are reloaded on every activation. Because
-		/// loadEmployeeList resets the selection to the placeholder, the pay list is emptied each
-		/// time.
+		/// The column titles are reloaded on every activation. The employee list is reloaded only
+		/// while no employee is chosen, because loadEmployeeList resets the selection to the
+		/// placeholder and so empties the pay list.
 		/// </summary>
 		private void FormPayYearDetail_Activated(object sender, System.EventArgs e)
 		{
-			loadEmployeeList();
+			if(comboBoxEName.SelectedIndex < 1)
+				loadEmployeeList();
 			loadPayTitle();
 		}
 		private void loadPayTitle()
