@@ -2107,7 +2107,7 @@ namespace zalveNix
 					oleDbCommand1.Parameters.Add("payNo", dw_list.GetItemDouble(li_i, "payNo"));
 					oleDbCommand1.Parameters.Add("payDate", dw_list.GetItemString(li_i, "payDate"));
 					oleDbCommand1.Parameters.Add("eName", dw_list.GetItemDouble(li_i, "eName"));
-					oleDbCommand1.Parameters.Add("eClass", dw_list.GetItemString(li_i, "eClass"));
+					oleDbCommand1.Parameters.Add("eClass", dw_list.GetItemDouble(li_i, "eClass"));
 					oleDbCommand1.Parameters.Add("pay", dw_list.GetItemDouble(li_i, "pay"));
 					oleDbCommand1.Parameters.Add("payPlus", dw_list.GetItemDouble(li_i, "payPlus"));
 					oleDbCommand1.Parameters.Add("minus1", dw_list.GetItemDouble(li_i, "minus1"));
