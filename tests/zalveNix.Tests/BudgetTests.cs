@@ -487,6 +487,21 @@ namespace zalveNix.Tests {
 		}
 
 		[Fact]
+		public void SettlementReportsKeepUnsavedRemarksWhenTheirScreensAreActivatedAgain() {
+			Open();
+			var income = Ui.Menu<FormReportBudget>(main, "세입 결산서");
+			Ui.Type(Dw(income), Row(Dw(income), "111"), "budgetproof", "보육료 감소");
+			var output = Ui.Menu<FormReportBudgetOutput>(main, "세출 결산서");
+			Ui.Type(Dw(output), Row(Dw(output), "711"), "budgetproof", "예비비 사용");
+			income.Activate();
+			Application.DoEvents();
+			output.Activate();
+			Application.DoEvents();
+			Assert.Equal("보육료 감소|예비비 사용", Dw(income).GetItemString(Row(Dw(income), "111"), "budgetproof") + "|" + Dw(output).GetItemString(Row(Dw(output), "711"), "budgetproof"));
+			Close();
+		}
+
+		[Fact]
 		public void SettlementReportsKeepTheBaseBudgetOfACodeMissingFromTheLatestSupplementaryStep() {
 			Open();
 			Budget("budgetIncomeTable", 2024, "111", 1000);

@@ -1706,11 +1706,16 @@ namespace zalveNix
 
         /// <summary>
         /// Runs on every activation, not just the first. It rereads the base, rebuilds the rows and
-        /// reloads amounts, so remarks typed but not saved are replaced from the database each
-        /// time.
+        /// reloads amounts, but only while no row holds an edit not yet saved; then the rows and
+        /// the base they are shown in are kept as they are.
         /// </summary>
         private void FormReportBudget_Activated(object sender, EventArgs e)
         {
+            this.dw_list.AcceptText();
+            if (this.dw_list.ModifiedCount > 0)
+            {
+                return;
+            }
             if (this.oleDbConnection1.State == ConnectionState.Closed)
             {
                 this.oleDbConnection1.Open();

@@ -1712,10 +1712,13 @@ namespace zalveNix
 
         /// <summary>
         /// This runs on every activation, not only the first. It re-reads the unit and reloads all
-        /// rows, so unsaved edits are replaced by stored values whenever the form regains focus.
+        /// rows, but only while no row holds an edit not yet saved; then the rows and the unit they
+        /// are shown in are kept as they are.
         /// </summary>
         private void FormReportBudgetOutput_Activated(object sender, System.EventArgs e)
         {
+            this.dw_list.AcceptText();
+            if (this.dw_list.ModifiedCount > 0) return;
             if (this.oleDbConnection1.State == System.Data.ConnectionState.Closed) this.oleDbConnection1.Open();
             String sql = " select ";
             sql += "\t\tbudgetBaseMoney ";
