@@ -680,6 +680,29 @@ namespace zalveNix.Tests {
 		}
 
 		[Fact]
+		public void GeneralLedgerOpenedPerAccountKeepsTheChosenAccountWhenActivatedAgain() {
+			var f = Open();
+			PrintTests.Code("1", "400", "410", "412", "필요경비");
+			Note("20240305", "1", 5000, "3월 교재비", "412");
+			Note("20240306", "1", 7000, "다른 계정", "411");
+			var l = (FormAllTreeList)main.openChild(new FormAllTreeList(false, 1));
+			Ui.Get<ComboBox>(l, "comboBoxYear").SelectedIndex = 2024 - 2005;
+			Ui.Get<ComboBox>(l, "comboBoxMonth").SelectedIndex = 2;
+			Ui.Get<ComboBox>(l, "comboBoxMonthTo").SelectedIndex = 2;
+			using (Ui ui = new Ui()) {
+				ui.When<FormCodeTree>(d => { Ui.Get<TextBox>(d, "textBoxSCode").Text = "412"; Ui.Click(d, "buttonOK"); });
+				Ui.Call(l, "textBoxTree_MouseUp", l, null);
+			}
+			f.Activate();
+			l.Activate();
+			Application.DoEvents();
+			var dw = List(l);
+			Assert.Equal("필요경비", Ui.Get<TextBox>(l, "textBoxTree").Text);
+			Assert.Equal(new[] { true, false }, new[] { "3월 교재비", "다른 계정" }.Select(m => dw.FindRow("notememo = '" + m + "'", 1, dw.RowCount) > 0));
+			Close();
+		}
+
+		[Fact]
 		public void PerAccountLedgerItemListsOneAccountsLines() {
 			Open();
 			Codes();

@@ -4126,7 +4126,7 @@ namespace zalveNix
 				this.ib_budget1000 = false;
 			}
 
-			if(this.ii_type == 1)
+			if(this.ii_type == 1 && this.radioButton2.Checked == false)
 			{
 				this.setTreeDetail();
 			}
