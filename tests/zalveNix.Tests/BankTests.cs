@@ -179,12 +179,22 @@ namespace zalveNix.Tests {
 		/// <summary>A page's table before the statement (account number and balance).</summary>
 		static string Account(string label = "계좌번호") { return "<table><tr><td>" + label + "</td><td>123-456</td></tr></table>\n"; }
 
-		static string Xls(string name, List<string[]> rows, string author = null) {
+		/// <summary>A .xls of the rows; with dates, a yyyy.MM.dd text goes in as a date cell.</summary>
+		static string Xls(string name, List<string[]> rows, string author = null, bool dates = false) {
 			var lwb = new NPOI.HSSF.UserModel.HSSFWorkbook();
 			var lsh = lwb.CreateSheet("Sheet1");
+			var lstyle = lwb.CreateCellStyle();
+			lstyle.DataFormat = lwb.CreateDataFormat().GetFormat("yyyy-mm-dd");
 			for (int r = 0; r < rows.Count; r++) {
 				var lrow = lsh.CreateRow(r);
-				for (int c = 0; c < rows[r].Length; c++) lrow.CreateCell(c).SetCellValue(rows[r][c]);
+				for (int c = 0; c < rows[r].Length; c++) {
+					var lcell = lrow.CreateCell(c);
+					DateTime ld;
+					if (dates && DateTime.TryParseExact(rows[r][c], "yyyy.MM.dd", null, System.Globalization.DateTimeStyles.None, out ld)) {
+						lcell.SetCellValue(ld);
+						lcell.CellStyle = lstyle;
+					} else lcell.SetCellValue(rows[r][c]);
+				}
 			}
 			if (author != null) { lwb.CreateInformationProperties(); lwb.SummaryInformation.Author = author; }
 			string ls = Path.Combine(TestDb.Dir, name);
@@ -219,6 +229,20 @@ namespace zalveNix.Tests {
 				("하나은행", () => Xls("hana.xls", Sheet(5, 0, 2, 3, 4, skip: 5, day: "2024-03-05"))),
 				("신한은행", () => Xls("sh.xls", sh, "Microsoft Office9 User")),
 				("신한은행", () => Html("sh2.xls", "<table>" + Tr(Sheet(6, 0, 5, 4, 3, skip: 6)) + "</table>\n")));
+		}
+
+		/// <summary>A 동양CMA sheet of date cells, read on a Korean system: the note date is the day without the cell's time.</summary>
+		[Fact]
+		public void DateCellsOfACmaSheetGiveTheDayAlone() {
+			var rows = Sheet(6, 0, 1, 5, 4, skip: 3);
+			for (int k = 1; k <= 3; k++) rows[k][0] = "";		// 날짜 열이 날짜로 읽히도록
+			var lci = System.Threading.Thread.CurrentThread.CurrentCulture;
+			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("ko-KR");
+			try {
+				LoadEach(("동양CMA", () => Xls("cma2.xls", rows, dates: true)));
+			} finally {
+				System.Threading.Thread.CurrentThread.CurrentCulture = lci;
+			}
 		}
 
 		[Fact]

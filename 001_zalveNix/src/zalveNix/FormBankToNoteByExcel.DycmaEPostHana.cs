@@ -93,11 +93,11 @@ namespace zalveNix
 								// order. The Hana readers use InsertRow(0), which appends instead.
 								nrow = this.dw_list.InsertRow(1);
 								this.dw_list.SetItemDouble(nrow, "datano", nrow);
-								// Date separators are stripped, but nothing is cut to length. For
-								// example, "2024-01-05" becomes "20240105", while any time part in
-								// the cell is kept as is.
-								this.dw_list.SetItemString(nrow, "noteDate", dataRow[0].ToString().Replace("-", "").Replace(".", "").Replace("/", "").Replace("-", ""));
-								this.dw_list.SetItemString(nrow, "o_bankdate", dataRow[0].ToString().Replace("-", "").Replace(".", "").Replace("/", "").Replace("-", ""));
+								// Date separators are stripped and Substring(0, 8) keeps only the
+								// date digits, as in the Hana readers. For example, "2024-01-05"
+								// becomes "20240105", and a time part in the cell is dropped.
+								this.dw_list.SetItemString(nrow, "noteDate", dataRow[0].ToString().Replace("-", "").Replace(".", "").Replace("/", "").Replace("-", "").Substring(0, 8));
+								this.dw_list.SetItemString(nrow, "o_bankdate", dataRow[0].ToString().Replace("-", "").Replace(".", "").Replace("/", "").Replace("-", "").Substring(0, 8));
 								note_memo = dataRow[1].ToString();
 								this.dw_list.SetItemString(nrow, "notememo", note_memo);
 								this.dw_list.SetItemString(nrow, "o_bankmemo", note_memo);
