@@ -364,6 +364,23 @@ namespace zalveNix.Tests {
 			Close();
 		}
 
+		/// <summary>A fee record, or the ledger row before it, that the database refuses: its error is shown, and no success after it.</summary>
+		[Fact]
+		public void SubsidyFileWhoseRecordFailsIsNotReportedSaved() {
+			var f = Open();
+			string ls_file = SubsidyFile(
+				new[] { "1", "", "햇님반", "김하나", "190305", "", "2024.03", "2024.03.05", "2024.03.10", "", "", "", "300,000", "0", "50,000", "0", "", "", "0" });
+			foreach (string ls_table in new[] { "chargeTable", "noteData" }) {
+				TestDb.Exec("create trigger refuse before insert on " + ls_table + " begin select raise(fail, 'refused'); end");
+				var ui = Import<FormAddCashAuto>(f, "buttonAutoChargeSave", ls_file);
+				TestDb.Exec("drop trigger refuse");
+				Assert.Contains(ui.Messages, m => m.Contains("refused"));
+				Assert.DoesNotContain(ui.Messages, m => m.StartsWith("저장하였습니다."));
+			}
+			Assert.Equal(0L, Db("select count(*) from chargeTable"));
+			Close();
+		}
+
 		[Fact]
 		public void SubsidyFileWithoutCommissionIsSavedOnceAfterTheChildIsPicked() {
 			var f = Open();

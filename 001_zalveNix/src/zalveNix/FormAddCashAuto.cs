@@ -1189,7 +1189,12 @@ namespace zalveNix
 				}
 			}
 
-			saveData();
+			if ( !saveData() )
+			{
+				dw_chargeNote.SetRedrawOn();
+				dw_cashNote.SetRedrawOn();
+				return ;
+			}
 			/* 화면에 보여주기 */
 			((FormCashManager)this.Owner).readDwMain(true);
 			MessageBox.Show("저장하였습니다.\r\n\r\n현재 화면은 초기화되며, 저장하신 내용은 현금 출납부와 보육료 대장 에서 확인과 관리 가능합니다.", FormZalveNixMain.is_ezTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -1211,7 +1216,7 @@ namespace zalveNix
 			return ib_chargeSaved;
 		}
 		
-		private void saveData()
+		private bool saveData()
 		{
 			string ls_sqlSentence = "";
 		
@@ -1506,6 +1511,9 @@ namespace zalveNix
 					catch(Exception e)
 					{
 						MessageBox.Show(e.Message);
+						this.oleDbCommand1.Dispose();
+						oleDbConnection1.Close();
+						return false;
 					}
 				
 					this.oleDbCommand1.Dispose();
@@ -1578,12 +1586,15 @@ namespace zalveNix
 							oleDbCommand1.Parameters.Add("chargegubun", ldb_chargemoney);
 							try 
 							{
-								// A failed fee insert is shown and the loop goes on.
+								// A failed fee insert is shown and the save stops there.
 								oleDbCommand1.ExecuteNonQuery();
 							}
 							catch(Exception e)
 							{
 								MessageBox.Show(e.Message);
+								this.oleDbCommand1.Dispose();
+								oleDbConnection1.Close();
+								return false;
 							}
 
 							this.oleDbCommand1.Dispose();
@@ -1595,6 +1606,7 @@ namespace zalveNix
 			}
 
 			oleDbConnection1.Close();
+			return true;
 		}
 
 		/// <summary>
