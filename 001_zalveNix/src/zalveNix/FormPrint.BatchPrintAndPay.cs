@@ -699,14 +699,18 @@ namespace zalveNix
 			oleDbCommand1.Parameters.AddWithValue("?", FormZalveNixMain.is_password ?? "");
 			try
 			{
-				// A query with no matching rows returns DBNull, and Convert.ToInt64 then throws.
-				// The exception is swallowed, so that term is left out and the balance is built
-				// from whichever sums succeeded.
-				ll_prevyearremain = ll_prevyearremain + Convert.ToInt64(oleDbCommand1.ExecuteScalar());
+				// A query with no matching rows returns DBNull, which leaves the balance as it is.
+				// A failed query is shown and ends the load, so no term goes missing unseen.
+				object lo_sum = oleDbCommand1.ExecuteScalar();
+				if (lo_sum != DBNull.Value) ll_prevyearremain = ll_prevyearremain + Convert.ToInt64(lo_sum);
 			}
 			catch(Exception ex)
 			{
-				string s = ex.Message;
+				MessageBox.Show(ex.Message);
+				oleDbCommand1.Dispose();
+				oleDbConnection1.Close();
+				dw_list.SetRedrawOn();
+				return;
 			}
 			oleDbCommand1.Dispose();
 
@@ -725,11 +729,16 @@ namespace zalveNix
 			oleDbCommand1.Parameters.AddWithValue("?", FormZalveNixMain.is_password ?? "");
 			try
 			{
-				ll_prevyearremain = ll_prevyearremain - Convert.ToInt64(oleDbCommand1.ExecuteScalar());
+				object lo_sum = oleDbCommand1.ExecuteScalar();
+				if (lo_sum != DBNull.Value) ll_prevyearremain = ll_prevyearremain - Convert.ToInt64(lo_sum);
 			}
 			catch(Exception ex)
 			{
-				string s = ex.Message;
+				MessageBox.Show(ex.Message);
+				oleDbCommand1.Dispose();
+				oleDbConnection1.Close();
+				dw_list.SetRedrawOn();
+				return;
 			}
 			oleDbCommand1.Dispose();
 
@@ -748,11 +757,16 @@ namespace zalveNix
 			oleDbCommand1.Parameters.AddWithValue("?", FormZalveNixMain.is_password ?? "");
 			try
 			{
-				ll_prevyearremain = ll_prevyearremain - Convert.ToInt64(oleDbCommand1.ExecuteScalar());
+				object lo_sum = oleDbCommand1.ExecuteScalar();
+				if (lo_sum != DBNull.Value) ll_prevyearremain = ll_prevyearremain - Convert.ToInt64(lo_sum);
 			}
 			catch(Exception ex)
 			{
-				string s = ex.Message;
+				MessageBox.Show(ex.Message);
+				oleDbCommand1.Dispose();
+				oleDbConnection1.Close();
+				dw_list.SetRedrawOn();
+				return;
 			}
 			oleDbCommand1.Dispose();
 
@@ -771,11 +785,16 @@ namespace zalveNix
 			oleDbCommand1.Parameters.AddWithValue("?", FormZalveNixMain.is_password ?? "");
 			try
 			{
-				ll_prevyearremain = ll_prevyearremain + Convert.ToInt64(oleDbCommand1.ExecuteScalar());
+				object lo_sum = oleDbCommand1.ExecuteScalar();
+				if (lo_sum != DBNull.Value) ll_prevyearremain = ll_prevyearremain + Convert.ToInt64(lo_sum);
 			}
 			catch(Exception ex)
 			{
-				string s = ex.Message;
+				MessageBox.Show(ex.Message);
+				oleDbCommand1.Dispose();
+				oleDbConnection1.Close();
+				dw_list.SetRedrawOn();
+				return;
 			}
 			oleDbCommand1.Dispose();
 
