@@ -854,6 +854,7 @@ namespace zalveNix
 				}
 			} catch (Exception) {
 				dw_list.DeleteRow(row);
+				dw_list.SetRedrawOn();
 
 				MessageBox.Show("지정하신 엑셀 파일을 여는데 문제가 있습니다2.\r\n\r\n" +
 					"[" + this.is_bankName + "] 의 엑셀 파일이 맞는지 확인해주십시오.\r\n\r\n" +

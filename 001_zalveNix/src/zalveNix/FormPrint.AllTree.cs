@@ -844,13 +844,17 @@ namespace zalveNix
 				
 				try 
 				{
-					// A group with no rows gives DBNull, and Convert throws. The catch then leaves
-					// that term out of the carry-over.
-					ll_remain += Convert.ToInt64 ( oleDbCommand1.ExecuteScalar() );
+					// A group with no rows gives DBNull, which leaves the carry-over as it is. A
+					// failed query is shown and ends the load, so no term goes missing unseen.
+					object lo_sum = oleDbCommand1.ExecuteScalar();
+					if ( lo_sum != DBNull.Value ) ll_remain += Convert.ToInt64 ( lo_sum );
 				}
 				catch ( Exception e )
 				{
-					String s = e.Message;
+					MessageBox.Show ( e.Message );
+					oleDbCommand1.Dispose();
+					oleDbConnection1.Close();
+					return;
 				}
 				oleDbCommand1.Dispose();
 
@@ -868,11 +872,15 @@ namespace zalveNix
 				
 				try 
 				{
-					ll_remain -= Convert.ToInt64 ( oleDbCommand1.ExecuteScalar() );
+					object lo_sum = oleDbCommand1.ExecuteScalar();
+					if ( lo_sum != DBNull.Value ) ll_remain -= Convert.ToInt64 ( lo_sum );
 				}
 				catch ( Exception e )
 				{
-					String s = e.Message;
+					MessageBox.Show ( e.Message );
+					oleDbCommand1.Dispose();
+					oleDbConnection1.Close();
+					return;
 				}
 				oleDbCommand1.Dispose();
 
@@ -890,11 +898,15 @@ namespace zalveNix
 				
 				try 
 				{
-					ll_remain -= Convert.ToInt64 ( oleDbCommand1.ExecuteScalar() );
+					object lo_sum = oleDbCommand1.ExecuteScalar();
+					if ( lo_sum != DBNull.Value ) ll_remain -= Convert.ToInt64 ( lo_sum );
 				}
 				catch ( Exception e )
 				{
-					String s = e.Message;
+					MessageBox.Show ( e.Message );
+					oleDbCommand1.Dispose();
+					oleDbConnection1.Close();
+					return;
 				}
 				oleDbCommand1.Dispose();
 
@@ -912,11 +924,15 @@ namespace zalveNix
 				
 				try 
 				{
-					ll_remain += Convert.ToInt64 ( oleDbCommand1.ExecuteScalar() );
+					object lo_sum = oleDbCommand1.ExecuteScalar();
+					if ( lo_sum != DBNull.Value ) ll_remain += Convert.ToInt64 ( lo_sum );
 				}
 				catch ( Exception e )
 				{
-					String s = e.Message;
+					MessageBox.Show ( e.Message );
+					oleDbCommand1.Dispose();
+					oleDbConnection1.Close();
+					return;
 				}
 				oleDbCommand1.Dispose();
 
