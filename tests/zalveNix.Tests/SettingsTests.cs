@@ -140,6 +140,8 @@ namespace zalveNix.Tests {
 			var dw = Ui.Get<Sybase.DataWindow.DataWindowControl>(f, "dw_list");
 			Assert.Equal(new object[] { "전체반", "달반" }, Ui.Get<ComboBox>(f, "comboBoxClass").Items.Cast<object>());
 			Assert.Equal(3, dw.RowCount);
+			// a phone typed with hyphens (the admission request stores it as typed), read on the class change
+			TestDb.Exec("update childTable set chptel = '010-3333-4444' where chName = '나래'");
 			Ui.Get<ComboBox>(f, "comboBoxClass").SelectedIndex = 1;
 			Assert.Equal(2, dw.RowCount);
 			Ui.Get<ComboBox>(f, "comboBoxChild").SelectedIndex = 2;

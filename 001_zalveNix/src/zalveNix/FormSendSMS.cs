@@ -766,7 +766,7 @@ namespace zalveNix
                     int					li_temp=0;
                     try
                     {
-                        li_temp = System.Convert.ToInt32(this.comboBoxMobile.Items[i].ToString().Replace(" ", ""));
+                        li_temp = System.Convert.ToInt32(this.comboBoxMobile.Items[i].ToString().Replace(" ", "").Replace("-", ""));
                     }
                     catch (Exception e)
                     {
