@@ -33,6 +33,14 @@ namespace zalveNix.Tests {
 
 		static DataWindowControl List(Form f) { return Ui.Get<DataWindowControl>(f, "dw_list"); }
 
+		/// <summary>Clicks a ledger's account box and picks the account in the code tree.</summary>
+		static void PickAccount(Form l, string scode) {
+			using (Ui ui = new Ui()) {
+				ui.When<FormCodeTree>(d => { Ui.Get<TextBox>(d, "textBoxSCode").Text = scode; Ui.Click(d, "buttonOK"); });
+				Ui.Call(l, "textBoxTree_MouseUp", l, null);
+			}
+		}
+
 		static object Db(string sql, params object[] args) { return TestDb.Scalar(sql, args); }
 
 		[Fact]
@@ -686,10 +694,7 @@ namespace zalveNix.Tests {
 			var l = Ui.Menu<FormAllTreeList>(main, "총계정 원장");
 			Ui.Get<ComboBox>(l, "comboBoxYear").SelectedIndex = 2024 - 2005;
 			Ui.Get<RadioButton>(l, "radioButton2").Checked = true;
-			using (Ui ui = new Ui()) {
-				ui.When<FormCodeTree>(d => { Ui.Get<TextBox>(d, "textBoxSCode").Text = "711"; Ui.Click(d, "buttonOK"); });
-				Ui.Call(l, "textBoxTree_MouseUp", l, null);
-			}
+			PickAccount(l, "711");
 			var dw = List(l);
 			int r = dw.FindRow("notememo = '전년도 이월금'", 1, dw.RowCount);
 			Assert.Equal(100000000, dw.GetItemDouble(r, "income"));
@@ -706,10 +711,7 @@ namespace zalveNix.Tests {
 			Ui.Get<ComboBox>(l, "comboBoxYear").SelectedIndex = 2024 - 2005;
 			Ui.Get<ComboBox>(l, "comboBoxMonth").SelectedIndex = 2;
 			Ui.Get<ComboBox>(l, "comboBoxMonthTo").SelectedIndex = 2;
-			using (Ui ui = new Ui()) {
-				ui.When<FormCodeTree>(d => { Ui.Get<TextBox>(d, "textBoxSCode").Text = "412"; Ui.Click(d, "buttonOK"); });
-				Ui.Call(l, "textBoxTree_MouseUp", l, null);
-			}
+			PickAccount(l, "412");
 			f.Activate();
 			l.Activate();
 			Application.DoEvents();
@@ -731,10 +733,7 @@ namespace zalveNix.Tests {
 			Ui.Get<ComboBox>(l, "comboBoxType").SelectedIndex = 1;
 			Ui.Get<ComboBox>(l, "comboBoxMonth").SelectedIndex = 2;
 			Ui.Get<ComboBox>(l, "comboBoxMonthTo").SelectedIndex = 2;
-			using (Ui ui = new Ui()) {
-				ui.When<FormCodeTree>(d => { Ui.Get<TextBox>(d, "textBoxSCode").Text = "211"; Ui.Click(d, "buttonOK"); });
-				Ui.Call(l, "textBoxTree_MouseUp", l, null);
-			}
+			PickAccount(l, "211");
 			var dw = List(l);
 			Assert.Equal(new[] { "3월 교재|5000" }, Enumerable.Range(3, dw.RowCount - 2).Select(i => dw.GetItemString(i, "notememo") + "|" + dw.GetItemDouble(i, "output")));
 			Close();
